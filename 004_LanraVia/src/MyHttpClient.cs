@@ -1,0 +1,94 @@
+using System;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Runtime.CompilerServices;
+using System.Threading;
+
+namespace LanraVia
+{
+  public class MyHttpClient
+  {
+    public delegate HttpClient CreateHttpClientDelegate(bool autodecompress);
+    static CreateHttpClientDelegate _clientCreateFunc = DefaultCreateHttpClientFunc;
+
+    static HttpClient _client;
+    static HttpClient _clientShort;
+
+    [MethodImpl(MethodImplOptions.NoInlining)] public static void InitNative(CreateHttpClientDelegate nativecreateclientfunc)
+    {
+      _clientCreateFunc = nativecreateclientfunc;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)] public static void WebException(Exception ex)
+    {
+    }
+
+    /// <summary>
+    /// One shared client for all callers; clearing its default headers on each call also drops any
+    /// authorization set by an earlier caller still using it.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static HttpClient GetInstance(AuthenticationHeaderValue authorisation = null)
+    {
+      if (_client == null)
+      {
+        _client = CreateClient();
+      }
+
+      // Clear removes every default request header, User-Agent included, so requests from this
+      // client after the first call go out without the one set in CreateClient.
+      _client.DefaultRequestHeaders.Clear();
+      _client.DefaultRequestHeaders.Authorization = authorisation;
+
+      return _client;
+    }
+
+    /// <summary>
+    /// Separate shared client so the 20 second limit does not cut off long requests on the main
+    /// client; its headers are never cleared here.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)] public static HttpClient GetInstanceShortTimeout()
+    {
+      if (_clientShort == null)
+      {
+        _clientShort = CreateClient();
+        // Timeout must be set before the first request is sent; HttpClient throws if it is changed
+        // afterwards.
+        _clientShort.Timeout = TimeSpan.FromSeconds(20);
+      }
+
+      return _clientShort;
+    }
+
+    /// <summary>
+    /// Picks the User-Agent by host app first, then by platform, so a LanraVia host is never
+    /// reported as QV even on WindowsQv7.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)] static HttpClient CreateClient()
+    {
+      // Passes false for autodecompress; the default factory enables gzip and deflate regardless
+      // of this flag.
+      var client = _clientCreateFunc(false);
+      client.DefaultRequestHeaders.UserAgent.Clear();
+      if (PlatformDependant.IsLanraVia)
+        client.DefaultRequestHeaders.UserAgent.Add(new ProductInfoHeaderValue("LANRAVIA", "1.0.0"));
+      else if (PlatformDependant.IsQv7)
+        client.DefaultRequestHeaders.UserAgent.Add(new ProductInfoHeaderValue("QV", "7.3.0"));
+      else
+        client.DefaultRequestHeaders.UserAgent.Add(new ProductInfoHeaderValue("QVM", "3.0.0"));
+
+      return client;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)] static HttpClient DefaultCreateHttpClientFunc(bool autodecompress)
+    {
+      var handler = new HttpClientHandler()
+      {
+        AutomaticDecompression = DecompressionMethods.Deflate | DecompressionMethods.GZip,
+      };
+      
+      return new HttpClient(handler);
+    }
+  }
+}

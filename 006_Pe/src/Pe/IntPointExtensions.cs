@@ -1,0 +1,48 @@
+using System;
+
+namespace Pe
+{
+    public static class IntPointExtensions
+    {
+        /// <summary>
+        /// Clamps to the inclusive range 0..width and 0..height, so the result can equal the size
+        /// itself.
+        /// </summary>
+        public static IntPoint Clamp(this IntPoint point, qEi size)
+        {
+            return new IntPoint
+            {
+                X = Math.Min(Math.Max(0, point.X), size.rf5()),
+                Y = Math.Min(Math.Max(0, point.Y), size.tfU())
+            };
+        }
+
+        /// <summary>
+        /// The upper bounds come from the bounds' far-edge accessors, inclusive.
+        /// </summary>
+        public static IntPoint Clamp(this IntPoint point, vET bounds)
+        {
+            return new IntPoint
+            {
+                X = Math.Min(Math.Max(bounds.X, point.X), bounds.qHP()),
+                Y = Math.Min(Math.Max(bounds.Y, point.Y), bounds.uHY())
+            };
+        }
+
+        public static IntPoint Negate(this IntPoint point)
+        {
+            return new IntPoint
+            {
+                X = -point.X,
+                Y = -point.Y
+            };
+        }
+
+        public static double DistanceTo(this IntPoint point, IntPoint other)
+        {
+            // The squared terms are computed in int and can overflow for coordinate differences
+            // above about 46340.
+            return Math.Sqrt((point.X - other.X) * (point.X - other.X) + (point.Y - other.Y) * (point.Y - other.Y));
+        }
+    }
+}

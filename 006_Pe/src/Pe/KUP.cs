@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using LanraVia.Geo;
+using QvxAppShared;
+using SylaNor.Maps;
+using SylaNor.Maps.Scene;
+using SylaNor.Maps.Source;
+using Size = Eto.Drawing.Size;
+
+namespace Pe {
+
+
+	/// <summary>
+	/// Background loop that prepares tiles for every layer. It starts in the constructor and runs
+	/// until Voc is called.
+	/// </summary>
+	public class KUP {
+
+		AutoResetEvent wakeEvent;
+		CancellationTokenSource cancellation;
+
+		IMapControlQvx1 mapControl;
+
+		public KUP( IMapControlQvx1 mapControl) {
+         this.mapControl = mapControl;
+         StartLoop();
+		}
+
+		/// <summary>
+		/// Cancel comes before Set, so the woken loop sees the cancelled token and exits instead of
+		/// waiting again.
+		/// </summary>
+		public void Voc() { 
+	
+         cancellation.Cancel();
+         wakeEvent.Set();
+	   }
+
+		public void Dok() {
+         wakeEvent.Set();
+      }
+
+    private void StartLoop() {
+
+      this.wakeEvent = new AutoResetEvent(false);
+        this.cancellation = new CancellationTokenSource();
+        CancellationToken token = this.cancellation.Token;
+        Task.Run(async delegate () {
+           while (!token.IsCancellationRequested) {
+              // Without a signal the wait times out after 10 seconds. The result is ignored, so a
+              // timeout and a wake both run one full pass.
+              this.wakeEvent.WaitOne(TimeSpan.FromSeconds(10.0));
+              if (this.mapControl.Layer.Basemap != null) {
+                 foreach (sUd layer in (ConcurrentBag<sUd>)this.mapControl.Layer) {
+                    if (layer.TilePreparer.mGmE() > 0) {
+                       foreach (PUQ job in layer.TilePreparer.zGmK())
+                          job.uUv().FullyCovering = false;
+                    }
+                 }
+                 // Layers with the highest DrawOrder go first. While GGm3 is at
+                 // MaxConcurrentTileJobs, the remaining jobs are skipped and wait for a later
+                 // pass.
+                 IOrderedEnumerable<sUd> source = ((IEnumerable<sUd>)this.mapControl.Layer).OrderByDescending(l => l.DrawOrder);
+                 foreach (sUd v in source) {
+                    if (v.TilePreparer.mGmE() > 0) {
+                       List<PUQ> list = v.TilePreparer.zGmK().Where(j => !j.eUE()).ToList();
+                       foreach (PUQ pendingJob in list) {
+                          if (v.TilePreparer.GGm3() >= QvxApp.Settings.Maps.MaxConcurrentTileJobs)
+                             continue;
+                          await v.TilePreparer.DoJob(pendingJob);
+                       }
+                       if (v.TilePreparer.mGmE() == 0)
+                          v.UG97();
+                    }
+                 }
+              }
+           }
+        }, token).ContinueWith(delegate (Task task) {
+           // Runs however the loop task ends, including a fault or cancellation.
+           HelperSystem.mWm(task, "nameof(QvxApplicationShared.Application)" + ".TilePreparerLoop");
+        });
+    }
+   }
+}

@@ -1,0 +1,93 @@
+using System;
+using System.Linq;
+using System.Collections.Generic;
+namespace Pe
+{
+    public partial struct RotatedRect
+    {
+        public static readonly RotatedRect Empty = default(RotatedRect);
+        public MEa Center;
+        public mEB Size;
+        public float Angle;
+        public RotatedRect(MEa center, mEB size, float angle)
+        {
+            this.Center = new MEa(center.X, center.Y);
+            this.Size = size;
+            this.Angle = angle;
+        }
+        public bool IsEmpty
+        {
+            get
+            {
+                return this.Equals(Empty);
+            }
+        }
+        public TEZ GetBounds()
+        {
+            MEa[] corners = this.GetCorners();
+            float minX = Enumerable.Min<MEa>(corners, (MEa x) => x.X);
+            float maxX = Enumerable.Max<MEa>(corners, (MEa x) => x.X);
+            float minY = Enumerable.Min<MEa>(corners, (MEa x) => x.Y);
+            float maxY = Enumerable.Max<MEa>(corners, (MEa x) => x.Y);
+            return new TEZ(minX, minY, maxX - minX, maxY - minY);
+        }
+        public MEa[] GetCorners()
+        {
+            // Lambdas in a struct cannot capture this, so Center and Angle are copied to locals
+            // first.
+            MEa center = this.Center;
+            float angle = this.Angle;
+            // Corners move so Center sits at the origin, go through VEt.pHN with Angle, then move
+            // back, so the turn is about Center.
+            IEnumerable<MEa> moved = Enumerable.Select<MEa, MEa>(this.GetUnrotatedCorners(), (MEa p) => new MEa(p.X - center.X, p.Y - center.Y));
+            IEnumerable<MEa> rotated = Enumerable.Select<MEa, MEa>(moved, (MEa p) => VEt.pHN(p, angle));
+            IEnumerable<MEa> restored = Enumerable.Select<MEa, MEa>(rotated, (MEa p) => new MEa(p.X + center.X, p.Y + center.Y));
+            return Enumerable.ToArray<MEa>(restored);
+        }
+        private MEa[] GetUnrotatedCorners()
+        {
+            // Corners are listed in order around the rectangle. Example: Center (10, 5), JfB() 4
+            // and hfJ() 2 give (8, 4), (12, 4), (12, 6), (8, 6).
+            float halfWidth = this.Size.JfB() / 2f;
+            float halfHeight = this.Size.hfJ() / 2f;
+            return new MEa[]
+            {
+                new MEa(this.Center.X - halfWidth, this.Center.Y - halfHeight),
+                new MEa(this.Center.X + halfWidth, this.Center.Y - halfHeight),
+                new MEa(this.Center.X + halfWidth, this.Center.Y + halfHeight),
+                new MEa(this.Center.X - halfWidth, this.Center.Y + halfHeight)
+            };
+        }
+        /// <summary>
+        /// Both conversions give angle zero. vET is first cast to TEZ.
+        /// </summary>
+        public static implicit operator RotatedRect(vET rect)
+        {
+            return new RotatedRect((TEZ)rect, 0f);
+        }
+        public static implicit operator RotatedRect(TEZ rect)
+        {
+            return new RotatedRect(rect, 0f);
+        }
+        public override bool Equals(object obj)
+        {
+            bool result;
+            if (!(obj is RotatedRect))
+            {
+                result = false;
+            }
+            else
+            {
+                RotatedRect other = (RotatedRect)obj;
+                // The comparison is exact, with no tolerance. float.Equals treats NaN as equal to
+                // NaN.
+                result = (other.Center.Equals(this.Center) && other.Size.Equals(this.Size) && other.Angle.Equals(this.Angle));
+            }
+            return result;
+        }
+        public override int GetHashCode()
+        {
+            return base.GetHashCode();
+        }
+    }
+}

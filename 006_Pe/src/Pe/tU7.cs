@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using LanraVia;
+using LanraVia.Db;
+using LanraVia.Geo;
+using QvxAppShared;
+using SylaNor.Maps;
+using SylaNor.Maps.Scene;
+using SylaNor.Maps.Source;
+using SylaNor.Maps.World;
+using Size = Eto.Drawing.Size;
+
+namespace Pe {
+
+   /// <summary>
+   /// Keeps one job per area key for a layer and caches rendered images by LevelKey, holding up to
+   /// 500 entries.
+   /// </summary>
+   public class tU7 : NU4, IDisposable {
+
+      ConcurrentDictionary<string, PUQ> jobs;
+      sUd layer;
+      IMapControlQvx1 mapControl;
+      ObjectCache<string, qD> imageCache;
+      Timer refreshTimer;
+
+
+      public tU7(sUd layer, IMapControlQvx1 mapControl) {
+          this.jobs = new ConcurrentDictionary<string, PUQ>();
+          this.layer = layer;
+          this.mapControl = mapControl;
+          this.imageCache = new ObjectCache<string, qD>(500, "TilePreparer-Badge-" + this.layer.MarkEx.Mark.Name);
+          // Only MapEx layers with UseServerAuto refresh on a timer. 300000 ms is 5 minutes, used
+          // as both the first delay and the period.
+          if (this.layer.MarkEx is MapEx && (this.layer.MarkEx.Mark as MapItem).UseServerAuto) {
+              int num = 300000;
+              this.refreshTimer = new Timer(new TimerCallback(this.OnRefreshTimer), null, num, num);
+          }
+      }
+
+      /// <summary>
+      /// The timer is disposed first, so no further periodic refresh starts while the jobs are
+      /// being cancelled.
+      /// </summary>
+      public void Dispose() {
+         refreshTimer?.Dispose();
+         foreach (KeyValuePair<string, PUQ> kw in jobs) 
+            kw.Value?.QU2()?.Cancel();
+         jobs.Clear();
+      }
+
+
+      void OnRefreshTimer(object state) {
+          this.eGm6();
+      }
+
+      void WakeTilePreparerLoop() {
+          IMapControlQvx1 imapControlQvx = this.mapControl;
+          (imapControlQvx as WorldGlobeOGL).TilePreparerLoop.Dok();
+      }
+
+
+      public ICollection<PUQ> zGmK() {
+          return this.jobs.Values;
+      }
+
+      /// <summary>
+      /// Busy keeps the same job from being run twice at once.
+      /// </summary>
+      public async Task DoJob(PUQ job) {
+
+         if (job.QU2().IsCancellationRequested)
+            return;
+
+         if (this.mapControl.Layer.Basemap == null)
+            return;
+
+         if (job.eUE())
+            return;
+
+         if (job.Busy)
+            return;
+
+         job.Busy = true;
+         bool flag;
+         if (this.layer.Visible) {
+            qD qD;
+            if (this.imageCache.TryGetValue(job.uUv().LevelKey, out qD)) {
+               job.Image = qD;
+               flag = true;
+            } else {
+               Size originalTilePixelSize = this.mapControl.Layer.Basemap.OriginalTilePixelSize;
+               GraphicsRendererImg32OpenCv img32 = new GraphicsRendererImg32OpenCv(originalTilePixelSize.Width, originalTilePixelSize.Height, QvxApp.Settings.Maps.TileSegmentCount, true);
+               img32.NeedBackground = this.layer.v4J();
+               // Render exceptions are swallowed here. The image and cancellation check below
+               // decides the outcome.
+               try {
+                  await this.layer.wG99(job.uUv(), img32, null, job.QU2().Token);
+               } catch (Exception) {
+               }
+               // flag means the screen changes. Dropping an existing image or setting a new one
+               // both need a redraw.
+               if (img32.Image.w3b() || job.QU2().Token.IsCancellationRequested) {
+                  flag = (job.Image != null);
+                  job.Image = null;
+               } else {
+                  job.Image = img32.Image;
+                  if (QvxApp.Settings.Maps.TestDebug.UseInternalCaches) {
+                     this.imageCache.AddItem(job.uUv().LevelKey, job.Image);
+                  }
+                  flag = true;
+               }
+            }
+         } else {
+            flag = (job.Image != null);
+         }
+         if (flag) {
+            this.mapControl.JGIU(eRenderLoopFlags.LayerDirty | eRenderLoopFlags.Delayed);
+         }
+         // UUd(true) is set before Busy is cleared and the loop is woken, so the next pass sees
+         // both.
+         job.UUd(true);
+         job.Busy = false;
+         this.WakeTilePreparerLoop();
+      }
+
+      /// <summary>
+      /// Makes the jobs match areas. Jobs whose key is gone are cancelled and removed, and each new
+      /// key gets a job with its own token source. ConcurrentDictionary allows removal while it is
+      /// being enumerated. An empty areas cancels every job.
+      /// </summary>
+      public void DGmC(Dictionary<string, LocationArea> areas) {
+          int num = 0;
+          foreach (KeyValuePair<string, PUQ> keyValuePair in this.jobs) {
+              if (!areas.ContainsKey(keyValuePair.Key)) {
+                  PUQ removedJob;
+                  this.jobs.TryRemove(keyValuePair.Key, out removedJob);
+                  removedJob.QU2().Cancel();
+              }
+          }
+          foreach (KeyValuePair<string, LocationArea> keyValuePair2 in areas) {
+              if (!this.jobs.ContainsKey(keyValuePair2.Key)) {
+                  PUQ newJob = new PUQ();
+                  newJob.uUY(keyValuePair2.Value);
+                  newJob.CUX(new CancellationTokenSource());
+                  this.jobs.TryAdd(keyValuePair2.Key, newJob);
+                  num++;
+              }
+          }
+          if (num > 0) {
+              // eG9q is called only when no job is busy.
+              if (this.GGm3() == 0) {
+                  this.layer.eG9q();
+              }
+              this.WakeTilePreparerLoop();
+          }
+      }
+
+      /// <summary>
+      /// Forces a full re-render: the cache is cleared and every job is reset with UUd(false).
+      /// </summary>
+      public void eGm6() {
+          this.pGmy();
+          foreach (PUQ job in this.jobs.Values) {
+              job.UUd(false);
+          }
+          this.layer.eG9q();
+          this.WakeTilePreparerLoop();
+      }
+
+      public void pGmy() {
+          this.imageCache.Clear();
+      }
+
+      public qD CGmJ(string key) {
+          if (this.jobs.ContainsKey(key)) {
+              return this.jobs[key].Image;
+          }
+          return null;
+      }
+
+      public int oGmP() {
+          return this.jobs.Count;
+      }
+
+      public int mGmE() {
+          return this.jobs.Count((KeyValuePair<string, PUQ> j) => !j.Value.eUE());
+      }
+
+      public int GGm3() {
+          return this.jobs.Count((KeyValuePair<string, PUQ> j) => j.Value.Busy);
+      }
+   }
+}

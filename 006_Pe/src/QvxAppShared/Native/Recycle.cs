@@ -1,0 +1,30 @@
+using System;
+using Eto.Forms;
+using Foundation;
+using Helper = Pe.Tav;
+using HelperX = QvX.HelperX;
+
+namespace QvxAppShared.Native
+{
+    public static class Recycle
+    {
+        public static void MoveToTrash(string filePath)
+        {
+            try
+            {
+                NSUrl url = NSUrl.FromFilename(filePath);
+                NSUrl resultUrl;
+                NSError error;
+                // Failures thrown by the trash call are caught below, so callers continue even
+                // when the file was not moved.
+                NSFileManager.DefaultManager.TrashItem(url, out resultUrl, out error);
+            }
+            catch (Exception ex)
+            {
+                // Errors are shown to the user as an information message box rather than rethrown.
+                Helper.t1c(HelperX.CreateExeptionMessage(ex, true), MessageBoxType.Information);
+            }
+        }
+    }
+
+}

@@ -1,0 +1,9 @@
+namespace SylaNor.Maps.Source.Raster.Ecw
+{
+    public class Test
+    {
+        public Test()
+        {
+        }
+    }
+}
