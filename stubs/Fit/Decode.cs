@@ -58,7 +58,14 @@ namespace Dynastream.Fit
             var h = ReadHeader(stream) ?? throw new FitException("FIT file too short");
             int headerSize = h[0] == 12 ? 12 : 14;
             long end = headerSize + (long)BinaryPrimitives.ReadUInt32LittleEndian(h.AsSpan(4));
-            if (end == headerSize || end > stream.Length) end = stream.Length;
+            if (end == headerSize || end > stream.Length)
+            {
+                // No usable data size: read to the end of the file, less its CRC if the last two bytes are one.
+                var all = new byte[stream.Length];
+                stream.Position = 0;
+                stream.ReadExactly(all);
+                end = all.Length >= headerSize + 2 && Crc(all, all.Length) == 0 ? all.Length - 2 : all.Length;
+            }
             stream.Position = headerSize;
 
             var defs = new MesgDefinition[16];

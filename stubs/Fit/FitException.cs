@@ -4,6 +4,5 @@ namespace Dynastream.Fit
     public class FitException : System.Exception
     {
         public FitException(string message) : base(message) { }
-        public FitException(string message, System.Exception innerException) : base(message, innerException) { }
     }
 }
