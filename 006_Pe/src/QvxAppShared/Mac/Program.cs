@@ -1,7 +1,6 @@
 using System;
 
 using AppKit;
-using CoreGraphics;
 
 namespace QvxAppShared.Mac
 {

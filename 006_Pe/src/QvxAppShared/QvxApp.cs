@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using Eto.Drawing;
+using Eto.Forms;
+
+namespace QvxAppShared
+{
+    /// <summary>
+    /// The program's application: it makes the folders and the main window in <see cref="Run"/> and holds them as
+    /// statics for the rest of the program. Its services join here as their classes join the build.
+    /// </summary>
+    public class QvxApp : Application
+    {
+        #region Statics
+        /// <summary>
+        /// The program's data folder: $QVX_HOME when set, else Qvx in the XDG data folder
+        /// ($XDG_DATA_HOME, or ~/.local/share).
+        /// </summary>
+        public static string HomeDir { get; private set; }
+        public static string DbRoot { get; private set; }
+        public static string ImportRoot { get; private set; }
+        public static string ExportRoot { get; private set; }
+        public static string PackageRoot { get; private set; }
+        public static string RoutingRoot { get; private set; }
+        public static Form MainWindow { get; private set; }
+        #endregion Statics
+
+
+        #region Construction
+        public QvxApp(Eto.Platform platform, string[] args) : base(platform)
+        {
+        }
+        #endregion Construction
+
+
+        #region Implementation
+        public override void Run()
+        {
+            HomeDir = Environment.GetEnvironmentVariable("QVX_HOME");
+            if (string.IsNullOrEmpty(HomeDir))
+            {
+                string data = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+                if (string.IsNullOrEmpty(data))
+                {
+                    data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".local", "share");
+                }
+                HomeDir = Path.Combine(data, "Qvx");
+            }
+            DbRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Db")).FullName;
+            ImportRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Import")).FullName;
+            ExportRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Export")).FullName;
+            PackageRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Packages")).FullName;
+            RoutingRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Routing")).FullName;
+
+            MainWindow = new Form
+            {
+                Title = "Qvx",
+                ClientSize = new Size(1024, 768),
+                Menu = new MenuBar(),
+            };
+            Run(MainWindow);
+        }
+        #endregion Implementation
+    }
+}

@@ -1,0 +1,195 @@
+// Stand-in for the Eto.Forms macOS platform (Eto.Mac.Platform), which no registry serves: a headless platform.
+// Every Eto handler interface gets a HandlerProxy that keeps the values set on it. The platform prints each window
+// and dialog it shows (title, menu, tool bar and the texts of its controls) to stdout, answers message boxes with
+// their default button, returns the file name preset on a file dialog as OK, and after the main window shows it
+// clicks the menu items, tool items and buttons named in QVX_CLICK (comma-separated, in order; a name may also be
+// clicked in a window or dialog that an earlier click opened). Then Application.Run returns.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using Eto.Forms;
+
+namespace Eto.Mac
+{
+    public class Platform : Eto.Platform
+    {
+        readonly ConcurrentQueue<Action> _queue = new ConcurrentQueue<Action>();
+        readonly List<string> _clicks;
+
+        public Platform()
+        {
+            // A process may run the program more than once (the tests do).
+            AllowReinitialize = true;
+            _clicks = (Environment.GetEnvironmentVariable("QVX_CLICK") ?? "")
+                .Split(',').Select(s => s.Trim()).Where(s => s.Length > 0).ToList();
+            foreach (var type in typeof(Eto.Platform).Assembly.GetExportedTypes())
+            {
+                if (type.IsInterface && !type.IsGenericType && type.Name.EndsWith("Handler"))
+                {
+                    var t = type;
+                    Add(t, () => HandlerProxy.Create(t, this));
+                }
+            }
+        }
+
+        public override string ID => "Headless";
+
+        public override bool IsDesktop => true;
+
+        // Application.IHandler.Run: initialise (the main window shows), do the clicks, run what was posted, return.
+        internal void Run(Application app)
+        {
+            ((Application.ICallback)((ICallbackSource)app).Callback).OnInitialized(app, EventArgs.Empty);
+            Drain();
+            if (app.MainForm != null)
+            {
+                ClickIn(app.MainForm);
+            }
+            foreach (var name in _clicks)
+            {
+                Console.Error.WriteLine("QVX_CLICK: not found: " + name);
+            }
+            _clicks.Clear();
+            Drain();
+        }
+
+        internal void Post(Action action) => _queue.Enqueue(action);
+
+        void Drain()
+        {
+            while (_queue.TryDequeue(out var action))
+            {
+                action();
+            }
+        }
+
+        // Form.Show, Dialog.ShowModal(Async)
+        internal void Shown(Window window, string kind)
+        {
+            Console.WriteLine(kind + ": " + window.Title);
+            if (window.Menu != null)
+            {
+                PrintItems(window.Menu.Items, "  menu: ");
+            }
+            if (window.ToolBar != null)
+            {
+                foreach (var item in window.ToolBar.Items)
+                {
+                    Console.WriteLine("  tool: " + item.Text?.Replace("&", ""));
+                }
+            }
+            PrintControls(window.Content, "  ");
+            if (window != Application.Instance?.MainForm)
+            {
+                ClickIn(window);
+            }
+        }
+
+        internal DialogResult ShowMessage(MessageBox.IHandler box)
+        {
+            Console.WriteLine("message: " + box.Caption + ": " + box.Text);
+            switch (box.Buttons)
+            {
+                case MessageBoxButtons.OKCancel:
+                    return box.DefaultButton == MessageBoxDefaultButton.Cancel ? DialogResult.Cancel : DialogResult.Ok;
+                case MessageBoxButtons.YesNo:
+                    return box.DefaultButton == MessageBoxDefaultButton.No ? DialogResult.No : DialogResult.Yes;
+                case MessageBoxButtons.YesNoCancel:
+                    return box.DefaultButton == MessageBoxDefaultButton.No ? DialogResult.No
+                        : box.DefaultButton == MessageBoxDefaultButton.Cancel ? DialogResult.Cancel : DialogResult.Yes;
+                default:
+                    return DialogResult.Ok;
+            }
+        }
+
+        // CommonDialog.ShowDialog: a preset file name (or folder) is the answer, none is Cancel.
+        internal DialogResult ShowCommonDialog(Widget dialog, string preset)
+        {
+            Console.WriteLine("dialog: " + dialog.GetType().Name + ": " + preset);
+            return string.IsNullOrEmpty(preset) ? DialogResult.Cancel : DialogResult.Ok;
+        }
+
+        static void PrintItems(IEnumerable<MenuItem> items, string prefix)
+        {
+            foreach (var item in items)
+            {
+                var text = item.Text?.Replace("&", "");
+                Console.WriteLine(prefix + text);
+                if (item is ISubmenu sub)
+                {
+                    PrintItems(sub.Items, prefix + text + " > ");
+                }
+            }
+        }
+
+        static void PrintControls(Control control, string indent)
+        {
+            if (control == null)
+            {
+                return;
+            }
+            var text = control.GetType().GetProperty("Text", typeof(string))?.GetValue(control) as string;
+            if (!string.IsNullOrEmpty(text))
+            {
+                Console.WriteLine(indent + control.GetType().Name + ": " + text);
+            }
+            if (control is Container container)
+            {
+                foreach (var child in container.Controls)
+                {
+                    PrintControls(child, indent);
+                }
+            }
+        }
+
+        // Clicks the next names of QVX_CLICK while they are found in this window.
+        void ClickIn(Window window)
+        {
+            while (_clicks.Count > 0)
+            {
+                var click = Find(window, _clicks[0]);
+                if (click == null)
+                {
+                    return;
+                }
+                Console.WriteLine("click: " + _clicks[0]);
+                _clicks.RemoveAt(0);
+                click();
+                Drain();
+            }
+        }
+
+        static bool Named(string text, string name) => text != null && text.Replace("&", "") == name;
+
+        static Action Find(Window window, string name)
+        {
+            var menu = FindItem(window.Menu?.Items ?? Enumerable.Empty<MenuItem>(), name);
+            if (menu != null)
+            {
+                return menu.PerformClick;
+            }
+            var tool = window.ToolBar?.Items.FirstOrDefault(i => Named(i.Text, name));
+            if (tool != null)
+            {
+                return () => tool.OnClick(EventArgs.Empty);
+            }
+            var button = (window.Content as Container)?.Children.OfType<Button>().FirstOrDefault(b => Named(b.Text, name))
+                ?? (window.Content as Button);
+            return button != null && Named(button.Text, name) ? button.PerformClick : null;
+        }
+
+        static MenuItem FindItem(IEnumerable<MenuItem> items, string name)
+        {
+            foreach (var item in items)
+            {
+                var found = Named(item.Text, name) ? item : item is ISubmenu sub ? FindItem(sub.Items, name) : null;
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+    }
+}
