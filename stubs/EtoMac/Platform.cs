@@ -3,11 +3,13 @@
 // and dialog it shows (title, menu, tool bar and the texts of its controls) to stdout, answers message boxes with
 // their default button, returns the file name preset on a file dialog as OK, and after the main window shows it
 // clicks the menu items, tool items and buttons named in QVX_CLICK (comma-separated, in order; a name may also be
-// clicked in a window or dialog that an earlier click opened). Then Application.Run returns.
+// clicked in a window or dialog that an earlier click opened). Each click's async handlers run to their end on the
+// loop before the next click; then Application.Run returns.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Eto.Forms;
 
 namespace Eto.Mac
@@ -15,7 +17,9 @@ namespace Eto.Mac
     public class Platform : Eto.Platform
     {
         readonly ConcurrentQueue<Action> _queue = new ConcurrentQueue<Action>();
+        readonly SemaphoreSlim _posted = new SemaphoreSlim(0);
         readonly List<string> _clicks;
+        int _operations;
 
         public Platform()
         {
@@ -37,30 +41,74 @@ namespace Eto.Mac
 
         public override bool IsDesktop => true;
 
-        // Application.IHandler.Run: initialise (the main window shows), do the clicks, run what was posted, return.
+        // Application.IHandler.Run: initialise (the main window shows), do the clicks, run what was posted and
+        // what the async handlers still do, return.
         internal void Run(Application app)
         {
-            ((Application.ICallback)((ICallbackSource)app).Callback).OnInitialized(app, EventArgs.Empty);
-            Drain();
-            if (app.MainForm != null)
+            var outer = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new LoopContext(this));
+            try
             {
-                ClickIn(app.MainForm);
+                ((Application.ICallback)((ICallbackSource)app).Callback).OnInitialized(app, EventArgs.Empty);
+                Pump(0);
+                if (app.MainForm != null)
+                {
+                    ClickIn(app.MainForm);
+                }
+                foreach (var name in _clicks)
+                {
+                    Console.Error.WriteLine("QVX_CLICK: not found: " + name);
+                }
+                _clicks.Clear();
             }
-            foreach (var name in _clicks)
+            finally
             {
-                Console.Error.WriteLine("QVX_CLICK: not found: " + name);
+                SynchronizationContext.SetSynchronizationContext(outer);
             }
-            _clicks.Clear();
-            Drain();
         }
 
-        internal void Post(Action action) => _queue.Enqueue(action);
-
-        void Drain()
+        internal void Post(Action action)
         {
-            while (_queue.TryDequeue(out var action))
+            _queue.Enqueue(action);
+            _posted.Release();
+        }
+
+        // Runs posted work until the async operations (async void handlers) begun since `pending` have ended.
+        void Pump(int pending)
+        {
+            while (true)
             {
-                action();
+                while (_queue.TryDequeue(out var action))
+                {
+                    action();
+                }
+                if (Volatile.Read(ref _operations) <= pending)
+                {
+                    return;
+                }
+                _posted.Wait();
+            }
+        }
+
+        // The loop's synchronisation context: continuations come back to the loop, async void handlers are counted.
+        class LoopContext : SynchronizationContext
+        {
+            readonly Platform _platform;
+
+            public LoopContext(Platform platform) => _platform = platform;
+
+            public override void Post(SendOrPostCallback d, object state) => _platform.Post(() => d(state));
+
+            public override void Send(SendOrPostCallback d, object state) => d(state);
+
+            public override SynchronizationContext CreateCopy() => this;
+
+            public override void OperationStarted() => Interlocked.Increment(ref _platform._operations);
+
+            public override void OperationCompleted()
+            {
+                Interlocked.Decrement(ref _platform._operations);
+                _platform._posted.Release();
             }
         }
 
@@ -155,8 +203,9 @@ namespace Eto.Mac
                 }
                 Console.WriteLine("click: " + _clicks[0]);
                 _clicks.RemoveAt(0);
+                int pending = Volatile.Read(ref _operations);
                 click();
-                Drain();
+                Pump(pending);
             }
         }
 
