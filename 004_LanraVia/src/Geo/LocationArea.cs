@@ -1,5 +1,5 @@
 using LanraVia.Db;
-using LanraVia.Geo.Units;
+using static LanraVia.Geo.Units;
 using LanraVia.Cyterix;
 using System;
 using System.Collections.Generic;
@@ -162,10 +162,10 @@ namespace LanraVia.Geo
 			string[] values = n_w_s_e.Split(';');
 			if (values.Length == 4)
 			{
-				North = Units.Units.StringToDouble(values[0]);
-				West = Units.Units.StringToDouble(values[1]);
-				South = Units.Units.StringToDouble(values[2]);
-				East = Units.Units.StringToDouble(values[3]);
+				North = Units.StringToDouble(values[0]);
+				West = Units.StringToDouble(values[1]);
+				South = Units.StringToDouble(values[2]);
+				East = Units.StringToDouble(values[3]);
 			}
 		}
 
@@ -193,7 +193,7 @@ namespace LanraVia.Geo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return Units.Units.FormatDouble5US(North) + ";" + Units.Units.FormatDouble5US(West) + ";" + Units.Units.FormatDouble5US(South) + ";" + Units.Units.FormatDouble5US(East);
+				return Units.FormatDouble5US(North) + ";" + Units.FormatDouble5US(West) + ";" + Units.FormatDouble5US(South) + ";" + Units.FormatDouble5US(East);
 			}
 		}
 
@@ -204,10 +204,10 @@ namespace LanraVia.Geo
 			{
 				return string.Format(Localization.AppResources.CoordinatesNorth + " {0}, " + Localization.AppResources.CoordinatesWest + " {1}, " + Localization.AppResources.CoordinatesSouth + " {2}, " + Localization.AppResources.CoordinatesEast + " {3}", new object[]
 				{
-					Units.Units.FormatDouble2US(North),
-					Units.Units.FormatDouble2US(West),
-					Units.Units.FormatDouble2US(South),
-					Units.Units.FormatDouble2US(East)
+					Units.FormatDouble2US(North),
+					Units.FormatDouble2US(West),
+					Units.FormatDouble2US(South),
+					Units.FormatDouble2US(East)
 				});
 			}
 		}
@@ -220,7 +220,7 @@ namespace LanraVia.Geo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return Units.Units.FormatDouble5US(West) + "," + Units.Units.FormatDouble5US(South) + "," + Units.Units.FormatDouble5US(East) + "," + Units.Units.FormatDouble5US(North);
+				return Units.FormatDouble5US(West) + "," + Units.FormatDouble5US(South) + "," + Units.FormatDouble5US(East) + "," + Units.FormatDouble5US(North);
 			}
 		}
 
@@ -229,7 +229,7 @@ namespace LanraVia.Geo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return Units.Units.FormatDouble5US(North) + "  " + Units.Units.FormatDouble5US(West) + "  " + Level.ToString();
+				return Units.FormatDouble5US(North) + "  " + Units.FormatDouble5US(West) + "  " + Level.ToString();
 			}
 		}
 
@@ -238,7 +238,7 @@ namespace LanraVia.Geo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return Units.Units.FormatDouble1US(North) + "_ " + Units.Units.FormatDouble1US(West) + "_ " + Units.Units.FormatDouble1US(Width);
+				return Units.FormatDouble1US(North) + "_ " + Units.FormatDouble1US(West) + "_ " + Units.FormatDouble1US(Width);
 			}
 		}
 
@@ -249,7 +249,7 @@ namespace LanraVia.Geo
 			{
 				if (Unit == eUnits.CoordinatePixel)
 					return "top=" + North + Environment.NewLine + "left=" + West + Environment.NewLine + " lv=" + Level + " size=" + Width.ToString("0");
-				return "n=" + Units.Units.FormatDouble5US(North) + "  w=" + Units.Units.FormatDouble5US(West) + "  " + Level.ToString() + "  " +
+				return "n=" + Units.FormatDouble5US(North) + "  w=" + Units.FormatDouble5US(West) + "  " + Level.ToString() + "  " +
 					this.WidthInGlViewport.ToString("0") + "  " + this.HeightInGlViewport.ToString("0");
 
 			}

@@ -1,4 +1,3 @@
-using ICSharpCode.SharpZipLib.Zip.Compression;
 
 namespace LanraVia.Tiles
 {

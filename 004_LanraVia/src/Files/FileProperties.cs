@@ -1,0 +1,35 @@
+using System;
+
+namespace LanraVia.Files
+{
+    /// <summary>Name, time, size and read-only state of a file; Exists is false for a file that is not there.</summary>
+    public class FileProperties
+    {
+        public string Filename { get; }
+        public bool Exists { get; }
+        public DateTime LastWriteTimeUtc { get; }
+        public long Size { get; }
+        public bool ReadOnly { get; }
+
+        /// <summary>A file known by name only.</summary>
+        public FileProperties(string filename)
+        {
+            Filename = filename;
+            Exists = true;
+        }
+
+        public FileProperties(bool exists)
+        {
+            Exists = exists;
+        }
+
+        public FileProperties(string filename, DateTime lastwritetimeutc, long size, bool readOnly)
+        {
+            Filename = filename;
+            Exists = true;
+            LastWriteTimeUtc = lastwritetimeutc;
+            Size = size;
+            ReadOnly = readOnly;
+        }
+    }
+}

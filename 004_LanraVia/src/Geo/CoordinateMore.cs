@@ -1,0 +1,20 @@
+using System.Runtime.CompilerServices;
+
+namespace LanraVia.Geo
+{
+    /// <summary>
+    /// The rarely used part of a Coordinate (Coordinate.More): accuracies in metres and time zone offsets in hours.
+    /// </summary>
+    public class CoordinateMore
+    {
+        public double HorizontalAccuracy { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+        public double VerticalAccuracy { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+        /// <summary>Offset of the position's time zone to GMT, hours; 0 when unknown.</summary>
+        public double GmtTimezomeOffset { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+        /// <summary>Offset of this machine's time zone to GMT, hours.</summary>
+        public double CurrentTimezomeOffset { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; } = System.TimeZoneInfo.Local.GetUtcOffset(System.DateTime.Now).TotalHours;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CoordinateMore Clone() => (CoordinateMore)MemberwiseClone();
+    }
+}
