@@ -47,7 +47,9 @@ flat in  vec2 f_progspeeds;
 in vec2 f_progpos;
  
 uniform float v_width; 
-uniform layout(binding=2, offset = 0) float u_Tex[4];
+uniform float u_Tex[4];
+uniform vec2 u_texsize;
+uniform sampler2D u_texture;
 //layout(binding = 3, rgba32f) restrict readonly uniform imageBuffer u_Tex; 
 
 layout(location = 0) out vec4 outcolor; 
@@ -71,7 +73,7 @@ void main()
        float m=mod(stepprogress[0],u_linewidth);
        if (f==0 && m<u_linewidth) { 
                 vec2 arrowpos=vec2(m/u_linewidth,stepprogress[0]/u_linewidth)/u_texsize;
-                vec4 tex=texture(u_Tex, arrowpos);
+                vec4 tex=texture(u_texture, arrowpos);
                 alpha-=tex;
        };
        stepprogress[0]+=u_linewidth/2 ;   
@@ -88,24 +90,31 @@ void main()
         }
 
         /// <summary>
-        /// Projects the position and passes the per-vertex colour on as toGeom.
+        /// Projects the position and hands the per-vertex colour and the progress values straight to the fragment stage.
         /// </summary>
         private Shader Create_Vertex_Shader()
         {
             return new Shader(ShaderType.VertexShader, @"
 #version 400 
  
-in vec2 v_position; 
+in vec2 aPosition; 
 in vec4 u_colors; 
  
 uniform mat4 projectionMatrix; 
+uniform float lineSegLength;
  
-out vec4 toGeom; 
+out vec4 f_color;
+out float f_progress;
+flat out vec2 f_progspeeds;
+out vec2 f_progpos;
 void main() 
 { 
        
-    gl_Position = projectionMatrix*vec4(v_position, 0.0, 1.0); 
-    toGeom = u_colors; 
+    gl_Position = projectionMatrix*vec4(aPosition, 0.0, 1.0); 
+    f_color = u_colors;
+    f_progress = 0;
+    f_progspeeds = vec2(0, lineSegLength);
+    f_progpos = gl_Position.xy;
 } 
 ");
         }

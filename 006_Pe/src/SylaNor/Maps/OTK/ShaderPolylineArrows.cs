@@ -94,7 +94,7 @@ void main()
     vec4 v01j = vec4(0,0,0,0);
     if (line01Length>v_width*2) {
     float Ndir = max((length(line01) - (v_width * 2) + (v_width*4 + 2) * (1-(v_width*4 + 2) / line01Length) ),2.0f);
-    v01j=normalize(line01) * Ndir;
+    v01j=vec4(normalize(line01) * Ndir,0,0);
     }
 
     // line training direction
@@ -135,7 +135,7 @@ void main()
     f_progspeeds.x = line12Length;
     EmitVertex();
 
-    gl_Position = v1s - normalize(p2)*extrHeight*2;
+    gl_Position = v1s - vec4(normalize(p2)*extrHeight*2,0,0);
     f_color = cT;
     f_progress = line12Length; // start progress at the end vertice
     f_progspeeds.y = lineSegLength;
@@ -165,7 +165,7 @@ flat in vec2 f_progspeeds;
 in vec2 f_progpos;
 
 uniform float v_width;
-uniform layout(binding = 1, offset = 0) uniform float u_tex[4];
+uniform float u_tex[4];
 
 #define M_PI 3.14159265358979323846
 
@@ -197,7 +197,7 @@ void main()
             return new Shader(ShaderType.VertexShader, @"
 #version 330
 
-in vec2 v_position;
+in vec2 aPosition;
 in vec4 u_colors;
 
 uniform mat4 projectionMatrix;
@@ -205,7 +205,7 @@ uniform mat4 projectionMatrix;
 out vec4 toGeom;
 void main()
 {
-    gl_Position = projectionMatrix*vec4(v_position, 0.0, 1.0);
+    gl_Position = projectionMatrix*vec4(aPosition, 0.0, 1.0);
     toGeom = u_colors;
 }
 ");

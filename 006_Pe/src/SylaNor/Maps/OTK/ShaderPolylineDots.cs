@@ -50,6 +50,8 @@ layout (max_vertices = 4) out;
  
 uniform mat4 projectionMatrix; 
 uniform vec4 u_colors[2]; 
+uniform float u_Tex[6];
+uniform float lineSegLength;
 out vec4 f_color;
 out float f_progress;
 flat out vec2 f_progspeeds; 
@@ -126,7 +128,7 @@ void main()
         }
 
         /// <summary>
-        /// Marks are cut out of alpha by subtracting values fetched from u_Tex. u_Tex[0] and
+        /// Marks are cut out of alpha by subtracting texels fetched from u_texture. u_Tex[0] and
         /// u_Tex[1] are read as a size and u_Tex[2] as the line width. The loop runs at most
         /// u_texsize[1] times and stops early once progress passes its limit. The final fade scales
         /// f_progpos by 0.006*u_Tex[2]*10 plus the two progress values.
@@ -146,7 +148,8 @@ in vec2 f_progpos;
 uniform float v_offset_dots; 
 uniform float v_antialias; 
 uniform float v_width; 
-layout(binding=2, offset = 0) uniform float[6] u_Tex;
+uniform float[6] u_Tex;
+uniform samplerBuffer u_texture;
 //layout(binding = 3, rgba32f) restrict readonly uniform imageBuffer u_Tex; 
 
 layout(location = 0) out vec4 outcolor; 
@@ -186,7 +189,7 @@ void main()
              if (m<u_linewidth) {
                 vec2 arrowpos=vec2(0,m/u_linewidth);
                 arrowpos.x=0.25+stepprogress.x/u_texsize[0]/3.0*2.0;
-                vec4 tex=texelFetch(u_Tex, int(arrowpos.x*u_texsize[0]+int(arrowpos.y*u_texsize[0])*u_texsize[0]));
+                vec4 tex=texelFetch(u_texture, int(arrowpos.x*u_texsize[0]+int(arrowpos.y*u_texsize[0])*u_texsize[0]));
                 alpha-=tex;
              };
        }
@@ -211,7 +214,7 @@ void main()
             return new Shader(ShaderType.VertexShader, @"
 #version 400 
  
-in vec2 v_position; 
+in vec2 aPosition; 
 in vec4 u_colors; 
  
 uniform mat4 projectionMatrix; 
@@ -220,7 +223,7 @@ out vec4 toGeom;
 void main() 
 { 
        
-    gl_Position = projectionMatrix*vec4(v_position, 0.0, 1.0); 
+    gl_Position = projectionMatrix*vec4(aPosition, 0.0, 1.0); 
     toGeom = u_colors; 
 } 
 ");

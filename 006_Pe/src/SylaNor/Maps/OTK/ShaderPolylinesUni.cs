@@ -42,7 +42,7 @@ namespace SylaNor.Maps.OTK
             return new Shader(ShaderType.GeometryShader, @"
 #version 330
 
-layout (lines) in;
+layout (lines_adjacency) in;
 layout (line_strip) out;
 layout (max_vertices = 2) out;
 
@@ -66,11 +66,11 @@ in vec4 toGeom[];
 
 void main()
 {
-    vec4 cF = toGeom[0];
-    vec4 cT = toGeom[1];
+    vec4 cF = toGeom[1];
+    vec4 cT = toGeom[2];
 
-    vec4 v0 = gl_in[0].gl_Position;
-    vec4 v1 = gl_in[1].gl_Position;
+    vec4 v0 = gl_in[1].gl_Position;
+    vec4 v1 = gl_in[2].gl_Position;
 
     vec4 v0s = projectionMatrix*vec4(v0.xy,0,1);
     vec4 v1s = projectionMatrix*vec4(v1.xy,0,1);
@@ -137,7 +137,7 @@ void main()
             return new Shader(ShaderType.VertexShader, @"
 #version 330
 
-in vec2 v_position;
+in vec2 aPosition;
 in vec4 u_colors;
 
 uniform mat4 projectionMatrix;
@@ -145,7 +145,7 @@ uniform mat4 projectionMatrix;
 out vec4 toGeom;
 void main()
 {
-    gl_Position = projectionMatrix*vec4(v_position, 0.0, 1.0);
+    gl_Position = projectionMatrix*vec4(aPosition, 0.0, 1.0);
     toGeom = u_colors;
 }
 ");

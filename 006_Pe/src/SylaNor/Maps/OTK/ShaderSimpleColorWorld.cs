@@ -17,7 +17,7 @@ namespace SylaNor.Maps.OTK
                 Create_Vertex_Shader(),
                 Create_Fragment_Shader()
             };
-            Uniforms = new List<string> { "projectionMatrix", "u_colors", "v_offset_dots" };
+            Uniforms = new List<string> { "projectionMatrix", "u_color", "v_offset_dots" };
         }
 
         #endregion Constructors

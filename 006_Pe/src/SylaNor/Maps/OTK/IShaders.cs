@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+namespace SylaNor.Maps.OTK
+{
+    /// <summary>
+    /// The shader sets' contract, as 006_Pe/src/Pe/Pe.cs declares it. Pe.cs cannot join the build yet (it names
+    /// some thirty types of other parts), so this file carries the declaration until then; when Pe.cs joins,
+    /// this file leaves the build.
+    /// </summary>
+    public interface IShaders
+    {
+        List<Shader> Shaders { get; }
+        List<string> Uniforms { get; }
+    }
+}
