@@ -11,12 +11,12 @@ namespace SylaNor.Maps.OTK
         public static Tuple<float, float> LineWidthSupported { get; private set; }
 
         /// <summary>
-        /// Runs on a thread-pool task and returns at once. Any exception from the GL calls is
+        /// Runs on the calling thread, which must hold the current GL context. Any exception from the GL calls is
         /// caught and reported as an error event rather than thrown to the caller.
         /// </summary>
         public static void GetGlInformations(IDiagnose diagnose)
         {
-            Task.Run(() =>
+            new Action(() =>
             {
                 var t = new EventTimer();
                 t.StartTimer();
@@ -48,8 +48,7 @@ namespace SylaNor.Maps.OTK
                     sb.Append("LineWidthRange: ");
                     sb.AppendLine(linewidth[0] + "," + linewidth[1]);
 
-                    // Stays null until this task has got past the line-width query, so readers
-                    // must allow for null.
+                    // Stays null until the line-width query has run, so readers must allow for null.
                     LineWidthSupported = new Tuple<float, float>(linewidth[0], linewidth[1]);
 
                     sb.AppendLine("Extensions:");
@@ -89,7 +88,7 @@ namespace SylaNor.Maps.OTK
                 {
                     diagnose.AddEvent(nameof(GLDiagnose), EventType.Error, sbe.ToString(), false);
                 }
-            });
+            }).Invoke();
         }
     }
 }

@@ -228,7 +228,7 @@ namespace SylaNor.Maps.OTK
             switch (bbp)
             {
                 case 24:
-                    return PixelFormat.BgrExt;
+                    return PixelFormat.Bgr;
 
                 default:
                     return PixelFormat.Bgra;
@@ -300,6 +300,17 @@ namespace SylaNor.Maps.OTK
 
         public static void EnsureNoError()
         {
+        }
+
+        /// <summary>
+        /// Reads the GL error flag the last calls left and throws when one is set, e.g. INVALID_VALUE after
+        /// EnableVertexAttribArray(-1) for an attribute the program does not declare.
+        /// </summary>
+        public static void CheckErrors()
+        {
+            ErrorCode error = GL.GetError();
+            if (error != ErrorCode.NoError)
+                throw new InvalidOperationException("OpenGL error " + error);
         }
 
         /// <summary>
@@ -417,20 +428,20 @@ namespace SylaNor.Maps.OTK
             }
         }
 
-        public static OpenTK.Graphics.OpenGL.Color4 FromArgb2Color4(int argb)
+        public static OpenTK.Graphics.Color4 FromArgb2Color4(int argb)
         {
             // An argb of 0 maps straight to transparent without converting the channels.
             if(argb == 0)
             {
-                return OpenTK.Graphics.OpenGL.Color4.Transparent;
+                return OpenTK.Graphics.Color4.Transparent;
             }
 
             var b = LanraVia.HelperX.Color2Argb(argb);
             // Reorders the bytes that Color2Argb returns, indices 2,1,0,3, into R, G, B, A.
-            return new OpenTK.Graphics.OpenGL.Color4(b[2], b[1], b[0], b[3]);
+            return new OpenTK.Graphics.Color4(b[2], b[1], b[0], b[3]);
         }
 
-        public static OpenTK.Vector4 ToVector4(this OpenTK.Graphics.OpenGL.Color4 color)
+        public static OpenTK.Vector4 ToVector4(this OpenTK.Graphics.Color4 color)
         {
             return new OpenTK.Vector4(color.R, color.G,  color.B,  color.A);
         }
@@ -443,7 +454,7 @@ namespace SylaNor.Maps.OTK
 		public static Vector3 IntersectionOfPlaneAndLine(Vector3 p1, Vector3 normal, Vector3 planePoint)
         {
             float a = Vector3.Dot(normal, p1 - planePoint);
-            Vector3 resup = planePoint + normal * a;
+            Vector3 resup = p1 - normal * a;
             Vector3 resdown = planePoint - normal * a;
 
             double ds1 = (resup - p1).Length;
