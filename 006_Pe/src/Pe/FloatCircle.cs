@@ -45,8 +45,8 @@ namespace Pe
 
         /// <summary>
         /// Circle through three points. The first two and the last two points must not share an X
-        /// value, and the points must not be collinear; otherwise a slope or the centre divides by
-        /// zero and gives Infinity or NaN.
+        /// value, the first two not a Y value, and the points must not be collinear; otherwise a
+        /// slope or the centre divides by zero and gives Infinity or NaN.
         /// </summary>
         public FloatCircle(FloatPoint first, FloatPoint second, FloatPoint third)
         {
@@ -56,7 +56,7 @@ namespace Pe
             // Intersection of the two chord perpendicular bisectors, solved for X; slopeB - slopeA
             // is zero when the points are collinear.
             double centerX = (slopeA * slopeB * (first.Y - third.Y) + slopeB * (first.X + second.X) - slopeA * (second.X + third.X)) / (2.0 * (slopeB - slopeA));
-            double centerY = slopeA * (centerX - (double)first.X) + (double)first.Y;
+            double centerY = -1.0 / slopeA * (centerX - ((double)first.X + second.X) / 2.0) + ((double)first.Y + second.Y) / 2.0;
             X = (float)centerX;
             Y = (float)centerY;
             // The radius is measured from the float-rounded centre to the first point.

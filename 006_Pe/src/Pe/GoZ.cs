@@ -1,0 +1,38 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Pe
+{
+    /// <summary>
+    /// Image table: Size pixels in the layout ColorInfo, in unmanaged memory at ImageData with rows
+    /// Stride bytes apart, so native readers can fill it. Dispose frees the memory.
+    /// </summary>
+    public class GoZ : IDisposable
+    {
+        public GoZ(qEi size, PeA colorInfo)
+        {
+            Size = size;
+            ColorInfo = colorInfo;
+            int code = colorInfo.byH();
+            Stride = size.rf5() * (((code & 1) != 0 ? 3 : 1) + ((code & 2) != 0 ? 1 : 0));
+            ImageData = Marshal.AllocHGlobal(Stride * size.tfU());
+        }
+
+        public qEi Size { get; }
+
+        public PeA ColorInfo { get; }
+
+        public IntPtr ImageData { get; private set; }
+
+        public int Stride { get; }
+
+        public void Dispose()
+        {
+            if (ImageData != IntPtr.Zero)
+            {
+                Marshal.FreeHGlobal(ImageData);
+                ImageData = IntPtr.Zero;
+            }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using Stubs.Raster;
+
+namespace Pe
+{
+    /// <summary>
+    /// The program's calls into its native raster reader (open a GeoPackage tile set, read the next
+    /// tile into an image table, close). The native library is not served; its replacement is
+    /// stubs/Raster/QvXRaster.cs, which takes the size as width and height.
+    /// </summary>
+    internal static class aEJ
+    {
+        internal static IntPtr oZB(string path, int format, float scale, qEi size, bool alpha)
+        {
+            return QvXRaster.Open(path, format, scale, size.rf5(), size.tfU(), alpha);
+        }
+
+        internal static bool AZx(IntPtr handle, IntPtr table)
+        {
+            return QvXRaster.Read(handle, table);
+        }
+
+        internal static void tZK(ref IntPtr handle)
+        {
+            QvXRaster.Close(ref handle);
+        }
+    }
+}

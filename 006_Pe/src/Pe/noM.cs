@@ -1,0 +1,20 @@
+namespace Pe
+{
+    public static class noM
+    {
+        /// <summary>
+        /// Describes an image table for native code; the table keeps owning the memory.
+        /// </summary>
+        public static goW lOC(GoZ table)
+        {
+            return new goW
+            {
+                Data = table.ImageData,
+                Width = table.Size.rf5(),
+                Height = table.Size.tfU(),
+                Stride = table.Stride,
+                ColorInfo = table.ColorInfo.byH()
+            };
+        }
+    }
+}
