@@ -69,20 +69,19 @@ namespace Stubs.Raster
 
         /// <summary>
         /// Reads the next tile (by zoom level, row, column) into the table. False when the tile set has no more tiles,
-        /// the tile is not in the opened format or cannot be decoded, or the table is not of the opened size.
+        /// or the tile is not in the opened format or cannot be decoded. The table must be of the opened size.
         /// </summary>
         public static bool Read(IntPtr handle, IntPtr table)
         {
             var set = (TileSet)GCHandle.FromIntPtr(handle).Target;
             RasterTable dst = Marshal.PtrToStructure<RasterTable>(table);
-            if (dst.Width != set.Width || dst.Height != set.Height)
-                return false;
             string quoted = "\"" + set.Table.Replace("\"", "\"\"") + "\"";
             byte[] data = set.Db.ExecuteScalar<byte[]>("SELECT tile_data FROM " + quoted + " ORDER BY zoom_level, tile_row, tile_column LIMIT 1 OFFSET ?", set.Next);
             set.Next++;
             if (data == null)
                 return false;
-            using var codec = SKCodec.Create(SKData.CreateCopy(data));
+            using var encoded = SKData.CreateCopy(data);
+            using var codec = SKCodec.Create(encoded);
             if (codec == null || codec.EncodedFormat != set.Format)
                 return false;
             using var tile = SKBitmap.Decode(codec);
@@ -91,7 +90,8 @@ namespace Stubs.Raster
             using var image = new SKBitmap(new SKImageInfo(set.Width, set.Height, SKColorType.Rgba8888, SKAlphaType.Premul));
             using (var canvas = new SKCanvas(image))
             {
-                canvas.Clear(SKColors.Transparent);
+                // Without alpha the tile is laid on black, so every pixel comes out opaque.
+                canvas.Clear(set.Alpha ? SKColors.Transparent : SKColors.Black);
                 canvas.Scale(set.Scale);
                 using var tileImage = SKImage.FromBitmap(tile);
                 canvas.DrawImage(tileImage, 0, 0, new SKSamplingOptions(SKFilterMode.Linear));

@@ -1,3 +1,4 @@
+// Stand-in for the hidden-string table (its data is not in the repository): opaque markers, nothing decoded.
 using System.Globalization;
 
 namespace Pe
