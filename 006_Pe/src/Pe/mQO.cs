@@ -9,7 +9,7 @@ namespace Pe
 	{
 		internal static string HI3u(int id)
 		{
-			return "\u2039mQO " + id + "\u203A";
+			return "{hidden:" + id + "}";
 		}
 	}
 
