@@ -2,6 +2,7 @@ using OpenTK;
 using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL;
 using SylaNor.Maps.OTK;
+using LanraVia.Diagnose;
 using Xunit;
 
 // J50: the map engine's shader sets compiled and linked on a real GL context (Mesa under Xvfb), drawn into an
@@ -29,32 +30,22 @@ public class GlTests
             GL.BindVertexArray(GL.GenVertexArray());
         }
 
-        public static int Link(IShaders set)
+        // Links the set through the program's ShaderProgram; a program that failed to link cannot be used.
+        public static ShaderProgram Link(IShaders set)
         {
-            int p = GL.CreateProgram();
-            foreach (var s in set.Shaders) GL.AttachShader(p, s.Handle);
-            GL.LinkProgram(p);
-            GL.GetProgram(p, GetProgramParameterName.LinkStatus, out int ok);
-            Assert.True(ok == 1, set.GetType().Name + ": " + GL.GetProgramInfoLog(p));
+            var p = new ShaderProgram(set);
+            p.Use();
+            var e = Record.Exception(HelperOGL.CheckErrors);
+            Assert.True(e == null, set.GetType().Name + " does not link");
             return p;
         }
 
-        // Uploads the positions and binds them as the named attribute, as the polyline builders do.
-        public static void Positions(int program, string name, int size, float[] v)
+        // Uploads the positions and binds them as the named attribute through VertexAttribute, as the polyline builders do.
+        public static void Positions(ShaderProgram program, string name, int size, float[] v)
         {
             GL.BindBuffer(BufferTarget.ArrayBuffer, GL.GenBuffer());
             GL.BufferData(BufferTarget.ArrayBuffer, v.Length * 4, v, BufferUsageHint.StaticDraw);
-            int a = GL.GetAttribLocation(program, name);
-            Assert.True(a >= 0, name);
-            GL.EnableVertexAttribArray(a);
-            GL.VertexAttribPointer(a, size, VertexAttribPointerType.Float, false, size * 4, 0);
-        }
-
-        public static byte[] Pixel(int x, int y)
-        {
-            var px = new byte[4];
-            GL.ReadPixels(x, y, 1, 1, PixelFormat.Rgba, PixelType.UnsignedByte, px);
-            return px;
+            new VertexAttribute(name, size, VertexAttribPointerType.Float, size * 4, 0).Assign(program);
         }
 
         public void Dispose() { w.Dispose(); }
@@ -65,21 +56,18 @@ public class GlTests
     {
         using var gl = new Gl();
         var set = new ShaderSimpleColorWorld();
-        int p = Gl.Link(set);
-        GL.UseProgram(p);
+        var p = Gl.Link(set);
 
-        // Every listed uniform the GLSL declares is found (v_offset_dots is listed but not declared).
-        int proj = GL.GetUniformLocation(p, set.Uniforms[0]), color = GL.GetUniformLocation(p, set.Uniforms[1]);
-        Assert.True(proj >= 0 && color >= 0);
-        var m = Matrix4.Identity;
-        GL.UniformMatrix4(proj, false, ref m);
-        GL.Uniform4(color, new Vector4(1f, 0f, 0f, 1f));
+        // The listed uniforms are set by name; v_offset_dots is listed but not declared, so it is passed over.
+        p.ProceedParameters(new List<Tuple<string, object>> { Tuple.Create<string, object>(set.Uniforms[0], Matrix4.Identity) },
+            Tuple.Create<string, object>(set.Uniforms[1], new Vector4(1f, 0f, 0f, 1f)), Tuple.Create<string, object>(set.Uniforms[2], 1f));
 
         Gl.Positions(p, "v_position", 2, new float[] { -1, -1, 1, -1, -1, 1, 1, 1 });
         GL.DrawArrays(PrimitiveType.TriangleStrip, 0, 4);
 
         Assert.Equal(ErrorCode.NoError, GL.GetError());
-        Assert.Equal(new byte[] { 255, 0, 0, 255 }, Gl.Pixel(S / 2, S / 2));
+        // Opaque red read back as a picking id: R in the lowest byte, A in the highest.
+        Assert.Equal(0xFF0000FFu, HelperOGL.GetPickingIdAtPoint(S / 2, S / 2));
     }
 
     [Fact]
@@ -94,10 +82,8 @@ public class GlTests
     public void ShaderPolylinesUni_DrawsTheLinesAdjacencyIndicesOfAThickLine()
     {
         using var gl = new Gl();
-        int p = Gl.Link(new ShaderPolylinesUni());
-        GL.UseProgram(p);
-        var m = Matrix4.Identity;
-        GL.UniformMatrix4(GL.GetUniformLocation(p, "projectionMatrix"), false, ref m);
+        var p = Gl.Link(new ShaderPolylinesUni());
+        p.ProceedParameter("projectionMatrix", Matrix4.Identity);
 
         // A two-point line as Polylines.PolylinesThick indexes it: 1,0,1,0 (next, start, end, previous).
         Gl.Positions(p, "aPosition", 3, new float[] { -0.8f, 0.03125f, 0, 0.8f, 0.03125f, 0 });
@@ -106,7 +92,29 @@ public class GlTests
         GL.DrawElements(PrimitiveType.LinesAdjacency, 4, DrawElementsType.UnsignedInt, 0);
 
         Assert.Equal(ErrorCode.NoError, GL.GetError());
-        Assert.True(Gl.Pixel(S / 2, S / 2)[0] < 128);
-        Assert.Equal(255, Gl.Pixel(S / 2, S / 4)[0]);
+        Assert.True((HelperOGL.GetPickingIdAtPoint(S / 2, S / 2) & 0xFF) < 128);
+        Assert.Equal(0xFFFFFFFFu, HelperOGL.GetPickingIdAtPoint(S / 2, S / 4));
+    }
+
+    sealed class Events : IDiagnose
+    {
+        public readonly List<(EventType type, string text)> All = new();
+        public string LogFile => null;
+        public void AddEvent(string source, EventType whichtype, string message, bool showmessagebox) { All.Add((whichtype, message)); }
+        public string GetAllMessages(EventType whichtype, string source) => null;
+        public bool HasEvents(EventType whichtype, string source) => false;
+    }
+
+    [Fact]
+    public void GLDiagnose_ReportsTheContextsVersionAndLineWidths()
+    {
+        using var gl = new Gl();
+        var events = new Events();
+        GLDiagnose.GetGlInformations(events);
+
+        var info = Assert.Single(events.All);
+        Assert.Equal(EventType.Info, info.type);
+        Assert.Contains("Version: " + GL.GetString(StringName.Version) + Environment.NewLine, info.text);
+        Assert.True(GLDiagnose.LineWidthSupported.Item1 >= 1f && GLDiagnose.LineWidthSupported.Item2 >= GLDiagnose.LineWidthSupported.Item1);
     }
 }

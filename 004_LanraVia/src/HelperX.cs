@@ -8,7 +8,7 @@ namespace LanraVia
     /// <summary>
     /// Small helpers used all over the program: ranges, angles, flags, number filters, dates.
     /// </summary>
-    public static class HelperX
+    public static partial class HelperX
     {
         /// <summary>Limits value to min..max.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]

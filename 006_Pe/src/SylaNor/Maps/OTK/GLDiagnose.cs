@@ -83,7 +83,7 @@ namespace SylaNor.Maps.OTK
 
                 // The information event is always logged, even when an exception cut the
                 // collection short.
-                diagnose.AddEvent(nameof(GLDiagnose), EventType.Information, sb.ToString(), false);
+                diagnose.AddEvent(nameof(GLDiagnose), EventType.Info, sb.ToString(), false);
                 if (sbe.Length > 0)
                 {
                     diagnose.AddEvent(nameof(GLDiagnose), EventType.Error, sbe.ToString(), false);
