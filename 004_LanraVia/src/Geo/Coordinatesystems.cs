@@ -1015,7 +1015,7 @@ namespace LanraVia.Geo
             {
                 // This Proj4 object is rebuilt on every call because the zone changes from one
                 // call to the next.
-                Proj4 pp = Proj4.CreateProj4(string.Format("+proj=utm +ellps=WGS84 +zone={0} {1}", Zone.ToString(), Southern == true ? "southern" : ""));
+                Proj4 pp = Proj4.CreateProj4(string.Format("+proj=utm +ellps=WGS84 +zone={0} {1}", Zone.ToString(), Southern == true ? "+south" : ""));
                 return pp.XY2LatLon(Easting, Northing);
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1034,7 +1034,7 @@ namespace LanraVia.Geo
                 Zone = (int)(Math.Floor((wgs84coo.Longitude + 180.0f) / 6.0f) + 1.0f);
                 Southern = wgs84coo.Latitude < 0;
                 double x, y;
-                Proj4 pp = Proj4.CreateProj4(string.Format("+proj=utm +ellps=WGS84 +zone={0} {1}", Zone.ToString(), Southern == true ? "southern" : ""));
+                Proj4 pp = Proj4.CreateProj4(string.Format("+proj=utm +ellps=WGS84 +zone={0} {1}", Zone.ToString(), Southern == true ? "+south" : ""));
                 pp.LatLon2XY(wgs84coo.Latitude, wgs84coo.Longitude, out x, out y);
                 Easting = x;
                 Northing = y;

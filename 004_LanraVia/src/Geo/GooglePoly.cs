@@ -56,11 +56,11 @@ namespace LanraVia.Geo
             foreach (var coordinate in seg)
             {
 
-                // The deltas are taken from the unrounded previous values, so rounding error does
+                // The deltas are taken from the rounded previous values, so rounding error does
                 // not build up along the track.
                 polylineBuilder.Append(EncodeCoordinate(coordinate.Lat - lastLat) + EncodeCoordinate(coordinate.Lon - lastLon));
-                lastLat = coordinate.Lat;
-                lastLon = coordinate.Lon;
+                lastLat = Math.Round(coordinate.Lat, 5);
+                lastLon = Math.Round(coordinate.Lon, 5);
 
             }
 
