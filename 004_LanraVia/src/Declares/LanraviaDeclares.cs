@@ -58,11 +58,11 @@ namespace LanraVia.Declares
 
     public class CompassControl
     {
-        public enum eCompassMode { Gps, Magnetic };
+        public enum eCompassMode { Gps, Magnetic, Auto };
     }
 
     public class Map
     {
-        public enum eMapMode { None, Road, Sat, Hybrid, Terrain };
+        public enum eMapMode { None, Road, Sat, Hybrid, Terrain, MAP_MODE_3D };
     }
 }

@@ -1018,7 +1018,8 @@ namespace LanraVia.Geo
         public enum eCoordinatesystem
         {
             DDDDD, DDMMM, DDMMSS, UTM, French, Metergrid, MGRS,
-            CH1903, GaussKrueger3, AustriaM28, AustriaM31, AustriaM34
+            CH1903, GaussKrueger3, AustriaM28, AustriaM31, AustriaM34,
+            DecimalDegrees = DDDDD
         };
 
 
