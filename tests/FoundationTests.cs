@@ -93,6 +93,8 @@ public class FoundationTests : IDisposable
         Assert.Equal(75.8, Math.Round(area.WidthInMeter / 1000, 1));
         Assert.True(area.IsPointIn(new Coordinate(47, 8.5)));
         Assert.False(area.IsPointIn(new Coordinate(49, 8.5)));
+        // One degree square at the equator: about 111.3 km each side.
+        Assert.InRange(Clipping.CalcAreaKm2(new Segment(new Coordinate(0, 0), new Coordinate(0, 1), new Coordinate(1, 1), new Coordinate(1, 0))), 12380, 12400);
 
         // A track that enters and leaves the box is cut at its edges.
         var track = new Segment(new Coordinate(47.0, 7.5), new Coordinate(47.5, 8.5), new Coordinate(47.0, 9.5));

@@ -171,5 +171,27 @@ namespace LanraVia.Geo
 
             return r;
         }
+
+        /// <summary>
+        /// Area enclosed by the points (the polygon closed from the last point back to the first), in km², on a sphere
+        /// of the WGS84 equator radius. Fewer than 3 points give 0.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static double CalcAreaKm2(Segment points)
+        {
+            if (points == null || points.Count < 3)
+            {
+                return 0;
+            }
+            const double radius_km = 6378.137;
+            double sum = 0;
+            for (int i = 0; i < points.Count; i++)
+            {
+                var p1 = points[i];
+                var p2 = points[(i + 1) % points.Count];
+                sum += (p2.Lon - p1.Lon) * Math.PI / 180 * (2 + Math.Sin(p1.Lat * Math.PI / 180) + Math.Sin(p2.Lat * Math.PI / 180));
+            }
+            return Math.Abs(sum * radius_km * radius_km / 2);
+        }
     }
 }

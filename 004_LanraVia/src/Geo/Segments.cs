@@ -411,6 +411,19 @@ namespace LanraVia.Geo
                 return clone;
             }
         }
+
+        /// <summary>
+        /// All points of all segments, in order, as one segment (the points themselves, not copies).
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Segment AllJoined()
+        {
+            Segment all = new Segment();
+            foreach (Segment s in this)
+                foreach (IMarkPoint p in s)
+                    all.Add(p);
+            return all;
+        }
     }
 
 }

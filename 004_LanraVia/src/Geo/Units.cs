@@ -899,6 +899,13 @@ namespace LanraVia.Geo
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string FormatLatLon1US(Coordinate coo)
+        {
+            return FormatDouble1US(coo.Latitude) + "," + FormatDouble1US(coo.Longitude);
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string FormatDoubleUS(double d)
         {
             return d.ToString(ci_us);
