@@ -185,5 +185,8 @@ public class FoundationTests : IDisposable
         Assert.Empty(files.GetFiles(Path.Combine(_dir, "none"), "*", false, false));
         Assert.False(files.GetFileProperties(Path.Combine(_dir, "none.txt")).Exists);
         Assert.Equal(10, files.GetSize(_dir) - new FileInfo(Path.Combine(_dir, "t.mbtiles")).Length);
+
+        var ev = new LanraVia.Diagnose.Event("gps", "no fix", LanraVia.Diagnose.EventType.Error) { DateTime = new DateTime(2020, 5, 1, 12, 30, 0) };
+        Assert.Equal("20200501_123000 gps Error  no fix", ev.ToStringFull());
     }
 }

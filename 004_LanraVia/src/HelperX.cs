@@ -70,11 +70,5 @@ namespace LanraVia
         {
             return Units.DateToString(date);
         }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string NowToString()
-        {
-            return Units.NowToString();
-        }
     }
 }

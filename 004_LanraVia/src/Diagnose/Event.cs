@@ -64,10 +64,8 @@ namespace LanraVia.Diagnose
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string ToStringFull()
         {
-            // The prefix is the current time when this string is formatted, not the stored
-            // DateTime. An older event therefore shows the time it was printed, not when it
-            // happened.
-            return $"{HelperX.NowToString()} {Source} {EventType}  {Message}";
+            // The prefix is the stored DateTime, so an older event shows when it happened.
+            return $"{HelperX.DateToString(DateTime)} {Source} {EventType}  {Message}";
         }
 
         //=================================

@@ -1,7 +1,7 @@
 using System;
 using static System.Environment;
-using HelperWeb = LanraVia.Helper.Web;
-using HelperX = LanraVia.Helper.X;
+using HelperWeb = LanraVia.HelperWeb;
+using HelperX = LanraVia.HelperX;
 using LanraVia.Extensions;
 using Newtonsoft.Json;
 using System.Runtime.CompilerServices;

@@ -2,7 +2,7 @@ using System;
 using Eto.Forms;
 using Foundation;
 using Helper = Pe.Tav;
-using HelperX = QvX.HelperX;
+using HelperX = LanraVia.HelperX;
 
 namespace QvxAppShared.Native
 {
