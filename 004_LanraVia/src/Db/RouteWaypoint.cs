@@ -1,4 +1,5 @@
 using LanraVia.Geo;
+using SQLite;
 
 namespace LanraVia.Db
 {
@@ -7,7 +8,9 @@ namespace LanraVia.Db
     /// </summary>
     public class RouteWaypoint : IMarkPoint
     {
+        [PrimaryKey, AutoIncrement]
         public int Id { get; set; }
+        [Indexed]
         public int IdParent { get; set; }
         public int Pos { get; set; }
         public double Lat { get; set; }
@@ -17,6 +20,7 @@ namespace LanraVia.Db
         public double TotalMeters { get; set; }
         public double TotalSeconds { get; set; }
 
+        [Ignore]
         public Coordinate Coordinate
         {
             get => new Coordinate(Lat, Lon, Alt);

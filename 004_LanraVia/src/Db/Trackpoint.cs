@@ -1,4 +1,5 @@
 using LanraVia.Geo;
+using SQLite;
 
 namespace LanraVia.Db
 {
@@ -7,7 +8,9 @@ namespace LanraVia.Db
     /// </summary>
     public class Trackpoint : IMarkPoint
     {
+        [PrimaryKey, AutoIncrement]
         public int Id { get; set; }
+        [Indexed]
         public int IdParent { get; set; }
         public int Pos { get; set; }
         public double Lat { get; set; }
@@ -21,6 +24,7 @@ namespace LanraVia.Db
         /// <summary>OSM surface value (asphalt, gravel ...) of the way from here, or null.</summary>
         public string Surface { get; set; }
 
+        [Ignore]
         public Coordinate Coordinate
         {
             get => new Coordinate(Lat, Lon, Alt);
