@@ -899,6 +899,13 @@ namespace LanraVia.Geo
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string FormatLatLon1US(Coordinate coo)
+        {
+            return FormatDouble1US(coo.Latitude) + "," + FormatDouble1US(coo.Longitude);
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string FormatDoubleUS(double d)
         {
             return d.ToString(ci_us);
@@ -1018,7 +1025,8 @@ namespace LanraVia.Geo
         public enum eCoordinatesystem
         {
             DDDDD, DDMMM, DDMMSS, UTM, French, Metergrid, MGRS,
-            CH1903, GaussKrueger3, AustriaM28, AustriaM31, AustriaM34
+            CH1903, GaussKrueger3, AustriaM28, AustriaM31, AustriaM34,
+            DecimalDegrees = DDDDD
         };
 
 
