@@ -8,7 +8,7 @@ namespace LanraVia
     /// <summary>
     /// Small helpers used all over the program: ranges, angles, flags, number filters, dates.
     /// </summary>
-    public static partial class HelperX
+    public static class HelperX
     {
         /// <summary>Limits value to min..max.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -69,6 +69,14 @@ namespace LanraVia
         public static string DateToString(DateTime date)
         {
             return Units.DateToString(date);
+        }
+
+        /// <summary>
+        /// The bytes of a colour int (0xAARRGGBB) in memory order: blue, green, red, alpha.
+        /// </summary>
+        public static byte[] Color2Argb(int color)
+        {
+            return BitConverter.GetBytes(color);
         }
     }
 }
