@@ -1,0 +1,280 @@
+// Services stand-in (stubs/Services): one small local HTTP/1.1 server on 127.0.0.1 that answers the requests of the
+// online services the program calls (search portals, Overpass, weather, trackers, elevation, country and IP lookups,
+// map package lists, routing engines, cloud stores) from the data files in data/, computing each answer from the
+// request. Every licence request is refused. The program reaches it through HelperWeb's host setting, which replaces
+// scheme, host and port of each request URL with this server's base address, so requests are routed by path.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Services
+{
+    public partial class ServicesServer
+    {
+        TcpListener _listener;
+        CancellationTokenSource _cts = new CancellationTokenSource();
+        List<(Func<Req, bool> match, Func<Req, Resp> handle)> _routes;
+
+        public string BaseUrl { get; private set; }
+        public int Port { get; private set; }
+        public string DataDir { get; private set; }
+        /// <summary>Folder under which the cloud stores keep their files (one sub folder per store).</summary>
+        public string CloudDir { get; private set; }
+        /// <summary>Time the tracker positions are counted back from ("ago" minutes in trackers.json).</summary>
+        public DateTime StartedUtc { get; private set; }
+
+        public static ServicesServer Start(int port, string dataDir = null, string cloudDir = null)
+        {
+            var s = new ServicesServer();
+            s.DataDir = dataDir ?? Path.Combine(AppContext.BaseDirectory, "data");
+            s.CloudDir = cloudDir ?? Path.Combine(Path.GetTempPath(), "services-standin-cloud-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Directory.CreateDirectory(s.CloudDir);
+            s.StartedUtc = DateTime.UtcNow;
+            s.LoadData();
+            s._routes = s.Routes();
+            s._listener = new TcpListener(IPAddress.Loopback, port);
+            s._listener.Start();
+            s.Port = ((IPEndPoint)s._listener.LocalEndpoint).Port;
+            s.BaseUrl = "http://127.0.0.1:" + s.Port;
+            Task.Run(s.AcceptLoop);
+            return s;
+        }
+
+        public void Stop()
+        {
+            _cts.Cancel();
+            _listener.Stop();
+        }
+
+        public static void Main(string[] args)
+        {
+            int port = args.Length > 0 ? int.Parse(args[0]) : 0;
+            var s = Start(port, args.Length > 1 ? args[1] : null, args.Length > 2 ? args[2] : null);
+            Console.WriteLine("Services stand-in listening on " + s.BaseUrl + " (data " + s.DataDir + ", cloud " + s.CloudDir + ")");
+            var done = new ManualResetEventSlim();
+            Console.CancelKeyPress += (o, e) => { e.Cancel = true; done.Set(); };
+            AppDomain.CurrentDomain.ProcessExit += (o, e) => done.Set();
+            done.Wait();
+            s.Stop();
+        }
+
+        // ---------------------------------------------------------------- HTTP
+        public class Req
+        {
+            public string Method, Path, RawQuery, Body;
+            public byte[] BodyBytes;
+            public IPAddress Remote;
+            public Dictionary<string, List<string>> Query = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
+            public Dictionary<string, string> Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            public string Q(string name) => Query.TryGetValue(name, out var l) ? l[0] : null;
+            public List<string> QAll(string name) => Query.TryGetValue(name, out var l) ? l : new List<string>();
+            public string H(string name) => Headers.TryGetValue(name, out var v) ? v : null;
+            public bool PathIs(string p) => string.Equals(Path.TrimEnd('/'), p.TrimEnd('/'), StringComparison.OrdinalIgnoreCase);
+            public bool PathStarts(string p) => Path.StartsWith(p, StringComparison.OrdinalIgnoreCase);
+        }
+
+        public class Resp
+        {
+            public int Status = 200;
+            public string ContentType = "text/plain; charset=utf-8";
+            public byte[] Body;
+            public Dictionary<string, string> Headers = new Dictionary<string, string>();
+            public static Resp Text(string s, string type = "text/plain; charset=utf-8", int status = 200) => new Resp { Status = status, ContentType = type, Body = Encoding.UTF8.GetBytes(s) };
+            public static Resp Json(object o, int status = 200) => Text(Newtonsoft.Json.JsonConvert.SerializeObject(o), "application/json; charset=utf-8", status);
+            public static Resp Xml(System.Xml.Linq.XElement x, int status = 200) => Text("<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" + x.ToString(), "text/xml; charset=utf-8", status);
+        }
+
+        static void ParseQuery(string raw, Dictionary<string, List<string>> into)
+        {
+            if (string.IsNullOrEmpty(raw)) return;
+            foreach (var part in raw.Split('&'))
+            {
+                if (part.Length == 0) continue;
+                int i = part.IndexOf('=');
+                string k = Unesc(i < 0 ? part : part.Substring(0, i)), v = i < 0 ? "" : Unesc(part.Substring(i + 1));
+                if (!into.TryGetValue(k, out var l)) into[k] = l = new List<string>();
+                l.Add(v);
+            }
+        }
+
+        static string Unesc(string s) => Uri.UnescapeDataString(s.Replace('+', ' '));
+
+        async Task AcceptLoop()
+        {
+            while (!_cts.IsCancellationRequested)
+            {
+                TcpClient c;
+                try { c = await _listener.AcceptTcpClientAsync(_cts.Token); }
+                catch (Exception) { return; }
+                _ = Task.Run(() => Serve(c));
+            }
+        }
+
+        async Task Serve(TcpClient client)
+        {
+            using (client)
+            using (var stream = client.GetStream())
+            {
+                try
+                {
+                    var req = await ReadRequest(stream);
+                    if (req == null) return;
+                    req.Remote = ((IPEndPoint)client.Client.RemoteEndPoint).Address;
+                    Resp resp;
+                    try
+                    {
+                        var route = _routes.FirstOrDefault(r => r.match(req));
+                        resp = route.handle != null ? route.handle(req) : NotFound(req);
+                    }
+                    catch (Exception ex) { resp = Resp.Text("services stand-in: " + ex.Message, status: 500); }
+                    var head = new StringBuilder();
+                    head.Append("HTTP/1.1 ").Append(resp.Status).Append(' ').Append(Reason(resp.Status)).Append("\r\n");
+                    head.Append("Content-Type: ").Append(resp.ContentType).Append("\r\n");
+                    head.Append("Content-Length: ").Append(resp.Body?.Length ?? 0).Append("\r\n");
+                    foreach (var h in resp.Headers) head.Append(h.Key).Append(": ").Append(h.Value).Append("\r\n");
+                    head.Append("Connection: close\r\n\r\n");
+                    var hb = Encoding.ASCII.GetBytes(head.ToString());
+                    await stream.WriteAsync(hb, 0, hb.Length);
+                    if (resp.Body != null && req.Method != "HEAD") await stream.WriteAsync(resp.Body, 0, resp.Body.Length);
+                    await stream.FlushAsync();
+                }
+                catch (Exception) { }
+            }
+        }
+
+        static string Reason(int s) => s switch { 200 => "OK", 400 => "Bad Request", 401 => "Unauthorized", 403 => "Forbidden", 404 => "Not Found", 409 => "Conflict", 500 => "Internal Server Error", _ => "Status" };
+
+        static async Task<Req> ReadRequest(NetworkStream stream)
+        {
+            var buf = new MemoryStream();
+            var one = new byte[8192];
+            int headerEnd = -1;
+            while (headerEnd < 0)
+            {
+                int n = await stream.ReadAsync(one, 0, one.Length);
+                if (n <= 0) return null;
+                buf.Write(one, 0, n);
+                headerEnd = IndexOf(buf.GetBuffer(), (int)buf.Length, "\r\n\r\n");
+            }
+            var all = buf.ToArray();
+            var lines = Encoding.ASCII.GetString(all, 0, headerEnd).Split("\r\n");
+            var first = lines[0].Split(' ');
+            var req = new Req { Method = first[0].ToUpperInvariant() };
+            var target = first.Length > 1 ? first[1] : "/";
+            if (target.StartsWith("http://") || target.StartsWith("https://")) target = new Uri(target).PathAndQuery;
+            int q = target.IndexOf('?');
+            req.Path = Uri.UnescapeDataString(q < 0 ? target : target.Substring(0, q));
+            req.RawQuery = q < 0 ? "" : target.Substring(q + 1);
+            ParseQuery(req.RawQuery, req.Query);
+            foreach (var l in lines.Skip(1))
+            {
+                int i = l.IndexOf(':');
+                if (i > 0) req.Headers[l.Substring(0, i).Trim()] = l.Substring(i + 1).Trim();
+            }
+            var body = new MemoryStream();
+            body.Write(all, headerEnd + 4, all.Length - headerEnd - 4);
+            if (req.H("Transfer-Encoding")?.IndexOf("chunked", StringComparison.OrdinalIgnoreCase) >= 0)
+            {
+                // read everything up to the last chunk, then decode
+                while (IndexOf(body.GetBuffer(), (int)body.Length, "0\r\n\r\n") < 0)
+                {
+                    int n = await stream.ReadAsync(one, 0, one.Length);
+                    if (n <= 0) break;
+                    body.Write(one, 0, n);
+                }
+                body = Dechunk(body.ToArray());
+            }
+            else
+            {
+                long len = long.TryParse(req.H("Content-Length"), out var cl) ? cl : 0;
+                while (body.Length < len)
+                {
+                    int n = await stream.ReadAsync(one, 0, one.Length);
+                    if (n <= 0) break;
+                    body.Write(one, 0, n);
+                }
+            }
+            req.BodyBytes = body.ToArray();
+            req.Body = Encoding.UTF8.GetString(req.BodyBytes);
+            if ((req.H("Content-Type") ?? "").StartsWith("application/x-www-form-urlencoded", StringComparison.OrdinalIgnoreCase))
+                ParseQuery(req.Body, req.Query);
+            return req;
+        }
+
+        static MemoryStream Dechunk(byte[] data)
+        {
+            var outp = new MemoryStream();
+            int pos = 0;
+            while (pos < data.Length)
+            {
+                int le = IndexOf(data, data.Length, "\r\n", pos);
+                if (le < 0) break;
+                int size = int.Parse(Encoding.ASCII.GetString(data, pos, le - pos).Split(';')[0], NumberStyles.HexNumber);
+                if (size == 0) break;
+                outp.Write(data, le + 2, size);
+                pos = le + 2 + size + 2;
+            }
+            return outp;
+        }
+
+        static int IndexOf(byte[] data, int len, string pat, int from = 0)
+        {
+            var p = Encoding.ASCII.GetBytes(pat);
+            for (int i = from; i <= len - p.Length; i++)
+            {
+                int j = 0;
+                while (j < p.Length && data[i + j] == p[j]) j++;
+                if (j == p.Length) return i;
+            }
+            return -1;
+        }
+
+        // ---------------------------------------------------------------- routes (path -> service)
+        List<(Func<Req, bool>, Func<Req, Resp>)> Routes() => new List<(Func<Req, bool>, Func<Req, Resp>)>
+        {
+            (r => r.PathIs("/search"), NominatimSearch),
+            (r => r.PathIs("/reverse"), NominatimReverse),
+            (r => r.PathIs("/api/interpreter"), Overpass),
+            (r => r.PathIs("/v2/forward") || r.PathIs("/v2/reverse") || r.PathIs("/v2/standardblend-ml"), What3Words),
+            (r => r.PathIs("/data/2.5/weather"), OpenWeather),
+            (r => r.PathIs("/motorrad-reisen/tour-datenbank/api"), Tourenfahrer),
+            (r => r.Path.Equals("/searchjson/", StringComparison.OrdinalIgnoreCase) || r.Q("searchFormat") != null && r.PathIs("/searchjson"), TourenfahrerHotels),
+            (r => r.PathIs("/sparql"), Wikidata),
+            (r => r.PathIs("/maps/api/geocode/json"), GoogleGeocode),
+            (r => r.PathIs("/maps/api/place/textsearch/json") || r.PathIs("/maps/api/place/nearbysearch/json"), GooglePlaces),
+            (r => r.PathIs("/maps/api/directions/json"), GoogleDirections),
+            (r => r.PathStarts("/spot-main-web/consumer/rest-api/2.0/public/feed/"), Spot),
+            (r => r.PathStarts("/feed/share/"), InReach),
+            (r => r.PathIs("/receive.php"), TrackingGateway),
+            (r => r.PathIs("/REST/v1/Elevation/List"), BingElevation),
+            (r => r.PathStarts("/REST/v1/Locations/"), BingLocations),
+            (r => r.PathStarts("/REST/v1/Routes/"), BingRoutes),
+            (r => r.PathIs("/ip"), IpInfo),
+            (r => r.PathStarts("/json/") || r.PathIs("/json"), FreeGeoIp),
+            (r => r.PathIs("/searchJSON") || r.PathIs("/findNearbyPlaceNameJSON") || r.PathIs("/timezoneJSON"), GeoNames),
+            (r => r.PathIs("/wp-content/library/oam_maps_download_list.xml"), PackageList),
+            (r => Packages.Any(p => r.PathIs((string)p["path"])), PackageDownload),
+            (r => r.PathIs("/api/1/route"), Graphhopper),
+            (r => r.PathStarts("/route/v1/"), Osrm),
+            (r => r.PathStarts("/2/files/"), Dropbox),
+            (r => r.PathStarts("/v1.0/me/drive/") || r.PathStarts("/v1.0/drive/"), OneDrive),
+            (r => r.Method == "GET" && r.Path.EndsWith(".png", StringComparison.OrdinalIgnoreCase), Icon),
+            (r => r.PathIs("/pdxml") || r.Method == "POST", Licence),
+        };
+
+        static Resp NotFound(Req r) => Resp.Text("services stand-in: no service answers " + r.Method + " " + r.Path, status: 404);
+
+        /// <summary>Licence, activation and device registration requests (LicenseServerClient posts a form to the
+        /// licence service; its URL is a hidden string, so every POST no other service claims lands here): always
+        /// refused, in the form the client reads as a refusal (a body holding "&lt;response&gt;").</summary>
+        Resp Licence(Req r) => Resp.Text("<response><error>refused</error><text>The licence service stand-in refuses every licence, activation and registration request (" +
+            System.Security.SecurityElement.Escape(r.Q("query") ?? r.Path) + ").</text></response>", "text/xml; charset=utf-8");
+    }
+}
