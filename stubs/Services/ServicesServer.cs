@@ -21,6 +21,7 @@ namespace Services
         TcpListener _listener;
         CancellationTokenSource _cts = new CancellationTokenSource();
         List<(Func<Req, bool> match, Func<Req, Resp> handle)> _routes;
+        bool _ownCloudDir;
 
         public string BaseUrl { get; private set; }
         public int Port { get; private set; }
@@ -34,6 +35,7 @@ namespace Services
         {
             var s = new ServicesServer();
             s.DataDir = dataDir ?? Path.Combine(AppContext.BaseDirectory, "data");
+            s._ownCloudDir = cloudDir == null;
             s.CloudDir = cloudDir ?? Path.Combine(Path.GetTempPath(), "services-standin-cloud-" + Guid.NewGuid().ToString("N").Substring(0, 8));
             Directory.CreateDirectory(s.CloudDir);
             s.StartedUtc = DateTime.UtcNow;
@@ -51,6 +53,7 @@ namespace Services
         {
             _cts.Cancel();
             _listener.Stop();
+            if (_ownCloudDir) try { Directory.Delete(CloudDir, true); } catch (IOException) { }
         }
 
         public static void Main(string[] args)
@@ -149,91 +152,75 @@ namespace Services
             }
         }
 
-        static string Reason(int s) => s switch { 200 => "OK", 400 => "Bad Request", 401 => "Unauthorized", 403 => "Forbidden", 404 => "Not Found", 409 => "Conflict", 500 => "Internal Server Error", _ => "Status" };
+        static string Reason(int s) => s switch { 200 => "OK", 201 => "Created", 400 => "Bad Request", 401 => "Unauthorized", 403 => "Forbidden", 404 => "Not Found", 405 => "Method Not Allowed", 409 => "Conflict", 500 => "Internal Server Error", _ => "Status" };
+
+        /// <summary>Buffered reading of lines and byte counts from the connection.</summary>
+        class Reader
+        {
+            readonly NetworkStream _s; readonly byte[] _buf = new byte[16384]; int _pos, _len;
+            public Reader(NetworkStream s) { _s = s; }
+            async Task<bool> Fill() { _pos = 0; _len = await _s.ReadAsync(_buf, 0, _buf.Length); return _len > 0; }
+            public async Task<string> Line()
+            {
+                var sb = new StringBuilder();
+                while (true)
+                {
+                    if (_pos >= _len && !await Fill()) return sb.Length > 0 ? sb.ToString() : null;
+                    char c = (char)_buf[_pos++];
+                    if (c == '\n') return sb.ToString().TrimEnd('\r');
+                    sb.Append(c);
+                }
+            }
+            public async Task Bytes(long n, Stream into)
+            {
+                while (n > 0)
+                {
+                    if (_pos >= _len && !await Fill()) return;
+                    int k = (int)Math.Min(n, _len - _pos);
+                    into.Write(_buf, _pos, k); _pos += k; n -= k;
+                }
+            }
+        }
 
         static async Task<Req> ReadRequest(NetworkStream stream)
         {
-            var buf = new MemoryStream();
-            var one = new byte[8192];
-            int headerEnd = -1;
-            while (headerEnd < 0)
-            {
-                int n = await stream.ReadAsync(one, 0, one.Length);
-                if (n <= 0) return null;
-                buf.Write(one, 0, n);
-                headerEnd = IndexOf(buf.GetBuffer(), (int)buf.Length, "\r\n\r\n");
-            }
-            var all = buf.ToArray();
-            var lines = Encoding.ASCII.GetString(all, 0, headerEnd).Split("\r\n");
-            var first = lines[0].Split(' ');
+            var rd = new Reader(stream);
+            var first = (await rd.Line())?.Split(' ');
+            if (first == null || first.Length < 2) return null;
             var req = new Req { Method = first[0].ToUpperInvariant() };
-            var target = first.Length > 1 ? first[1] : "/";
+            var target = first[1];
             if (target.StartsWith("http://") || target.StartsWith("https://")) target = new Uri(target).PathAndQuery;
             int q = target.IndexOf('?');
             req.Path = Uri.UnescapeDataString(q < 0 ? target : target.Substring(0, q));
             req.RawQuery = q < 0 ? "" : target.Substring(q + 1);
             ParseQuery(req.RawQuery, req.Query);
-            foreach (var l in lines.Skip(1))
+            for (var l = await rd.Line(); !string.IsNullOrEmpty(l); l = await rd.Line())
             {
                 int i = l.IndexOf(':');
                 if (i > 0) req.Headers[l.Substring(0, i).Trim()] = l.Substring(i + 1).Trim();
             }
+            if (string.Equals(req.H("Expect"), "100-continue", StringComparison.OrdinalIgnoreCase))
+            {
+                var cont = Encoding.ASCII.GetBytes("HTTP/1.1 100 Continue\r\n\r\n");
+                await stream.WriteAsync(cont, 0, cont.Length);
+            }
             var body = new MemoryStream();
-            body.Write(all, headerEnd + 4, all.Length - headerEnd - 4);
             if (req.H("Transfer-Encoding")?.IndexOf("chunked", StringComparison.OrdinalIgnoreCase) >= 0)
             {
-                // read everything up to the last chunk, then decode
-                while (IndexOf(body.GetBuffer(), (int)body.Length, "0\r\n\r\n") < 0)
+                for (var size = await rd.Line(); !string.IsNullOrEmpty(size); size = await rd.Line())
                 {
-                    int n = await stream.ReadAsync(one, 0, one.Length);
-                    if (n <= 0) break;
-                    body.Write(one, 0, n);
-                }
-                body = Dechunk(body.ToArray());
-            }
-            else
-            {
-                long len = long.TryParse(req.H("Content-Length"), out var cl) ? cl : 0;
-                while (body.Length < len)
-                {
-                    int n = await stream.ReadAsync(one, 0, one.Length);
-                    if (n <= 0) break;
-                    body.Write(one, 0, n);
+                    int n = int.Parse(size.Split(';')[0].Trim(), NumberStyles.HexNumber);
+                    if (n == 0) { while (!string.IsNullOrEmpty(await rd.Line())) { } break; }
+                    await rd.Bytes(n, body);
+                    await rd.Line();
                 }
             }
+            else await rd.Bytes(long.TryParse(req.H("Content-Length"), out var cl) ? cl : 0, body);
             req.BodyBytes = body.ToArray();
             req.Body = Encoding.UTF8.GetString(req.BodyBytes);
             if ((req.H("Content-Type") ?? "").StartsWith("application/x-www-form-urlencoded", StringComparison.OrdinalIgnoreCase))
                 ParseQuery(req.Body, req.Query);
             return req;
-        }
-
-        static MemoryStream Dechunk(byte[] data)
-        {
-            var outp = new MemoryStream();
-            int pos = 0;
-            while (pos < data.Length)
-            {
-                int le = IndexOf(data, data.Length, "\r\n", pos);
-                if (le < 0) break;
-                int size = int.Parse(Encoding.ASCII.GetString(data, pos, le - pos).Split(';')[0], NumberStyles.HexNumber);
-                if (size == 0) break;
-                outp.Write(data, le + 2, size);
-                pos = le + 2 + size + 2;
-            }
-            return outp;
-        }
-
-        static int IndexOf(byte[] data, int len, string pat, int from = 0)
-        {
-            var p = Encoding.ASCII.GetBytes(pat);
-            for (int i = from; i <= len - p.Length; i++)
-            {
-                int j = 0;
-                while (j < p.Length && data[i + j] == p[j]) j++;
-                if (j == p.Length) return i;
-            }
-            return -1;
         }
 
         // ---------------------------------------------------------------- routes (path -> service)
@@ -253,6 +240,7 @@ namespace Services
             (r => r.PathStarts("/spot-main-web/consumer/rest-api/2.0/public/feed/"), Spot),
             (r => r.PathStarts("/feed/share/"), InReach),
             (r => r.PathIs("/receive.php"), TrackingGateway),
+            (r => r.PathStarts("/tables/"), AzureTable),
             (r => r.PathIs("/REST/v1/Elevation/List"), BingElevation),
             (r => r.PathStarts("/REST/v1/Locations/"), BingLocations),
             (r => r.PathStarts("/REST/v1/Routes/"), BingRoutes),

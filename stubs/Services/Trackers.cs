@@ -106,6 +106,59 @@ namespace Services
             return Resp.Text(string.Join("\n", lines.OrderBy(x => x.t).Select((x, i) => (i + 1) + ";" + x.line)) + "\n");
         }
 
+        // ---------------------------------------------------------------- Azure mobile table (live location share)
+        readonly Dictionary<string, Dictionary<string, JObject>> _tables = new Dictionary<string, Dictionary<string, JObject>>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>The location share's table store (Azure Mobile Services REST form): POST /tables/&lt;t&gt; (insert),
+        /// PATCH|GET|DELETE /tables/&lt;t&gt;/&lt;id&gt;, GET /tables/&lt;t&gt;[?$filter=(Id eq 'a') or (Id eq 'b')]. Records are kept in
+        /// memory with their system times (__createdAt, __updatedAt, __version).</summary>
+        Resp AzureTable(Req r)
+        {
+            var p = r.Path.Substring("/tables/".Length).Split('/', 2);
+            var err = Resp.Json(new { error = "The item does not exist" }, 404);
+            lock (_tables)
+            {
+                if (!_tables.TryGetValue(p[0], out var table)) _tables[p[0]] = table = new Dictionary<string, JObject>(StringComparer.OrdinalIgnoreCase);
+                string Key(JObject o) => (string)(o.Properties().FirstOrDefault(x => x.Name.Equals("id", StringComparison.OrdinalIgnoreCase))?.Value);
+                void Stamp(JObject o, bool created)
+                {
+                    var now = DateTime.UtcNow;
+                    if (created) o["__createdAt"] = now;
+                    o["__updatedAt"] = now;
+                    o["__version"] = Convert.ToBase64String(BitConverter.GetBytes(now.Ticks));
+                }
+                if (p.Length == 1 && r.Method == "POST")
+                {
+                    var o = JObject.Parse(r.Body);
+                    var id = Key(o);
+                    if (string.IsNullOrEmpty(id)) o["id"] = id = Guid.NewGuid().ToString();
+                    if (table.ContainsKey(id)) return Resp.Json(new { error = "Could not insert the item because an item with that id already exists." }, 409);
+                    Stamp(o, true); table[id] = o;
+                    return Resp.Json(o, 201);
+                }
+                if (p.Length == 2)
+                {
+                    if (!table.TryGetValue(p[1], out var o)) return err;
+                    if (r.Method == "GET") return Resp.Json(o);
+                    if (r.Method == "DELETE") { table.Remove(p[1]); return Resp.Json(o); }
+                    if (r.Method == "PATCH") { o.Merge(JObject.Parse(r.Body)); Stamp(o, false); return Resp.Json(o); }
+                }
+                if (p.Length == 1 && r.Method == "GET")
+                {
+                    // $filter: "eq" comparisons joined by "and", groups joined by "or"
+                    var groups = (r.Q("$filter") ?? "").Split(" or ", StringSplitOptions.RemoveEmptyEntries).Select(g => g.Split(" and ").Select(c =>
+                    {
+                        var m = System.Text.RegularExpressions.Regex.Match(c.Trim().Trim('(', ')'), @"^(\w+)\s+eq\s+'(.*)'$");
+                        return m.Success ? (f: m.Groups[1].Value, v: m.Groups[2].Value) : (f: null, v: null);
+                    }).ToList()).ToList();
+                    if (groups.Any(g => g.Any(c => c.f == null))) return Resp.Json(new { error = "The stand-in's $filter knows only \"field eq 'value'\" joined by and/or." }, 400);
+                    var hits = table.Values.Where(o => groups.Count == 0 || groups.Any(g => g.All(c => string.Equals((string)o.Properties().FirstOrDefault(x => x.Name.Equals(c.f, StringComparison.OrdinalIgnoreCase))?.Value, c.v))));
+                    return Resp.Json(new JArray(hits));
+                }
+            }
+            return Resp.Json(new { error = "Method not allowed" }, 405);
+        }
+
         /// <summary>An NMEA $GPRMC sentence with checksum (speed in km/h turned into knots).</summary>
         static string Rmc(DateTime t, double lat, double lon, double kmh, double course)
         {
