@@ -53,12 +53,13 @@ namespace Services
                             : status == "free" ? TfApi + "?key=" + r.Q("key") + "&action=download&id=" + id
                             : login ? TfApi + "?key=" + r.Q("key") + "&action=download&id=" + id + "&user=" + user + "&token=" + TfToken(user, pw, id) : fileId;
                         var pts = t["points"];
-                        return new XElement("track", new XElement("title", (string)t["title"]), new XElement("approxLength", (string)t["approxLength"]),
+                        // empty fields are left out (the client turns "&gt;&lt;/" into "&gt;0&lt;/")
+                        return new XElement("track", new object[] { new XElement("title", (string)t["title"]), new XElement("approxLength", (string)t["approxLength"]),
                             new XElement("tourMessage", (string)t["tourMessage"]), new XElement("description", (string)t["description"]),
                             new XElement("altitudeDifferenceM", (int)t["altitudeMaxHeightM"] - (int)t["altitudeMinHeightM"]), new XElement("altitudeMinHeightM", (int)t["altitudeMinHeightM"]),
                             new XElement("altitudeMaxHeightM", (int)t["altitudeMaxHeightM"]), new XElement("duration", (string)t["duration"]), new XElement("fileId", fileId),
                             new XElement("tourStatus", status), new XElement("downloadLink", link), new XElement("image", (string)t["image"]),
-                            new XElement("startPointLat", F((double)pts[0][0])), new XElement("startPointLon", F((double)pts[0][1])));
+                            new XElement("startPointLat", F((double)pts[0][0])), new XElement("startPointLon", F((double)pts[0][1])) }.Cast<XElement>().Where(x => x.Value != ""));
                     }))).ToString().Replace("&amp;lt;", "&lt;").Replace("&amp;gt;", "&gt;"), "text/xml; charset=utf-8");
                 case "articles":
                     return Resp.Text(new JArray(Tours["articles"].Where(a => In(a["CenterLat"], a["CenterLon"]))).ToString(), "application/json");
