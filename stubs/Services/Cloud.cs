@@ -53,7 +53,7 @@ namespace Services
             switch (op)
             {
                 case "upload":
-                    if ((string)arg["mode"] == "add" && File.Exists(full)) return DropboxError("path/conflict/file/", "conflict");
+                    if ((arg["mode"] is JObject mo ? (string)mo[".tag"] : (string)arg["mode"]) == "add" && File.Exists(full)) return DropboxError("path/conflict/file/", "conflict");
                     Directory.CreateDirectory(Path.GetDirectoryName(full));
                     File.WriteAllBytes(full, r.BodyBytes);
                     return Resp.Json(DropboxMeta(full, shown));
