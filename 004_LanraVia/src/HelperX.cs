@@ -44,7 +44,7 @@ namespace LanraVia
 
         /// <summary>True when all bits of flag are set in value.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool IsFlagSet(int value, int flag)
+        public static bool IsFlagSet(this int value, int flag)
         {
             return (value & flag) == flag;
         }
@@ -75,6 +75,70 @@ namespace LanraVia
         public static string NowToString()
         {
             return Units.NowToString();
+        }
+
+        /// <summary>The smaller of a and b, where 0 counts as no value: MinIfNotNull(0, 5) is 5.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static double MinIfNotNull(double a, double b)
+        {
+            if (a == 0) return b;
+            if (b == 0) return a;
+            return Math.Min(a, b);
+        }
+
+        /// <summary>The smaller of a and b, where 0 counts as no value.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static int MinIfNotNull(int a, int b)
+        {
+            if (a == 0) return b;
+            if (b == 0) return a;
+            return Math.Min(a, b);
+        }
+
+        /// <summary>True for an http(s) or ftp address.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool IsWebFile(string address)
+        {
+            return address != null && (address.StartsWith("http://", StringComparison.OrdinalIgnoreCase)
+                || address.StartsWith("https://", StringComparison.OrdinalIgnoreCase)
+                || address.StartsWith("ftp://", StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>Reads an object from XML text (XmlSerializer); null and the exception on failure.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static T DeserialiseXmlString<T>(string xml, out Exception exception)
+        {
+            exception = null;
+            try
+            {
+                using (var reader = new System.IO.StringReader(xml))
+                    return (T)new System.Xml.Serialization.XmlSerializer(typeof(T)).Deserialize(reader);
+            }
+            catch (Exception ex)
+            {
+                exception = ex;
+                return default(T);
+            }
+        }
+
+        /// <summary>Writes an object as XML text (XmlSerializer); null and the exception on failure.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string SerialiseXmlString<T>(T obj, out Exception exception)
+        {
+            exception = null;
+            try
+            {
+                using (var writer = new System.IO.StringWriter())
+                {
+                    new System.Xml.Serialization.XmlSerializer(typeof(T)).Serialize(writer, obj);
+                    return writer.ToString();
+                }
+            }
+            catch (Exception ex)
+            {
+                exception = ex;
+                return null;
+            }
         }
     }
 }

@@ -393,8 +393,8 @@ namespace LanraVia.Db
                 _conn.Update(item); // item.Id overrules defined id;
                 return item.Id;
             }
-            else
-                return _conn.Insert(item);
+            _conn.Insert(item);
+            return item.Id;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -16,9 +16,11 @@ namespace LanraVia.Db
       // Rows with a NULL deleted column count as not deleted.
       var cond = deleted ? "deleted=1" : "(deleted=0 OR deleted IS NULL)";
       var index = query.IndexOfCaseInvariant(" WHERE ");
-      // The offset 7 is the length of " WHERE ", so the condition becomes the first term of the
-      // existing WHERE clause.
-      if (index < 0) return $"{query} WHERE {cond}"; else return query.Insert(index + 7, $"{cond} AND ");
+      // The offset 7 is the length of " WHERE "; the existing WHERE clause is put in parentheses up to
+      // its ORDER BY, GROUP BY or LIMIT, so an OR in it cannot bypass the condition.
+      if (index < 0) return $"{query} WHERE {cond}";
+      var end = new[] { " ORDER BY ", " GROUP BY ", " LIMIT " }.Select(k => query.IndexOfCaseInvariant(k)).Where(i => i > index).DefaultIfEmpty(query.Length).Min();
+      return query.Insert(end, ")").Insert(index + 7, $"{cond} AND (");
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

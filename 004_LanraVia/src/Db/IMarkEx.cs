@@ -7,6 +7,8 @@ namespace LanraVia.Db
     /// </summary>
     public interface IMarkEx
     {
+        /// <summary>The record itself.</summary>
+        IMark Mark { get; set; }
         /// <summary>The area the mark covers.</summary>
         LocationArea BoundingBox { get; }
     }

@@ -1,14 +1,66 @@
+using System;
 using LanraVia.Maps.Projection;
+using SQLite;
 
 namespace LanraVia.Db
 {
     /// <summary>
     /// A map of a database, a row of the table MapItem (sqlite-net record named after its table).
     /// </summary>
-    public class MapItem
+    public class MapItem : IMark
     {
+        [PrimaryKey, AutoIncrement]
+        public int Id { get; set; }
+        [Indexed]
+        public int IdCat { get; set; }
+        [Indexed]
+        public bool Deleted { get; set; }
+        [Indexed]
+        public string Name { get; set; }
+        public string Info { get; set; }
         /// <summary>Path or URL of the map file.</summary>
         public string Url { get; set; }
+        public int Flags { get; set; }
+        public DateTime Modified { get; set; }
+        public DateTime Created { get; set; }
+        public string Source { get; set; }
+        public string Summary { get; set; }
+        public bool Visible { get; set; } = true;
+        public int Rating { get; set; }
+        public int Layer { get; set; }
+        public string LinksXml { get; set; }
+
+        [Ignore]
         public CalibrationInfo Calibration { get; set; } = new CalibrationInfo();
+        /// <summary>The column that keeps Calibration (XML).</summary>
+        public string CalibrationXml
+        {
+            get { return HelperX.SerialiseXmlString(Calibration, out _); }
+            set { Calibration = (string.IsNullOrEmpty(value) ? null : HelperX.DeserialiseXmlString<CalibrationInfo>(value, out _)) ?? new CalibrationInfo(); }
+        }
+
+        [Ignore]
+        public bool Selected { get; set; }
+        [Ignore]
+        public Links Links
+        {
+            get { return Links.Create(LinksXml); }
+            set { LinksXml = value?.ToXml(); }
+        }
+        [Ignore]
+        public DateTime DatetimeLocal => Created.ToLocalTime();
+
+        [Ignore]
+        public IMark Clone
+        {
+            get
+            {
+                var c = (MapItem)MemberwiseClone();
+                c.Id = 0;
+                c.IdCat = 0;
+                c.Calibration = HelperX.DeserialiseXmlString<CalibrationInfo>(CalibrationXml, out _);
+                return c;
+            }
+        }
     }
 }

@@ -49,7 +49,7 @@ namespace LanraVia.Db
     public bool IsEqual(UID otheruid)
     {
       // A matching nonzero IdTmp is enough; the field comparison below is skipped.
-      if (this.IdTmp != 0 && otheruid.IdTmp == this.IdTmp) return true;
+      if (this.IdTmp != 0 && otheruid?.IdTmp == this.IdTmp) return true;
       return otheruid != null && String.Equals(otheruid.Path, Path, System.StringComparison.CurrentCultureIgnoreCase)
         && otheruid.IdParent == IdParent && otheruid.IdCat == IdCat && otheruid.Id == Id
         && otheruid.Datatype == Datatype;

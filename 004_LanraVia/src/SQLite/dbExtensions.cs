@@ -408,20 +408,19 @@ namespace SQLite
             lock (_lock)
             {
 
-                // Unlike Query, no deleted-row condition is injected here. When "*" is replaced,
-                // args are not passed.
+                // Unlike Query, no deleted-row condition is injected here.
                 if (typeof(T) == typeof(Trackpoint) && query.ContainsCaseInvariant("*"))
                 {
                     var query_sql = query.Replace("*", Trackpoint.SqlSelectAll);
 
-                    return _nativeConnection.DeferredQueryFAST<T>(query_sql);
+                    return _nativeConnection.DeferredQueryFAST<T>(query_sql, args);
                 }
 
                 if (typeof(T) == typeof(Waypoint) && query.ContainsCaseInvariant("*"))
                 {
                     var query_sql = query.Replace("*", Waypoint.SqlSelectAll);
 
-                    return _nativeConnection.DeferredQueryFAST<T>(query_sql);
+                    return _nativeConnection.DeferredQueryFAST<T>(query_sql, args);
                 }
 
 
@@ -441,7 +440,7 @@ namespace SQLite
         /// <typeparam name="T">Generic type</typeparam>
         /// <param name="deleted">If set to <c>true</c> deleted.</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public IEnumerable<T> Query<T>(string query0, bool deleted, params object[] args) where T : new()
+        public IEnumerable<T> Query<T>(string query0, bool deleted = false, params object[] args) where T : new()
         {
             AutoCloseReset();
 
@@ -453,27 +452,25 @@ namespace SQLite
                     // is true. Otherwise it is ignored.
                     var sql = (_hasDeleted) ? HelperSql.InjectDeletedCondition(query0, deleted) : query0;
 
-                    // On this path every "*" in the SQL is replaced by the type's column list, and
-                    // args are not passed. Queries for these types that use "*" must carry no
-                    // parameters.
+                    // On this path every "*" in the SQL is replaced by the type's column list.
                     if (typeof(T) == typeof(Trackpoint) && sql.ContainsCaseInvariant("*"))
                     {
                         var query_sql = sql.Replace("*", Trackpoint.SqlSelectAll);
 
-                        return _nativeConnection.DeferredQueryFAST<T>(query_sql);
+                        return _nativeConnection.DeferredQueryFAST<T>(query_sql, args);
                     }
 
                     if (typeof(T) == typeof(PoiMark) && sql.ContainsCaseInvariant("*"))
                     {
                         var query_sql = sql.Replace("*", PoiMark.SqlSelectAllPoi);
 
-                        return _nativeConnection.DeferredQueryFAST<T>(query_sql);
+                        return _nativeConnection.DeferredQueryFAST<T>(query_sql, args);
                     }
 
                     if (typeof(T) == typeof(Waypoint) && sql.ContainsCaseInvariant("*"))
                     {
                         var query_sql = sql.Replace("*", Waypoint.SqlSelectAll);
-                        return _nativeConnection.DeferredQueryFAST<T>(query_sql);
+                        return _nativeConnection.DeferredQueryFAST<T>(query_sql, args);
                     }
 
 
@@ -526,8 +523,7 @@ namespace SQLite
         {
             
 
-            // Neither this nor QueryVecPois calls AutoCloseReset, so the connection must already
-            // be open. After an auto close, _nativeConnection is null.
+            AutoCloseReset();
             return _nativeConnection.DeferredQueryLines(query, args);
         }
 
@@ -542,6 +538,7 @@ namespace SQLite
         {
             
 
+            AutoCloseReset();
             return _nativeConnection.DeferredQueryPois(query, args);
         }
 
@@ -739,7 +736,7 @@ namespace SQLite
             lock (_lock)
             {
                 // CreateFlags.None creates the table from the mapped type with default options.
-                return _nativeConnection.CreateTable<T>(CreateFlags.None);
+                return (int)_nativeConnection.CreateTable<T>(CreateFlags.None);
             }
         }
 

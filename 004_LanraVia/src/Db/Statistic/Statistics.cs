@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using LanraVia.Geo;
-using LanraVia.Geo.Graph;
 using LanraVia.Localization;
-using LanraVia.Navi;
 
 namespace LanraVia.Db.Statistic
 {
@@ -73,7 +71,7 @@ namespace LanraVia.Db.Statistic
       // Area takes precedence: when its flag is set, no other flag is shown.
       if (msy.LabelStatsFlags.HasFlag(EnumsConsts.eStatisticFlags.Area))
       {
-        return this.Area.ToStringArea(false);
+        return Units.ToStringArea(this.Area, false);
       }
 
       if (msy.LabelStatsFlags > 0)
