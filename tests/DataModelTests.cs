@@ -132,6 +132,27 @@ public class DataModelTests
         }
     }
 
+    [Fact]
+    public void J15_SymbolSetResolvesAMarksSymbolByResourceOrName()
+    {
+        var set = new LanraVia.Db.Style.StandardSymbolSet();
+        var wp = new Waypoint { Symbol = "G16A_Flag" };
+        Assert.Equal("Flag", set.MarkstyleToName(wp.Symbol));
+        Assert.Equal("g16a_flag", set.NameToMarkstyle("flag"));
+        Assert.Equal(36, set.MarkstyleToId("no_such_symbol"));
+        Assert.Equal(string.Empty, set.MarkstyleToName(null));
+        Assert.Contains(set.ToWps(), w => w.Name == "Airport" && w.Symbol == "g16a_airport");
+        Assert.True(set.SuitableForDatatypes.HasFlag(EnumsConsts.eDatatypes.RouteWP));
+    }
+
+    [Fact]
+    public void J10_JoinedStatisticsTakeExtremesSumsAndIgnoreMissingMinimums()
+    {
+        var a = new LanraVia.Db.Statistic.Statistics { SpeedMin = 0, SpeedMax = 5, AltMin = 400, AltSumUp = 120, TimeMoving = 600, Area = 1 };
+        a.Join(new LanraVia.Db.Statistic.Statistics { SpeedMin = 2, SpeedMax = 8, AltMin = 350, AltSumUp = 80, TimeMoving = 300, Area = 2 });
+        Assert.Equal((2.0, 8.0, 350.0, 200.0, 900.0, 3.0), (a.SpeedMin, a.SpeedMax, a.AltMin, a.AltSumUp, a.TimeMoving, a.Area));
+    }
+
     enum PoiGroup { Eating_Drinking, Unlabelled }
 
     [Fact]

@@ -77,6 +77,16 @@ namespace LanraVia
             return Units.NowToString();
         }
 
+        /// <summary>A colour as one int, 0xAARRGGBB.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static int Argb2Color(int a, int r, int g, int b)
+        {
+            return (a & 255) << 24 | (r & 255) << 16 | (g & 255) << 8 | (b & 255);
+        }
+
+        public static int ColorBlue => Argb2Color(255, 0, 0, 255);
+        public static int ColorGrey => Argb2Color(255, 128, 128, 128);
+
         /// <summary>The smaller of a and b, where 0 counts as no value: MinIfNotNull(0, 5) is 5.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static double MinIfNotNull(double a, double b)

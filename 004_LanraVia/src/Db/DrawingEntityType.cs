@@ -1,0 +1,8 @@
+namespace LanraVia.Db
+{
+    /// <summary>The shape of a drawing entity.</summary>
+    public enum DrawingEntityType
+    {
+        Polygon,
+    }
+}
