@@ -20,12 +20,23 @@ public class DataModelTests
     [Fact]
     public void J7_NewDatabaseGetsTablesAndVersion_OldOneIsUpgraded_NewerOneRefused()
     {
-        var path = NewDbPath();
+        // The standard database "GPS online logs" with its default tables.
+        var name = DefaultDbs.GetDbNameAndProperties(DefaultDbs.DbType.GpsOnline, out var flags, out var tables, out _);
+        Assert.Equal(("GpsOnlineLogs", EnumsConsts.eDatatypes.None), (name, flags));
+        Assert.Equal("My data", DefaultDbs.GetDbNameAndProperties(DefaultDbs.DbType.MyData, out flags, out _, out _));
+        Assert.Equal(EnumsConsts.eDatatypes.All, flags);
+        var path = Path.Combine(Directory.CreateTempSubdirectory("qvmdb").FullName, name + ".qvmdb");
         using (var vm = Open(path))
+        {
+            tables.ForEach(t => vm.SaveMark(t));
             Assert.True(vm.SaveMark(new Waypoint { IdCat = 1, Name = "A" }) > 0);
+        }
         Assert.Equal(20007, UserVersion(path));
         using (var vm = Open(path))
+        {
             Assert.Equal("A", vm.GetMark(1, EnumsConsts.eDatatypes.Waypoint).Name);
+            Assert.Equal(EnumsConsts.eDatatypes.Route, ((Categorie)vm.GetMark(1, EnumsConsts.eDatatypes.Categorie)).Datatype);
+        }
 
         // An older file: a Waypoint table without the style columns, version 20001.
         var old = NewDbPath();
@@ -93,6 +104,10 @@ public class DataModelTests
         vm.SavePoint(new Trackpoint { IdParent = track.Id, Pos = 2, Lat = 47.005, Lon = 11 });
         Assert.Equal(new[] { 47, 47.005, 47.01, 47.02 }, model.GetPoints<Trackpoint>(track.Id, null, null).Select(p => p.Lat));
         Assert.Equal(new LanraVia.Geo.LocationArea(47.02, 11, 47, 11).North, model.GetArea<Trackpoint>(track.Id).North);
+
+        // A closed connection opens again on the next access.
+        conn.Dispose();
+        Assert.Equal(4, model.GetPointsCount<Trackpoint>(track.Id));
 
         // A route with stations, deleted for good together with them.
         var route = new Route { IdCat = 3, Name = "R" };
