@@ -49,6 +49,43 @@ namespace LanraVia
             return (value & flag) == flag;
         }
 
+        /// <summary>True when not all bits of flag are set in value.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool IsFlagNotSet(int value, int flag)
+        {
+            return !IsFlagSet(value, flag);
+        }
+
+        /// <summary>Sets (set true) or clears the bits of flag in value.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void FlagSet(ref int value, int flag, bool set)
+        {
+            value = set ? value | flag : value & ~flag;
+        }
+
+        /// <summary>Appends text to s, with sep between when s is not empty; empty text adds nothing.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void AddToString(ref string s, string sep, string text)
+        {
+            if (string.IsNullOrEmpty(text))
+                return;
+            s = string.IsNullOrEmpty(s) ? text : s + sep + text;
+        }
+
+        /// <summary>Appends text as a new line of s.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void AddLine(ref string s, string text)
+        {
+            AddToString(ref s, Environment.NewLine, text);
+        }
+
+        /// <summary>The alpha part (0..255) of a colour 0xAARRGGBB.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static int Color2Alpha(this int color)
+        {
+            return (color >> 24) & 255;
+        }
+
         /// <summary>Keeps the characters of a plain number: 0-9, minus and the decimal marks (e.g. "1200 m" gives "1200").</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string Filter_09(string text)
@@ -82,6 +119,13 @@ namespace LanraVia
         public static int Argb2Color(int a, int r, int g, int b)
         {
             return (a & 255) << 24 | (r & 255) << 16 | (g & 255) << 8 | (b & 255);
+        }
+
+        /// <summary>An opaque colour as one int, 0xFFRRGGBB.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static int Rgb2Color(int r, int g, int b)
+        {
+            return Argb2Color(255, r, g, b);
         }
 
         public static int ColorBlue => Argb2Color(255, 0, 0, 255);

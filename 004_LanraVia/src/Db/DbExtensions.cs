@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using LanraVia.Geo;
+using LanraVia.Db.Statistic;
 
 namespace LanraVia.Db
 {

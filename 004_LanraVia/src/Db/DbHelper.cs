@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 
 namespace LanraVia.Db
 {
-    public class DbHelper
+    public static class DbHelper
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsInternalLayer(IMark mark)
@@ -249,7 +249,7 @@ namespace LanraVia.Db
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool IsNewMark(IMark mark)
+        public static bool IsNewMark(this IMark mark)
         {
             if (mark != null)
             {
@@ -264,7 +264,7 @@ namespace LanraVia.Db
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static EnumsConsts.eDatatypes Datatype(IMark mark)
+        public static EnumsConsts.eDatatypes Datatype(this IMark mark)
         {
             if (mark != null)
             {
@@ -436,7 +436,7 @@ namespace LanraVia.Db
         /// Neue Datentypen hier bitte noch reinpacken
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static IMarkEx NewMarkEx(IMark mark, ViewModel viewmodel, IDbOperations dboperations = null, IMarkEx parent = null)
+        public static IMarkEx NewMarkEx(this IMark mark, ViewModel viewmodel = null, IDbOperations dboperations = null, IMarkEx parent = null)
         {
             if (mark != null)
             {

@@ -1,3 +1,4 @@
+using System;
 using LanraVia.Geo;
 
 namespace LanraVia.Db
@@ -15,6 +16,8 @@ namespace LanraVia.Db
         double Alt { get; set; }
         /// <summary>The place as a Coordinate; setting it sets Lat, Lon and Alt.</summary>
         Coordinate Coordinate { get; set; }
+        DateTime Datetime { get; set; }
+        double Speed { get; set; }
         double Course { get; set; }
         /// <summary>Distance from the first point of the track or route, metres.</summary>
         double TotalMeters { get; set; }

@@ -56,6 +56,10 @@ namespace LanraVia.Db
             }
         }
 
+        /// <summary>The point of interest as a waypoint.</summary>
+        [Ignore]
+        public Waypoint ToWp => new Waypoint { Name = Name, Info = Info, Lat = Lat, Lon = Lon, Symbol = Symbol, Source = Source, LinksXml = LinksXml };
+
         [Ignore]
         public IMark Clone
         {

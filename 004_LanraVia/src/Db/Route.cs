@@ -1,13 +1,15 @@
 using System;
 using SQLite;
 using LanraVia.Db.Statistic;
+using LanraVia.Navi.Profiles;
+using Newtonsoft.Json;
 
 namespace LanraVia.Db
 {
     /// <summary>
     /// A route, a row of the table Route; its stations are rows of RouteWaypoint with IdParent = Id.
     /// </summary>
-    public class Route : IMark, IMarkStyle
+    public class Route : IMark, IMarkStyle, IStatistic
     {
         [PrimaryKey, AutoIncrement]
         public int Id { get; set; }
@@ -55,6 +57,15 @@ namespace LanraVia.Db
             get { return HelperX.SerialiseXmlString(Statistics, out _); }
             set { Statistics = (string.IsNullOrEmpty(value) ? null : HelperX.DeserialiseXmlString<Statistics>(value, out _)) ?? new Statistics(); }
         }
+        /// <summary>The routing profile (engine, vehicle, routing file), kept in the column ProfileJson.</summary>
+        [Ignore]
+        public Profile Profile { get; set; }
+        public string ProfileJson
+        {
+            get { return Profile == null ? null : JsonConvert.SerializeObject(Profile); }
+            set { Profile = string.IsNullOrEmpty(value) ? null : JsonConvert.DeserializeObject<Profile>(value); }
+        }
+
         /// <summary>The calculated route line (Segment blob, see Segment.FromBytes).</summary>
         public byte[] Navitrack { get; set; }
         [Ignore]

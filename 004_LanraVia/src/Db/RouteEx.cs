@@ -144,7 +144,7 @@ namespace LanraVia.Db
                 ID = DbExtensions.NewRandomID;
         }
 
-        public RouteEx(Route route, ViewModel viewmodel)
+        public RouteEx(Route route, ViewModel viewmodel = null)
         {
             Viewmodel = viewmodel;
             Mark = route;

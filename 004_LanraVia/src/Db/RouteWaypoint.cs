@@ -22,6 +22,8 @@ namespace LanraVia.Db
         public double Lat { get; set; }
         public double Lon { get; set; }
         public double Alt { get; set; }
+        public DateTime Datetime { get; set; }
+        public double Speed { get; set; }
         public double Course { get; set; }
         public double TotalMeters { get; set; }
         public double TotalSeconds { get; set; }
@@ -42,6 +44,13 @@ namespace LanraVia.Db
         public int Size2 { get; set; } = 100;
         public string Symbol { get; set; }
         public int Flagstyle { get; set; }
+
+        /// <summary>A point the route passes through without stopping (set by DbHelper.SetIntermediatePoint).</summary>
+        public bool IsIntermediatePoint { get; set; }
+
+        /// <summary>A station the user placed (no flags), not a turn or track point added by a route calculation.</summary>
+        [Ignore]
+        public bool IsRelevant => Flags == 0;
 
         [Ignore]
         public MarkStyleEx MarkStyleEx { get; set; } = new MarkStyleEx();

@@ -7,7 +7,7 @@ namespace LanraVia.Db
     /// <summary>
     /// A track, a row of the table Track (sqlite-net record named after its table); its points are rows of Trackpoint with IdParent = Id.
     /// </summary>
-    public class Track : IMark, IMarkStyle
+    public class Track : IMark, IMarkStyle, IStatistic
     {
         [PrimaryKey, AutoIncrement]
         public int Id { get; set; }

@@ -9,7 +9,7 @@ namespace LanraVia.Db
     /// A track point, a row of the table Trackpoint (sqlite-net record named after its table). Read and written through
     /// the column list SqlSelectAll / SqlInsertInto (SQLiteConnectionEx's fast path).
     /// </summary>
-    public class Trackpoint : IMarkPoint
+    public class Trackpoint : IMark, IMarkPoint
     {
         [PrimaryKey, AutoIncrement]
         public int Id { get; set; }
@@ -28,9 +28,51 @@ namespace LanraVia.Db
         public bool Fp { get; set; }
         /// <summary>OSM surface value (asphalt, gravel ...) of the way from here, or null.</summary>
         public string Surface { get; set; }
+        public byte HeartBeatsPerMinute { get; set; }
+        public byte StepsPerMinute { get; set; }
         [Indexed]
         public bool Deleted { get; set; }
         public DateTime Modified { get; set; }
+
+        // IMark: a track point has no columns of its own for these.
+        [Ignore]
+        public int IdCat { get; set; }
+        [Ignore]
+        public string Name { get; set; }
+        [Ignore]
+        public string Info { get; set; }
+        [Ignore]
+        public int Flags { get; set; }
+        [Ignore]
+        public DateTime Created { get; set; }
+        [Ignore]
+        public string Source { get; set; }
+        [Ignore]
+        public string Summary { get; set; }
+        [Ignore]
+        public bool Visible { get; set; } = true;
+        [Ignore]
+        public bool Selected { get; set; }
+        [Ignore]
+        public int Rating { get; set; }
+        [Ignore]
+        public int Layer { get; set; }
+        [Ignore]
+        public Links Links { get; set; }
+        [Ignore]
+        public DateTime DatetimeLocal => Datetime.ToLocalTime();
+
+        [Ignore]
+        public IMark Clone
+        {
+            get
+            {
+                var c = (Trackpoint)MemberwiseClone();
+                c.Id = 0;
+                c.IdParent = 0;
+                return c;
+            }
+        }
 
         [Ignore]
         public Coordinate Coordinate
@@ -41,11 +83,14 @@ namespace LanraVia.Db
                 Lat = value.Latitude;
                 Lon = value.Longitude;
                 Alt = value.Altitude;
+                Datetime = value.Datetime;
+                Speed = value.Speed;
+                Course = value.Course;
             }
         }
 
         static readonly string[] _columns = { "Id", "IdParent", "Pos", "Lat", "Lon", "Alt", "Datetime", "Speed", "Course",
-            "TotalMeters", "TotalSeconds", "Fp", "Surface", "Deleted", "Modified" };
+            "TotalMeters", "TotalSeconds", "Fp", "Surface", "HeartBeatsPerMinute", "StepsPerMinute", "Deleted", "Modified" };
 
         /// <summary>The column list that replaces "*" in a SELECT on Trackpoint.</summary>
         public static string SqlSelectAll { get; } = string.Join(",", _columns);
@@ -55,6 +100,6 @@ namespace LanraVia.Db
 
         [Ignore]
         public object[] SqlInsertIntoArgs => new object[] { IdParent, Pos, Lat, Lon, Alt, Datetime, Speed, Course,
-            TotalMeters, TotalSeconds, Fp, Surface, Deleted, Modified };
+            TotalMeters, TotalSeconds, Fp, Surface, HeartBeatsPerMinute, StepsPerMinute, Deleted, Modified };
     }
 }

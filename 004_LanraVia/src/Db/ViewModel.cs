@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using SQLite;
 
 namespace LanraVia.Db
@@ -127,6 +129,123 @@ namespace LanraVia.Db
                 return _dataModel.DeleteItem<Route>(id, deletemode);
             }
             return 0;
+        }
+
+        /// <summary>A temporary database (made for an export or a transfer).</summary>
+        public bool IsTemp { get; set; }
+
+        /// <summary>The connection, e.g. to run several changes in one transaction.</summary>
+        public SQLiteConnectionEx GetConenction()
+        {
+            return _dataModel._conn;
+        }
+
+        public Categorie GetCategorie(int id)
+        {
+            return _dataModel.GetItem<Categorie>(id);
+        }
+
+        /// <summary>The category of this kind with this name; made when there is none (created tells).</summary>
+        public Categorie GetOrCreateCategorie(string name, EnumsConsts.eDatatypes datatype, out bool created)
+        {
+            var cat = _dataModel.GetCategorie(name, datatype);
+            created = cat == null;
+            if (created)
+            {
+                cat = new Categorie { Name = name, Datatype = datatype };
+                _dataModel.SaveItem(cat);
+            }
+            return cat;
+        }
+
+        /// <summary>Gives a mark without category the first category of its kind (made when there is none).</summary>
+        public void SetDefaultCategorieIfNull(IMark mark)
+        {
+            if (mark.IdCat != 0)
+                return;
+            var datatype = mark.Datatype();
+            var cat = _dataModel.GetCategories(datatype).FirstOrDefault()
+                ?? GetOrCreateCategorie(DbHelper.CategorieDefaultName(datatype), datatype, out _);
+            mark.IdCat = cat.Id;
+        }
+
+        /// <summary>Id of the table of the route being navigated.</summary>
+        public int ActiveRoutesCategorieId
+            => GetOrCreateCategorie(DefaultDbs.GetTable(DefaultDbs.TableType.ActiveRoute).Name, EnumsConsts.eDatatypes.Route, out _).Id;
+
+        /// <summary>The first mark of this kind with this name, in category idcat (any category when 0), or null.</summary>
+        public IMark FindFirstMark(string name, EnumsConsts.eDatatypes datatype, int idcat = 0)
+        {
+            IEnumerable<IMark> marks;
+            switch (datatype)
+            {
+                case EnumsConsts.eDatatypes.Waypoint: marks = _dataModel.GetItems<Waypoint>(name); break;
+                case EnumsConsts.eDatatypes.Track: marks = _dataModel.GetItems<Track>(name); break;
+                case EnumsConsts.eDatatypes.Route: marks = _dataModel.GetItems<Route>(name); break;
+                case EnumsConsts.eDatatypes.Map: marks = _dataModel.GetItems<MapItem>(name); break;
+                case EnumsConsts.eDatatypes.Project: marks = _dataModel.GetItems<Project>(name); break;
+                default: return null;
+            }
+            return marks.FirstOrDefault(m => idcat == 0 || m.IdCat == idcat);
+        }
+
+        public Track GetTrack(int id)
+        {
+            return _dataModel.GetItem<Track>(id);
+        }
+
+        public Route GetRoute(int id)
+        {
+            return _dataModel.GetItem<Route>(id);
+        }
+
+        /// <summary>The points of a track, in order.</summary>
+        public IEnumerable<Trackpoint> GetTrackPoints(IMark track)
+        {
+            return _dataModel.GetPoints<Trackpoint>(track.Id, null, null);
+        }
+
+        /// <summary>The stations of a route, in order.</summary>
+        public IEnumerable<RouteWaypoint> GetRouteWaypoints(IMark route)
+        {
+            return _dataModel.GetPoints<RouteWaypoint>(route.Id, null, null);
+        }
+
+        /// <summary>Inserts the points (their IdParent and Pos set) in one transaction.</summary>
+        public int SavePointsAdd<T>(List<T> points) where T : IMarkPoint
+        {
+            return _dataModel.SavePoints(points);
+        }
+
+        public int DeleteTrackPoints(int trackid, DeleteMode deletemode)
+        {
+            return _dataModel.DeletePoints<Trackpoint>(trackid, deletemode);
+        }
+
+        public int DeleteRouteWaypoints(int routeid, DeleteMode deletemode)
+        {
+            return _dataModel.DeletePoints<RouteWaypoint>(routeid, deletemode);
+        }
+
+        /// <summary>Deletes the mark; removed for good, it is a new mark again (Id 0).</summary>
+        public int DeleteItem(IMark mark, DeleteMode deletemode)
+        {
+            int res = DeleteItemKeepId(mark, deletemode);
+            if (deletemode == DeleteMode.Delete)
+                mark.Id = 0;
+            return res;
+        }
+
+        /// <summary>Deletes the mark and leaves its Id as it is, so it can be reloaded and restored.</summary>
+        public int DeleteItemKeepId(IMark mark, DeleteMode deletemode)
+        {
+            return DeleteItem(mark.Id, mark.GetType(), deletemode);
+        }
+
+        /// <summary>Brings back a mark that was marked as deleted.</summary>
+        public int RestoreItem(IMark mark)
+        {
+            return _dataModel.RestoreItem(mark.Id, mark.GetType().Name);
         }
 
         /// <summary>Closes the file; a later call opens it again.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using LanraVia.Db.Style;
 using LanraVia.Geo;
 using SQLite;
 
@@ -64,6 +65,22 @@ namespace LanraVia.Db
                 Lat = value.Latitude;
                 Lon = value.Longitude;
                 Alt = value.Altitude;
+            }
+        }
+
+        /// <summary>A position shared by a live tracker (the trackers mark them with flags 2 and 4).</summary>
+        [Ignore]
+        public bool IsSharedLocation => Flags.IsFlagSet(6);
+
+        /// <summary>The waypoint as a station of a route.</summary>
+        [Ignore]
+        public RouteWaypoint ToRwp
+        {
+            get
+            {
+                var rwp = new RouteWaypoint { Name = Name, Info = Info, Coordinate = Coordinate, LinksXml = LinksXml, Flags = Flags };
+                this.CopyStyleToStyle(rwp);
+                return rwp;
             }
         }
 

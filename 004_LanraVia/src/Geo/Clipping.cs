@@ -171,5 +171,30 @@ namespace LanraVia.Geo
 
             return r;
         }
+
+        /// <summary>
+        /// Area in km² of the polygon the points make (closed from the last point back to the first), on a plane
+        /// around the points' mean latitude; 0 for fewer than three points.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static double CalcAreaKm2(Segment points)
+        {
+            if (points == null || points.Count < 3)
+                return 0;
+            double meanlat = 0;
+            foreach (IMarkPoint p in points)
+                meanlat += p.Lat;
+            meanlat /= points.Count;
+            const double kmPerDegree = 6371.0 * Math.PI / 180.0;
+            double kx = kmPerDegree * Math.Cos(meanlat * Math.PI / 180.0);
+            double sum = 0;
+            for (int i = 0; i < points.Count; i++)
+            {
+                IMarkPoint a = points[i];
+                IMarkPoint b = points[(i + 1) % points.Count];
+                sum += (a.Lon * kx) * (b.Lat * kmPerDegree) - (b.Lon * kx) * (a.Lat * kmPerDegree);
+            }
+            return Math.Abs(sum) / 2;
+        }
     }
 }

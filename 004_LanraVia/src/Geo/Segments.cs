@@ -411,6 +411,21 @@ namespace LanraVia.Geo
                 return clone;
             }
         }
+
+        /// <summary>All points of all segments, in order, as one segment (the same point objects).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Segment AllJoined()
+        {
+            Segment all = new Segment();
+            foreach (Segment s in this)
+            {
+                foreach (IMarkPoint point in s)
+                {
+                    all.Add(point);
+                }
+            }
+            return all;
+        }
     }
 
 }

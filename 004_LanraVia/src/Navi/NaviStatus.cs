@@ -1,6 +1,7 @@
 using System;
 
 using LanraVia.Db;
+using LanraVia.Db.Statistic;
 
 // ReSharper disable InconsistentNaming
 // ReSharper disable UnusedMember.Global
@@ -178,5 +179,8 @@ namespace LanraVia.Navi
         int _calories;
         int _avgCadence;
         double _maxSpeed;
+
+        public Statistics Statistics { get; set; } = new Statistics();
+        public string StatisticsXml { get; set; }
     }
 }

@@ -71,7 +71,7 @@ namespace LanraVia.Db.Statistic
       // Area takes precedence: when its flag is set, no other flag is shown.
       if (msy.LabelStatsFlags.HasFlag(EnumsConsts.eStatisticFlags.Area))
       {
-        return Units.ToStringArea(this.Area, false);
+        return this.Area.ToStringArea(false);
       }
 
       if (msy.LabelStatsFlags > 0)

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using LanraVia.Geo;
-using LanraVia.Geo.Graph;
 using LanraVia.Localization;
 
 namespace LanraVia.Db.Statistic

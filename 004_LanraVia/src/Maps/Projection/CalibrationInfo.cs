@@ -10,6 +10,9 @@ namespace LanraVia.Maps.Projection
         public CalMode CalMode { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
         public string ProjParams { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 
+        /// <summary>The map has a calibration (a mode other than None).</summary>
+        public bool IsCalibrated => CalMode != CalMode.None;
+
         /// <summary>A point known both on the map and on the earth.</summary>
         public class CalibrationPoint
         {

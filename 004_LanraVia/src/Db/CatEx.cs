@@ -1,0 +1,35 @@
+using System;
+using LanraVia.Geo;
+
+namespace LanraVia.Db
+{
+    /// <summary>
+    /// A category (table) of a database.
+    /// </summary>
+    public class CatEx : IMarkEx
+    {
+        public CatEx(Categorie categorie, ViewModel viewmodel)
+        {
+            Mark = categorie;
+            Viewmodel = viewmodel;
+        }
+
+        public IMark Mark { get; set; }
+        public ViewModel Viewmodel { get; set; }
+        public bool IsReadOnly => Viewmodel?.IsReadOnly ?? false;
+        public EnumsConsts.eDatatypes Datatype => EnumsConsts.eDatatypes.Categorie;
+        public string Name2 { get; set; }
+        public long ID { get; set; }
+        public bool NeedRecalc { get; set; }
+        /// <summary>No points.</summary>
+        public Segments Track { get; set; }
+        public Coordinate Startpoint => null;
+        public LocationArea BoundingBox => null;
+        public IMarkEx Clone => new CatEx((Categorie)Mark.Clone, Viewmodel);
+
+        public void Save(bool full_save)
+        {
+            Viewmodel?.SaveMark(Mark);
+        }
+    }
+}

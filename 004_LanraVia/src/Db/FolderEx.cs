@@ -1,0 +1,40 @@
+using System;
+using LanraVia.Geo;
+
+namespace LanraVia.Db
+{
+    /// <summary>
+    /// A folder of the data folder.
+    /// </summary>
+    public class FolderEx : IMarkEx
+    {
+        readonly IDbOperations _dbOperations;
+
+        public FolderEx(FolderItem folder, IDbOperations dboperations)
+        {
+            Mark = folder;
+            _dbOperations = dboperations;
+        }
+
+        public IMark Mark { get; set; }
+        public ViewModel Viewmodel { get; set; }
+        public bool IsReadOnly => Viewmodel?.IsReadOnly ?? false;
+        public EnumsConsts.eDatatypes Datatype => EnumsConsts.eDatatypes.Folder;
+        public string Name2 { get; set; }
+        public long ID { get; set; }
+        public bool NeedRecalc { get; set; }
+        /// <summary>No points.</summary>
+        public Segments Track { get; set; }
+        public Coordinate Startpoint => null;
+        public LocationArea BoundingBox => null;
+        public IMarkEx Clone => new FolderEx((FolderItem)Mark.Clone, _dbOperations);
+
+        public void Save(bool full_save)
+        {
+            
+        }
+
+        /// <summary>The folder this folder lies in.</summary>
+        public IMarkEx ParentFolder => new FolderEx(new FolderItem { Source = System.IO.Path.GetDirectoryName(Mark.Source), Name = System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(Mark.Source)) }, _dbOperations);
+    }
+}

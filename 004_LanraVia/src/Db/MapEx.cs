@@ -1,0 +1,38 @@
+using System;
+using LanraVia.Geo;
+
+namespace LanraVia.Db
+{
+    /// <summary>
+    /// A map of a database.
+    /// </summary>
+    public class MapEx : IMarkEx
+    {
+        public MapEx(MapItem map, ViewModel viewmodel)
+        {
+            Mark = map;
+            Viewmodel = viewmodel;
+        }
+
+        public IMark Mark { get; set; }
+        public ViewModel Viewmodel { get; set; }
+        public bool IsReadOnly => Viewmodel?.IsReadOnly ?? false;
+        public EnumsConsts.eDatatypes Datatype => EnumsConsts.eDatatypes.Map;
+        public string Name2 { get; set; }
+        public long ID { get; set; }
+        public bool NeedRecalc { get; set; }
+        /// <summary>No points.</summary>
+        public Segments Track { get; set; }
+        public Coordinate Startpoint => null;
+        public LocationArea BoundingBox => null;
+        public IMarkEx Clone => new MapEx((MapItem)Mark.Clone, Viewmodel);
+
+        public void Save(bool full_save)
+        {
+            Viewmodel?.SaveMark(Mark);
+        }
+
+        /// <summary>The search that supplies the points of interest of an online POI layer, or null.</summary>
+        public object PoiSource { get; set; }
+    }
+}

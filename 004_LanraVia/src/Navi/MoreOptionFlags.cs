@@ -1,0 +1,15 @@
+using System;
+
+namespace LanraVia.Navi
+{
+    /// <summary>Further options of a routing profile (Profile.MoreOptions).</summary>
+    [Flags]
+    public enum MoreOptionFlags
+    {
+        None = 0,
+        /// <summary>Put the stations in the shortest order before calculating.</summary>
+        OptionOptimize = 1,
+        /// <summary>The route follows a track (navigation along a track, not stored).</summary>
+        TempFollowTrack = 2,
+    }
+}
