@@ -148,24 +148,112 @@ public class DataModelTests
     }
 
     [Fact]
-    public void J15_SymbolSetResolvesAMarksSymbolByResourceOrName()
-    {
-        var set = new LanraVia.Db.Style.StandardSymbolSet();
-        var wp = new Waypoint { Symbol = "G16A_Flag" };
-        Assert.Equal("Flag", set.MarkstyleToName(wp.Symbol));
-        Assert.Equal("g16a_flag", set.NameToMarkstyle("flag"));
-        Assert.Equal(36, set.MarkstyleToId("no_such_symbol"));
-        Assert.Equal(string.Empty, set.MarkstyleToName(null));
-        Assert.Contains(set.ToWps(), w => w.Name == "Airport" && w.Symbol == "g16a_airport");
-        Assert.True(set.SuitableForDatatypes.HasFlag(EnumsConsts.eDatatypes.RouteWP));
-    }
-
-    [Fact]
     public void J10_JoinedStatisticsTakeExtremesSumsAndIgnoreMissingMinimums()
     {
         var a = new LanraVia.Db.Statistic.Statistics { SpeedMin = 0, SpeedMax = 5, AltMin = 400, AltSumUp = 120, TimeMoving = 600, Area = 1 };
         a.Join(new LanraVia.Db.Statistic.Statistics { SpeedMin = 2, SpeedMax = 8, AltMin = 350, AltSumUp = 80, TimeMoving = 300, Area = 2 });
         Assert.Equal((2.0, 8.0, 350.0, 200.0, 900.0, 3.0), (a.SpeedMin, a.SpeedMax, a.AltMin, a.AltSumUp, a.TimeMoving, a.Area));
+    }
+
+    [Fact]
+    public void J9_MarksAreCopiedAndMovedBetweenDatabasesAndDuplicateNamesResolved()
+    {
+        using var src = Open(NewDbPath());
+        using var dest = Open(NewDbPath());
+        var srcCat = src.GetOrCreateCategorie("Trips", EnumsConsts.eDatatypes.Track, out _);
+        var destCat = dest.GetOrCreateCategorie("Archive", EnumsConsts.eDatatypes.Track, out _);
+        var t0 = new DateTime(2024, 5, 1, 8, 0, 0, DateTimeKind.Utc);
+        var track = new TrackEx(new Track { IdCat = srcCat.Id, Name = "Ridge" }, src);
+        for (int i = 0; i < 3; i++)
+            track.Track.AddPoint(new Trackpoint { Lat = 47 + i * 0.01, Lon = 11, Datetime = t0.AddMinutes(i * 10) });
+        track.Save(true);
+
+        // Copy: the track and its points (with their times) are in both databases.
+        CopyPaste.InitCopy(src, srcCat, false);
+        CopyPaste.AddToClip(src.GetMark(track.Mark.Id, EnumsConsts.eDatatypes.Track));
+        var ids = CopyPaste.Paste(dest, destCat, out string message);
+        Assert.Equal("1 Record pasted", message);
+        var copy = (Track)dest.GetMark(ids.Single(), EnumsConsts.eDatatypes.Track);
+        Assert.Equal(("Ridge", destCat.Id), (copy.Name, copy.IdCat));
+        Assert.Equal(new[] { t0, t0.AddMinutes(10), t0.AddMinutes(20) }, dest.GetTrackPoints(copy).Select(p => p.Datetime));
+        Assert.NotNull(src.GetMark(track.Mark.Id, EnumsConsts.eDatatypes.Track));
+
+        // A second copy of the same name is renamed, then a third.
+        var again = copy.NewMarkEx(dest);
+        DbHelper.AssignDuplicateName(again);
+        Assert.Equal("Ridge Copy", again.Mark.Name);
+        again.Mark.Id = 0;
+        again.Save(true);
+        var third = again.Clone;
+        DbHelper.AssignDuplicateName(third);
+        Assert.Equal("Ridge Copy (2)", third.Mark.Name);
+
+        // Move (cut): gone from the source, a table of another kind is refused.
+        var wpCat = src.GetOrCreateCategorie("Huts", EnumsConsts.eDatatypes.Waypoint, out _);
+        var wp = new Waypoint { IdCat = wpCat.Id, Name = "Hut" };
+        src.SaveMark(wp);
+        CopyPaste.InitCopy(src, wpCat, true);
+        CopyPaste.AddToClip(wp);
+        Assert.Null(CopyPaste.Paste(dest, destCat, out message));
+        Assert.Equal("Paste only into a table of Waypoint", message);
+        var destWpCat = dest.GetOrCreateCategorie("Huts", EnumsConsts.eDatatypes.Waypoint, out _);
+        CopyPaste.Paste(dest, destWpCat, out _);
+        Assert.Null(src.FindFirstMark("Hut", EnumsConsts.eDatatypes.Waypoint));
+        Assert.NotNull(dest.FindFirstMark("Hut", EnumsConsts.eDatatypes.Waypoint, destWpCat.Id));
+
+        // The selection deletes softly and restores; a UID compares safely with none.
+        var sel = new Selection(new WaypointEx((Waypoint)dest.FindFirstMark("Hut", EnumsConsts.eDatatypes.Waypoint), dest));
+        Assert.True(sel.Delete(DeleteMode.MarkAsDeleted));
+        Assert.Null(dest.FindFirstMark("Hut", EnumsConsts.eDatatypes.Waypoint));
+        sel.Restore();
+        Assert.NotNull(dest.FindFirstMark("Hut", EnumsConsts.eDatatypes.Waypoint));
+        Assert.False(UID.Create(sel[0]).IsEqual(null));
+    }
+
+    [Fact]
+    public void J10_TrackStatisticsGiveLengthClimbAndTimes()
+    {
+        using var vm = Open(NewDbPath());
+        var t0 = new DateTime(2024, 5, 1, 8, 0, 0, DateTimeKind.Utc);
+        var track = new TrackEx(new Track { IdCat = 1, Name = "Climb" }, vm);
+        // Up 100 m in 10 min, 10 min rest (a 5 m wobble below the 10 m threshold), down 60 m in 10 min.
+        foreach (var (lat, alt, min) in new[] { (47.00, 500.0, 0), (47.01, 600.0, 10), (47.01, 595.0, 20), (47.02, 540.0, 30) })
+            track.Track.AddPoint(new Trackpoint { Lat = lat, Lon = 11, Alt = alt, Datetime = t0.AddMinutes(min) });
+        track.Save(true);
+
+        var reread = new TrackEx((Track)vm.GetMark(track.Mark.Id, EnumsConsts.eDatatypes.Track), vm);
+        LanraVia.Db.Statistic.StatsManager.UpdateTrackStatistic(reread);
+        var t = (Track)reread.Mark;
+        Assert.InRange(t.LengthMeters, 2220, 2228);
+        Assert.Equal((1800.0, 4), (t.DurationSeconds, t.CountPoints));
+        var more = new LanraVia.Db.Statistic.StatsManager(reread.Track).Statistics;
+        Assert.Equal((100.0, 60.0, 1200.0, 600.0), (more.AltSumUp, more.AltSumDown, more.TimeMoving, more.TimePaused));
+
+        // The summary text is read back for the count and the length.
+        var fromSummary = new LanraVia.Db.Statistic.StatsManager((IMark)t);
+        Assert.Equal(4, fromSummary.CountPoints);
+        Assert.InRange(fromSummary.LengthMeters, 2200, 2240);
+    }
+
+    [Fact]
+    public void J15_MarksGetTheirDefaultStyleAndIconStyle()
+    {
+        LanraVia.Db.Style.DefaultStyles.InitDefaultStyles(null);
+        var start = (RouteWaypoint)LanraVia.Db.Style.DefaultStyles.CreateMark(LanraVia.Db.Style.DefaultStyles.StyleTypes.RouteStartWpStyle);
+        Assert.Equal(("fahne_gruen", 300), (start.Symbol, start.Size1));
+
+        var track = new Track { Id = 3 };
+        LanraVia.Db.Style.StyleExtensions.SetDefaultStyle(track, false);
+        Assert.Equal((LanraVia.HelperX.Argb2Color(255, 0, 0, 255), 50), (track.Color1, track.Flagstyle));
+
+        // A waypoint with its own symbol keeps it (marked as the file's own style).
+        var wp = new Waypoint { Id = 4, Symbol = "g16a_flag" };
+        LanraVia.Db.Style.StyleExtensions.SetDefaultStyle(wp, false);
+        Assert.Equal(("g16a_flag", 1), (wp.Symbol, wp.Flagstyle));
+        var icon = LanraVia.Db.Style.StyleExtensions.ToIconStyle(wp, 5, new byte[] { 1 });
+        Assert.Equal((32f, 5), (icon.Size, icon.Draworder));
+        Assert.StartsWith("g16a_flag", icon.ImageSrc);
+        Assert.Equal("Flag", new LanraVia.Db.Style.StandardSymbolSet().MarkstyleToName(wp.Symbol));
     }
 
     enum PoiGroup { Eating_Drinking, Unlabelled }

@@ -51,6 +51,8 @@ namespace QvxAppShared
             ExportRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Export")).FullName;
             PackageRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Packages")).FullName;
             RoutingRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Routing")).FullName;
+            // The built-in mark styles (no user styles are kept yet).
+            LanraVia.Db.Style.DefaultStyles.InitDefaultStyles(null);
 
             MainWindow = new Form
             {
