@@ -66,7 +66,7 @@ public class DataModelTests
     }
 
     [Fact]
-    public void J8_MarksAndPointsAreSavedEditedSoftDeletedAndRestored()
+    public async Task J8_MarksAndPointsAreSavedEditedSoftDeletedAndRestored()
     {
         var path = NewDbPath();
         using var conn = new SQLiteConnectionEx(path, false);
@@ -109,14 +109,18 @@ public class DataModelTests
         conn.Dispose();
         Assert.Equal(4, model.GetPointsCount<Trackpoint>(track.Id));
 
-        // A route with stations, deleted for good together with them.
-        var route = new Route { IdCat = 3, Name = "R" };
-        vm.SaveMark(route);
-        vm.SavePoint(new RouteWaypoint { IdParent = route.Id, Pos = 1, Name = "Start" });
-        vm.SavePoint(new RouteWaypoint { IdParent = route.Id, Pos = 2, Name = "Dest" });
-        Assert.Equal(2, model.GetPointsCount<RouteWaypoint>(route.Id));
-        Assert.Equal(1, vm.DeleteItem(route.Id, typeof(Route), DeleteMode.Delete));
-        Assert.Equal(0, model.GetPointsCount<RouteWaypoint>(route.Id));
+        // A route with two stations, calculated off-road, stored, read back, then deleted for good with them.
+        var route = new RouteEx(new Route { IdCat = 3, Name = "R", Profile = LanraVia.Navi.Profiles.Profile.CreateOffroadProfile }, vm);
+        route.AddRouteWp(new RouteWaypoint { Lat = 47, Lon = 11 });
+        route.AddRouteWp(new RouteWaypoint { Lat = 47.01, Lon = 11 });
+        Assert.True((await route.CalculateAsync(null)).ResultOk);
+        route.Save(true);
+        var reread = new RouteEx(vm.GetRoute(route.Mark.Id), vm);
+        Assert.Equal(new[] { "001", "002" }, reread.RWPs.Select(r => r.Name));
+        Assert.InRange(((Route)reread.Mark).LengthMeters, 1110, 1115);
+        Assert.True(reread.Profile.IsOffroad && !reread.NeedRecalc);
+        Assert.Equal(1, vm.DeleteItem(route.Mark.Id, typeof(Route), DeleteMode.Delete));
+        Assert.Equal(0, model.GetPointsCount<RouteWaypoint>(route.Mark.Id));
     }
 
     [Fact]

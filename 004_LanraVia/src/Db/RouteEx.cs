@@ -968,17 +968,17 @@ namespace LanraVia.Db
         #region IMarkWithPointsEx
 
         /// <summary>
-        /// Any assignment, true or false, clears the summary, so the getter reports true again
-        /// whenever points exist. Only a true value with a view model also marks the engine result
-        /// as not ok, which makes Calculate run the engine again instead of returning the old
-        /// status.
+        /// Setting true clears the summary, so the getter reports true whenever points exist. A true
+        /// value with a view model also marks the engine result as not ok, which makes Calculate run
+        /// the engine again instead of returning the old status.
         /// </summary>
         public bool NeedRecalc
         {
             get { return PointsCount > 0 && string.IsNullOrEmpty(Mark.Summary); }
             set
             {
-                Mark.Summary = string.Empty;  //force recalc
+                if (value)
+                    Mark.Summary = string.Empty;  //force recalc
                 if (value && Viewmodel != null)
                     Navi.Status.ResultOk = false;
             }
