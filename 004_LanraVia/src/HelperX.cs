@@ -44,9 +44,46 @@ namespace LanraVia
 
         /// <summary>True when all bits of flag are set in value.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool IsFlagSet(int value, int flag)
+        public static bool IsFlagSet(this int value, int flag)
         {
             return (value & flag) == flag;
+        }
+
+        /// <summary>True when not all bits of flag are set in value.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool IsFlagNotSet(int value, int flag)
+        {
+            return !IsFlagSet(value, flag);
+        }
+
+        /// <summary>Sets (set true) or clears the bits of flag in value.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void FlagSet(ref int value, int flag, bool set)
+        {
+            value = set ? value | flag : value & ~flag;
+        }
+
+        /// <summary>Appends text to s, with sep between when s is not empty; empty text adds nothing.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void AddToString(ref string s, string sep, string text)
+        {
+            if (string.IsNullOrEmpty(text))
+                return;
+            s = string.IsNullOrEmpty(s) ? text : s + sep + text;
+        }
+
+        /// <summary>Appends text as a new line of s.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void AddLine(ref string s, string text)
+        {
+            AddToString(ref s, Environment.NewLine, text);
+        }
+
+        /// <summary>The alpha part (0..255) of a colour 0xAARRGGBB.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static int Color2Alpha(this int color)
+        {
+            return (color >> 24) & 255;
         }
 
         /// <summary>Keeps the characters of a plain number: 0-9, minus and the decimal marks (e.g. "1200 m" gives "1200").</summary>
@@ -77,6 +114,87 @@ namespace LanraVia
         public static byte[] Color2Argb(int color)
         {
             return BitConverter.GetBytes(color);
+        }
+
+        /// <summary>A colour as one int, 0xAARRGGBB.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static int Argb2Color(int a, int r, int g, int b)
+        {
+            return (a & 255) << 24 | (r & 255) << 16 | (g & 255) << 8 | (b & 255);
+        }
+
+        /// <summary>An opaque colour as one int, 0xFFRRGGBB.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static int Rgb2Color(int r, int g, int b)
+        {
+            return Argb2Color(255, r, g, b);
+        }
+
+        public static int ColorBlue => Argb2Color(255, 0, 0, 255);
+        public static int ColorGrey => Argb2Color(255, 128, 128, 128);
+
+        /// <summary>The smaller of a and b, where 0 counts as no value: MinIfNotNull(0, 5) is 5.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static double MinIfNotNull(double a, double b)
+        {
+            if (a == 0) return b;
+            if (b == 0) return a;
+            return Math.Min(a, b);
+        }
+
+        /// <summary>The smaller of a and b, where 0 counts as no value.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static int MinIfNotNull(int a, int b)
+        {
+            if (a == 0) return b;
+            if (b == 0) return a;
+            return Math.Min(a, b);
+        }
+
+        /// <summary>True for an http(s) or ftp address.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool IsWebFile(string address)
+        {
+            return address != null && (address.StartsWith("http://", StringComparison.OrdinalIgnoreCase)
+                || address.StartsWith("https://", StringComparison.OrdinalIgnoreCase)
+                || address.StartsWith("ftp://", StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>Reads an object from XML text (XmlSerializer); null and the exception on failure.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static T DeserialiseXmlString<T>(string xml, out Exception exception)
+        {
+            exception = null;
+            try
+            {
+                using (var reader = new System.IO.StringReader(xml))
+                    return (T)new System.Xml.Serialization.XmlSerializer(typeof(T)).Deserialize(reader);
+            }
+            catch (Exception ex)
+            {
+                exception = ex;
+                return default(T);
+            }
+        }
+
+        /// <summary>Writes an object as XML text (XmlSerializer); null and the exception on failure.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string SerialiseXmlString<T>(T obj, out Exception exception)
+        {
+            exception = null;
+            try
+            {
+                using (var writer = new System.IO.StringWriter())
+                {
+                    new System.Xml.Serialization.XmlSerializer(typeof(T)).Serialize(writer, obj);
+                    return writer.ToString();
+                }
+            }
+            catch (Exception ex)
+            {
+                exception = ex;
+                return null;
+            }
         }
     }
 }

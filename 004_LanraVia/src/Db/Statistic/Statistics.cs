@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using LanraVia.Geo;
-using LanraVia.Geo.Graph;
 using LanraVia.Localization;
-using LanraVia.Navi;
 
 namespace LanraVia.Db.Statistic
 {
