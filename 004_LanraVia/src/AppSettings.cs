@@ -1,11 +1,11 @@
 using System;
 using System.Runtime.CompilerServices;
 using LanraVia.Db;
-using LanraVia.Declares.CompassControl;
-using LanraVia.Declares.Clouds;
-using LanraVia.Declares.Map;
+using static LanraVia.Declares.CompassControl;
+using static LanraVia.Declares.Clouds;
+using static LanraVia.Declares.Map;
 using LanraVia.Geo;
-using LanraVia.Geo.Units;
+using static LanraVia.Geo.Units;
 using LanraVia.Portal;
 using LanraVia.User;
 using WeatherOnline;

@@ -196,5 +196,48 @@ namespace LanraVia
                 return null;
             }
         }
+
+        public static int ColorBlack => Argb2Color(255, 0, 0, 0);
+
+        /// <summary>Clears the flag bits in value.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void FlagClear(ref int value, int flag)
+        {
+            value &= ~flag;
+        }
+
+        /// <summary>Writes an object as JSON in UTF-8 bytes (byte arrays inside become base64 strings).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static byte[] SerialiseJsonBinary(object obj)
+        {
+            return System.Text.Encoding.UTF8.GetBytes(Newtonsoft.Json.JsonConvert.SerializeObject(obj));
+        }
+
+        /// <summary>Reads an object from JSON in UTF-8 bytes; null bytes give the default.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static T DeserialiseJsonBinary<T>(byte[] json)
+        {
+            if (json == null)
+                return default(T);
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(System.Text.Encoding.UTF8.GetString(json));
+        }
+
+        /// <summary>The bytes of an embedded resource of the assembly (null: the program's own); null when there is none.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static byte[] ReadImageFromResource(string name, System.Reflection.Assembly assembly)
+        {
+            if (name == null)
+                return null;
+            using (var stream = (assembly ?? typeof(HelperX).Assembly).GetManifestResourceStream(name))
+            {
+                if (stream == null)
+                    return null;
+                using (var ms = new System.IO.MemoryStream())
+                {
+                    stream.CopyTo(ms);
+                    return ms.ToArray();
+                }
+            }
+        }
     }
 }

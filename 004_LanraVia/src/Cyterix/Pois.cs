@@ -207,6 +207,8 @@ namespace LanraVia.Cyterix
 
                 _poiGroupKeys.Add(PoiGroup.Police, "police,control,emergency,customs,immigration,border,security" + ts);
 
+                _poiGroupKeys.Add(PoiGroup.E_Charging, "charging" + ts);
+
                 // Excludes styles whose tags contain "l_roads=", so road styles matching a broad
                 // keyword such as "parking" are not treated as points of interest.
                 _poiFilerMustNotContain = new string[] { "l_roads=" };

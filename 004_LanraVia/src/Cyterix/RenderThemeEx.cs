@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using LanraVia.Cyterix.Xml.MapsForge;
+using LanraVia.Cyterix.Qmf;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,6 +25,8 @@ namespace LanraVia.Cyterix
             AddLineStyle(new StyleTags() { Id = 100001, Tags = "map_boundingbox" }, HelperX.Rgb2Color(0, 255, 0), 1, 0);
             //render selected
             AddLineStyle(new StyleTags() { Id= 100002, Tags = "selected" }, HelperX.Argb2Color(128, 0, 0, 255), 15, 1000000);
+            //render unknown style ids (no tags, so they get the default styles)
+            _renderStyles.Add(100000, new Style() { Tags = new StyleTags() { Id = 100000, Tags = "" } });
             //render default icon
             _defaultImage = HelperX.ReadImageFromResource($"{typeof(RenderThemeEx).Namespace}.default_undefined.png", null);
 
@@ -104,9 +107,7 @@ namespace LanraVia.Cyterix
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Style GetStyleRender(IVectorMapItem item)
         {
-            if (!_renderStyles.ContainsKey(item.StyleId))
-                return _renderStyles[100000];
-            var styles = _renderStyles[item.StyleId];
+            var styles = _renderStyles.ContainsKey(item.StyleId) ? _renderStyles[item.StyleId] : _renderStyles[100000];
             if (item is Line)
             {
                 if (!styles.HasWayStyles)

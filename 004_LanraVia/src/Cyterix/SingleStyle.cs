@@ -21,5 +21,17 @@ namespace LanraVia.Cyterix
         public object ImageData { get; set; }
         /// <summary>The style string the icon was made from (its cache key).</summary>
         public string ImageSrc { get; set; }
+        /// <summary>Dash pattern of a line: lengths of dash and gap, pixels; null for a solid line.</summary>
+        public int[] Dashes { get; set; }
+        /// <summary>Vertical offset of a caption from its point, pixels.</summary>
+        public int Dy { get; set; }
+        public bool Bold { get; set; }
+        /// <summary>The tag key whose value a caption or path text shows (e.g. "name").</summary>
+        public string K { get; set; }
+        /// <summary>Zoom levels between which the style is drawn.</summary>
+        public byte MinZoom { get; set; }
+        public byte MaxZoom { get; set; }
+        /// <summary>True for the icon of a point of interest (Flagstyle 3).</summary>
+        public bool IsPoi => Flagstyle == 3;
     }
 }

@@ -110,5 +110,11 @@ namespace LanraVia.Db
         public object[] SqlInsertIntoArgs => new object[] { IdCat, Deleted, Name, Info, Lat, Lon, Alt, Datetime, Course, Speed,
             Flags, Modified, Created, Source, Summary, Visible, Rating, Layer, LinksXml,
             Color1, Color2, Size1, Size2, Symbol, Flagstyle };
+
+        /// <summary>Flagstyle bits of a waypoint's symbol: AppendedIcon, the symbol is the icon itself (base64 image) and keeps its colours.</summary>
+        public enum WPSymbolStyle
+        {
+            AppendedIcon = 1
+        }
     }
 }

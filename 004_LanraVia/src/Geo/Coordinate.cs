@@ -46,6 +46,14 @@ namespace LanraVia.Geo
             Altitude = alt;
         }
 
+        /// <summary>A position with altitude and its horizontal and vertical accuracy, metres.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Coordinate(double lat, double lon, double alt, int horizontalaccuracy, int verticalaccuracy) : this(lat, lon, alt)
+        {
+            More.HorizontalAccuracy = horizontalaccuracy;
+            More.VerticalAccuracy = verticalaccuracy;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Coordinate(decimal lat, decimal lon, decimal alt) : this((double)lat, (double)lon, (double)alt)
         {

@@ -2,11 +2,9 @@ using System;
 using static System.Environment;
 using HelperWeb = LanraVia.HelperWeb;
 using HelperX = LanraVia.HelperX;
-using LanraVia.Extensions;
+using static LanraVia.Extensions;
 using Newtonsoft.Json;
 using System.Runtime.CompilerServices;
-using Stream = LanraVia.Stream;
-using StreamX = LanraVia.Stream.X;
 using LanraVia.Geo;
 
 namespace LanraVia.Xy

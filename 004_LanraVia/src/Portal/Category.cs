@@ -1,0 +1,10 @@
+namespace LanraVia.Portal
+{
+    /// <summary>A category to search in (points of interest, portal topics): its key, display label and icon.</summary>
+    public class Category
+    {
+        public string Key { get; set; }
+        public string Label { get; set; }
+        public string Icon { get; set; }
+    }
+}

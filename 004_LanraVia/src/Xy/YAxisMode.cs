@@ -1,0 +1,9 @@
+namespace LanraVia.Xy
+{
+    /// <summary>What a diagram's Y axis shows.</summary>
+    public enum YAxisMode
+    {
+        Altitude,
+        Speed
+    }
+}
