@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using LanraVia.Geo;
 
@@ -13,6 +14,14 @@ namespace LanraVia
         /// <summary>Limits value to min..max.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Clip(ref double value, double min, double max)
+        {
+            if (value < min) value = min;
+            if (value > max) value = max;
+        }
+
+        /// <summary>Limits value to min..max.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void Clip(ref int value, int min, int max)
         {
             if (value < min) value = min;
             if (value > max) value = max;
@@ -70,6 +79,25 @@ namespace LanraVia
             if (string.IsNullOrEmpty(text))
                 return;
             s = string.IsNullOrEmpty(s) ? text : s + sep + text;
+        }
+
+        /// <summary>The message of an exception and of each exception inside it, one per line.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string CreateExeptionMessage(Exception ex)
+        {
+            var s = "";
+            for (var e = ex; e != null; e = e.InnerException)
+                AddLine(ref s, e.Message);
+            return s;
+        }
+
+        /// <summary>The text of a resource embedded in the assembly (UTF-8), by its manifest name.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string ReadTextFromResource(string resourcename, Assembly assembly)
+        {
+            using (var stream = assembly.GetManifestResourceStream(resourcename) ?? throw new System.IO.FileNotFoundException("Resource not found: " + resourcename))
+            using (var reader = new System.IO.StreamReader(stream))
+                return reader.ReadToEnd();
         }
 
         /// <summary>Appends text as a new line of s.</summary>

@@ -66,9 +66,8 @@ namespace QvFit
             _name = Path.GetFileNameWithoutExtension(fitfile);
             try
             {
-                // This constructor asks for read and write access, so a missing or read-only file
-                // throws and lands in Error.
-                using (FileStream fitDest = new FileStream(fitfile, FileMode.Open))
+                // Opened for reading only; a missing file throws and lands in Error.
+                using (FileStream fitDest = new FileStream(fitfile, FileMode.Open, FileAccess.Read))
                 {
                     Decode decode = new Decode();
                     MesgBroadcaster mesgBroadcaster = new MesgBroadcaster();
@@ -197,7 +196,7 @@ namespace QvFit
                                 HeartBeatsPerMinute = GetFieldValue<byte>(mesg, (byte)RecordMesg.FieldDefNum.HeartRate),
                                 StepsPerMinute = GetFieldValue<byte>(mesg, (byte)RecordMesg.FieldDefNum.Cadence),
                                 Temperature = GetFieldValue<sbyte>(mesg, (byte)RecordMesg.FieldDefNum.Temperature),
-                                Pressure = GetFieldValue<float>(mesg, (byte)RecordMesg.FieldDefNum.AbsolutePressure),
+                                Pressure = GetFieldValue<uint>(mesg, (byte)RecordMesg.FieldDefNum.AbsolutePressure),
                                 Speed = GetFieldValue<double>(mesg, (byte)RecordMesg.FieldDefNum.Speed)
                             };
                             // Only the first point after a track start or a lap has Fp set.

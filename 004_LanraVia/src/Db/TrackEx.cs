@@ -66,5 +66,8 @@ namespace LanraVia.Db
         }
 
         public int PointsCount => Track.CountPoints;
+
+        /// <summary>Adds the point at the end of the last segment; a point with Fp starts a new segment.</summary>
+        public void AddPoint(Trackpoint trackpoint) => Track.AddPoint(trackpoint);
     }
 }

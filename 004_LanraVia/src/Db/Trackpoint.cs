@@ -30,6 +30,10 @@ namespace LanraVia.Db
         public string Surface { get; set; }
         public byte HeartBeatsPerMinute { get; set; }
         public byte StepsPerMinute { get; set; }
+        /// <summary>Degrees Celsius from the device's sensor (0: none).</summary>
+        public sbyte Temperature { get; set; }
+        /// <summary>Air pressure in Pa from the device's sensor (0: none).</summary>
+        public float Pressure { get; set; }
         [Indexed]
         public bool Deleted { get; set; }
         public DateTime Modified { get; set; }
@@ -61,6 +65,9 @@ namespace LanraVia.Db
         public Links Links { get; set; }
         [Ignore]
         public DateTime DatetimeLocal => Datetime.ToLocalTime();
+        /// <summary>Guidance has reached this point of the route line (DirectionsOnroad).</summary>
+        [Ignore]
+        public bool Passed { get; set; }
 
         [Ignore]
         public IMark Clone
@@ -90,7 +97,7 @@ namespace LanraVia.Db
         }
 
         static readonly string[] _columns = { "Id", "IdParent", "Pos", "Lat", "Lon", "Alt", "Datetime", "Speed", "Course",
-            "TotalMeters", "TotalSeconds", "Fp", "Surface", "HeartBeatsPerMinute", "StepsPerMinute", "Deleted", "Modified" };
+            "TotalMeters", "TotalSeconds", "Fp", "Surface", "HeartBeatsPerMinute", "StepsPerMinute", "Temperature", "Pressure", "Deleted", "Modified" };
 
         /// <summary>The column list that replaces "*" in a SELECT on Trackpoint.</summary>
         public static string SqlSelectAll { get; } = string.Join(",", _columns);
@@ -100,6 +107,6 @@ namespace LanraVia.Db
 
         [Ignore]
         public object[] SqlInsertIntoArgs => new object[] { IdParent, Pos, Lat, Lon, Alt, Datetime, Speed, Course,
-            TotalMeters, TotalSeconds, Fp, Surface, HeartBeatsPerMinute, StepsPerMinute, Deleted, Modified };
+            TotalMeters, TotalSeconds, Fp, Surface, HeartBeatsPerMinute, StepsPerMinute, Temperature, Pressure, Deleted, Modified };
     }
 }

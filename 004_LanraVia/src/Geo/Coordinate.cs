@@ -99,5 +99,9 @@ namespace LanraVia.Geo
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString() => Coordinatesystems.ToStringCoo(this);
+
+        /// <summary>"lat,lon" with 5 decimals (about 1 m), e.g. "49.12346,11.98765".</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string ToString5() => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F5},{1:F5}", Latitude, Longitude);
     }
 }

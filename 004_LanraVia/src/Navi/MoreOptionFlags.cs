@@ -11,5 +11,7 @@ namespace LanraVia.Navi
         OptionOptimize = 1,
         /// <summary>The route follows a track (navigation along a track, not stored).</summary>
         TempFollowTrack = 2,
+        /// <summary>Read the whole .qmr routing package into memory (also for its contracted profiles) instead of streaming it.</summary>
+        OptionLoadRouterDbInMemory = 4,
     }
 }

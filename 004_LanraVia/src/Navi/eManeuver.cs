@@ -39,5 +39,7 @@ namespace LanraVia.Navi
         CompassRed,
         CompassYellow,
         CompassGreen,
+        /// <summary>No maneuver known for the point (the symbol falls back to the grey compass).</summary>
+        None,
     }
 }

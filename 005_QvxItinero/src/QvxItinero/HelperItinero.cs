@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq.Expressions;
+using Route = LanraVia.Db.Route;
 
 namespace QvxItinero
 {
@@ -24,7 +25,7 @@ namespace QvxItinero
 		{
 			// route is dereferenced with ?. here, yet later code still checks it for null, so a
 			// null route falls back to the default package.
-			string qmrfile = RouterDbFactory.FindFile(route.Profile?.RouterDb, LanraVia.Navi.Profiles.OptionFlags.ItineroNavigator, defaultqmrfile);
+			string qmrfile = RouterDbFactory.FindFile(route.Profile?.RouterDb, OptionFlags.EngineOnroadQMR, defaultqmrfile);
 
 			if (!File.Exists(qmrfile))
 			{

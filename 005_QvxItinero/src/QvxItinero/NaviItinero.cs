@@ -6,7 +6,6 @@ using Itinero.Profiles;
 using LanraVia;
 using LanraVia.Db;
 using LanraVia.Geo;
-using QvX.Helper;
 using LanraVia.Localization;
 using LanraVia.Navi;
 using System;
@@ -15,6 +14,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Route = Itinero.Route;
 
 namespace QvxItinero
 {
@@ -63,7 +63,7 @@ namespace QvxItinero
 		public NaviStatus Status { get { return _status; } }
 		public Route ResultingRoute { get { return _calculatedRoute; } }
 
-		public LanraVia.Navi.Profiles.OptionFlags Engine { get { return LanraVia.Navi.Profiles.OptionFlags.ItineroNavigator; } }
+		public OptionFlags Engine { get { return OptionFlags.EngineOnroadQMR; } }
 
 		public void Close()
 		{
@@ -103,9 +103,9 @@ namespace QvxItinero
 			return _routerDbEx.QvxProfiles;
 		}
 
-		public List<LanraVia.Navi.Profiles.MoreOptionFlags> GetSupportedOptions(LanraVia.Navi.Profiles.Profile profile)
+		public List<MoreOptionFlags> GetSupportedOptions(LanraVia.Navi.Profiles.Profile profile)
 		{
-			return new List<LanraVia.Navi.Profiles.MoreOptionFlags>() { LanraVia.Navi.Profiles.MoreOptionFlags.UseContracted };
+			return new List<MoreOptionFlags>() { MoreOptionFlags.OptionLoadRouterDbInMemory };
 		}
 
 		public void CalcRoute(List<RouteWaypoint> rwps, LanraVia.Navi.Profiles.Profile profile)
@@ -118,7 +118,7 @@ namespace QvxItinero
 			// route.
 			_status = new NaviStatus() { ResultOk = false };
 
-			_stations = rwps.JustStations();
+			_stations = RouteEx.JustStations(rwps);
 			if (_stations.Count == 0)
 			{
 				_status.ResultSummary = AppResources.TextEmpty;
@@ -129,7 +129,7 @@ namespace QvxItinero
 			}
 			else if (_stations.Count == 1)
 			{
-				_status.ResultSummary = DbHelper.CountRecords(EnumsConsts.eDatatypes.RouteWaypoint, _stations.Count);
+				_status.ResultSummary = DbHelper.CountRecords(EnumsConsts.eDatatypes.RouteWP, _stations.Count);
 				_status.ResultOk = true;
 				_status.CountPoints = 1;
 				StatusAction(_status);
@@ -140,7 +140,7 @@ namespace QvxItinero
 				_status.ResultSummary = string.Format(AppResources.NaviCalculating, _stations.Count.ToString(), "QMR");
 				StatusAction(_status);
 
-				_routerDbEx = QmrCache.GetRouterDb(profile.RouterDb, profile.HasOption(LanraVia.Navi.Profiles.MoreOptionFlags.UseContracted));
+				_routerDbEx = QmrCache.GetRouterDb(profile.RouterDb, profile.HasOption(MoreOptionFlags.OptionLoadRouterDbInMemory));
 				// DoCalcRoute is not awaited here; the result arrives later through StatusAction.
 				DoCalcRoute(_stations, profile);
 			}
@@ -154,7 +154,7 @@ namespace QvxItinero
 			_calculatedRoute = null;
 			_status = new NaviStatus() { ResultOk = false };
 
-			_stations = rwps.JustStations();
+			_stations = RouteEx.JustStations(rwps);
 			if (_stations.Count == 0)
 			{
 				_status.ResultSummary = AppResources.TextEmpty;
@@ -164,7 +164,7 @@ namespace QvxItinero
 			{
 				_status.IsBusy = true;
 				progress("loading " + Path.GetFileName(profile.RouterDb), eReportStatus.Working);
-				_routerDbEx = QmrCache.GetRouterDb(profile.RouterDb, profile.HasOption(LanraVia.Navi.Profiles.MoreOptionFlags.UseContracted));
+				_routerDbEx = QmrCache.GetRouterDb(profile.RouterDb, profile.HasOption(MoreOptionFlags.OptionLoadRouterDbInMemory));
 				progress(string.Format(AppResources.NaviCalculating, _stations.Count.ToString(), "QMR"), eReportStatus.Working);
 				await DoCalcRoute(_stations, profile);
 			}
@@ -217,7 +217,7 @@ namespace QvxItinero
 					// A single station makes a one-point track and needs no route calculation.
 					if (_routerPoints.Length == 1)
 					{
-						_status.ResultSummary = DbHelper.CountRecords(EnumsConsts.eDatatypes.RouteWaypoint, _stations.Count);
+						_status.ResultSummary = DbHelper.CountRecords(EnumsConsts.eDatatypes.RouteWP, _stations.Count);
 						_status.CountPoints = 1;
 						_resultTrack = new Segment(new Coordinate[] { rwps[0].Coordinate });
 						_resultDirectons = new List<RouteWaypoint>() { rwps[0] };
@@ -312,7 +312,7 @@ namespace QvxItinero
 						if (_calculatedRoute != null)
 						{
 							ILanguageReference reference = new DefaultLanguageReference();
-							if (HelperX.IsGerman)
+							if (LocalizedStrings.IsGerman)
 							{
 								reference = new GermanLanguageReference();
 							}
@@ -395,24 +395,24 @@ namespace QvxItinero
 					return eManeuver.Start;
 
 				case "intermediatestop":
-					return eManeuver.Via;
+					return eManeuver.Intermediate;
 
 				case "stop":
-					return eManeuver.Stop;
+					return eManeuver.Destination;
 
 				case "roundabout":
-					return eManeuver.RoundaboutExit;
+					return eManeuver.RoundAbout;
 
 				case "turn":
 					// The slight variants must be tested before plain left/right, because
 					// "slightlyleft" also contains "left".
 					if (instr.Text.ContainsCaseInvariant("slightlyleft") || instr.Text.ContainsCaseInvariant("halb links"))
 					{
-						return eManeuver.TurnSlightlyLeft;
+						return eManeuver.HalfLeft;
 					}
 					else if (instr.Text.ContainsCaseInvariant("slightlyright") || instr.Text.ContainsCaseInvariant("halb rechts"))
 					{
-						return eManeuver.TurnSlightlyRight;
+						return eManeuver.HalfRight;
 					}
 					else if (instr.Text.ContainsCaseInvariant("left") || instr.Text.ContainsCaseInvariant("links"))
 					{
@@ -432,7 +432,7 @@ namespace QvxItinero
 		}
 		private string ModifyManeuver(string text)
 		{
-			if (HelperX.IsGerman)
+			if (LocalizedStrings.IsGerman)
 			{
 				// Only translates fragments the language reference leaves in English.
 				return text.Replace(" on ", " auf ").Replace(" direction ", " Richtung ");

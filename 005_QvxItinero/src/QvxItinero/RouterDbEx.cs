@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using LanraVia;
-using LanraVia.Navi.Profiles;
+using LanraVia.Navi;
 using Itinero;
 using Itinero.Profiles;
 
@@ -63,22 +63,22 @@ namespace QvxItinero {
 
 
                 if (p.FullName.EqualCaseInvariant("car") || p.FullName.EqualCaseInvariant("t4a.car"))
-                    nav = new LanraVia.Navi.Profiles.Profile(OptionFlags.ModeCar) {QmrContracted = cp.Contains(p.FullName)};
+                    nav = new LanraVia.Navi.Profiles.Profile(OptionFlags.EngineOnroadQMR | OptionFlags.VehicleCar) {QmrContracted = cp.Contains(p.FullName)};
                 else if (p.FullName.EqualCaseInvariant("car.shortest") || p.FullName.EqualCaseInvariant("t4a.car.shortest"))
-                    nav = new LanraVia.Navi.Profiles.Profile(OptionFlags.ModeCar | OptionFlags.RouteTypeRapid) {QmrContracted = cp.Contains(p.FullName)};
+                    nav = new LanraVia.Navi.Profiles.Profile(OptionFlags.EngineOnroadQMR | OptionFlags.VehicleCar | OptionFlags.VehicleShortest) {QmrContracted = cp.Contains(p.FullName)};
                 else if (p.FullName.EqualCaseInvariant("car_overland"))
-                    nav = new LanraVia.Navi.Profiles.Profile(OptionFlags.ModeCar) {QmrContracted = cp.Contains(p.FullName)};
+                    nav = new LanraVia.Navi.Profiles.Profile(OptionFlags.EngineOnroadQMR | OptionFlags.Vehicle4x4) {QmrContracted = cp.Contains(p.FullName)};
 
                 else if (p.FullName.EqualCaseInvariant("t4a.car.4x4"))
-                    nav = new LanraVia.Navi.Profiles.Profile(OptionFlags.ModeTruck | OptionFlags.CarSubTypeOffRoadVehicle) {QmrContracted = cp.Contains(p.FullName)};
+                    nav = new LanraVia.Navi.Profiles.Profile(OptionFlags.EngineOnroadQMR | OptionFlags.Vehicle4x4) {QmrContracted = cp.Contains(p.FullName)};
                 else if (p.FullName.EqualCaseInvariant("t4a.car.4x4.shortest"))
-                    nav = new LanraVia.Navi.Profiles.Profile(OptionFlags.ModeTruck | OptionFlags.CarSubTypeOffRoadVehicle | OptionFlags.RouteTypeRapid) {QmrContracted = cp.Contains(p.FullName)};
+                    nav = new LanraVia.Navi.Profiles.Profile(OptionFlags.EngineOnroadQMR | OptionFlags.Vehicle4x4 | OptionFlags.VehicleShortest) {QmrContracted = cp.Contains(p.FullName)};
 
                 else if (p.FullName.EqualCaseInvariant("bicycle"))
-                    nav = new LanraVia.Navi.Profiles.Profile(OptionFlags.ModeBicycle) {QmrContracted = cp.Contains(p.FullName)};
+                    nav = new LanraVia.Navi.Profiles.Profile(OptionFlags.EngineOnroadQMR | OptionFlags.VehicleBicycle) {QmrContracted = cp.Contains(p.FullName)};
 
                 else if (p.FullName.EqualCaseInvariant("pedestrian"))
-                    nav = new LanraVia.Navi.Profiles.Profile(OptionFlags.ModePedestrian) {QmrContracted = cp.Contains(p.FullName)};
+                    nav = new LanraVia.Navi.Profiles.Profile(OptionFlags.EngineOnroadQMR | OptionFlags.VehicleWalking) {QmrContracted = cp.Contains(p.FullName)};
 
                 // Both collections stay in step: each Itinero profile is keyed by the flags of the
                 // profile added to QvxProfiles.

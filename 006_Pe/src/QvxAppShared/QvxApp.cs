@@ -53,6 +53,9 @@ namespace QvxAppShared
             RoutingRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Routing")).FullName;
             // The built-in mark styles (no user styles are kept yet).
             LanraVia.Db.Style.DefaultStyles.InitDefaultStyles(null);
+            // The offline engine for routes whose profile names the QMR engine (RouteEx.Navi); 006's
+            // RouterDbFactory.CreateNavi takes this place when it joins the build.
+            LanraVia.PlatformDependant.CreateQmrNavi = (qmrfile, route, rwps) => new QvxItinero.NaviItinero(qmrfile, route, rwps);
 
             MainWindow = new Form
             {

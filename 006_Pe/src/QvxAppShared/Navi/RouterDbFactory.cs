@@ -97,9 +97,9 @@ namespace QvxAppShared.Navi
             // and unknown profiles get a fresh empty list.
             switch (flagProfile)
             {
-                case OptionFlags.NaviQMR:
+                case OptionFlags.EngineOnroadQMR:
                     return _qmrNames;
-                case OptionFlags.NaviQGB:
+                case OptionFlags.EngineOnroadTelogis:
                     return _qgbfsNames;
                 default:
                     return new List<string>();
@@ -117,9 +117,9 @@ namespace QvxAppShared.Navi
             // first refresh, and an empty list otherwise.
             switch (flagProfile)
             {
-                case OptionFlags.NaviQMR:
+                case OptionFlags.EngineOnroadQMR:
                     return _qmrFiles;
-                case OptionFlags.NaviQGB:
+                case OptionFlags.EngineOnroadTelogis:
                     return _qgbfsFiles;
                 default:
                     return new List<string>();
@@ -321,7 +321,7 @@ namespace QvxAppShared.Navi
             // also checked to be existend. If not, fallback is only the NaviNone.
             
             // Check accessibility of native RouterDb-file.
-            var file = FindSupportedRouterDb(route?.Profile?.RouterDb, OptionFlags.NaviQMR);
+            var file = FindSupportedRouterDb(route?.Profile?.RouterDb, OptionFlags.EngineOnroadQMR);
             // File.Exists returns false for null, so a missing database falls back to NaviNone
             // instead of failing.
             if (!File.Exists(file))
@@ -362,12 +362,12 @@ namespace QvxAppShared.Navi
                 txtResults.Text = string.Format(AppResources.QmrEstimations, files.Count, (infilessize).FormatSizeMem(), estimeTimeFactor.ToStringDuration(), (sizeFinal).FormatSizeMem());
             };
             
-            var profile = new Profile(OptionFlags.NaviQMR | OptionFlags.NaviDriving);   
+            var profile = new Profile(OptionFlags.EngineOnroadQMR | OptionFlags.VehicleCar);   
             string[] optionnames = AppResources.NaviOptions.Split('|');
-            chkDriving = new CheckBox { Text = optionnames[2], Checked = profile.HasFlag(OptionFlags.NaviDriving) };
+            chkDriving = new CheckBox { Text = optionnames[2], Checked = profile.HasFlag(OptionFlags.VehicleCar) };
             chkOverland = new CheckBox { Text = optionnames[2] + " (DEPRECATED)", Checked = false, ToolTip = "Scrap with paved roads." };
-            chkBicycle = new CheckBox { Text = optionnames[4], Checked = profile.HasFlag(OptionFlags.NaviBicycle) };
-            chkWalking = new CheckBox { Text = optionnames[3], Checked = profile.HasFlag(OptionFlags.NaviWalking) };
+            chkBicycle = new CheckBox { Text = optionnames[4], Checked = profile.HasFlag(OptionFlags.VehicleBicycle) };
+            chkWalking = new CheckBox { Text = optionnames[3], Checked = profile.HasFlag(OptionFlags.VehicleWalking) };
             chkContract = new CheckBox { Text = AppResources.QmrParameterContracted, Checked = true };
             // Merging only makes sense with several inputs, so the checkbox is enabled only when
             // more than one file is selected.

@@ -65,10 +65,8 @@ namespace Itinero.Navigation.Language
 						return "Nehmen Sie die dritte Ausfahrt aus dem Kreisverkehr.";
 					case "take the forth exit at the next roundabout.":
 						return "Nehmen Sie die vierte Ausfahrt aus dem Kreisverkehr.";
-					// Output keeps the raw {0}, so the number is inserted without an ordinal
-					// suffix.
 					case "take the {0}th exit at the next roundabout.":
-						return "Nehmen Sie die {0} Ausfahrt aus dem Kreisverkehr.";
+						return "Nehmen Sie die {0}. Ausfahrt aus dem Kreisverkehr.";
 					case "arrived at destination.":
 						return "Sie haben das Ziel erreicht.";
 				}
