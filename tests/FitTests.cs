@@ -71,10 +71,10 @@ public class FitTests : IDisposable
     }
 
     [Fact]
-    public void J30_ReadsActivityWithTwoLapsAsTrackOfTwoSegments()
+    public async Task J30_ReadsActivityWithTwoLapsAsTrackOfTwoSegments()
     {
         var fm = new FitManager();
-        fm.ReadFit(Write("run.fit", Activity())).Wait();
+        await fm.ReadFit(Write("run.fit", Activity()));
         Assert.Null(fm.Error);
         var track = Assert.IsType<TrackEx>(Assert.Single(fm.Marks));
         Assert.Equal("run", track.Mark.Name);
@@ -93,7 +93,7 @@ public class FitTests : IDisposable
     }
 
     [Fact]
-    public void J30_BrokenCrcIsReportedAndTheTrackStillRead()
+    public async Task J30_BrokenCrcIsReportedAndTheTrackStillRead()
     {
         var bytes = Activity();
         bytes[^1] ^= 0xFF;
@@ -103,7 +103,7 @@ public class FitTests : IDisposable
         var fm = new FitManager();
         try
         {
-            fm.ReadFit(Write("broken.fit", bytes)).Wait();
+            await fm.ReadFit(Write("broken.fit", bytes));
         }
         finally
         {
