@@ -3,7 +3,7 @@ using AppKit;
 using Eto.Forms;
 using Foundation;
 using Pe;
-using Helper = Pe.Tav;
+using Helper = QvxAppShared.Helper;
 using QvXLocalization = LanraVia.Localization.AppResources;
 
 namespace QvxAppShared.Native

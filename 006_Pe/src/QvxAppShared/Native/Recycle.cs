@@ -1,7 +1,7 @@
 using System;
 using Eto.Forms;
 using Foundation;
-using Helper = Pe.Tav;
+using Helper = QvxAppShared.Helper;
 using HelperX = LanraVia.HelperX;
 
 namespace QvxAppShared.Native

@@ -4,8 +4,7 @@ using QvLoc;
 using QvLoc.Resources;
 using LanraVia.Localization;
 using LanraVia.Navi.Profiles;
-using QvX.Poi;
-using LanraVia.Search;
+using LanraVia.Navi;
 using QvxAppShared.Settings.Controls;
 using QvxAppShared.UI;
 

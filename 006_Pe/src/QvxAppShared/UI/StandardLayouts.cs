@@ -4,7 +4,7 @@ using Eto.Drawing;
 
 namespace QvxAppShared.UI
 {
-    public class StandardLayouts
+    public partial class StandardLayouts
     {
         /// <summary>
         /// TableLayout with standard margins/spacing

@@ -2,11 +2,8 @@ using System;
 using Eto.Drawing;
 using Eto.Forms;
 
-using QvXSys.RenderTargets;
-using QvXSys;
 using SylaNor.Maps;
 using LanraVia.Localization;
-using QvxAppShared.Loc;
 
 namespace QvxAppShared.UI
 {
@@ -21,7 +18,7 @@ namespace QvxAppShared.UI
             ReadOnly = true;
             BackgroundColor = SystemColors.Control;
         }
-        public TableRow ForTableRow()
+        public TableRow ToTableRow()
         {
             return new TableRow(this) { ScaleHeight = true };
         }

@@ -8,20 +8,21 @@ using Eto.Forms;
 namespace QvxAppShared.UI
 {
     /// <summary>
-    /// Panel that places added controls into horizontal rows of at most _controlsPerLine each;
-    /// Items and _layout must be assigned before Add or ClearItems is called.
+    /// Panel that places added controls into horizontal rows of at most _controlsPerLine each.
     /// </summary>
     public class WrappingStacklayout:Panel
     {
         #region Members
         private Int32 _controlsPerLine = 5;
-        private StackLayout _layout;
+        private StackLayout _layout = new StackLayout { Orientation = Orientation.Vertical, Padding = 0, Spacing = 6 };
         private StackLayout _row;
         #endregion Members
 
         #region Properties
-        public List<Control> Items { get; set; }
+        public List<Control> Items { get; set; } = new List<Control>();
         #endregion Properties
+
+        public WrappingStacklayout() { Content = _layout; }
 
         #region Methods
         public void Add(Control control)
