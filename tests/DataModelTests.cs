@@ -258,6 +258,19 @@ public class DataModelTests
         Assert.Equal((32f, 5), (icon.Size, icon.Draworder));
         Assert.StartsWith("g16a_flag", icon.ImageSrc);
         Assert.Equal("Flag", new LanraVia.Db.Style.StandardSymbolSet().MarkstyleToName(wp.Symbol));
+
+        // A track coloured by altitude: lowest blue, highest red; by surface: paved green, gravel orange.
+        var segs = new LanraVia.Geo.Segments();
+        foreach (var (alt, surface) in new[] { (400.0, "asphalt"), (700.0, "gravel"), (1000.0, "asphalt") })
+            segs.AddPoint(new Trackpoint { Lat = 47, Lon = 11, Alt = alt, Surface = surface });
+        var colored = new Track { Flagstyle = (int)EnumsConsts.eFlagsStyle.SegmentcolorsAltitude, Size1 = 100 };
+        LanraVia.Db.Style.ISegmentColors colors = null;
+        Assert.True(LanraVia.Db.Style.SegmentColors.Create(colored, segs, true, ref colors));
+        Assert.Equal((unchecked((int)0xFF0040FF), unchecked((int)0xFFFF0000)), (colors.GetColor1(0), colors.GetColor1(2)));
+        colored.Flagstyle = (int)EnumsConsts.eFlagsStyle.SegmentcolorsSurface;
+        colors = null;
+        LanraVia.Db.Style.SegmentColors.Create(colored, segs, true, ref colors);
+        Assert.Equal((unchecked((int)0xFF00A000), unchecked((int)0xFFFF8C00)), (colors.GetColor1(0), colors.GetColor1(1)));
     }
 
     enum PoiGroup { Eating_Drinking, Unlabelled }

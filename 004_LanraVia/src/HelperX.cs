@@ -128,6 +128,30 @@ namespace LanraVia
             return Argb2Color(255, r, g, b);
         }
 
+        /// <summary>
+        /// A colour from hue (degrees, 0 red, 120 green, 240 blue), saturation, brightness and alpha, each of the last
+        /// three as a share 0..1.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static int Hsb2Color(float hue, int saturation, int brightness, int alpha)
+        {
+            double h = ((hue % 360) + 360) % 360 / 60.0;
+            double c = brightness * saturation;
+            double x = c * (1 - Math.Abs(h % 2 - 1));
+            double m = brightness - c;
+            double r = 0, g = 0, b = 0;
+            switch ((int)h)
+            {
+                case 0: r = c; g = x; break;
+                case 1: r = x; g = c; break;
+                case 2: g = c; b = x; break;
+                case 3: g = x; b = c; break;
+                case 4: r = x; b = c; break;
+                default: r = c; b = x; break;
+            }
+            return Argb2Color((int)Math.Round(alpha * 255.0), (int)Math.Round((r + m) * 255), (int)Math.Round((g + m) * 255), (int)Math.Round((b + m) * 255));
+        }
+
         public static int ColorBlue => Argb2Color(255, 0, 0, 255);
         public static int ColorGrey => Argb2Color(255, 128, 128, 128);
 
