@@ -28,7 +28,7 @@ namespace LanraVia.Db
 
         public void Save(bool full_save)
         {
-            
+            // Not a record of a database: nothing to store.
         }
 
         public IExternalDataProvider ExternalDataProvider => (Mark as Connection)?.ExternalDataProvider;

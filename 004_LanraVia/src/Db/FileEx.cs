@@ -32,7 +32,7 @@ namespace LanraVia.Db
 
         public void Save(bool full_save)
         {
-            
+            // Not a record of a database: nothing to store.
         }
 
         /// <summary>The folder the file lies in.</summary>

@@ -31,7 +31,7 @@ namespace LanraVia.Db
 
         public void Save(bool full_save)
         {
-            
+            // Not a record of a database: nothing to store.
         }
 
         /// <summary>The folder this folder lies in.</summary>

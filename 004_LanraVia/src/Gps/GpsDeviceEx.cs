@@ -28,7 +28,7 @@ namespace LanraVia.Gps
 
         public void Save(bool full_save)
         {
-            
+            // Not a record of a database: nothing to store.
         }
     }
 }
