@@ -108,10 +108,12 @@ namespace LanraVia
             return Units.DateToString(date);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string NowToString()
+        /// <summary>
+        /// The bytes of a colour int (0xAARRGGBB) in memory order: blue, green, red, alpha.
+        /// </summary>
+        public static byte[] Color2Argb(int color)
         {
-            return Units.NowToString();
+            return BitConverter.GetBytes(color);
         }
 
         /// <summary>A colour as one int, 0xAARRGGBB.</summary>

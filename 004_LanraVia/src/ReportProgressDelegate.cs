@@ -1,5 +1,5 @@
 namespace LanraVia
 {
-    /// <summary>Reports the progress of a long job: a message, its status and a percentage.</summary>
-    public delegate void ReportProgressDelegate(string message, eReportStatus status, int percent = 0);
+    /// <summary>Reports progress of a longer job (text, state, percent); the answer false asks the job to stop.</summary>
+    public delegate bool ReportProgressDelegate(string text, eReportStatus status, int percent = 0);
 }

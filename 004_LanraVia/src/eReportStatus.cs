@@ -1,11 +1,26 @@
 namespace LanraVia
 {
-    /// <summary>The status a progress report gives.</summary>
+    /// <summary>State of a job reported through ReportProgressDelegate.</summary>
     public enum eReportStatus
     {
-        Error,
+        Start,
+        Busy,
+        Working,
+        Executing,
+        Processing,
+        Loadend,
+        Values,
+        Info,
+        Ready,
         Done,
-        /// <summary>Show the message and close it after 10 seconds.</summary>
+        /// <summary>Done, and the progress text is cleared.</summary>
+        DoneClear,
+        /// <summary>Done, and the progress display closes after 10 seconds.</summary>
         AutoClose10,
+        Finished,
+        Complete,
+        Success,
+        Error,
+        Failed,
     }
 }

@@ -173,28 +173,25 @@ namespace LanraVia.Geo
         }
 
         /// <summary>
-        /// Area in km² of the polygon the points make (closed from the last point back to the first), on a plane
-        /// around the points' mean latitude; 0 for fewer than three points.
+        /// Area enclosed by the points (the polygon closed from the last point back to the first), in km², on a sphere
+        /// of the WGS84 equator radius. Fewer than 3 points give 0.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static double CalcAreaKm2(Segment points)
         {
             if (points == null || points.Count < 3)
+            {
                 return 0;
-            double meanlat = 0;
-            foreach (IMarkPoint p in points)
-                meanlat += p.Lat;
-            meanlat /= points.Count;
-            const double kmPerDegree = 6371.0 * Math.PI / 180.0;
-            double kx = kmPerDegree * Math.Cos(meanlat * Math.PI / 180.0);
+            }
+            const double radius_km = 6378.137;
             double sum = 0;
             for (int i = 0; i < points.Count; i++)
             {
-                IMarkPoint a = points[i];
-                IMarkPoint b = points[(i + 1) % points.Count];
-                sum += (a.Lon * kx) * (b.Lat * kmPerDegree) - (b.Lon * kx) * (a.Lat * kmPerDegree);
+                var p1 = points[i];
+                var p2 = points[(i + 1) % points.Count];
+                sum += (p2.Lon - p1.Lon) * Math.PI / 180 * (2 + Math.Sin(p1.Lat * Math.PI / 180) + Math.Sin(p2.Lat * Math.PI / 180));
             }
-            return Math.Abs(sum) / 2;
+            return Math.Abs(sum * radius_km * radius_km / 2);
         }
     }
 }

@@ -412,18 +412,16 @@ namespace LanraVia.Geo
             }
         }
 
-        /// <summary>All points of all segments, in order, as one segment (the same point objects).</summary>
+        /// <summary>
+        /// All points of all segments, in order, as one segment (the points themselves, not copies).
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Segment AllJoined()
         {
             Segment all = new Segment();
             foreach (Segment s in this)
-            {
-                foreach (IMarkPoint point in s)
-                {
-                    all.Add(point);
-                }
-            }
+                foreach (IMarkPoint p in s)
+                    all.Add(p);
             return all;
         }
     }
