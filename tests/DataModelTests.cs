@@ -37,6 +37,8 @@ public class DataModelTests
             Assert.Equal("A", vm.GetMark(1, EnumsConsts.eDatatypes.Waypoint).Name);
             Assert.Equal(EnumsConsts.eDatatypes.Route, ((Categorie)vm.GetMark(1, EnumsConsts.eDatatypes.Categorie)).Datatype);
         }
+        using (var ro = Open(path, true))
+            Assert.Equal((0, 0), (ro.SaveMark(new Waypoint { IdCat = 1, Name = "B" }), ro.GetConenction().GetCounts("NoSuchTable")));
 
         // An older file: a Waypoint table without the style columns, version 20001.
         var old = NewDbPath();
