@@ -261,6 +261,20 @@ public class DataModelTests
         Assert.StartsWith("g16a_flag", icon.ImageSrc);
         Assert.Equal("Flag", new LanraVia.Db.Style.StandardSymbolSet().MarkstyleToName(wp.Symbol));
 
+        // The icon of a mark: from a file, from base64 text, a track drawn by the renderer; colours applied unless own style.
+        var recolored = new List<int>();
+        var factory = new LanraVia.Db.Style.MarkStyleFactory<byte[]>(
+            (o, size) => { var ms = new MemoryStream(); ((Stream)o).CopyTo(ms); return ms.ToArray(); },
+            (bmp, c1, c2) => { recolored.Add(c1); return true; }, (a, b) => a, (st, size) => new[] { (byte)size }, () => null,
+            new LanraVia.Files.BasicFileOperations());
+        var file = Path.Combine(Directory.CreateTempSubdirectory("icon").FullName, "hut.png");
+        File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
+        Assert.Equal(new byte[] { 1, 2, 3 }, factory.GetBitmap(new Waypoint { Symbol = file, Color1 = 7 }));
+        var nine = Enumerable.Repeat((byte)9, 9).ToArray();
+        Assert.Equal(nine, factory.GetBitmap(new Waypoint { Symbol = Convert.ToBase64String(nine), Flagstyle = 1 }));
+        Assert.Equal(new byte[] { 16 }, factory.GetBitmap(new Track { Symbol = "x" }));
+        Assert.Equal(new[] { 7 }, recolored);
+
         // A track coloured by altitude: lowest blue, highest red; by surface: paved green, gravel orange.
         var segs = new LanraVia.Geo.Segments();
         foreach (var (alt, surface) in new[] { (400.0, "asphalt"), (700.0, "gravel"), (1000.0, "asphalt") })

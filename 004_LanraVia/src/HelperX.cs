@@ -51,7 +51,7 @@ namespace LanraVia
 
         /// <summary>True when not all bits of flag are set in value.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool IsFlagNotSet(int value, int flag)
+        public static bool IsFlagNotSet(this int value, int flag)
         {
             return !IsFlagSet(value, flag);
         }

@@ -240,7 +240,7 @@ namespace LanraVia.Db.Style
 
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void SetDefaultStyle(this IMarkStyle markstyle, bool black_if_new)
+		public static void SetDefaultStyle(this IMarkStyle markstyle, bool black_if_new = false)
 		{
 			if (markstyle == null)
 				return;

@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+
+namespace LanraVia.Db.Style
+{
+    /// <summary>
+    /// A set of OSM map icons: the PNG resources of the program whose file name starts with ResourceId (square.big.,
+    /// classic.big. ...); each icon's name is the rest of its file name.
+    /// </summary>
+    internal class OsmSymbolSet : SymbolSet
+    {
+        List<Symbol> _symbols;
+
+        public override EnumsConsts.eDatatypes SuitableForDatatypes => EnumsConsts.eDatatypes.Waypoint | EnumsConsts.eDatatypes.RouteWP;
+
+        public override List<Symbol> Symbols
+        {
+            get
+            {
+                if (_symbols == null)
+                {
+                    _symbols = typeof(OsmSymbolSet).GetTypeInfo().Assembly.GetManifestResourceNames()
+                        .Where(r => r.EndsWith(".png") && r.Contains(ResourceId))
+                        .Select(r => Path.GetFileNameWithoutExtension(r))
+                        .Select(r => r.Substring(r.IndexOf(ResourceId)))
+                        .Select(r => new Symbol(0, r.Substring(ResourceId.Length).Replace('_', ' '), r))
+                        .ToList();
+                }
+                return _symbols;
+            }
+        }
+    }
+}
