@@ -311,5 +311,14 @@ namespace LanraVia
                 i_val ^= i_flags;
             return (T)Enum.ToObject(typeof(T), i_val);
         }
+
+        /// <summary>The URL with the characters a URI may not hold escaped (spaces, umlauts ...), reserved ones kept.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string EscapeUriString(this string url)
+        {
+#pragma warning disable SYSLIB0013
+            return Uri.EscapeUriString(url);
+#pragma warning restore SYSLIB0013
+        }
     }
 }

@@ -44,13 +44,13 @@ namespace LanraVia
             return new UriBuilder(url) { Scheme = host.Scheme, Host = host.Host, Port = host.Port }.Uri;
         }
 
-        /// <summary>GET url; credentials, if given, is the base64 "user:password" for basic authentication.</summary>
+        /// <summary>GET url; credentials, if given, is "user:password" for basic authentication.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Task<DownloadResult> DownloadAsyncResult(string url, eWhat what = eWhat.text, string credentials = null)
         {
             var request = new HttpRequestMessage(HttpMethod.Get, url);
             if (!string.IsNullOrEmpty(credentials))
-                request.Headers.Authorization = new AuthenticationHeaderValue("Basic", credentials);
+                request.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(credentials)));
             return Send(request, what);
         }
 

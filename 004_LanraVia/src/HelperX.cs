@@ -196,5 +196,60 @@ namespace LanraVia
                 return null;
             }
         }
+
+        /// <summary>The exception's message; full: with the inner exceptions' messages (and the stack when full), text in front.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string CreateExeptionMessage(Exception ex, bool full = true, string text = null)
+        {
+            var msg = string.IsNullOrEmpty(text) ? "" : text + ": ";
+            msg += ex?.Message;
+            if (full)
+            {
+                for (var inner = ex?.InnerException; inner != null; inner = inner.InnerException)
+                    msg += "\n" + inner.Message;
+                if (ex?.StackTrace != null)
+                    msg += "\n" + ex.StackTrace;
+            }
+            return msg;
+        }
+
+        /// <summary>An OLE automation date (days since 30.12.1899) as DateTime; out-of-range values give DateTime.MinValue.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static DateTime FromOADate(double oadate)
+        {
+            try { return DateTime.FromOADate(oadate); }
+            catch (ArgumentException) { return DateTime.MinValue; }
+        }
+
+        /// <summary>An object as JSON; withtypes: objects behind interface/base-class members carry their type ($type).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string SerialiseJsonString(object obj, bool withtypes = false)
+        {
+            return Newtonsoft.Json.JsonConvert.SerializeObject(obj, new Newtonsoft.Json.JsonSerializerSettings
+            {
+                TypeNameHandling = withtypes ? Newtonsoft.Json.TypeNameHandling.Auto : Newtonsoft.Json.TypeNameHandling.None,
+                ContractResolver = withtypes ? new StoredDataResolver() : null,
+            });
+        }
+
+        /// <summary>Writes only the properties that can be read back (with a setter): the stored data of marks, not
+        /// their computed views (Clone, BoundingBox, ...).</summary>
+        class StoredDataResolver : Newtonsoft.Json.Serialization.DefaultContractResolver
+        {
+            protected override System.Collections.Generic.IList<Newtonsoft.Json.Serialization.JsonProperty> CreateProperties(Type type, Newtonsoft.Json.MemberSerialization memberSerialization)
+            {
+                return base.CreateProperties(type, memberSerialization).Where(p => p.Writable).ToList();
+            }
+        }
+
+        /// <summary>Reads an object from JSON (types given by $type are honoured).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static T DeserialiseJsonString<T>(string json)
+        {
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json, new Newtonsoft.Json.JsonSerializerSettings { TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto });
+        }
+
+        /// <summary>True when the program's language is German.</summary>
+        public static bool IsGerman => LanraVia.Localization.LocalizedStrings.IsGerman;
     }
 }

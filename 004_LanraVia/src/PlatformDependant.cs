@@ -92,6 +92,14 @@ namespace LanraVia
       [MethodImpl(MethodImplOptions.NoInlining)] set { _applicationTitle = value; }
     }
 
+    static string _appNameShort;
+    /// <summary>The program's short name (e.g. for a device name where the host has none).</summary>
+    public static string AppNameShort
+    {
+      [MethodImpl(MethodImplOptions.NoInlining)] get { return _appNameShort; }
+      [MethodImpl(MethodImplOptions.NoInlining)] set { _appNameShort = value; }
+    }
+
     static string _readme;
     public static string Readme
     {

@@ -41,6 +41,18 @@ namespace LanraVia.Db
             }
         }
 
+        /// <summary>Gets the selection ready to be written as JSON (NetDrop): each item becomes a copy of its mark
+        /// detached from its database (no Viewmodel), so only the marks' own data is written.</summary>
+        public void PrepareSerializing()
+        {
+            for (int i = 0; i < Count; i++)
+            {
+                var copy = this[i].Clone;
+                copy.Viewmodel = null;
+                this[i] = copy;
+            }
+        }
+
         public Selection Clone
         {
             // Shallow copy: a new list holding the same item objects.

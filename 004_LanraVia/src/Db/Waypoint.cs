@@ -31,6 +31,9 @@ namespace LanraVia.Db
         public DateTime Modified { get; set; }
         public DateTime Created { get; set; }
         public string Source { get; set; }
+        /// <summary>What a live feed last read for this waypoint (for its label); not stored.</summary>
+        [Ignore]
+        public object Tag { get; set; }
         public string Summary { get; set; }
         public bool Visible { get; set; } = true;
         public int Rating { get; set; }

@@ -4,7 +4,7 @@ namespace LanraVia.Diagnose
     public interface IDiagnose
     {
         string LogFile { get; }
-        void AddEvent(string source, EventType whichtype, string message, bool showmessagebox);
+        void AddEvent(string source, EventType whichtype, string message, bool showmessagebox = false);
         string GetAllMessages(EventType whichtype, string source);
         bool HasEvents(EventType whichtype, string source);
     }

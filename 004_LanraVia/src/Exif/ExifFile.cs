@@ -296,7 +296,7 @@ namespace LanraVia.Exif
                             // A file is only rewritten when it differs from the mark by more than
                             // 0.0001 in latitude or longitude, or 1 in altitude. This avoids
                             // rewriting JPEGs that already match.
-                            if (!Coordinate.IsLatLonAltClose(coo, fco, 0.0001, 1))
+                            if (!Coordinate.IsCoordinatesClose(coo, fco, 0.0001, 1))
                             {
                                 ex.SetCoordinate(coo);
                                 ex.Save();

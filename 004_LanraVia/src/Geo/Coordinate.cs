@@ -75,6 +75,17 @@ namespace LanraVia.Geo
                 && Math.Abs(c1.Altitude - c2.Altitude) <= delta_altitude;
         }
 
+        /// <summary>Degrees, minutes and seconds of an angle's amount (the sign is left to the caller), e.g. -11.5 -> 11, 30, 0.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static float[] ToDms(double degree)
+        {
+            var a = Math.Abs(degree);
+            var d = Math.Floor(a);
+            var m = Math.Floor((a - d) * 60);
+            var s = ((a - d) * 60 - m) * 60;
+            return new float[] { (float)d, (float)m, (float)s };
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Coordinate Clone()
         {

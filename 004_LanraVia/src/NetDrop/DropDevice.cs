@@ -56,7 +56,7 @@ namespace LanraVia.NetDrop
 		{
 			try
 			{
-				using (var client = new Client(IPAddress, _worker._platform.SettingsInstance.Port, _worker._diagnose))
+				using (var client = new Client(IPAddress, _worker._platform.SettingsInstance.Port, _worker._diagnose, _worker.Progress))
 				{
 					var pack = DropPackage.CreateSendSelection(marks);
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using LanraVia.Db;
+using static LanraVia.Db.EnumsConsts;
 using LanraVia.Diagnose;
 
 namespace LanraVia.NetDrop

@@ -3,6 +3,7 @@ using System.Net;
 using System.Collections.Generic;
 using LanraVia;
 using LanraVia.Db;
+using static LanraVia.Db.EnumsConsts;
 using Newtonsoft.Json;
 
 namespace LanraVia.NetDrop

@@ -1,11 +1,9 @@
-using ICSharpCode.SharpZipLib.GZip;
 using Newtonsoft.Json;
 using LanraVia.Db;
 using LanraVia.Diagnose;
 using LanraVia.Geo;
 using LanraVia.Localization;
 using LanraVia.NetDrop.Tcp;
-using LanraVia.Tools;
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -51,7 +49,7 @@ namespace LanraVia.NetDrop
             }
         }
 
-        public List<IExternalDataProvider> Devices { get; private set; }
+        public List<IExternalDataProvider> Devices { get; private set; } = new List<IExternalDataProvider>();
 
         public ReportProgressDelegate Progress { get; set; }
 

@@ -1,6 +1,5 @@
 using LanraVia.Db;
 using LanraVia.Geo;
-using LanraVia.Helpers;
 using LanraVia.Live.InReach.Xml;
 using System;
 using System.Collections.Generic;

@@ -136,7 +136,7 @@ namespace LanraVia.Live.QVTG
 				foreach (string result in doc.ResultAsString.Split('\n'))
 				{
 					// fill this one waypoint with generic data (the parse(line) will only update given fields
-					var pos = new Db.Waypoint() { IdCat = 0, Flags = Db.Flags.LogPoint, Symbol = "g16a_arrow2", Source = _conn.Source, Color1 = HelperX.Argb2Color(255, 255, 0, 0) };
+					var pos = new Db.Waypoint() { IdCat = 0, Flags = Db.eWaypointFlag.Persisted | Db.eWaypointFlag.Favourite, Symbol = "g16a_arrow2", Source = _conn.Source, Color1 = HelperX.Argb2Color(255, 255, 0, 0) };
 
 					if (ParseLine(pos, result) == eStatus.qvpos_ok)
 						lock (_conn.Latest)

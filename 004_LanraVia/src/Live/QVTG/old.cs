@@ -105,7 +105,7 @@ namespace LanraVia.Live.QVTG
 			Waypoint wp = new Waypoint()
 			{
 				IdCat = idcat,
-				Flags = (int)(eWpFlags.CreateFromDevice | eWpFlags.ShareApp),
+				Flags = (int)(eWaypointFlag.Persisted | eWaypointFlag.Favourite),
 				Symbol = "g16a_arrow2",
 				Source = new QVTGSource(key, "").Source,
 				Color1 = HelperX.Argb2Color(255, 255, 0, 0)

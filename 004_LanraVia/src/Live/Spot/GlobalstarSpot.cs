@@ -180,7 +180,7 @@ namespace LanraVia.Live.Spot
 
         private bool HasFeed(response response)
         {
-            // count is a byte parsed from the reply. A feed that reports zero messages is treated
+            // count is parsed from the reply. A feed that reports zero messages is treated
             // the same as no feed.
             return (response!=null && response.feedMessageResponse != null && response.feedMessageResponse.count>0);
         }

@@ -78,21 +78,17 @@ namespace LanraVia.Live.Spot.Xml
     public partial class responseFeedMessageResponse
     {
 
-        /// <summary>
-        /// byte limits count, totalCount and activityCount to 0..255. A larger value in the XML
-        /// makes deserialisation fail, and GetMessages reports that through lasterror.
-        /// </summary>
-        private byte countField;
+        private int countField;
 
         private responseFeedMessageResponseFeed feedField;
 
-        private byte totalCountField;
+        private int totalCountField;
 
-        private byte activityCountField;
+        private int activityCountField;
 
         private responseFeedMessageResponseMessage[] messagesField;
 
-        public byte count
+        public int count
         {
             get
             {
@@ -116,7 +112,7 @@ namespace LanraVia.Live.Spot.Xml
             }
         }
 
-        public byte totalCount
+        public int totalCount
         {
             get
             {
@@ -128,7 +124,7 @@ namespace LanraVia.Live.Spot.Xml
             }
         }
 
-        public byte activityCount
+        public int activityCount
         {
             get
             {
@@ -171,12 +167,9 @@ namespace LanraVia.Live.Spot.Xml
 
         private string statusField;
 
-        /// <summary>
-        /// usage and daysRange are bytes, so values above 255 fail to parse.
-        /// </summary>
-        private byte usageField;
+        private int usageField;
 
-        private byte daysRangeField;
+        private int daysRangeField;
 
         private bool detailedMessageShownField;
 
@@ -228,7 +221,7 @@ namespace LanraVia.Live.Spot.Xml
             }
         }
 
-        public byte usage
+        public int usage
         {
             get
             {
@@ -240,7 +233,7 @@ namespace LanraVia.Live.Spot.Xml
             }
         }
 
-        public byte daysRange
+        public int daysRange
         {
             get
             {
