@@ -47,7 +47,7 @@ namespace LanraVia.Import
         [MethodImpl(MethodImplOptions.NoInlining)]
         public CsvImporter(ReportProgressDelegate reportprogress, Settings settings)
         {
-            // The progress delegate is not stored.
+            _reportProgress = reportprogress;
             _settings = settings;
         }
 
