@@ -33,10 +33,11 @@ namespace LanraVia.NetDrop
 				{
 					var host = Dns.GetHostEntry(Dns.GetHostName());
 
-					// Returns the first IPv4 address the host name resolves to.
+					// Returns the first IPv4 address the host name resolves to that IpValid accepts (not the
+					// loopback address many hosts list first).
 					foreach (var ip in host.AddressList)
 					{
-						if (ip.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
+						if (ip.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork && IpValid(ip))
 						{
 							return ip;
 						}

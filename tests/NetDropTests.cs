@@ -1,0 +1,83 @@
+using System.Collections.Concurrent;
+using System.Net;
+using System.Net.Sockets;
+using LanraVia.Db;
+using LanraVia.Diagnose;
+using LanraVia.NetDrop;
+using SQLite;
+using QvxAppShared.NetDrop;
+using Xunit;
+
+// J25: marks sent to another device on the network (NetDrop: UDP discovery, TCP transfer, UDP answer).
+// One program listens (DropManager with the program's NetDropPlatform); on one host only one listener can hold the
+// port, and it ignores packets from its own address, so the other device's scan is one hello sent from 127.0.0.1.
+public class NetDropTests : IDisposable
+{
+    readonly string _dir = Directory.CreateTempSubdirectory("netdrop").FullName;
+
+    public void Dispose() => Directory.Delete(_dir, true);
+
+    class Log : IDiagnose
+    {
+        public readonly ConcurrentQueue<string> Lines = new ConcurrentQueue<string>();
+        public string LogFile => null;
+        public void AddEvent(string source, EventType whichtype, string message, bool showmessagebox = false) => Lines.Enqueue(message);
+        public string GetAllMessages(EventType whichtype, string source) => string.Join("\n", Lines);
+        public bool HasEvents(EventType whichtype, string source) => !Lines.IsEmpty;
+    }
+
+    ViewModel Db(string name)
+    {
+        var path = Path.Combine(_dir, name + ".qvmdb");
+        return new ViewModel(new SQLiteConnectionEx(path, false), path, name, EnumsConsts.eDatatypes.All);
+    }
+
+    static async Task Until(Func<bool> done)
+    {
+        for (int i = 0; i < 100 && !done(); i++) await Task.Delay(50);
+        Assert.True(done());
+    }
+
+    [Fact]
+    public async Task J25_DiscoverADeviceSendASelectionAndGetTheAnswer()
+    {
+        var l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+
+        using var inbox = Db("Empfang");
+        using var outbox = Db("Touren");
+        var gipfel = new Waypoint { Name = "Gipfel", Lat = 47.42, Lon = 10.98 };
+        outbox.SaveMark(gipfel);
+
+        var log = new Log();
+        var settings = new DropSettings { Port = port };
+        var manager = new DropManager(new NetDropPlatform(inbox, settings), log);
+        Assert.False(await manager.Scan(EnumsConsts.eDatatypes.Waypoint));   // not listening: no scan
+        settings.Listening = true;
+        await Until(() => manager.WorkerStatus?.StartsWith("Listening as") == true);
+
+        // scan; the other device's hello arrives meanwhile and is answered with name and destination
+        var scan = manager.Scan(EnumsConsts.eDatatypes.Waypoint);
+        using (var other = new UdpClient())
+        {
+            var hello = DropPackage.CreateUdpSendHelloQv(EnumsConsts.eDatatypes.Waypoint).Serialze();
+            other.Send(hello, hello.Length, new IPEndPoint(IPAddress.Loopback, port));
+        }
+        Assert.True(await scan);
+        var device = Assert.Single(manager.AvailableDevices);
+        Assert.Equal(Tools.GeOwnName(), device.Name);
+        Assert.Equal("Waypoint -> Empfang", ((DropDevice)device).Info);
+
+        // send the selection: stored in the receiving database, the answer comes back
+        await device.Send(new List<IMarkEx> { new WaypointEx(gipfel, outbox) });
+        await Until(() => log.Lines.Any(t => t.StartsWith("Recv: Info") && t.Contains("1 imported into Empfang: Gipfel")));
+        var received = (Waypoint)inbox.FindFirstMark("Gipfel", EnumsConsts.eDatatypes.Waypoint);
+        Assert.Equal((47.42, 10.98), (received.Lat, received.Lon));
+        Assert.Equal(1, outbox.FindFirstMark("Gipfel", EnumsConsts.eDatatypes.Waypoint).Id);   // the sender's mark stays as it was
+
+        settings.Listening = false;
+        Assert.Empty(manager.AvailableDevices);
+    }
+}
