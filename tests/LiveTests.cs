@@ -2,7 +2,12 @@ using System.Globalization;
 using LanraVia;
 using LanraVia.Db;
 using LanraVia.Live;
+using LanraVia.Geo;
+using LanraVia.Live.Azure;
 using LanraVia.Live.Spot;
+using Newtonsoft.Json.Linq;
+using QvxAppShared;
+using SQLite;
 using Services;
 using Xunit;
 
@@ -12,7 +17,8 @@ public class ServicesCollection
 {
 }
 
-// J23: live tracker positions (SPOT, inReach, tracking gateway) from the services stand-in.
+// J23: live tracker positions (SPOT, inReach, tracking gateway) from the services stand-in; J13: GPS track log and
+// sharing my position (CurrentLocation).
 [Collection("Services")]
 public class LiveTests : IDisposable
 {
@@ -81,5 +87,35 @@ public class LiveTests : IDisposable
         Assert.Contains(_errors, e => e.StartsWith("401"));
         // a source naming no service gives no tracker
         Assert.Null(LiveLocationFactory.Create("Unknown,a,b"));
+    }
+
+    [Fact]
+    public async Task J13_TrackLogAndSharedPosition()
+    {
+        var home = Directory.CreateTempSubdirectory("curloc").FullName;
+        var settings = new JsonAppSettings(home) { GpsActive = true, TracklogResolution = 0, ShareMyLocation = true, ShareMyUID = "a1b2-c3d4-e5f6", ShareMessage = "unterwegs" };
+        using var vm = new ViewModel(new SQLiteConnectionEx(Path.Combine(home, "log.qvmdb"), false), Path.Combine(home, "log.qvmdb"), "log", EnumsConsts.eDatatypes.All);
+        var shared = new TaskCompletionSource();
+        int sharedEvents = 0;
+        var gps = new CurrentLocation(settings) { Viewmodel = vm, Status = CurrentLocation.eStatus.Ok };
+        gps.OnLocationShared += () => { if (++sharedEvents == 2) shared.TrySetResult(); };
+        gps.TracklogActive = true;
+
+        // the first fix is logged as the start of a run and shared at once
+        gps.Location = new Coordinate(47.0, 11.0, 600) { Datetime = DateTime.UtcNow };
+        await shared.Task.WaitAsync(TimeSpan.FromSeconds(10));
+        var record = JObject.Parse(await new HttpClient().GetStringAsync(_server.BaseUrl + "/tables/LocationRecordFull/a1b2-c3d4-e5f6"));
+        Assert.Equal("unterwegs", (string)record["Message"]);
+        var sharedpos = HelperAzure.StringToLocation((string)record["Location"]);
+        Assert.Equal((47.0, 11.0, 600.0), (sharedpos.Latitude, sharedpos.Longitude, sharedpos.Altitude));
+
+        // the next fix (111 m further) adds to the distance travelled and to the log track
+        gps.Location = new Coordinate(47.001, 11.0, 590) { Datetime = DateTime.UtcNow };
+        Assert.InRange(gps.DistanceTravelledMeter, 110, 112);
+        Assert.Equal(8, gps.Location.More.Inclination);   // 10 m down over 111 m: floor(8.99) percent
+        var track = (Track)vm.FindFirstMark(settings.ShareMyID, EnumsConsts.eDatatypes.Track);
+        var points = vm.GetTrackPoints(track).OrderBy(p => p.Pos).ToList();
+        Assert.Equal(new[] { (47.0, true), (47.001, false) }, points.Select(p => (p.Lat, p.Fp)));
+        Assert.Equal((47.001, 11.0), (settings.MyLastLocation.Latitude, settings.MyLastLocation.Longitude));
     }
 }

@@ -9,7 +9,7 @@ namespace LanraVia.Db
     /// One opened database (.qvmdb) as the program sees it: opens or creates the file with its tables and schema
     /// version, and reads, saves and deletes marks and points through DataModel, dispatching on their record type.
     /// </summary>
-    public class ViewModel : IDisposable
+    public partial class ViewModel : IDisposable
     {
         readonly DataModel _dataModel;
 

@@ -83,6 +83,10 @@ namespace LanraVia.Geo
                 && Math.Abs(c1.Altitude - c2.Altitude) <= delta_altitude;
         }
 
+        /// <summary>True when the coordinate is set and valid (IsOk).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool IsCoordinateOk(Coordinate c) => c != null && c.IsOk;
+
         /// <summary>Degrees, minutes and seconds of an angle's amount (the sign is left to the caller), e.g. -11.5 -> 11, 30, 0.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static float[] ToDms(double degree)

@@ -1,6 +1,5 @@
 using LanraVia.Db;
 using LanraVia.Geo;
-using QvX.Helper;
 using System;
 
 namespace LanraVia.Geo
