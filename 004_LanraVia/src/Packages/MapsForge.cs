@@ -37,9 +37,10 @@ namespace LanraVia.Packages
         static QvFiles.FileList OpenAndroMapsDeserialise(string xml, out Exception ex)
         {
             // The catalogue is read into the local FileList and download types below, not the
-            // QvFiles ones. A failed read is reported through ex only, and lowlevel is then used
-            // as it stands.
+            // QvFiles ones. A failed read gives null, the reason is in ex.
             var lowlevel = HelperX.DeserialiseXmlString<FileList>(xml, out ex) as FileList;
+            if (lowlevel == null)
+                return null;
 
             // The donation note is always appended after the catalogue info, separated by a
             // newline.
