@@ -85,6 +85,8 @@ public class LiveTests : IDisposable
         // wrong inReach password: refused, reported as error
         Assert.Empty(await LiveLocationFactory.Create(eLiveLocationServer.InReach, null).GetAllShared("falsch,Geheim", Progress));
         Assert.Contains(_errors, e => e.StartsWith("401"));
+        // the gateway refuses an unknown login: no positions
+        Assert.Empty(await LiveLocationFactory.Create("QV_TrackingGateway,gast,demo123").GetAllShared("", Progress));
         // a source naming no service gives no tracker
         Assert.Null(LiveLocationFactory.Create("Unknown,a,b"));
     }
