@@ -9,8 +9,8 @@ using QvxAppShared.NetDrop;
 using Xunit;
 
 // J25: marks sent to another device on the network (NetDrop: UDP discovery, TCP transfer, UDP answer).
-// One program listens (DropManager with the program's NetDropPlatform); on one host only one listener can hold the
-// port, and it ignores packets from its own address, so the other device's scan is one hello sent from 127.0.0.1.
+// On one host only one listener can hold the port, so the program finds and sends to itself: QVX_NETDROP_IP keeps its
+// address and its discovery on loopback.
 public class NetDropTests : IDisposable
 {
     readonly string _dir = Directory.CreateTempSubdirectory("netdrop").FullName;
@@ -41,6 +41,7 @@ public class NetDropTests : IDisposable
     [Fact]
     public async Task J25_DiscoverADeviceSendASelectionAndGetTheAnswer()
     {
+        Environment.SetEnvironmentVariable("QVX_NETDROP_IP", "127.0.0.2");
         var l = new TcpListener(IPAddress.Loopback, 0);
         l.Start();
         int port = ((IPEndPoint)l.LocalEndpoint).Port;
@@ -58,13 +59,8 @@ public class NetDropTests : IDisposable
         settings.Listening = true;
         await Until(() => manager.WorkerStatus?.StartsWith("Listening as") == true);
 
-        // scan; the other device's hello arrives meanwhile and is answered with name and destination
+        // the scan reaches this program itself on loopback; it answers with its name and destination
         var scan = manager.Scan(EnumsConsts.eDatatypes.Waypoint);
-        using (var other = new UdpClient())
-        {
-            var hello = DropPackage.CreateUdpSendHelloQv(EnumsConsts.eDatatypes.Waypoint).Serialze();
-            other.Send(hello, hello.Length, new IPEndPoint(IPAddress.Loopback, port));
-        }
         Assert.True(await scan);
         var device = Assert.Single(manager.AvailableDevices);
         Assert.Equal(Tools.GeOwnName(), device.Name);

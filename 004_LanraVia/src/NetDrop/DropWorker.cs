@@ -184,7 +184,7 @@ namespace LanraVia.NetDrop
             {
                 Devices = new List<IExternalDataProvider>();
                 DropPackage p = DropPackage.CreateUdpSendHelloQv(datatype);
-                Send(p, IPAddress.Broadcast);
+                Send(p, Tools.LocalNet ?? IPAddress.Broadcast);
                 _t1 = DateTime.Now;
                 while ((DateTime.Now - _t1).TotalMilliseconds < 1000)
                 {

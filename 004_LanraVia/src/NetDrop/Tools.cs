@@ -15,8 +15,18 @@ namespace LanraVia.NetDrop
 			return hostName.EqualCaseInvariant("localhost") ? PlatformDependant.AppNameShort + "-localhost" : hostName;
 		}
 
+		/// <summary>
+		/// The address set in $QVX_NETDROP_IP: the program takes it as its own and sends its discovery there instead
+		/// of to the broadcast address, so that NetDrop stays on this machine (loopback); null when unset.
+		/// </summary>
+		public static IPAddress LocalNet => IPAddress.TryParse(System.Environment.GetEnvironmentVariable("QVX_NETDROP_IP"), out var ip) ? ip : null;
+
 		public static IPAddress GetOwnIp()
 		{
+			if (LocalNet != null)
+			{
+				return LocalNet;
+			}
 			try
 			{
 				if (PlatformDependant.IsIOS)
@@ -33,11 +43,10 @@ namespace LanraVia.NetDrop
 				{
 					var host = Dns.GetHostEntry(Dns.GetHostName());
 
-					// Returns the first IPv4 address the host name resolves to that IpValid accepts (not the
-					// loopback address many hosts list first).
+					// Returns the first IPv4 address the host name resolves to.
 					foreach (var ip in host.AddressList)
 					{
-						if (ip.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork && IpValid(ip))
+						if (ip.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
 						{
 							return ip;
 						}
