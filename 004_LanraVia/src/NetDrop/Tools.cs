@@ -15,8 +15,18 @@ namespace LanraVia.NetDrop
 			return hostName.EqualCaseInvariant("localhost") ? PlatformDependant.AppNameShort + "-localhost" : hostName;
 		}
 
+		/// <summary>
+		/// The address set in $QVX_NETDROP_IP: the program takes it as its own and sends its discovery there instead
+		/// of to the broadcast address, so that NetDrop stays on this machine (loopback); null when unset.
+		/// </summary>
+		public static IPAddress LocalNet => IPAddress.TryParse(System.Environment.GetEnvironmentVariable("QVX_NETDROP_IP"), out var ip) ? ip : null;
+
 		public static IPAddress GetOwnIp()
 		{
+			if (LocalNet != null)
+			{
+				return LocalNet;
+			}
 			try
 			{
 				if (PlatformDependant.IsIOS)
