@@ -10,7 +10,7 @@ namespace LanraVia.Db
     /// A waypoint, a row of the table Waypoint (sqlite-net record named after its table). Read and written through the
     /// column list SqlSelectAll / SqlInsertInto (SQLiteConnectionEx's fast path).
     /// </summary>
-    public class Waypoint : IMark, IMarkStyle
+    public class Waypoint : IMark, IMarkStyle, IMarkPoint
     {
         [PrimaryKey, AutoIncrement]
         public int Id { get; set; }
@@ -58,6 +58,16 @@ namespace LanraVia.Db
         }
         [Ignore]
         public DateTime DatetimeLocal => Datetime.ToLocalTime();
+        /// <summary>A waypoint is a point mark of its own (KML/GPX export read it as IMarkPoint): no parent, no place
+        /// in a line, nothing travelled; not stored.</summary>
+        [Ignore]
+        public int IdParent { get; set; }
+        [Ignore]
+        public int Pos { get; set; }
+        [Ignore]
+        public double TotalMeters { get; set; }
+        [Ignore]
+        public double TotalSeconds { get; set; }
 
         [Ignore]
         public Coordinate Coordinate

@@ -7,7 +7,6 @@ using LanraVia;
 using LanraVia.Db;
 using QvX.Globals;
 using QvX.Management;
-using QvX.UI;
 using Qv = QvX.Globals.Vars;
 
 namespace QvxAppShared.Import {
@@ -28,7 +27,7 @@ namespace QvxAppShared.Import {
                 return list;
             }
             var str = Path.GetTempFileName() + ".kml";
-            var argument = "-o kml -i " + file + " \"" + str + "\"";
+            var argument = "-i " + Path.GetExtension(file).TrimStart('.').ToLowerInvariant() + " -f \"" + file + "\" -o kml -F \"" + str + "\"";
             if ((Helper.jWd(fullPath, out var sout, out var error, argument, true, true) != 0 && !error.ContainsCaseInvariant("Problem writing output file")) || !File.Exists(str)) {
                 Error = error;
                 return list;
