@@ -23,6 +23,7 @@ namespace QvxAppShared
         public static string PackageRoot { get; private set; }
         public static string RoutingRoot { get; private set; }
         public static Form MainWindow { get; private set; }
+        public static Settings.QvxSettings Settings { get; private set; }
         #endregion Statics
 
 
@@ -51,6 +52,7 @@ namespace QvxAppShared
             ExportRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Export")).FullName;
             PackageRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Packages")).FullName;
             RoutingRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Routing")).FullName;
+            Settings = QvxAppShared.Settings.QvxSettings.Load(HomeDir);
             // The built-in mark styles (no user styles are kept yet).
             LanraVia.Db.Style.DefaultStyles.InitDefaultStyles(null);
             // The offline engine for routes whose profile names the QMR engine (RouteEx.Navi); 006's
@@ -63,7 +65,9 @@ namespace QvxAppShared
                 ClientSize = new Size(1024, 768),
                 Menu = new MenuBar(),
             };
+            MainWindow.Menu.Items.Add(QvxAppShared.Settings.SettingsPages.CreateMenu(MainWindow.Title));
             Run(MainWindow);
+            Settings.Save(HomeDir);
         }
         #endregion Implementation
     }
