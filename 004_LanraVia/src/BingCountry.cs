@@ -4,12 +4,10 @@ using System.Threading.Tasks;
 using static System.Environment;
 using HelperWeb = LanraVia.HelperWeb;
 using HelperX = LanraVia.HelperX;
-using LanraVia.Extensions;
+using static LanraVia.Extensions;
 using Newtonsoft.Json;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using Stream = LanraVia.Stream;
-using StreamX = LanraVia.Stream.X;
 
 namespace LanraVia
 {

@@ -196,5 +196,34 @@ namespace LanraVia
                 return null;
             }
         }
+
+        /// <summary>The program speaks German (resource language "de").</summary>
+        public static bool IsGerman { [MethodImpl(MethodImplOptions.NoInlining)] get => LanraVia.Localization.LocalizedStrings.IsGerman; }
+
+        /// <summary>Reads JSON text into an object (Json.NET); default(T) for empty text.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static T DeserialiseJsonString<T>(string json) => Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json ?? "");
+
+        /// <summary>The message of an exception for the user: with the messages of the inner exceptions when withinner,
+        /// and the text addinfo in front when given.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string CreateExeptionMessage(Exception ex, bool withinner = true, string addinfo = null)
+        {
+            string s = addinfo ?? "";
+            for (var e = ex; e != null; e = withinner ? e.InnerException : null)
+                AddToString(ref s, "\n", e.Message);
+            return s;
+        }
+
+        /// <summary>An HTML link to url showing text (the url when text is null), opening a new window when newwindow;
+        /// null when url is no web address.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string HtmlLink(string url, string text, bool newwindow = true)
+        {
+            if (string.IsNullOrEmpty(url) || !(url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("www.", StringComparison.OrdinalIgnoreCase)))
+                return null;
+            var href = url.StartsWith("www.", StringComparison.OrdinalIgnoreCase) ? "http://" + url : url;
+            return string.Format("<a href=\"{0}\"{1}>{2}</a>", System.Net.WebUtility.HtmlEncode(href), newwindow ? " target=\"_blank\"" : "", text ?? System.Net.WebUtility.HtmlEncode(url));
+        }
     }
 }

@@ -10,7 +10,7 @@ namespace LanraVia
   /// Reads XML attributes without throwing: a missing element, attribute or unparsable number
   /// yields "" or 0, so callers cannot tell absent from zero.
   /// </summary>
-  public class HelperXml
+  public static class HelperXml
   {
     /// <summary>
     /// Fixed culture so "1.5" parses the same whatever the device locale is; a comma decimal would
@@ -18,7 +18,7 @@ namespace LanraVia
     /// </summary>
     static CultureInfo ci = new CultureInfo("en-US");
 
-    [MethodImpl(MethodImplOptions.NoInlining)] internal static string XeAttribute(XElement xe, string attribute_name)
+    [MethodImpl(MethodImplOptions.NoInlining)] internal static string XeAttribute(this XElement xe, string attribute_name)
     {
       string retval = "";
       try
@@ -36,7 +36,7 @@ namespace LanraVia
 
       return retval;
     }
-    [MethodImpl(MethodImplOptions.NoInlining)] internal static double XeAttributeDouble(XElement xe, string attribute_name)
+    [MethodImpl(MethodImplOptions.NoInlining)] internal static double XeAttributeDouble(this XElement xe, string attribute_name)
     {
       double retval = 0;
       try

@@ -88,7 +88,17 @@ namespace LanraVia
         AutomaticDecompression = DecompressionMethods.Deflate | DecompressionMethods.GZip,
       };
       
-      return new HttpClient(handler);
+      return new HttpClient(new RedirectHandler { InnerHandler = handler });
+    }
+
+    /// <summary>Sends each request to HelperWeb's service host setting (HelperWeb.RedirectUrl).</summary>
+    class RedirectHandler : DelegatingHandler
+    {
+      protected override System.Threading.Tasks.Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+      {
+        request.RequestUri = HelperWeb.RedirectUrl(request.RequestUri);
+        return base.SendAsync(request, cancellationToken);
+      }
     }
   }
 }

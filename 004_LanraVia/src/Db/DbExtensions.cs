@@ -21,7 +21,7 @@ namespace LanraVia.Db
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Coordinate Coordinate(this IMarkEx markex)
 		{
-			return (markex.Mark as IMarkPoint)?.Coordinate;
+			return (markex.Mark as IMarkPoint)?.Coordinate ?? (markex as WaypointEx)?.Startpoint;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -28,5 +28,10 @@ namespace LanraVia.Db
         void Save(bool full_save);
         /// <summary>The route line is out of date.</summary>
         bool NeedRecalc { get; set; }
+        /// <summary>Distance and direction from a reference point (e.g. a search centre) to the mark.</summary>
+        LocationVector Vector { get => _vectors.TryGetValue(this, out var v) ? v : null; set => _vectors.AddOrUpdate(this, value); }
+        /// <summary>Sets Vector from coo to the mark's start point.</summary>
+        void SetVectorStart(Coordinate coo) { if (Startpoint != null) Vector = new LocationVector(coo, Startpoint); }
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<IMarkEx, LocationVector> _vectors = new System.Runtime.CompilerServices.ConditionalWeakTable<IMarkEx, LocationVector>();
     }
 }

@@ -32,6 +32,11 @@ namespace LanraVia.Db
             Viewmodel?.SaveMark(Mark);
         }
 
+        /// <summary>The map is not shown.</summary>
+        public bool Hidden { get; set; }
+        /// <summary>The opened vector map (.cyterix) of this map, when one is loaded.</summary>
+        public Cyterix.VectorMap VectorMap { get; set; }
+
         /// <summary>The search that supplies the points of interest of an online POI layer, or null.</summary>
         public object PoiSource { get; set; }
     }

@@ -28,6 +28,8 @@ namespace LanraVia.Db
         public bool Visible { get; set; } = true;
         public int Rating { get; set; }
         public int Layer { get; set; }
+        /// <summary>Scale of the map (1:Scale).</summary>
+        public int Scale { get; set; }
         public string LinksXml { get; set; }
 
         [Ignore]

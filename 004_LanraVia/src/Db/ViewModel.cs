@@ -189,6 +189,23 @@ namespace LanraVia.Db
             return marks.FirstOrDefault(m => idcat == 0 || m.IdCat == idcat);
         }
 
+        /// <summary>The marks of category catid (all when 0) matching the SQL condition where, in order sort.</summary>
+        public IEnumerable<Waypoint> GetWaypoints(int catid, string sort, string where) => _dataModel.GetItems<Waypoint>(catid, sort, where);
+        public IEnumerable<Route> GetRoutes(int catid, string sort, string where) => _dataModel.GetItems<Route>(catid, sort, where);
+        public IEnumerable<Track> GetTracks(int catid, string sort, string where) => _dataModel.GetItems<Track>(catid, sort, where);
+        public IEnumerable<MapItem> GetMaps(int catid, string sort, string where) => _dataModel.GetItems<MapItem>(catid, sort, where);
+        public IEnumerable<Categorie> GetCategories(int catid, string sort, string where) => _dataModel.GetItems<Categorie>(catid, sort, where);
+
+        /// <summary>The database holds maps.</summary>
+        public bool HasMaps => _dataModel.ItemCount<MapItem>() > 0;
+
+        /// <summary>SQL condition "[Id] IN (..)" for the marks (tracks, routes) with a point of type T in area; "" when none has.</summary>
+        public string GetParentsIdInArea<T>(Geo.LocationArea area) where T : IMarkPoint, new()
+        {
+            var ids = _dataModel.GetPointsInArea<T>(area).Select(p => p.IdParent).Distinct().ToList();
+            return ids.Count == 0 ? "" : "[Id] IN (" + string.Join(",", ids) + ")";
+        }
+
         public Track GetTrack(int id)
         {
             return _dataModel.GetItem<Track>(id);

@@ -14,6 +14,14 @@ namespace LanraVia.Db
             Viewmodel = viewmodel;
         }
 
+        /// <summary>A waypoint or point of interest found by a search; id is the source's id of it.</summary>
+        public WaypointEx(IMark mark, ViewModel viewmodel = null, long id = 0)
+        {
+            Mark = mark;
+            Viewmodel = viewmodel;
+            ID = id;
+        }
+
         public IMark Mark { get; set; }
         public ViewModel Viewmodel { get; set; }
         public bool IsReadOnly => Viewmodel?.IsReadOnly ?? false;
@@ -27,7 +35,7 @@ namespace LanraVia.Db
             get => new Segments { new Segment(Startpoint) };
             set { }
         }
-        public Coordinate Startpoint => (Mark as Waypoint).Coordinate;
+        public Coordinate Startpoint => Mark is PoiMark poi ? poi.Coordinate : (Mark as Waypoint).Coordinate;
         public LocationArea BoundingBox => new LocationArea(Startpoint);
         public IMarkEx Clone => new WaypointEx((Waypoint)Mark.Clone, Viewmodel);
 

@@ -66,6 +66,14 @@ namespace LanraVia.Geo
             }
         }
 
+        /// <summary>The coordinate is set and IsOk.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool IsCoordinateOk(Coordinate c) => c != null && c.IsOk;
+
+        /// <summary>A number for the position (latitude and longitude to 1e-7 degree), e.g. as the id of a search hit.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public long GetHashLong() => (long)Math.Round((Latitude + 90) * 1e7) * 3600000001L + (long)Math.Round((Longitude + 180) * 1e7);
+
         /// <summary>True when both are set, lie within delta_degree in latitude and longitude and within delta_altitude metres.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsCoordinatesClose(Coordinate c1, Coordinate c2, double delta_degree, double delta_altitude)

@@ -14,6 +14,9 @@ namespace LanraVia.Geo
         /// <summary>Offset of this machine's time zone to GMT, hours.</summary>
         public double CurrentTimezomeOffset { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; } = System.TimeZoneInfo.Local.GetUtcOffset(System.DateTime.Now).TotalHours;
 
+        /// <summary>The address at the position, when one was looked up (BingCountry, reverse geocoding).</summary>
+        public Address Address { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public CoordinateMore Clone() => (CoordinateMore)MemberwiseClone();
     }

@@ -2,14 +2,12 @@ namespace LanraVia.Portal
 {
     using LanraVia.Db;
     using LanraVia.Geo;
-    using LanraVia.Db.Extensions;
-    using LanraVia.Db.Managers;
     using LanraVia.Db.Style;
     using System;
     using System.Collections.Generic;
     using System.Threading.Tasks;
-    using HelperWeb;
     using LanraVia.Navi.Profiles;
+    using LanraVia.Navi;
     using static LanraVia.Db.EnumsConsts;
 
     public class EasyRoutes : IOnlinePortal

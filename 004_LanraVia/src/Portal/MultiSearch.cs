@@ -1,5 +1,4 @@
 using LanraVia.Db;
-using LanraVia.Globalization;
 using LanraVia.Localization;
 using System;
 using System.Collections.Generic;
@@ -350,7 +349,7 @@ namespace LanraVia.Portal
             // if we use new server, here extend it.
             IOnlinePortal server = null;
 
-            if (job.SearchWhere == eSearchWhere.GoogleGeocodeForward)
+            if (job.SearchWhere == eSearchWhere.GoogleGeocodeForward || job.SearchWhere == eSearchWhere.Nominatim)
                 server = new Nominatim(false);
             else if (job.SearchWhere == eSearchWhere.NominatimReverse)
                 server = new Nominatim(true);

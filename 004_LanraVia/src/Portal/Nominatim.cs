@@ -1,5 +1,5 @@
-using HelperWeb;
-using HelperXml;
+using static LanraVia.HelperWeb;
+using static LanraVia.HelperXml;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -83,7 +83,7 @@ namespace LanraVia.Portal {
             bool again = false;
             SearchResults allplaces = new SearchResults();
             do {
-                DownloadResult downresult = await HelperWeb.HelperWeb.DownloadAsyncResult(Uri.EscapeUriString(url), eWhat.xml);
+                DownloadResult downresult = await HelperWeb.DownloadAsyncResult(Uri.EscapeUriString(url), eWhat.xml);
                 if (downresult.IsOk) {
                     ParseAddress(downresult.ResultAsXml, thissearch, allplaces, out url, out again);
                     // Stop paging once more marks than requested have been collected, or when the
@@ -216,13 +216,13 @@ namespace LanraVia.Portal {
             // A zoom level of 0 falls back to level 12. Coordinates are formatted with a US
             // decimal point so the query string is valid in any culture, and results come in the
             // current resource language.
-            string url = _UrlReverse + string.Format(@"reverse?format=xml&lat={0}&lon={1}&addressdetails=1&extratags=1&level={2}&accept-language={3}", Units.FormatDouble5US(thissearch.Center.Latitude), Units.FormatDouble5US(thissearch.Center.Longitude), (thissearch.ZoomLevel == 0) ? 12 : thissearch.ZoomLevel, translat);
+            string url = _UrlReverse + string.Format(@"reverse?format=xml&lat={0}&lon={1}&addressdetails=1&extratags=1&zoom={2}&accept-language={3}", Units.FormatDouble5US(thissearch.Center.Latitude), Units.FormatDouble5US(thissearch.Center.Longitude), (thissearch.ZoomLevel == 0) ? 12 : thissearch.ZoomLevel, translat);
 
             // The escaped URL is kept on the job so an error message from ParseReverse can show
             // which request failed.
             thissearch.Url = Uri.EscapeUriString(url);
 
-            DownloadResult downresult = await HelperWeb.HelperWeb.DownloadAsyncResult(thissearch.Url, eWhat.xml);
+            DownloadResult downresult = await HelperWeb.DownloadAsyncResult(thissearch.Url, eWhat.xml);
             SearchResults results;
             if (downresult.IsOk) {
                 results = ParseReverse(downresult.ResultAsXml, thissearch);

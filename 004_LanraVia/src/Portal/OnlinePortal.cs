@@ -1,12 +1,9 @@
 using System.Threading.Tasks;
-using HelperGpx.OsmGpx;
-using HelperWeb;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using LanraVia.Db;
 using LanraVia.Localization;
 using LanraVia.Portal;
-using LanraVia.Web;
 using System;
 using System.Collections.Generic;
 using System.IO.Compression;
@@ -96,7 +93,7 @@ namespace LanraVia.Portal
 					}
 					else {
 						reportaction(AppResources.MessageDownloadFull + "\n" + markex.Mark.Name, eReportStatus.Busy, 0);
-						var result = await HelperWeb.HelperWeb.DownloadAsyncResult(markex.Mark.Source, HelperWeb.HelperWeb.eWhat.text);
+						var result = await HelperWeb.DownloadAsyncResult(markex.Mark.Source, HelperWeb.eWhat.text);
 						if (result.IsOk) {
 							markex.Viewmodel = viewmodel;
 							// The category is set before parsing, so the parser sees a mark with a

@@ -394,10 +394,10 @@ namespace LanraVia.Portal
                     querykey = "[shop]";
                     break;
                 case "301":
-                    querykey = "[shop=food]";
+                    querykey = "[shop=doityourself]";
                     break;
                 case "302":
-                    querykey = "[shop=doityourself]";
+                    querykey = "[shop=food]";
                     break;
 
                 case "500":
@@ -441,6 +441,7 @@ namespace LanraVia.Portal
                         querykey = "[~'.'~'.']";
                     else
                         querykey = "[" + phrase + "]";
+                    phrase = "";
                     break;
             }
 

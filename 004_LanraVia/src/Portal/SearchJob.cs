@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using LanraVia.Db;
 using LanraVia.Geo;
 using LanraVia.Cyterix;
-using LanraVia.Db.EnumsConsts;
+using static LanraVia.Db.EnumsConsts;
 
 namespace LanraVia.Portal
 {

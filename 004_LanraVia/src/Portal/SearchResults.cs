@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using LanraVia.Db;
 using LanraVia.Localization;
 using LanraVia.Geo;
-using LanraVia.Db.EnumsConsts;
+using static LanraVia.Db.EnumsConsts;
 using LanraVia.Cyterix;
 
 namespace LanraVia.Portal

@@ -4,7 +4,7 @@ using LanraVia.Db;
 using Newtonsoft.Json;
 using System.Threading.Tasks;
 using LanraVia.Geo;
-using static HelperWeb;
+using static LanraVia.HelperWeb;
 
 namespace LanraVia.Portal
 {
@@ -28,7 +28,7 @@ namespace LanraVia.Portal
 
         async Task<SearchResults> IOnlinePortal.Search(SearchJob thissearch)
         {
-            var Box = thissearch.PointsInArea;
+            var Box = thissearch.PointsInArea ?? new LocationArea(thissearch.Center, thissearch.Radius_meter);
 
             string asaction = "";
             var portalkey = thissearch.Key;

@@ -1,6 +1,5 @@
 using LanraVia.Db;
 using LanraVia.Geo;
-using QvX.Other;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -154,7 +153,7 @@ namespace LanraVia.Portal
             // The coordinates are formatted with five decimals in US style, so the decimal
             // separator is always a dot whatever the device culture.
             HelperWeb.DownloadResult result = await HelperWeb.DownloadAsyncResult(Uri.EscapeUriString(
-                 String.Format("https://api.what3words.com/v2/forward?coords={0}&key={1}&lang={2}&format=json&display=full",
+                 String.Format("https://api.what3words.com/v2/reverse?coords={0}&key={1}&lang={2}&format=json&display=full",
                     Units.FormatLatLon5US(thissearch.Center),
                     "YOUR-API-KEY",
                     Localization.AppResources.ResourceLanguage)), HelperWeb.eWhat.text);
@@ -166,6 +165,7 @@ namespace LanraVia.Portal
                 {
                     ErrorMessage = result.ErrorMessage,
                 };
+            res.Tag = thissearch.Tag;
             return res;
         }
 

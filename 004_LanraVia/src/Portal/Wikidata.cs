@@ -27,7 +27,7 @@ namespace LanraVia.Portal
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return "Tourenfahrer Online Datenbank, Pois, Touren und Artikel";
+        return "Wikidata";
       }
     }
 
