@@ -37,6 +37,8 @@ public class DataModelTests
             Assert.Equal("A", vm.GetMark(1, EnumsConsts.eDatatypes.Waypoint).Name);
             Assert.Equal(EnumsConsts.eDatatypes.Route, ((Categorie)vm.GetMark(1, EnumsConsts.eDatatypes.Categorie)).Datatype);
         }
+        using (var ro = Open(path, true))
+            Assert.Equal((0, 0), (ro.SaveMark(new Waypoint { IdCat = 1, Name = "B" }), ro.GetConenction().GetCounts("NoSuchTable")));
 
         // An older file: a Waypoint table without the style columns, version 20001.
         var old = NewDbPath();
@@ -258,6 +260,33 @@ public class DataModelTests
         Assert.Equal((32f, 5), (icon.Size, icon.Draworder));
         Assert.StartsWith("g16a_flag", icon.ImageSrc);
         Assert.Equal("Flag", new LanraVia.Db.Style.StandardSymbolSet().MarkstyleToName(wp.Symbol));
+
+        // The icon of a mark: from a file, from base64 text, a track drawn by the renderer; colours applied unless own style.
+        var recolored = new List<int>();
+        var factory = new LanraVia.Db.Style.MarkStyleFactory<byte[]>(
+            (o, size) => { var ms = new MemoryStream(); ((Stream)o).CopyTo(ms); return ms.ToArray(); },
+            (bmp, c1, c2) => { recolored.Add(c1); return true; }, (a, b) => a, (st, size) => new[] { (byte)size }, () => null,
+            new LanraVia.Files.BasicFileOperations());
+        var file = Path.Combine(Directory.CreateTempSubdirectory("icon").FullName, "hut.png");
+        File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
+        Assert.Equal(new byte[] { 1, 2, 3 }, factory.GetBitmap(new Waypoint { Symbol = file, Color1 = 7 }));
+        var nine = Enumerable.Repeat((byte)9, 9).ToArray();
+        Assert.Equal(nine, factory.GetBitmap(new Waypoint { Symbol = Convert.ToBase64String(nine), Flagstyle = 1 }));
+        Assert.Equal(new byte[] { 16 }, factory.GetBitmap(new Track { Symbol = "x" }));
+        Assert.Equal(new[] { 7 }, recolored);
+
+        // A track coloured by altitude: lowest blue, highest red; by surface: paved green, gravel orange.
+        var segs = new LanraVia.Geo.Segments();
+        foreach (var (alt, surface) in new[] { (400.0, "asphalt"), (700.0, "gravel"), (1000.0, "asphalt") })
+            segs.AddPoint(new Trackpoint { Lat = 47, Lon = 11, Alt = alt, Surface = surface });
+        var colored = new Track { Flagstyle = (int)EnumsConsts.eFlagsStyle.SegmentcolorsAltitude, Size1 = 100 };
+        LanraVia.Db.Style.ISegmentColors colors = null;
+        Assert.True(LanraVia.Db.Style.SegmentColors.Create(colored, segs, true, ref colors));
+        Assert.Equal((unchecked((int)0xFF0040FF), unchecked((int)0xFFFF0000)), (colors.GetColor1(0), colors.GetColor1(2)));
+        colored.Flagstyle = (int)EnumsConsts.eFlagsStyle.SegmentcolorsSurface;
+        colors = null;
+        LanraVia.Db.Style.SegmentColors.Create(colored, segs, true, ref colors);
+        Assert.Equal((unchecked((int)0xFF00A000), unchecked((int)0xFFFF8C00)), (colors.GetColor1(0), colors.GetColor1(1)));
     }
 
     enum PoiGroup { Eating_Drinking, Unlabelled }

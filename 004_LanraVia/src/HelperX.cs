@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using LanraVia.Geo;
 
@@ -13,6 +14,14 @@ namespace LanraVia
         /// <summary>Limits value to min..max.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Clip(ref double value, double min, double max)
+        {
+            if (value < min) value = min;
+            if (value > max) value = max;
+        }
+
+        /// <summary>Limits value to min..max.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void Clip(ref int value, int min, int max)
         {
             if (value < min) value = min;
             if (value > max) value = max;
@@ -51,7 +60,7 @@ namespace LanraVia
 
         /// <summary>True when not all bits of flag are set in value.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool IsFlagNotSet(int value, int flag)
+        public static bool IsFlagNotSet(this int value, int flag)
         {
             return !IsFlagSet(value, flag);
         }
@@ -70,6 +79,25 @@ namespace LanraVia
             if (string.IsNullOrEmpty(text))
                 return;
             s = string.IsNullOrEmpty(s) ? text : s + sep + text;
+        }
+
+        /// <summary>The message of an exception and of each exception inside it, one per line.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string CreateExeptionMessage(Exception ex)
+        {
+            var s = "";
+            for (var e = ex; e != null; e = e.InnerException)
+                AddLine(ref s, e.Message);
+            return s;
+        }
+
+        /// <summary>The text of a resource embedded in the assembly (UTF-8), by its manifest name.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string ReadTextFromResource(string resourcename, Assembly assembly)
+        {
+            using (var stream = assembly.GetManifestResourceStream(resourcename) ?? throw new System.IO.FileNotFoundException("Resource not found: " + resourcename))
+            using (var reader = new System.IO.StreamReader(stream))
+                return reader.ReadToEnd();
         }
 
         /// <summary>Appends text as a new line of s.</summary>
@@ -128,6 +156,30 @@ namespace LanraVia
         public static int Rgb2Color(int r, int g, int b)
         {
             return Argb2Color(255, r, g, b);
+        }
+
+        /// <summary>
+        /// A colour from hue (degrees, 0 red, 120 green, 240 blue), saturation, brightness and alpha, each of the last
+        /// three as a share 0..1.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static int Hsb2Color(float hue, int saturation, int brightness, int alpha)
+        {
+            double h = ((hue % 360) + 360) % 360 / 60.0;
+            double c = brightness * saturation;
+            double x = c * (1 - Math.Abs(h % 2 - 1));
+            double m = brightness - c;
+            double r = 0, g = 0, b = 0;
+            switch ((int)h)
+            {
+                case 0: r = c; g = x; break;
+                case 1: r = x; g = c; break;
+                case 2: g = c; b = x; break;
+                case 3: g = x; b = c; break;
+                case 4: r = x; b = c; break;
+                default: r = c; b = x; break;
+            }
+            return Argb2Color((int)Math.Round(alpha * 255.0), (int)Math.Round((r + m) * 255), (int)Math.Round((g + m) * 255), (int)Math.Round((b + m) * 255));
         }
 
         public static int ColorBlue => Argb2Color(255, 0, 0, 255);
@@ -197,22 +249,56 @@ namespace LanraVia
             }
         }
 
-        /// <summary>The program speaks German (resource language "de").</summary>
-        public static bool IsGerman { [MethodImpl(MethodImplOptions.NoInlining)] get => LanraVia.Localization.LocalizedStrings.IsGerman; }
-
-        /// <summary>Reads JSON text into an object (Json.NET); default(T) for empty text.</summary>
+        /// <summary>The exception's message; full: with the inner exceptions' messages (and the stack when full), text in front.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static T DeserialiseJsonString<T>(string json) => Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json ?? "");
-
-        /// <summary>The message of an exception for the user: with the messages of the inner exceptions when withinner,
-        /// and the text addinfo in front when given.</summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string CreateExeptionMessage(Exception ex, bool withinner = true, string addinfo = null)
+        public static string CreateExeptionMessage(Exception ex, bool full = true, string text = null)
         {
-            string s = addinfo ?? "";
-            for (var e = ex; e != null; e = withinner ? e.InnerException : null)
-                AddToString(ref s, "\n", e.Message);
-            return s;
+            var msg = string.IsNullOrEmpty(text) ? "" : text + ": ";
+            msg += ex?.Message;
+            if (full)
+            {
+                for (var inner = ex?.InnerException; inner != null; inner = inner.InnerException)
+                    msg += "\n" + inner.Message;
+                if (ex?.StackTrace != null)
+                    msg += "\n" + ex.StackTrace;
+            }
+            return msg;
+        }
+
+        /// <summary>An OLE automation date (days since 30.12.1899) as DateTime; out-of-range values give DateTime.MinValue.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static DateTime FromOADate(double oadate)
+        {
+            try { return DateTime.FromOADate(oadate); }
+            catch (ArgumentException) { return DateTime.MinValue; }
+        }
+
+        /// <summary>An object as JSON; withtypes: objects behind interface/base-class members carry their type ($type).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string SerialiseJsonString(object obj, bool withtypes = false)
+        {
+            return Newtonsoft.Json.JsonConvert.SerializeObject(obj, new Newtonsoft.Json.JsonSerializerSettings
+            {
+                TypeNameHandling = withtypes ? Newtonsoft.Json.TypeNameHandling.Auto : Newtonsoft.Json.TypeNameHandling.None,
+                ContractResolver = withtypes ? new StoredDataResolver() : null,
+            });
+        }
+
+        /// <summary>Writes only the properties that can be read back (with a setter): the stored data of marks, not
+        /// their computed views (Clone, BoundingBox, ...).</summary>
+        class StoredDataResolver : Newtonsoft.Json.Serialization.DefaultContractResolver
+        {
+            protected override System.Collections.Generic.IList<Newtonsoft.Json.Serialization.JsonProperty> CreateProperties(Type type, Newtonsoft.Json.MemberSerialization memberSerialization)
+            {
+                return base.CreateProperties(type, memberSerialization).Where(p => p.Writable).ToList();
+            }
+        }
+
+        /// <summary>Reads an object from JSON (types given by $type are honoured).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static T DeserialiseJsonString<T>(string json)
+        {
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json, new Newtonsoft.Json.JsonSerializerSettings { TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto });
         }
 
         /// <summary>An HTML link to url showing text (the url when text is null), opening a new window when newwindow;
@@ -224,6 +310,52 @@ namespace LanraVia
                 return null;
             var href = url.StartsWith("www.", StringComparison.OrdinalIgnoreCase) ? "http://" + url : url;
             return string.Format("<a href=\"{0}\"{1}>{2}</a>", System.Net.WebUtility.HtmlEncode(href), newwindow ? " target=\"_blank\"" : "", text ?? System.Net.WebUtility.HtmlEncode(url));
+        }
+
+        /// <summary>True when the program's language is German.</summary>
+        public static bool IsGerman => LanraVia.Localization.LocalizedStrings.IsGerman;
+
+        public static int ColorBlack => Argb2Color(255, 0, 0, 0);
+
+        /// <summary>Clears the flag bits in value.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void FlagClear(ref int value, int flag)
+        {
+            value &= ~flag;
+        }
+
+        /// <summary>Writes an object as JSON in UTF-8 bytes (byte arrays inside become base64 strings).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static byte[] SerialiseJsonBinary(object obj)
+        {
+            return System.Text.Encoding.UTF8.GetBytes(Newtonsoft.Json.JsonConvert.SerializeObject(obj));
+        }
+
+        /// <summary>Reads an object from JSON in UTF-8 bytes; null bytes give the default.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static T DeserialiseJsonBinary<T>(byte[] json)
+        {
+            if (json == null)
+                return default(T);
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(System.Text.Encoding.UTF8.GetString(json));
+        }
+
+        /// <summary>The bytes of an embedded resource of the assembly (null: the program's own); null when there is none.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static byte[] ReadImageFromResource(string name, System.Reflection.Assembly assembly)
+        {
+            if (name == null)
+                return null;
+            using (var stream = (assembly ?? typeof(HelperX).Assembly).GetManifestResourceStream(name))
+            {
+                if (stream == null)
+                    return null;
+                using (var ms = new System.IO.MemoryStream())
+                {
+                    stream.CopyTo(ms);
+                    return ms.ToArray();
+                }
+            }
         }
     }
 }

@@ -31,6 +31,9 @@ namespace LanraVia.Db
         public DateTime Modified { get; set; }
         public DateTime Created { get; set; }
         public string Source { get; set; }
+        /// <summary>What a live feed last read for this waypoint (for its label); not stored.</summary>
+        [Ignore]
+        public object Tag { get; set; }
         public string Summary { get; set; }
         public bool Visible { get; set; } = true;
         public int Rating { get; set; }
@@ -110,5 +113,11 @@ namespace LanraVia.Db
         public object[] SqlInsertIntoArgs => new object[] { IdCat, Deleted, Name, Info, Lat, Lon, Alt, Datetime, Course, Speed,
             Flags, Modified, Created, Source, Summary, Visible, Rating, Layer, LinksXml,
             Color1, Color2, Size1, Size2, Symbol, Flagstyle };
+
+        /// <summary>Flagstyle bits of a waypoint's symbol: AppendedIcon, the symbol is the icon itself (base64 image) and keeps its colours.</summary>
+        public enum WPSymbolStyle
+        {
+            AppendedIcon = 1
+        }
     }
 }

@@ -8,16 +8,10 @@ namespace LanraVia.Db
     /// </summary>
     public class WaypointEx : IMarkEx
     {
-        public WaypointEx(Waypoint waypoint, ViewModel viewmodel = null)
+        /// <summary>A waypoint, or a point of interest found by a search; id is the source's id of it.</summary>
+        public WaypointEx(IMark waypoint, ViewModel viewmodel = null, long id = 0)
         {
             Mark = waypoint;
-            Viewmodel = viewmodel;
-        }
-
-        /// <summary>A waypoint or point of interest found by a search; id is the source's id of it.</summary>
-        public WaypointEx(IMark mark, ViewModel viewmodel = null, long id = 0)
-        {
-            Mark = mark;
             Viewmodel = viewmodel;
             ID = id;
         }

@@ -46,6 +46,14 @@ namespace LanraVia.Geo
             Altitude = alt;
         }
 
+        /// <summary>A position with altitude and its horizontal and vertical accuracy, metres.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Coordinate(double lat, double lon, double alt, int horizontalaccuracy, int verticalaccuracy) : this(lat, lon, alt)
+        {
+            More.HorizontalAccuracy = horizontalaccuracy;
+            More.VerticalAccuracy = verticalaccuracy;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Coordinate(decimal lat, decimal lon, decimal alt) : this((double)lat, (double)lon, (double)alt)
         {
@@ -66,10 +74,6 @@ namespace LanraVia.Geo
             }
         }
 
-        /// <summary>The coordinate is set and IsOk.</summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool IsCoordinateOk(Coordinate c) => c != null && c.IsOk;
-
         /// <summary>A number for the position (latitude and longitude to 1e-7 degree), e.g. as the id of a search hit.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public long GetHashLong() => (long)Math.Round((Latitude + 90) * 1e7) * 3600000001L + (long)Math.Round((Longitude + 180) * 1e7);
@@ -81,6 +85,21 @@ namespace LanraVia.Geo
             if (c1 == null || c2 == null) return false;
             return Math.Abs(c1.Latitude - c2.Latitude) <= delta_degree && Math.Abs(c1.Longitude - c2.Longitude) <= delta_degree
                 && Math.Abs(c1.Altitude - c2.Altitude) <= delta_altitude;
+        }
+
+        /// <summary>True when the coordinate is set and valid (IsOk).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool IsCoordinateOk(Coordinate c) => c != null && c.IsOk;
+
+        /// <summary>Degrees, minutes and seconds of an angle's amount (the sign is left to the caller), e.g. -11.5 -> 11, 30, 0.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static float[] ToDms(double degree)
+        {
+            var a = Math.Abs(degree);
+            var d = Math.Floor(a);
+            var m = Math.Floor((a - d) * 60);
+            var s = ((a - d) * 60 - m) * 60;
+            return new float[] { (float)d, (float)m, (float)s };
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -107,5 +126,9 @@ namespace LanraVia.Geo
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString() => Coordinatesystems.ToStringCoo(this);
+
+        /// <summary>"lat,lon" with 5 decimals (about 1 m), e.g. "49.12346,11.98765".</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string ToString5() => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F5},{1:F5}", Latitude, Longitude);
     }
 }

@@ -16,6 +16,8 @@ namespace LanraVia.Geo
 
         /// <summary>The address at the position, when one was looked up (BingCountry, reverse geocoding).</summary>
         public Address Address { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+        /// <summary>Slope to the previous position, percent (amount); 0 when unknown.</summary>
+        public int Inclination { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public CoordinateMore Clone() => (CoordinateMore)MemberwiseClone();

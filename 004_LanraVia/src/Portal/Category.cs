@@ -1,6 +1,6 @@
 namespace LanraVia.Portal
 {
-    /// <summary>A category of a portal: the Key sent with a search, its Label, an Icon and a Hint.</summary>
+    /// <summary>A category to search in (points of interest, portal topics): its key, display label, icon and a hint how to search it.</summary>
     public class Category
     {
         public string Key { get; set; }

@@ -2,19 +2,18 @@ using System;
 
 namespace LanraVia.Portal
 {
-    /// <summary>Which fields a database search compares with the search text.</summary>
+    /// <summary>In which fields a database or vector-map search looks, combined as flags.</summary>
     [Flags]
     public enum eSearchDbFieldsFlags
     {
-        Name = 1,
-        Info = 2,
-        Style = 4,
-        Ways = 8,
-        SqlWhere = 16,
-        NoOnlinemaps = 32,
-        Address = 64,
-        SearchPoi = 128,
-
-        SearchAddress = Address,
+        Name = 1 << 0,
+        Info = 1 << 1,
+        Style = 1 << 2,
+        Ways = 1 << 3,
+        Address = 1 << 4,
+        NoOnlinemaps = 1 << 5,
+        SqlWhere = 1 << 6,
+        SearchAddress = 1 << 7,
+        SearchPoi = 1 << 8
     }
 }

@@ -1,18 +1,20 @@
 namespace LanraVia.Portal
 {
-    /// <summary>The area a search covers. The settings pages use the second set of names for the same areas.</summary>
+    /// <summary>
+    /// Where a search looks: the whole world, the visible map, or a radius around the map cursor or the own location.
+    /// The settings and the search code name the same regions differently; those names share one value.
+    /// </summary>
     public enum eSearchRegion
     {
-        Worldwide = 0,
-        RadiusAroundMapCursor = 1,
-        RadiusAroundMyLocation = 2,
-        CurrentMapDetail = 3,
-
-        DoSearchInWorldwide = Worldwide,
+        Worldwide,
+        CurrentMapDetail,
+        RadiusAroundMapCursor,
+        RadiusAroundMyLocation,
         Unlimited = Worldwide,
-        CursorDistance = RadiusAroundMapCursor,
-        LocationDistance = RadiusAroundMyLocation,
-        DoSearchInMapVisible = CurrentMapDetail,
+        DoSearchInWorldwide = Worldwide,
         MapCircleLimitWithin = CurrentMapDetail,
+        DoSearchInMapVisible = CurrentMapDetail,
+        CursorDistance = RadiusAroundMapCursor,
+        LocationDistance = RadiusAroundMyLocation
     }
 }
