@@ -301,6 +301,17 @@ namespace LanraVia
             return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json, new Newtonsoft.Json.JsonSerializerSettings { TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto });
         }
 
+        /// <summary>An HTML link to url showing text (the url when text is null), opening a new window when newwindow;
+        /// null when url is no web address.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string HtmlLink(string url, string text, bool newwindow = true)
+        {
+            if (string.IsNullOrEmpty(url) || !(url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("www.", StringComparison.OrdinalIgnoreCase)))
+                return null;
+            var href = url.StartsWith("www.", StringComparison.OrdinalIgnoreCase) ? "http://" + url : url;
+            return string.Format("<a href=\"{0}\"{1}>{2}</a>", System.Net.WebUtility.HtmlEncode(href), newwindow ? " target=\"_blank\"" : "", text ?? System.Net.WebUtility.HtmlEncode(url));
+        }
+
         /// <summary>True when the program's language is German.</summary>
         public static bool IsGerman => LanraVia.Localization.LocalizedStrings.IsGerman;
 
