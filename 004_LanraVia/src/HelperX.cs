@@ -60,7 +60,7 @@ namespace LanraVia
 
         /// <summary>True when not all bits of flag are set in value.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool IsFlagNotSet(int value, int flag)
+        public static bool IsFlagNotSet(this int value, int flag)
         {
             return !IsFlagSet(value, flag);
         }
@@ -158,6 +158,30 @@ namespace LanraVia
             return Argb2Color(255, r, g, b);
         }
 
+        /// <summary>
+        /// A colour from hue (degrees, 0 red, 120 green, 240 blue), saturation, brightness and alpha, each of the last
+        /// three as a share 0..1.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static int Hsb2Color(float hue, int saturation, int brightness, int alpha)
+        {
+            double h = ((hue % 360) + 360) % 360 / 60.0;
+            double c = brightness * saturation;
+            double x = c * (1 - Math.Abs(h % 2 - 1));
+            double m = brightness - c;
+            double r = 0, g = 0, b = 0;
+            switch ((int)h)
+            {
+                case 0: r = c; g = x; break;
+                case 1: r = x; g = c; break;
+                case 2: g = c; b = x; break;
+                case 3: g = x; b = c; break;
+                case 4: r = x; b = c; break;
+                default: r = c; b = x; break;
+            }
+            return Argb2Color((int)Math.Round(alpha * 255.0), (int)Math.Round((r + m) * 255), (int)Math.Round((g + m) * 255), (int)Math.Round((b + m) * 255));
+        }
+
         public static int ColorBlue => Argb2Color(255, 0, 0, 255);
         public static int ColorGrey => Argb2Color(255, 128, 128, 128);
 
@@ -224,6 +248,61 @@ namespace LanraVia
                 return null;
             }
         }
+
+        /// <summary>The exception's message; full: with the inner exceptions' messages (and the stack when full), text in front.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string CreateExeptionMessage(Exception ex, bool full = true, string text = null)
+        {
+            var msg = string.IsNullOrEmpty(text) ? "" : text + ": ";
+            msg += ex?.Message;
+            if (full)
+            {
+                for (var inner = ex?.InnerException; inner != null; inner = inner.InnerException)
+                    msg += "\n" + inner.Message;
+                if (ex?.StackTrace != null)
+                    msg += "\n" + ex.StackTrace;
+            }
+            return msg;
+        }
+
+        /// <summary>An OLE automation date (days since 30.12.1899) as DateTime; out-of-range values give DateTime.MinValue.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static DateTime FromOADate(double oadate)
+        {
+            try { return DateTime.FromOADate(oadate); }
+            catch (ArgumentException) { return DateTime.MinValue; }
+        }
+
+        /// <summary>An object as JSON; withtypes: objects behind interface/base-class members carry their type ($type).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string SerialiseJsonString(object obj, bool withtypes = false)
+        {
+            return Newtonsoft.Json.JsonConvert.SerializeObject(obj, new Newtonsoft.Json.JsonSerializerSettings
+            {
+                TypeNameHandling = withtypes ? Newtonsoft.Json.TypeNameHandling.Auto : Newtonsoft.Json.TypeNameHandling.None,
+                ContractResolver = withtypes ? new StoredDataResolver() : null,
+            });
+        }
+
+        /// <summary>Writes only the properties that can be read back (with a setter): the stored data of marks, not
+        /// their computed views (Clone, BoundingBox, ...).</summary>
+        class StoredDataResolver : Newtonsoft.Json.Serialization.DefaultContractResolver
+        {
+            protected override System.Collections.Generic.IList<Newtonsoft.Json.Serialization.JsonProperty> CreateProperties(Type type, Newtonsoft.Json.MemberSerialization memberSerialization)
+            {
+                return base.CreateProperties(type, memberSerialization).Where(p => p.Writable).ToList();
+            }
+        }
+
+        /// <summary>Reads an object from JSON (types given by $type are honoured).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static T DeserialiseJsonString<T>(string json)
+        {
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json, new Newtonsoft.Json.JsonSerializerSettings { TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto });
+        }
+
+        /// <summary>True when the program's language is German.</summary>
+        public static bool IsGerman => LanraVia.Localization.LocalizedStrings.IsGerman;
 
         public static int ColorBlack => Argb2Color(255, 0, 0, 0);
 
