@@ -16,14 +16,13 @@ namespace Pe {
       /// </summary>
       public string CopyFile(string sourceFile, string destinationFile, bool move, bool overwriteIfExists) {
           try {
+              if (!File.Exists(sourceFile)) return string.Empty;
               if (File.Exists(destinationFile)) {
                   if (!overwriteIfExists) return string.Empty;
                   // File.Copy and File.Move throw if the destination exists, so it is deleted
-                  // first. This happens before the source check, so a missing source still leaves
-                  // no destination.
+                  // first.
                   File.Delete(destinationFile);
               }
-              if (!File.Exists(sourceFile)) return string.Empty;
 
               if (move)
                   File.Move(sourceFile, destinationFile);
@@ -39,7 +38,7 @@ namespace Pe {
 
       public void DeleteToTrashbin(string sourceFile) {
           try {
-              Recycle.oxJ(sourceFile);
+              Recycle.MoveToTrash(sourceFile);
           } catch (Exception) {
               throw;
           }

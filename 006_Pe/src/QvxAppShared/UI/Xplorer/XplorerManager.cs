@@ -1,6 +1,4 @@
 using LanraVia.Db;
-using QvX.Tools;
-using QvxAppShared.UI.Data;
 using QvxAppShared;
 using Eto.Forms;
 

@@ -1,15 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Qv2.Locations;
-using Qv2.Platforms;
-using QvA.Files;
-using QvA.Files.SpecialUserAreas;
 using LanraVia.Db;
-using LanraVia.Db.EnumsConsts;
+using static LanraVia.Db.EnumsConsts;
 using System.IO;
 using LanraVia.Files;
-using QvX.Utilities;
-using QvX.System;
 
 namespace QvxAppShared.UI.Xplorer.Dialogs
 {
