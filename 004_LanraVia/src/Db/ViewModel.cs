@@ -205,6 +205,12 @@ namespace LanraVia.Db
             return _dataModel.GetPoints<Trackpoint>(track.Id, null, null);
         }
 
+        /// <summary>The points of a track as its segments (a point with Fp starts a new one).</summary>
+        public Geo.Segments GetSegments(IMark track)
+        {
+            return new Geo.Segments(GetTrackPoints(track));
+        }
+
         /// <summary>The stations of a route, in order.</summary>
         public IEnumerable<RouteWaypoint> GetRouteWaypoints(IMark route)
         {

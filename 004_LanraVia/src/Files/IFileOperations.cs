@@ -6,7 +6,7 @@ namespace LanraVia.Files
     /// <summary>File-system access of the program (local files, or a platform's own storage).</summary>
     public interface IFileOperations
     {
-        string CopyFile(string sourcepathfile, string destpathfile, bool movefile, bool overwrite_if_exists);
+        string CopyFile(string sourcepathfile, string destpathfile, bool movefile = false, bool overwrite_if_exists = true);
         List<FileProperties> GetFiles(string path, string searchPattern, bool includefileinfo, bool recursivesubdirectories);
         FileProperties GetFileProperties(string filename);
         void DeleteToTrashbin(string pathorfile);

@@ -1,6 +1,6 @@
 using Newtonsoft.Json.Linq;
 using LanraVia.Db;
-using LanraVia.Geo.Projections;
+using PointsStatistic = LanraVia.Db.Statistic.StatsManager;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,0 +1,12 @@
+using System;
+
+namespace LanraVia.Files
+{
+    /// <summary>A kind of file (Filetypes.MatchContent).</summary>
+    [Flags]
+    public enum Subtype
+    {
+        /// <summary>Offline router databases (.qmr, .qgbfs).</summary>
+        Routing = 1,
+    }
+}
