@@ -696,7 +696,7 @@ namespace LanraVia.Db
             get { return _route.Profile; }
             set
             {
-                if (!_route.Profile.EqualsFull(value))
+                if (!value.EqualsFull(_route.Profile))
                 {
                     _route.Profile = value;
                     NeedRecalc = true;

@@ -1,40 +1,52 @@
-// Stand-in: the online routing service (Google Directions) is not reachable from here; this engine lets a route with this
-// profile run and ends every calculation with an error, as when the service cannot be reached.
-using System;
 using System.Collections.Generic;
-using System.Threading.Tasks;
+using System.Linq;
 using LanraVia.Db;
 using LanraVia.Geo;
 using LanraVia.Navi.Profiles;
+using Newtonsoft.Json.Linq;
 
 namespace LanraVia.Navi
 {
-    /// <summary>The Google Directions online routing engine (stand-in: the service is not reachable).</summary>
-    public class NaviGoogle : INavi
+    /// <summary>The Google Directions online routing engine.</summary>
+    public class NaviGoogle : NaviOnline
     {
-        public NaviGoogle(Route route, List<RouteWaypoint> rwps)
+        const string BASEURL = "https://maps.googleapis.com/maps/api/directions/json?origin={0}&destination={1}&waypoints={2}&mode={3}&key=YOUR_GOOGLE_API_KEY";
+
+        public NaviGoogle(Route route, List<RouteWaypoint> rwps) : base(route, rwps)
         {
         }
 
-        public List<RouteWaypoint> ResultDirectons { get; } = new List<RouteWaypoint>();
-        public Segment ResultTrack { get; } = new Segment();
-        public NaviStatus Status { get; private set; } = NaviStatus.Empty;
-        public Action<NaviStatus> StatusAction { get; set; }
+        protected override string Service => "Google";
 
-        public void CalcRoute(List<RouteWaypoint> rwps, Profile profile)
-        {
-            StatusAction?.Invoke(Calc());
-        }
+        protected override string Request(List<RouteWaypoint> stations, Profile profile)
+            => string.Format(BASEURL, LatLon(stations[0]), LatLon(stations.Last()), string.Join("|", stations.Skip(1).Take(stations.Count - 2).Select(LatLon)),
+                profile.IsWalking ? "walking" : profile.IsBicycle ? "bicycling" : "driving");
 
-        public Task<NaviStatus> CalcRouteAsync(List<RouteWaypoint> rwps, Profile profile, ReportProgressDelegate progress)
+        protected override List<RouteWaypoint> Parse(JObject answer, List<RouteWaypoint> stations, Segment track)
         {
-            return Task.FromResult(Calc());
-        }
+            if ((string)answer["status"] != "OK")
+                throw new System.Exception((string)answer["error_message"] ?? (string)answer["status"]);
+            var route = answer["routes"][0];
+            GooglePoly.DecodePolyline((string)route["overview_polyline"]["points"]).ForEach(track.Add);
 
-        NaviStatus Calc()
-        {
-            Status = new NaviStatus { Error = new InvalidOperationException("The online routing service (Google Directions) is not reachable") };
-            return Status;
+            // Each leg starts at its station; the first step's instruction is the station's, each further step a turn.
+            var directions = new List<RouteWaypoint>();
+            double meters = 0, seconds = 0;
+            var legs = route["legs"].ToList();
+            for (int i = 0; i < legs.Count; i++)
+            {
+                foreach (var step in legs[i]["steps"])
+                {
+                    if (step == legs[i]["steps"].First)
+                        Station(directions, stations[i], i == 0 ? eManeuver.Start : eManeuver.Intermediate, (string)step["html_instructions"], meters, seconds);
+                    else
+                        Turn(directions, (double)step["start_location"]["lat"], (double)step["start_location"]["lng"], ToManeuver((string)step["maneuver"]), (string)step["html_instructions"], meters, seconds);
+                    meters += (double)step["distance"]["value"];
+                    seconds += (double)step["duration"]["value"];
+                }
+            }
+            Station(directions, stations.Last(), eManeuver.Destination, null, meters, seconds);
+            return directions;
         }
     }
 }
