@@ -315,6 +315,9 @@ namespace LanraVia
         /// <summary>True when the program's language is German.</summary>
         public static bool IsGerman => LanraVia.Localization.LocalizedStrings.IsGerman;
 
+        /// <summary>The program's version: the version of its assembly.</summary>
+        public static string AppVersion => typeof(HelperX).Assembly.GetName().Version?.ToString();
+
         public static int ColorBlack => Argb2Color(255, 0, 0, 0);
 
         /// <summary>Clears the flag bits in value.</summary>

@@ -9,6 +9,6 @@ namespace QvxAppShared
         public const string AutoReclacIcon = nameof(Settings.NaviSettings.AutoRecalc);
         public const string MapzoomIcon = nameof(Settings.NaviSettings.AutoZoom);
         public const string SpeechIcon = nameof(Settings.NaviSettings.SpeechInstructions);
-        public const string RadiusIcon = "FindRadiusMeter";
+        public const string RadiusIcon = nameof(Settings.SearchSettings.FindRadiusMeter);
     }
 }

@@ -1,20 +1,30 @@
 using System;
 using System.IO;
 using LanraVia;
+using Newtonsoft.Json;
 
 namespace QvxAppShared.Settings
 {
     /// <summary>
     /// The program's settings (QvxApp.Settings), one section per part. QvxApp.Run loads them from Settings.json in
     /// the home folder at the start and writes them back at the end; a missing, empty or unreadable file gives the
-    /// defaults.
+    /// defaults. The user's connections and cloud keys (User) go to their own file, User.json, through SettingsUser's
+    /// Load and Save (the keys only when the user keeps credentials).
     /// </summary>
     public class QvxSettings
     {
         const string FileName = "Settings.json";
+        const string UserFileName = "User.json";
 
         public MapSettings Maps { get; set; } = new MapSettings();
+        public XPlorerSettings XPlorer { get; set; } = new XPlorerSettings();
         public NaviSettings Navi { get; set; } = new NaviSettings();
+        public DialogSettings Dialogs { get; set; } = new DialogSettings();
+        public GeneralSettings General { get; set; } = new GeneralSettings();
+        public SearchSettings Search { get; set; } = new SearchSettings();
+
+        [JsonIgnore]
+        public SettingsUser User { get; set; } = SettingsUser.Default;
 
         /// <summary>
         /// Search pattern of the CSV files in the home folder (the quick backup takes them along).
@@ -24,20 +34,24 @@ namespace QvxAppShared.Settings
         public static QvxSettings Load(string homedir)
         {
             var file = Path.Combine(homedir, FileName);
+            QvxSettings settings = null;
             try
             {
-                var settings = File.Exists(file) ? HelperX.DeserialiseJsonString<QvxSettings>(File.ReadAllText(file)) : null;
-                if (settings != null) return settings;
+                settings = File.Exists(file) ? HelperX.DeserialiseJsonString<QvxSettings>(File.ReadAllText(file)) : null;
             }
             catch (Exception)
             {
             }
-            return new QvxSettings();
+            settings = settings ?? new QvxSettings();
+            var userfile = Path.Combine(homedir, UserFileName);
+            settings.User = File.Exists(userfile) ? SettingsUser.Load(File.ReadAllText(userfile)) : SettingsUser.Default;
+            return settings;
         }
 
         public void Save(string homedir)
         {
             File.WriteAllText(Path.Combine(homedir, FileName), HelperX.SerialiseJsonString(this));
+            File.WriteAllText(Path.Combine(homedir, UserFileName), User.Save(true));
         }
     }
 }

@@ -1,12 +1,9 @@
 using Eto.Forms;
 using QvLoc;
 using QvLoc.Resources;
-using QvX.CustomMaps;
 using LanraVia.Localization;
 using LanraVia.Portal;
 using LanraVia.Search;
-using QvX.Settings;
-using QvX.UI;
 using QvxAppShared.Settings.Controls;
 using System.Collections.Generic;
 

@@ -1,10 +1,9 @@
 using LanraVia;
 using LanraVia.Localization;
 using LanraVia.Db;
-using LanraVia.Geo.TrackProzessor;
+using static LanraVia.Geo.TrackProzessor;
 using QvxAppShared.Settings.Controls;
 using QvxAppShared.UI;
-using SimpleAuth.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Timers;
@@ -12,7 +11,7 @@ using Eto.Forms;
 using Eto.Drawing;
 using static LanraVia.Db.EnumsConsts;
 using System.Reflection;
-using QvxAppShared.UI.Xplorer.ListColumns;
+using static QvxAppShared.UI.Xplorer.ListColumns;
 using QvxAppShared.UI.Xplorer.Dialogs;
 
 namespace QvxAppShared.Settings
@@ -78,7 +77,7 @@ namespace QvxAppShared.Settings
             if (secure)
             {
                 if (!SaveCloudCredentials)
-                    Keys.Clear();
+                    Keys?.Clear();
             }
             var s = HelperX.SerialiseJsonString(this);
             return s;
@@ -130,7 +129,8 @@ namespace QvxAppShared.Settings
             textwrapping.ValueChangedAction = restartaction;
             var g = new GroupBox()
             {
-                Text = AppResources.XPlorerSettings
+                Text = AppResources.XPlorerSettings,
+                Content = textwrapping
             };
 
             return g;
@@ -166,12 +166,12 @@ namespace QvxAppShared.Settings
             // it appears only after the user picks a language.
             var language = new PickerSettingControl<string>(
             AppResources.UILanguage, this, "Culture",
-            new List<string> { "", "de", "la" },
+            new List<string> { "", "en", "de" },
                 new List<string> {
                     "System",
                     "English",
                     "German"
-                    },0, buttonheight, fontsizebutton*2, restartaction, false
+                    },0, fontsizebutton*2, buttonheight, restartaction, false
             );
             return StandardLayouts.Control_with_Logo_on_Top(language,new Padding(0),Colors.LightYellow);
 
@@ -297,7 +297,7 @@ namespace QvxAppShared.Settings.Controls
     /// get a radiobutton in a groupbox for an enum
     /// </summary>
     /// <typeparam name="T"></typeparam>
-    class EnumSettingGroupboxControl<T> : GroupBox, ISettingsControl
+    partial class EnumSettingGroupboxControl<T> : GroupBox, ISettingsControl
     {
         public Action<ISettingsControl, object> ValueChangedAction { private get; set; }
     }

@@ -14,7 +14,15 @@ namespace QvxAppShared.Settings
         public static ButtonMenuItem CreateMenu(string title)
         {
             var menu = new ButtonMenuItem { Text = title };
-            Add(menu, string.Format(AppResources.XAppSettings, "navigation"), () => QvxApp.Settings.Navi.GetControl());
+            var settings = QvxApp.Settings;
+            Add(menu, string.Format(AppResources.XAppSettings, "application"), () => settings.General.GetControl());
+            Add(menu, AppResources.UILanguage, () => settings.General.GetControllanguage());
+            Add(menu, string.Format(AppResources.XAppSettings, "navigation"), () => settings.Navi.GetControl());
+            Add(menu, string.Format(AppResources.XAppSettings, "search"), () => StandardLayouts.VerticalLayout(
+                settings.Search.GetRadiusControl(), settings.Search.GetDbFlagsControl(),
+                settings.Search.GetFindWhereControl(), settings.Search.GetFindAreaControl()));
+            Add(menu, AppResources.XPlorerSettings, () => settings.XPlorer.GetControl());
+            Add(menu, AppResources.UserSecrets, () => settings.User.GetControl());
             return menu;
         }
 
