@@ -301,8 +301,22 @@ namespace LanraVia
             return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json, new Newtonsoft.Json.JsonSerializerSettings { TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto });
         }
 
+        /// <summary>An HTML link to url showing text (the url when text is null), opening a new window when newwindow;
+        /// null when url is no web address.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string HtmlLink(string url, string text, bool newwindow = true)
+        {
+            if (string.IsNullOrEmpty(url) || !(url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("www.", StringComparison.OrdinalIgnoreCase)))
+                return null;
+            var href = url.StartsWith("www.", StringComparison.OrdinalIgnoreCase) ? "http://" + url : url;
+            return string.Format("<a href=\"{0}\"{1}>{2}</a>", System.Net.WebUtility.HtmlEncode(href), newwindow ? " target=\"_blank\"" : "", text ?? System.Net.WebUtility.HtmlEncode(url));
+        }
+
         /// <summary>True when the program's language is German.</summary>
         public static bool IsGerman => LanraVia.Localization.LocalizedStrings.IsGerman;
+
+        /// <summary>The program's version: the version of its assembly.</summary>
+        public static string AppVersion => typeof(HelperX).Assembly.GetName().Version?.ToString();
 
         public static int ColorBlack => Argb2Color(255, 0, 0, 0);
 
