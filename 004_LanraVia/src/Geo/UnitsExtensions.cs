@@ -35,5 +35,13 @@ namespace LanraVia.Geo
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static double StringToDouble(this string val)
             => Units.StringToDouble(val);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string ToStringDuration(this System.TimeSpan t)
+            => Units.ToStringDuration(t);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string FormatSizeMem(this long size_in_bytes)
+            => Units.FormatSizeMem(size_in_bytes);
     }
 }

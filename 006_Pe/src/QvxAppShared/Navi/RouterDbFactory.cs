@@ -32,14 +32,14 @@ namespace QvxAppShared.Navi
         {
             add
             {
-                RouterDbsChangedDelegate @new;
+                RouterDbsChangedDelegate @new, prev;
                 RouterDbsChangedDelegate orig = _onroutedbschanged;
                 // Lock-free subscribe: a new combined delegate is built from the current value and
                 // published only if no other thread replaced it in between. Otherwise the loop
                 // retries against the value it observed.
                 do
                 {
-                    RouterDbsChangedDelegate prev = orig;
+                    prev = orig;
                     @new = (RouterDbsChangedDelegate)System.Delegate.Combine(prev, value);
                     orig = System.Threading.Interlocked.CompareExchange(ref _onroutedbschanged, @new, prev);
                 }
@@ -47,13 +47,13 @@ namespace QvxAppShared.Navi
             }
             remove
             {
-                RouterDbsChangedDelegate @return;
+                RouterDbsChangedDelegate @return, prev;
                 RouterDbsChangedDelegate orig = _onroutedbschanged;
                 // Lock-free unsubscribe, mirroring add: the removal is retried until
                 // CompareExchange confirms that no concurrent change slipped in.
                 do
                 {
-                    RouterDbsChangedDelegate prev = orig;
+                    prev = orig;
                     @return = (RouterDbsChangedDelegate)System.Delegate.Remove(prev, value);
                     orig = System.Threading.Interlocked.CompareExchange(ref _onroutedbschanged, @return, prev);
                 }
@@ -204,7 +204,7 @@ namespace QvxAppShared.Navi
 
         public static bool MatchNavigationFile(string file)
         {
-            return MatchContent(file, Subtype.AnyNaviDbFile);
+            return MatchContent(file, Subtype.Routing);
         }
 
         public static async Task<bool> Import(string file, ReportProgressDelegate reportprogress)
@@ -398,7 +398,7 @@ namespace QvxAppShared.Navi
             layout.Rows.Add(chkContract);
             layout.Rows.Add(chkJoin);
             layout.Rows.Add(start);
-            layout.Rows.Add(txtResults.pJo());            
+            layout.Rows.Add(txtResults.ToTableRow());            
 
             var dialog = new FormEx(AppResources.QmrNew, AppResources.QmrHint, layout, "Navi", null, true, true)
             {
