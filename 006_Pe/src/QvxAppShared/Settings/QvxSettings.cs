@@ -22,6 +22,7 @@ namespace QvxAppShared.Settings
         public DialogSettings Dialogs { get; set; } = new DialogSettings();
         public GeneralSettings General { get; set; } = new GeneralSettings();
         public SearchSettings Search { get; set; } = new SearchSettings();
+        public CloudSettings Cloud { get; set; } = new CloudSettings();
 
         [JsonIgnore]
         public SettingsUser User { get; set; } = SettingsUser.Default;
