@@ -181,7 +181,7 @@ public class FoundationTests : IDisposable
         files.SetReadonly(b, true);
         Assert.True(files.GetFileProperties(b).ReadOnly);
         files.SetReadonly(b, false);
-        Assert.Equal(new[] { "a.txt", "b.txt" }, files.GetFiles(_dir, "*.txt", true, false).Select(f => Path.GetFileName(f.Filename)).Order());
+        Assert.Equal(new[] { "a.txt", "b.txt" }, files.GetFiles(_dir, "*.txt", true, false).Select(f => f.Name).Order());
         Assert.Empty(files.GetFiles(Path.Combine(_dir, "none"), "*", false, false));
         Assert.False(files.GetFileProperties(Path.Combine(_dir, "none.txt")).Exists);
         Assert.Equal(10, files.GetSize(_dir) - new FileInfo(Path.Combine(_dir, "t.mbtiles")).Length);

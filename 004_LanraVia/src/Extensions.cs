@@ -10,6 +10,9 @@ namespace LanraVia
 {
     public static class Extensions
     {
+        /// <summary>The search pattern of the program's database files.</summary>
+        public const string ExtList = "*." + WellKnownExtensions.DatabaseExtension;
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string Extension(this string file) { return Path.GetExtension(file).ToLower(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -319,6 +322,17 @@ namespace LanraVia
 #pragma warning disable SYSLIB0013
             return Uri.EscapeUriString(url);
 #pragma warning restore SYSLIB0013
+        }
+
+        /// <summary>Only the letters A-Z, a-z and the digits of the text (e.g. for a file name); with blanks, spaces stay too.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string StringAZ_09(this string text, bool blanks)
+        {
+            var sb = new System.Text.StringBuilder();
+            foreach (var c in text ?? "")
+                if ((c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z') || (c >= '0' && c <= '9') || (blanks && c == ' '))
+                    sb.Append(c);
+            return sb.ToString();
         }
     }
 }

@@ -91,6 +91,13 @@ namespace LanraVia
             return s;
         }
 
+        /// <summary>Now as text for a file name (yyyyMMdd_HHmmss).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string NowToString()
+        {
+            return Units.NowToString();
+        }
+
         /// <summary>The text of a resource embedded in the assembly (UTF-8), by its manifest name.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ReadTextFromResource(string resourcename, Assembly assembly)

@@ -52,6 +52,16 @@ namespace LanraVia.Db
         [Ignore]
         public DateTime DatetimeLocal => Created.ToLocalTime();
 
+        /// <summary>Tiles of this map are kept in a cache database (DbManager.GetTileCache).</summary>
+        [Ignore]
+        public bool UseCache { get; set; }
+        /// <summary>The map is a layer of POIs (its cache keeps POIs).</summary>
+        [Ignore]
+        public bool IsPoiLayer { get; set; }
+        /// <summary>Ends the name of the map's cache file; a new suffix starts a fresh cache.</summary>
+        [Ignore]
+        public string CacheFileVersionSuffix { get; set; } = "_cache";
+
         [Ignore]
         public IMark Clone
         {

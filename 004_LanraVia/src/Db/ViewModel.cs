@@ -11,7 +11,7 @@ namespace LanraVia.Db
     /// </summary>
     public partial class ViewModel : IDisposable
     {
-        readonly DataModel _dataModel;
+        DataModel _dataModel;
 
         /// <summary>
         /// Opens the database on conn. A file without tables gets every table and the current schema version; an
@@ -48,7 +48,7 @@ namespace LanraVia.Db
         public string Name { get; }
 
         /// <summary>Path of the database file.</summary>
-        public string Path { get; }
+        public string Path { get; private set; }
 
         public bool IsReadOnly => _dataModel.IsReadOnly;
 

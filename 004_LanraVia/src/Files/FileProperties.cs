@@ -5,7 +5,9 @@ namespace LanraVia.Files
     /// <summary>Name, time, size and read-only state of a file; Exists is false for a file that is not there.</summary>
     public class FileProperties
     {
-        public string Filename { get; }
+        public string LocalPathFile { get; }
+        /// <summary>The file name without its folder.</summary>
+        public string Name => System.IO.Path.GetFileName(LocalPathFile);
         public bool Exists { get; }
         public DateTime LastWriteTimeUtc { get; }
         public long Size { get; }
@@ -14,7 +16,7 @@ namespace LanraVia.Files
         /// <summary>A file known by name only.</summary>
         public FileProperties(string filename)
         {
-            Filename = filename;
+            LocalPathFile = filename;
             Exists = true;
         }
 
@@ -25,7 +27,7 @@ namespace LanraVia.Files
 
         public FileProperties(string filename, DateTime lastwritetimeutc, long size, bool readOnly)
         {
-            Filename = filename;
+            LocalPathFile = filename;
             Exists = true;
             LastWriteTimeUtc = lastwritetimeutc;
             Size = size;

@@ -11,6 +11,8 @@ namespace LanraVia.Files
         public static bool MatchContent(string file, Subtype subtype)
         {
             var ext = Path.GetExtension(file ?? "").TrimStart('.');
+            if (subtype.HasFlag(Subtype.Database) && LanraVia.Db.DbHelper.IsDbFile(file ?? ""))
+                return true;
             return subtype.HasFlag(Subtype.Routing) && (ext.Equals(RouterDbProviderQmr.Extension, StringComparison.OrdinalIgnoreCase) || ext.Equals(RouterDbProviderTelogisCse.Extension, StringComparison.OrdinalIgnoreCase));
         }
     }

@@ -7,7 +7,7 @@ namespace LanraVia.Files
     public interface IFileOperations
     {
         string CopyFile(string sourcepathfile, string destpathfile, bool movefile = false, bool overwrite_if_exists = true);
-        List<FileProperties> GetFiles(string path, string searchPattern, bool includefileinfo, bool recursivesubdirectories);
+        List<FileProperties> GetFiles(string path, string searchPattern, bool includefileinfo = false, bool recursivesubdirectories = false);
         FileProperties GetFileProperties(string filename);
         void DeleteToTrashbin(string pathorfile);
         long GetSize(string path);

@@ -8,5 +8,7 @@ namespace LanraVia.Files
     {
         /// <summary>Offline router databases (.qmr, .qgbfs).</summary>
         Routing = 1,
+        /// <summary>The program's databases (.qvmdb).</summary>
+        Database = 2,
     }
 }

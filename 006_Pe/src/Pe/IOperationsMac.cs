@@ -12,22 +12,17 @@ using Eto.Forms;
 using SQLite;
 using System.Runtime.CompilerServices;
 using static LanraVia.Globals;
+using GC = LanraVia.Globals.GC;
 using LanraVia.Cyterix;
 using SylaNor.Maps.Dashboard;
 using LanraVia.Maps;
 using LanraVia.Localization;
 using LanraVia.Geo;
-using QvX.Webconnect;
-using QvxMapsforge;
 using QvxItinero;
-using QvX.Messages.MapObserver;
 using QvxAppShared;
 using QvxAppShared.Native;
 using System.Net.Http;
-using QvX.Webconnect.Extensions;
-using static LanraVia.Webconnect.ConnectionNetworks;
-using LanraVia.Db.DefaultDbs;
-using QvX.DependencyInjection;
+using static LanraVia.Db.EnumsConsts;
 using System.Runtime.InteropServices;
 
 namespace Pe
@@ -88,7 +83,7 @@ namespace Pe
 				foreach (var cat in categories)
 					db.GetOrCreateCategorie(cat.Name, cat.Datatype, out _);
 
-				if (standardDb == DefaultDbs.DbType.OnlineMaps)
+				if (standardDb == DefaultDbs.DbType.OnlineMapsPois)
 				{
 					OnlineMapsPois.CheckCreateContent(db, create, out string addResult);
 
@@ -155,7 +150,7 @@ namespace Pe
 					CloseDb(pair.Key);
 				}
 
-				Recycle.Delete(folder);
+				Recycle.MoveToTrash(folder);
 			}
 			catch (Exception)
 			{
@@ -170,7 +165,7 @@ namespace Pe
 
 			// Falls back to any database file under the external folder whose path contains the
 			// given one, taking the first match.
-			var fileExt = _fileOperations.GetFiles(_pathExternDb, GC.QVMAP_SUFFIX).FirstOrDefault(f => f.LocalPathFile.ContainsCaseInvariant(path));
+			var fileExt = _fileOperations.GetFiles(_pathExternDb, "*" + GC.QVMAP_SUFFIX).FirstOrDefault(f => f.LocalPathFile.ContainsCaseInvariant(path));
 
 			if (fileExt != null)
 				return OpenDatabase(fileExt.LocalPathFile);
@@ -203,14 +198,14 @@ namespace Pe
 			{
 				if (_projectionsDb == null)
 				{
-					_projectionsDb = OpenDatabase(GC.PROJECTIONS, true, eDatatypes.projection);
+					_projectionsDb = OpenDatabase(GC.PROJECTIONS, true, eDatatypes.ProjParams);
 				}
 				return _projectionsDb;
 			}
 		}
 
 		public ViewModel OpenDatabase(string path, bool forceWritable = false,
-   			eDatatypes typeHint = eDatatypes.waypoint, bool autoclose = true)
+   			eDatatypes typeHint = eDatatypes.Waypoint, bool autoclose = true)
 		{
 			if (string.IsNullOrEmpty(path))
 				return null;
@@ -224,14 +219,13 @@ namespace Pe
 			{
 				if (Filetypes.MatchContent(path, Subtype.Database))
 				{
-					// A read-only file is always opened with forceWritable set, so the flag also
-					// covers files the file system marks read-only.
-					if (!forceWritable && _fileOperations.GetFileProperties(path).ReadOnly)
-						forceWritable = true;
+					// A file the file system marks read-only is opened read-only unless forceWritable
+					// is set.
+					bool openReadonly = !forceWritable && _fileOperations.GetFileProperties(path).ReadOnly;
 
 					try
 					{
-						var viewmodel = new ViewModel(new SQLiteConnectionEx(path, forceWritable) { AutoClose = autoclose }, path, Path.GetFileNameWithoutExtension(path), typeHint);
+						var viewmodel = new ViewModel(new SQLiteConnectionEx(path, openReadonly) { AutoClose = autoclose }, path, Path.GetFileNameWithoutExtension(path), typeHint);
 						_openedDbs.AddItem(path, viewmodel);
 					}
 					catch (Exception)
@@ -254,7 +248,7 @@ namespace Pe
 				return null;
 
 			var name = GetTileCacheName(mapitem);
-			return OpenDatabase(name, false, mapitem.IsPoiLayer ? eDatatypes.poi : eDatatypes.trackpoint);
+			return OpenDatabase(name, false, mapitem.IsPoiLayer ? eDatatypes.Poi : eDatatypes.Trackpoint);
 		}
 
 		public string GetTileCacheName(MapItem mapitem)
@@ -379,7 +373,7 @@ namespace Pe
 				}
 			}
 			else
-				OpenDatabase(newDb, false, eDatatypes.waypoint | eDatatypes.folder | eDatatypes.route);
+				OpenDatabase(newDb, false, eDatatypes.Waypoint | eDatatypes.Folder | eDatatypes.Route);
 
 			return true;
 		}

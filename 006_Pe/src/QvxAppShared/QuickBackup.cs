@@ -1,11 +1,9 @@
 using Eto.Drawing;
 using Eto.Forms;
-using QvxApp;
 using LanraVia;
 using LanraVia.Db;
 using LanraVia.Files;
 using LanraVia.Localization;
-using QvX.Wms;
 using QvxAppShared;
 using QvxAppShared.UI;
 using System;

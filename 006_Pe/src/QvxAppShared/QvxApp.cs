@@ -9,7 +9,7 @@ namespace QvxAppShared
     /// The program's application: it makes the folders and the main window in <see cref="Run"/> and holds them as
     /// statics for the rest of the program. Its services join here as their classes join the build.
     /// </summary>
-    public class QvxApp : Application
+    public partial class QvxApp : Application
     {
         #region Statics
         /// <summary>
@@ -59,6 +59,7 @@ namespace QvxAppShared
             // RouterDbFactory.CreateNavi takes this place when it joins the build.
             LanraVia.PlatformDependant.CreateQmrNavi = (qmrfile, route, rwps) => new QvxItinero.NaviItinero(qmrfile, route, rwps);
 
+            StartServices();
             MainWindow = new Form
             {
                 Title = "Qvx",
@@ -66,6 +67,7 @@ namespace QvxAppShared
                 Menu = new MenuBar(),
             };
             MainWindow.Menu.Items.Add(QvxAppShared.Settings.SettingsPages.CreateMenu(MainWindow.Title));
+            HostExplorer();
             Run(MainWindow);
             Settings.Save(HomeDir);
         }

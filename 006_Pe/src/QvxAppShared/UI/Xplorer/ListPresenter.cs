@@ -214,7 +214,7 @@ namespace QvxAppShared.UI.Xplorer
 				_extra?.ContextmenuOpening(contextMenuEx.Items, base.SelectedItem as ListPresenterItem);
 				if (((Collection<MenuItem>)contextMenuEx.Items).Count > 0)
 				{
-					contextMenuEx.LKI(this);
+					contextMenuEx.ShowEx(this);
 				}
 			}
 		}

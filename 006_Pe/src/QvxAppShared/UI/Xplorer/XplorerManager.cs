@@ -34,7 +34,7 @@ namespace QvxAppShared.UI.Xplorer
             // With no tabs there is no Active control to read a selection from.
             if (!IsEmpty)
             {
-                LanraVia.Db.Selection selection = Active.TreeControl._selection;
+                LanraVia.Db.Selection selection = Active.TreeControl.Selection;
                 // Only local folders, databases or items with a proper viewmodel are remembered;
                 // cloud, FTP and file selections leave the stored uid unchanged.
                 if (!selection.IsCloudOrFtpOrFile)

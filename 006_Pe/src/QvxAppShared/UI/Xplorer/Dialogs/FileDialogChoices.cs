@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using LanraVia.Db;
-using static LanraVia.Db.EnumsConsts;
+using QvA.Files.SpecialUserAreas;
 using System.IO;
 using LanraVia.Files;
 

@@ -1,0 +1,110 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Eto.Forms;
+using LanraVia.Db;
+using LanraVia.Geo;
+using QvxAppShared.Native;
+
+namespace QvxAppShared
+{
+    /// <summary>
+    /// The program's commands on the current selection (menus, tool bar and the explorer's context menu share
+    /// them): the selection a view publishes, which commands it enables, and running them.
+    /// </summary>
+    public class CommandManager
+    {
+        SelectionCreator _creator;
+
+        public CommandManager()
+        {
+            ShowInMapCommand = new Command((s, e) => ShowInMap?.Invoke(Area(Selection))) { MenuText = "Show in map", ToolBarText = "Show in map", Enabled = false };
+            DeleteCommand = new Command(async (s, e) => await Delete(Selection)) { MenuText = "Delete", ToolBarText = "Delete", Enabled = false };
+            BackupCommand = new Command(async (s, e) => await QuickBackup.DoManualBackup()) { MenuText = "Backup", ToolBarText = "Backup" };
+        }
+
+        /// <summary>The selection the active view published last.</summary>
+        public Selection Selection { get; private set; } = Selection.Empty;
+
+        public Command ShowInMapCommand { get; }
+        public Command DeleteCommand { get; }
+        public Command BackupCommand { get; }
+
+        /// <summary>The map shows this area (the bounds of the selection) when Show in map runs.</summary>
+        public event Action<LocationArea> ShowInMap;
+
+        /// <summary>A view publishes its selection: it becomes the current one and the commands follow it.</summary>
+        public void qJx(Selection selection, Control sender, SelectionCreator creator)
+        {
+            Selection = selection ?? Selection.Empty;
+            _creator = creator;
+            gJB(Selection);
+        }
+
+        /// <summary>Enables the commands that can work on the selection.</summary>
+        public void gJB(Selection selection)
+        {
+            ShowInMapCommand.Enabled = Area(selection) != null;
+            DeleteCommand.Enabled = !Selection.IsNullOrEmpty(selection) && selection.All(m => m is FileEx || m is FolderEx || (m.Viewmodel != null && !m.IsReadOnly && !(m is CatEx)));
+        }
+
+        /// <summary>Runs a command when it is enabled.</summary>
+        public void RJK(Command command)
+        {
+            if (command.Enabled)
+                command.Execute();
+        }
+
+        /// <summary>Shows a file or folder in the desktop's file viewer.</summary>
+        public void ShowInExplorer(string path)
+        {
+            FileSystem.ShowInFileViewer(path);
+        }
+
+        /// <summary>After new items were made (a category, marks), the explorers read their databases again.</summary>
+        public async Task UpdateAfterNew(Selection selection, bool select)
+        {
+            await ReloadExplorers(select ? selection : null);
+        }
+
+        /// <summary>
+        /// Deletes the selection: database files and folders go to the trash, marks are marked as deleted in their
+        /// database (they stay there and can be restored).
+        /// </summary>
+        async Task Delete(Selection selection)
+        {
+            if (Selection.IsNullOrEmpty(selection))
+                return;
+            if (!QvxApp.DatabaseFactory.DeleteDbs(selection))
+            {
+                foreach (var markex in selection.Where(m => m.Viewmodel != null))
+                    markex.Viewmodel.DeleteItem(markex.Mark, DeleteMode.MarkAsDeleted);
+            }
+            qJx(Selection.Empty, null, _creator);
+            await ReloadExplorers(null);
+        }
+
+        static async Task ReloadExplorers(Selection select)
+        {
+            var explorers = QvxApp.XplorerManager?.ControlContainer.Pages.Select(p => p.Content).OfType<UI.Xplorer.XplorerControlWithToolbar>().ToList();
+            foreach (var explorer in explorers ?? new System.Collections.Generic.List<UI.Xplorer.XplorerControlWithToolbar>())
+                await explorer.Reload(select);
+        }
+
+        static LocationArea Area(Selection selection)
+        {
+            LocationArea area = null;
+            foreach (var markex in selection ?? Selection.Empty)
+            {
+                var box = markex.BoundingBox;
+                if (!LocationArea.IsValid(box))
+                    continue;
+                if (area == null)
+                    area = box.Clone();
+                else
+                    area.Join(box);
+            }
+            return area;
+        }
+    }
+}

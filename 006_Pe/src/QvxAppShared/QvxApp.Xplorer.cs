@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using Eto.Forms;
+using LanraVia.Db;
+using LanraVia.Files;
+using Pe;
+using QvxAppShared.UI.Xplorer;
+
+namespace QvxAppShared
+{
+    /// <summary>
+    /// The program's databases, file operations, commands and explorer, made at the start and hosted in the main
+    /// window.
+    /// </summary>
+    public partial class QvxApp
+    {
+        /// <summary>Opens or creates the standard databases at the start and keeps the open ones.</summary>
+        public static DbManager DatabaseFactory { get; private set; }
+        public static IFileOperations FileOperations { get; private set; }
+        public static XplorerManager XplorerManager { get; private set; }
+        public static CommandManager CommandManager { get; private set; }
+        public static UndoManager UndoManager { get; private set; }
+        public static ConnectionManager ConnectionManager { get; private set; }
+        /// <summary>The map views (a stand-in until the map engine joins).</summary>
+        public static SylaNor.Maps.MapsManager MapsManager { get; private set; }
+
+        void StartServices()
+        {
+            FileOperations = new zU3();
+            MapsManager = new SylaNor.Maps.MapsManager();
+            CommandManager = new CommandManager();
+            UndoManager = new UndoManager();
+            ConnectionManager = new ConnectionManager();
+            LanraVia.Globals.GC.PROJECTIONS = Path.Combine(DbRoot, "projections" + LanraVia.Globals.GC.QVMAP_SUFFIX);
+            var temp = Directory.CreateDirectory(Path.Combine(HomeDir, "Temp")).FullName;
+            DatabaseFactory = new DbManager(DbRoot, DbRoot, temp, FileOperations, new LanraVia.Diagnose.ConsoleDiagnose());
+            ConnectionManager.AddConnectionSourceFromDb();
+            XplorerManager = new XplorerManager();
+        }
+
+        /// <summary>The main window shows the explorer, with the commands in its menu and tool bar.</summary>
+        void HostExplorer()
+        {
+            var uid = string.IsNullOrEmpty(Settings.XPlorer.TreeCurrentUid) ? null : UID.Create(Settings.XPlorer.TreeCurrentUid, DatabaseFactory);
+            XplorerManager.CreateNew(uid);
+            MainWindow.Content = XplorerManager.ControlContainer;
+            MainWindow.Menu.Items.Add(new SubMenuItem { Text = "&Explorer", Items = { CommandManager.ShowInMapCommand, CommandManager.DeleteCommand, CommandManager.BackupCommand } });
+            MainWindow.ToolBar = new ToolBar { Items = { CommandManager.ShowInMapCommand, CommandManager.DeleteCommand, CommandManager.BackupCommand } };
+            MainWindow.Shown += async (s, e) => await QuickBackup.DoWarningIfneeded();
+            MainWindow.Closing += (s, e) => XplorerManager.SaveSettings();
+        }
+    }
+}

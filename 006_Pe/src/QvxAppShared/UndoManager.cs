@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using LanraVia.Db;
+
+namespace QvxAppShared
+{
+    /// <summary>
+    /// Undo of edits made in the map (drawing a route or a track): before a change the edited mark's state is
+    /// kept; Undo puts the last kept state back and hands the mark to the hook of that step.
+    /// </summary>
+    public class UndoManager
+    {
+        readonly Stack<(IMarkEx markex, IMarkEx state, WhatsChanging what, Action<Selection> hook)> _steps = new Stack<(IMarkEx, IMarkEx, WhatsChanging, Action<Selection>)>();
+
+        /// <summary>Keeps the mark's state before a change; hook gets the restored mark on undo.</summary>
+        public void MakeStart(IMarkEx markex, WhatsChanging what, Action<Selection> hook)
+        {
+            _steps.Push((markex, markex.Clone, what, hook));
+        }
+
+        /// <summary>Keeps the route's state before a change of its points (as MakeStart).</summary>
+        public void HKE(IMarkEx markex, WhatsChanging what, Action<Selection> hook)
+        {
+            MakeStart(markex, what, hook);
+        }
+
+        public bool CanUndo => _steps.Count > 0;
+
+        /// <summary>Puts the last kept state back: it is saved over the mark and handed to the step's hook.</summary>
+        public void Undo()
+        {
+            if (!CanUndo)
+                return;
+            var step = _steps.Pop();
+            var restored = step.state;
+            restored.Viewmodel = step.markex.Viewmodel;
+            restored.Mark.Id = step.markex.Mark.Id;
+            restored.Save(true);
+            step.hook?.Invoke(new Selection(restored));
+        }
+    }
+}
