@@ -136,3 +136,29 @@ public class ImportExportTests : IDisposable
         Assert.Equal(2, db.GetTrackPoints(db.GetTrack(1)).Count());
     }
 }
+
+// The main window's Import/Export menu: Export writes the marks of "My data" to the file the save dialog gives.
+[Collection("Program")]
+public class ImportExportMenuTests
+{
+    [Fact]
+    public void ExportFromTheMainWindowWritesAGpxFile()
+    {
+        var home = Directory.CreateTempSubdirectory("qvx").FullName;
+        Environment.SetEnvironmentVariable("QVX_HOME", home);
+        Environment.SetEnvironmentVariable("QVX_CLICK", "Import/Export,Export");
+        var stdout = Console.Out;
+        Console.SetOut(new StringWriter());
+        try
+        {
+            QvxAppShared.Mac.Program.Main(new string[0]);
+        }
+        finally
+        {
+            Console.SetOut(stdout);
+            Environment.SetEnvironmentVariable("QVX_HOME", null);
+            Environment.SetEnvironmentVariable("QVX_CLICK", null);
+        }
+        Assert.Equal("gpx", XDocument.Load(Path.Combine(home, "Export", "Export.gpx")).Root.Name.LocalName);
+    }
+}

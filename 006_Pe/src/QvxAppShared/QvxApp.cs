@@ -67,6 +67,7 @@ namespace QvxAppShared
                 Menu = new MenuBar(),
             };
             MainWindow.Menu.Items.Add(QvxAppShared.Settings.SettingsPages.CreateMenu(MainWindow.Title));
+            MainWindow.Menu.Items.Add(QvxAppShared.Import.ImportExportMenu.CreateMenu());
             HostExplorer();
             Run(MainWindow);
             Settings.Save(HomeDir);

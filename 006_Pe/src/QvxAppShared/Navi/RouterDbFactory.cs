@@ -236,12 +236,13 @@ namespace QvxAppShared.Navi
                 if (!string.IsNullOrEmpty(qmrfile))
                     list.Add(Path.Combine(dir, qmrfile));
             }
-            // An existing collection with the same name in RoutingRoot is overwritten.
-            string qmrCollection = Path.Combine(QvxApp.RoutingRoot, filename);
+            // An existing collection with the same name in RoutingRoot is overwritten. It is stored as .qmr, the
+            // files RefreshQmrs reads.
+            string qmrCollection = Path.Combine(QvxApp.RoutingRoot, Path.ChangeExtension(filename, ".qmr"));
             File.WriteAllLines(qmrCollection, list);
 
             reportprogress?.Invoke(string.Format(AppResources.ImportSuccessful, Path.GetFileName(qmrCollection)), eReportStatus.Success, 0);
-            RefreshQgbfs();
+            RefreshQmrs();
 
             if (_onroutedbschanged != null)
                 _onroutedbschanged();
@@ -271,7 +272,7 @@ namespace QvxAppShared.Navi
             {
                 // Failures are reported through the same callback with the message built from the
                 // exception, and the method returns false.
-                reportprogress(HelperX.CreateExeptionMessage(ex, false, null), eReportStatus.Success, 0);
+                reportprogress(HelperX.CreateExeptionMessage(ex, false, null), eReportStatus.Error, 0);
                 return false;
             }
             return true;

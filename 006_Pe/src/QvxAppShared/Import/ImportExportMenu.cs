@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Eto.Forms;
+using LanraVia.Db;
+using LanraVia.Localization;
+using QvX.Management;
+using QvxAppShared.Export;
+using QvXApi.Shared.Model;
+
+namespace QvxAppShared.Import
+{
+    /// <summary>
+    /// The main window's import and export: a file read into the database "My data" (ImportManager, or gpsbabel for
+    /// any GPS file), the marks of "My data" written to a file (DbExportWorker, the format picked by the file
+    /// filter).
+    /// </summary>
+    public static class ImportExportMenu
+    {
+        /// <summary>The export formats in the order of the save dialog's filters.</summary>
+        static readonly (string name, string ext, MarksExportFormat format)[] Formats =
+        {
+            ("GPX", "gpx", MarksExportFormat.Gpx), ("Garmin GPX", "gpx", MarksExportFormat.GarminGpx), ("TomTom GPX", "gpx", MarksExportFormat.TomTomGpx),
+            ("TomTom ITN", "itn", MarksExportFormat.TomTomItn), ("KML", "kml", MarksExportFormat.Kml), ("KMZ", "kmz", MarksExportFormat.Kml), ("CSV", "csv", MarksExportFormat.Csv),
+        };
+
+        public static ButtonMenuItem CreateMenu()
+        {
+            var menu = new ButtonMenuItem { Text = "Import/Export" };
+            Add(menu, AppResources.ImportSelectFile, () => ImportFile(false));
+            Add(menu, "GPSBabel", () => ImportFile(true));
+            Add(menu, "Export", Export);
+            return menu;
+        }
+
+        static void Add(ButtonMenuItem menu, string text, Action action)
+        {
+            var item = new ButtonMenuItem { Text = text };
+            item.Click += (s, e) => action();
+            menu.Items.Add(item);
+        }
+
+        /// <summary>The standard database "My data" (opened or made at the start).</summary>
+        static ViewModel MyData() => QvxApp.DatabaseFactory.StandardDb(DefaultDbs.DbType.MyData);
+
+        static string PickFile(string title, string[] extensions)
+        {
+            var dialog = new OpenFileDialog { Title = title, Directory = new Uri(QvxApp.ImportRoot + Path.DirectorySeparatorChar) };
+            if (extensions != null)
+                dialog.Filters.Add(new FileFilter(title, extensions.Select(e => "." + e).ToArray()));
+            return dialog.ShowDialog(QvxApp.MainWindow) == DialogResult.Ok ? dialog.FileName : null;
+        }
+
+        static async void ImportFile(bool gpsbabel)
+        {
+            var file = PickFile(AppResources.ImportSelectFile, gpsbabel ? null : new[] { "gpx", "kml", "kmz", "fit", "csv" });
+            if (string.IsNullOrEmpty(file))
+                return;
+            var db = MyData();
+            {
+                string error;
+                int count;
+                if (gpsbabel)
+                {
+                    var babel = new GpsBabelManager();
+                    var marks = await babel.Import(file, EnumsConsts.eDatatypes.None);
+                    foreach (var markex in marks)
+                    {
+                        markex.Viewmodel = db;
+                        db.SetDefaultCategorieIfNull(markex.Mark);
+                        markex.Save(true);
+                    }
+                    (error, count) = (babel.Error, marks.Count);
+                }
+                else
+                {
+                    var manager = new ImportManager(db);
+                    await manager.Lxb(file, EnumsConsts.eDatatypes.None, null, null);
+                    (error, count) = (manager.Error, manager.ImportedMarks.Count);
+                }
+                Helper.ShowMessage(error == null ? string.Format(AppResources.ImportSuccessful, Path.GetFileName(file)) + $" ({count} -> {db.Name})" : AppResources.ImportError + " " + error,
+                    error == null ? MessageBoxType.Information : MessageBoxType.Error);
+            }
+        }
+
+        static void Export()
+        {
+            var dialog = new SaveFileDialog { Title = "Export", FileName = Path.Combine(QvxApp.ExportRoot, "Export.gpx") };
+            foreach (var f in Formats)
+                dialog.Filters.Add(new FileFilter(f.name, "." + f.ext));
+            dialog.CurrentFilterIndex = 0;
+            if (dialog.ShowDialog(QvxApp.MainWindow) != DialogResult.Ok)
+                return;
+            var format = Formats[Math.Max(0, dialog.CurrentFilterIndex)];
+            var file = Path.ChangeExtension(dialog.FileName, format.ext);
+            var db = MyData();
+            {
+                var marks = new List<IMarkEx>();
+                marks.AddRange(db.GetWaypoints(0, null, null).Where(m => !m.Deleted).Select(m => m.NewMarkEx(db)));
+                marks.AddRange(db.GetRoutes(0, null, null).Where(m => !m.Deleted).Select(m => m.NewMarkEx(db)));
+                marks.AddRange(db.GetTracks(0, null, null).Where(m => !m.Deleted).Select(m => m.NewMarkEx(db)));
+                int count = DbExportWorker.CreateExporter(new MarksExportParameter { Format = format.format }, null).Export(file, marks, QvxApp.MainWindow.Title);
+                Helper.ShowMessage($"{count} -> {file}");
+            }
+        }
+    }
+}
