@@ -56,6 +56,11 @@ namespace Eto.Mac
                 case "ShowDialog" when this is MessageBox.IHandler box:
                     return _platform.ShowMessage(box);
                 case "ShowDialog":
+                    // A file name preset in a preset folder is answered with its full path, as a real dialog does.
+                    if (_values.GetValueOrDefault("FileName") is string presetname && presetname.Length > 0 && !System.IO.Path.IsPathRooted(presetname) && _values.GetValueOrDefault("Directory") is Uri folder)
+                    {
+                        _values["FileName"] = System.IO.Path.Combine(folder.LocalPath, presetname);
+                    }
                     var preset = (_values.TryGetValue("FileName", out var file) ? file : _values.GetValueOrDefault("Directory")) as string;
                     return _platform.ShowCommonDialog(widget, preset);
                 case "get_Filenames" when _values.TryGetValue("FileName", out var single) && single != null:

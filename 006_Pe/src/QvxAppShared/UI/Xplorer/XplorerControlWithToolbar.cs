@@ -20,7 +20,7 @@ namespace QvxAppShared.UI.Xplorer
 
         public XplorerControlWithToolbar(UID uid)
         {
-            TreeControl = new ListPresenter(this, this, null, true, false, false, null, null);
+            TreeControl = new ListPresenter(this, this, null, false, false, false, null, null);
             var commands = QvxApp.CommandManager;
             var toolbar = new StackLayout
             {

@@ -1,0 +1,134 @@
+using Eto;
+using Eto.Forms;
+using LanraVia.Db;
+using QvxAppShared;
+using QvxAppShared.UI.Xplorer;
+using QvxAppShared.UI.Xplorer.Dialogs;
+using Xunit;
+
+// J35, J36, J37, J43: the explorer, file dialogs, quick backup, database manager and file operations, each through
+// the program's start (Program.Main on the headless platform) and then QvxApp's own objects.
+[Collection("Program")]
+public class XplorerTests
+{
+    static string Start(string home, string clicks = null)
+    {
+        var output = new StringWriter();
+        var stdout = Console.Out;
+        Environment.SetEnvironmentVariable("QVX_HOME", home);
+        Environment.SetEnvironmentVariable("QVX_CLICK", clicks);
+        Console.SetOut(output);
+        try
+        {
+            QvxAppShared.Mac.Program.Main(new string[0]);
+        }
+        finally
+        {
+            Console.SetOut(stdout);
+            Environment.SetEnvironmentVariable("QVX_HOME", null);
+            Environment.SetEnvironmentVariable("QVX_CLICK", null);
+        }
+        return output.ToString();
+    }
+
+    static string NewHome() => Directory.CreateTempSubdirectory("qvx").FullName;
+
+    [Fact]
+    public async Task J35_ExplorerListsTheMarksAndItsContextMenuDeletes()
+    {
+        Start(NewHome());
+        var db = QvxApp.DatabaseFactory.StandardDb(DefaultDbs.DbType.MyData);
+        var cat = db.GetOrCreateCategorie("Trip", EnumsConsts.eDatatypes.Waypoint, out _);
+        var hut = new Waypoint { Name = "Hut", IdCat = cat.Id };
+        db.SaveMark(hut);
+        await QvxApp.CommandManager.UpdateAfterNew(new Selection(DbHelper.NewMarkEx(hut, db)), true);
+
+        var tree = QvxApp.XplorerManager.Active.TreeControl;
+        var item = (ListPresenterItem)tree.SelectedItem;
+        Assert.Equal("Hut", item.Mark.Name);
+        Assert.Equal("Trip", ((ListPresenterItem)item.Parent).Mark.Name);
+
+        ((Grid.ICallback)((ICallbackSource)tree).Callback).OnSelectionChanged(tree, EventArgs.Empty);
+        var menu = tree.ContextMenu;
+        ((ContextMenu.ICallback)((ICallbackSource)menu).Callback).OnOpening(menu, EventArgs.Empty);
+        menu.Items.First(i => i.Text == "Delete").PerformClick();
+        Assert.DoesNotContain(db.GetMarks(cat), m => m.Name == "Hut");
+    }
+
+    [Fact]
+    public void J36_SaveDialogRemembersTheFolderPerPurpose()
+    {
+        var home = NewHome();
+        var folder = Directory.CreateTempSubdirectory("gpx").FullName;
+        Start(home);
+        var chosen = SaveFileDialogEx.DlgSaveSingle(FileDialogPurpose.ExportGpx, "Export", Path.Combine(folder, "trip.gpx"), null);
+        Assert.Equal(Path.Combine(folder, "trip.gpx"), chosen);
+        QvxApp.Settings.Save(home);
+
+        Start(home);
+        Assert.Equal(Path.Combine(folder, "trip.gpx"), FileDialogChoices.GetDefault(FileDialogPurpose.ExportGpx, "x.gpx").Filename);
+        Assert.Equal(Path.Combine(QvxApp.ExportRoot, Qv2.Constants.DEFAULT_TR_RT_WP_FILENAME), FileDialogChoices.GetDefault(FileDialogPurpose.ExportKml, "x.kml").Filename);
+    }
+
+    [Fact]
+    public void J37_ReminderComesDueAndTheBackupZipHoldsTheDatabases()
+    {
+        var home = NewHome();
+        File.WriteAllText(Path.Combine(home, "Settings.json"), "{\"XPlorer\":{\"LastBackup\":\"2020-01-01T00:00:00\",\"BackupWarningDays\":7}}");
+        var output = Start(home);
+        Assert.Contains("Make a backup now?", output);
+        var zip = Directory.GetFiles(Path.Combine(home, "Backup"), "*.zip").Single();
+        using var archive = System.IO.Compression.ZipFile.OpenRead(zip);
+        Assert.Contains(archive.Entries, e => e.FullName == Path.Combine("qvmdb", "My data.qvmdb"));
+        Assert.True(QvxApp.Settings.XPlorer.LastBackup > DateTime.Now.AddMinutes(-5));
+    }
+
+    [Fact]
+    public void J43_StandardDbsAtStartCopyMoveReadOnlyAndTrash()
+    {
+        var home = NewHome();
+        Start(home);
+        Assert.True(File.Exists(Path.Combine(home, "Db", "My data.qvmdb")));
+        Assert.Equal(5, QvxApp.DatabaseFactory.AllDbs.Count(d => d.IsStandardDb));
+
+        var dbs = QvxApp.DatabaseFactory;
+        var a = Path.Combine(home, "Db", "a.qvmdb");
+        var b = Path.Combine(home, "Db", "b.qvmdb");
+        var c = Path.Combine(home, "Db", "c.qvmdb");
+        var va = dbs.OpenDatabase(a);
+        Assert.True(dbs.CopyDb(a, b, false));
+        Assert.True(dbs.CopyDb(a, c, true));
+        Assert.False(File.Exists(a));
+        Assert.True(File.Exists(b) && File.Exists(c));
+        Assert.Equal(c, va.Path);
+
+        dbs.SetReadonly(c, true);
+        Assert.True(QvxApp.FileOperations.IsReadonly(c));
+        Assert.True(va.IsReadOnly);
+        dbs.SetReadonly(c, false);
+        Assert.False(va.IsReadOnly);
+
+        var trashhome = Directory.CreateTempSubdirectory("xdg").FullName;
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", trashhome);
+        try
+        {
+            Assert.True(dbs.DeleteDbs(new Selection(new FileEx(new FileItem { Name = "b", Source = b }, dbs.OpenDatabase(b), dbs))));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
+        }
+        Assert.False(File.Exists(b));
+        Assert.True(File.Exists(Path.Combine(trashhome, "Trash", "files", "b.qvmdb")));
+    }
+
+    [Fact]
+    public void CopyWithOverwriteKeepsTheDestinationWhenTheSourceIsMissing()
+    {
+        var dir = Directory.CreateTempSubdirectory("copy").FullName;
+        var dest = Path.Combine(dir, "dest.txt");
+        File.WriteAllText(dest, "keep");
+        Assert.Equal("", new Pe.zU3().CopyFile(Path.Combine(dir, "none.txt"), dest, false, true));
+        Assert.Equal("keep", File.ReadAllText(dest));
+    }
+}
