@@ -8,13 +8,15 @@ using LanraVia.Localization;
 using QvX.Management;
 using QvxAppShared.Export;
 using QvXApi.Shared.Model;
+using LanraVia.Live.Cloud;
+using QvxCloudShared.Cloud;
 
 namespace QvxAppShared.Import
 {
     /// <summary>
     /// The main window's import and export: a file read into the database "My data" (ImportManager, or gpsbabel for
     /// any GPS file), the marks of "My data" written to a file (DbExportWorker, the format picked by the file
-    /// filter).
+    /// filter), an exported file copied to each cloud store that has a key in the settings (CloudTools).
     /// </summary>
     public static class ImportExportMenu
     {
@@ -31,6 +33,7 @@ namespace QvxAppShared.Import
             Add(menu, AppResources.ImportSelectFile, () => ImportFile(false));
             Add(menu, "GPSBabel", () => ImportFile(true));
             Add(menu, "Export", Export);
+            Add(menu, "Cloud", CopyToCloud);
             return menu;
         }
 
@@ -79,7 +82,7 @@ namespace QvxAppShared.Import
                     await manager.Lxb(file, EnumsConsts.eDatatypes.None, null, null);
                     (error, count) = (manager.Error, manager.ImportedMarks.Count);
                 }
-                Helper.ShowMessage(error == null ? string.Format(AppResources.ImportSuccessful, Path.GetFileName(file)) + $" ({count} -> {db.Name})" : AppResources.ImportError + " " + error,
+                Helper.ShowMessage(error == null ? string.Format(AppResources.ImportSuccessful, Path.GetFileName(file)) + $" ({count} -> {db.Name})" : "Import: " + error,
                     error == null ? MessageBoxType.Information : MessageBoxType.Error);
             }
         }
@@ -103,6 +106,24 @@ namespace QvxAppShared.Import
                 int count = DbExportWorker.CreateExporter(new MarksExportParameter { Format = format.format }, null).Export(file, marks, QvxApp.MainWindow.Title);
                 Helper.ShowMessage($"{count} -> {file}");
             }
+        }
+
+        static async void CopyToCloud()
+        {
+            var dialog = new OpenFileDialog { Title = "Cloud", Directory = new Uri(QvxApp.ExportRoot + Path.DirectorySeparatorChar) };
+            if (dialog.ShowDialog(QvxApp.MainWindow) != DialogResult.Ok || !File.Exists(dialog.FileName))
+                return;
+            var results = new List<string>();
+            foreach (Providers provider in Enum.GetValues(typeof(Providers)))
+            {
+                var key = QvxApp.Settings.Cloud.GetKey(provider);
+                if (string.IsNullOrEmpty(key))
+                    continue;
+                var cloud = CloudTools.CreateCloudServices(provider, key);
+                bool ok = await cloud.Upload(dialog.FileName, "/Qvx/" + Path.GetFileName(dialog.FileName));
+                results.Add(provider + ": " + (ok ? "ok" : cloud.Error));
+            }
+            Helper.ShowMessage(results.Count == 0 ? "No cloud key in the settings." : string.Join(Environment.NewLine, results));
         }
     }
 }
