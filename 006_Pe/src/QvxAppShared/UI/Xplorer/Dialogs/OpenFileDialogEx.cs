@@ -21,7 +21,7 @@ namespace QvxAppShared.UI.Xplorer.Dialogs
     /// Returns null on cancel. Only the folder of the first picked file is stored, so the next open
     /// starts in that folder.
     /// </summary>
-    public static List<string> DlgOpenMultiple(FileDialogPurpose dialogpurpose, string title, string backup, Eto.Forms.Control sender)
+    public static List<string> Show(FileDialogPurpose dialogpurpose, string title, string backup, Eto.Forms.Control sender)
       {
       var fdc = FileDialogChoices.GetDefault(dialogpurpose, backup);
       // Uri needs an absolute path; a relative name that was kept would throw here.
