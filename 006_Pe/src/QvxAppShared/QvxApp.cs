@@ -55,9 +55,9 @@ namespace QvxAppShared
             Settings = QvxAppShared.Settings.QvxSettings.Load(HomeDir);
             // The built-in mark styles (no user styles are kept yet).
             LanraVia.Db.Style.DefaultStyles.InitDefaultStyles(null);
-            // The offline engine for routes whose profile names the QMR engine (RouteEx.Navi); 006's
-            // RouterDbFactory.CreateNavi takes this place when it joins the build.
-            LanraVia.PlatformDependant.CreateQmrNavi = (qmrfile, route, rwps) => new QvxItinero.NaviItinero(qmrfile, route, rwps);
+            // The offline engine for routes whose profile names the QMR engine (RouteEx.Navi): the router database
+            // RouterDbFactory finds for the route, or no engine when there is none.
+            LanraVia.PlatformDependant.CreateQmrNavi = QvxAppShared.Navi.RouterDbFactory.CreateNavi;
 
             StartServices();
             MainWindow = new Form

@@ -16,7 +16,8 @@ namespace QvxAppShared.Import
     /// <summary>
     /// The main window's import and export: a file read into the database "My data" (ImportManager, or gpsbabel for
     /// any GPS file), the marks of "My data" written to a file (DbExportWorker, the format picked by the file
-    /// filter), an exported file copied to each cloud store that has a key in the settings (CloudTools).
+    /// filter), an exported file copied to each cloud store that has a key in the settings (CloudTools), a router
+    /// database imported or compiled from OSM data (RouterDbFactory).
     /// </summary>
     public static class ImportExportMenu
     {
@@ -34,6 +35,8 @@ namespace QvxAppShared.Import
             Add(menu, "GPSBabel", () => ImportFile(true));
             Add(menu, "Export", Export);
             Add(menu, "Cloud", CopyToCloud);
+            Add(menu, "Router database", ImportRouterDb);
+            Add(menu, AppResources.QmrNew, async () => await Navi.RouterDbFactory.OpenExtractPackage());
             return menu;
         }
 
@@ -124,6 +127,16 @@ namespace QvxAppShared.Import
                 results.Add(provider + ": " + (ok ? "ok" : cloud.Error));
             }
             Helper.ShowMessage(results.Count == 0 ? "No cloud key in the settings." : string.Join(Environment.NewLine, results));
+        }
+
+        static async void ImportRouterDb()
+        {
+            var file = PickFile("Router database", new[] { "qmr", "zip" });
+            if (string.IsNullOrEmpty(file))
+                return;
+            string result = null;
+            await Navi.RouterDbFactory.Import(file, (text, status, percent) => { result = text; return true; });
+            Helper.ShowMessage(result ?? AppResources.ImportUnknown);
         }
     }
 }
