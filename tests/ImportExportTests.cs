@@ -78,10 +78,10 @@ public class ImportExportTests : IDisposable
     [Fact]
     public void J41_KmlAndKmzExportImportAgainWithStyles()
     {
-        foreach (var name in new[] { "t.kml", "t.kmz" })
+        foreach (var name in new[] { "t.kml", "t.KMZ" })
         {
             var file = Export(MarksExportFormat.Kml, name);
-            if (name.EndsWith(".kmz"))
+            if (name.EndsWith(".KMZ"))
                 using (var zip = ZipFile.OpenRead(file))
                     Assert.NotNull(zip.GetEntry("doc.kml"));
             var manager = new ImportManager(null);

@@ -79,8 +79,8 @@ namespace Pe
 				KmlFile kmlFile = KmlFile.Create(kml, false);
 				using (FileStream stream = System.IO.File.Create(filename))
 				{
-					// The match is case-sensitive: ".KMZ" is written as plain KML under that name.
-					if (filename.EndsWith(".kmz"))
+					// The match ignores case, so ".KMZ" is written as KMZ too.
+					if (filename.EndsWithCaseInvariant(".kmz"))
 					{
 						KmzFile kmzFile = KmzFile.Create(kmlFile);
 						kmzFile.Save(stream);
@@ -190,8 +190,8 @@ namespace Pe
 		private Color32 ToColor32(int color)
 		{
 			byte[] array = HelperX.Color2Argb(color);
-			// Color2Argb is read here as alpha, red, green, blue at indexes 0 to 3, and Color32
-			// takes alpha, blue, green, red; KML colors are stored in that reversed aabbggrr
+			// Color2Argb gives blue, green, red, alpha at indexes 0 to 3, and Color32 takes
+			// alpha, blue, green, red; KML colors are stored in that reversed aabbggrr
 			// order.
 			return new Color32(array[3], array[0], array[1], array[2]);
 		}

@@ -106,7 +106,7 @@ namespace QvxAppShared.Import
                 marks.AddRange(db.GetWaypoints(0, null, null).Where(m => !m.Deleted).Select(m => m.NewMarkEx(db)));
                 marks.AddRange(db.GetRoutes(0, null, null).Where(m => !m.Deleted).Select(m => m.NewMarkEx(db)));
                 marks.AddRange(db.GetTracks(0, null, null).Where(m => !m.Deleted).Select(m => m.NewMarkEx(db)));
-                int count = DbExportWorker.CreateExporter(new MarksExportParameter { Format = format.format }, null).Export(file, marks, QvxApp.MainWindow.Title);
+                int count = DbExportWorker.CreateExporter(format.format).Export(file, marks, QvxApp.MainWindow.Title);
                 Helper.ShowMessage($"{count} -> {file}");
             }
         }
