@@ -31,7 +31,7 @@ namespace QvxAppShared.Import
         public static ButtonMenuItem CreateMenu()
         {
             var menu = new ButtonMenuItem { Text = "Import/Export" };
-            Add(menu, AppResources.ImportSelectFile, () => ImportFile(false));
+            Add(menu, "Import", () => ImportFile(false));
             Add(menu, "GPSBabel", () => ImportFile(true));
             Add(menu, "Export", Export);
             Add(menu, "Cloud", CopyToCloud);
@@ -60,7 +60,7 @@ namespace QvxAppShared.Import
 
         static async void ImportFile(bool gpsbabel)
         {
-            var file = PickFile(AppResources.ImportSelectFile, gpsbabel ? null : new[] { "gpx", "kml", "kmz", "fit", "csv" });
+            var file = PickFile("Import", gpsbabel ? null : new[] { "gpx", "kml", "kmz", "fit", "csv" });
             if (string.IsNullOrEmpty(file))
                 return;
             var db = MyData();
@@ -136,7 +136,7 @@ namespace QvxAppShared.Import
                 return;
             string result = null;
             await Navi.RouterDbFactory.Import(file, (text, status, percent) => { result = text; return true; });
-            Helper.ShowMessage(result ?? AppResources.ImportUnknown);
+            Helper.ShowMessage(result ?? Path.GetFileName(file));
         }
     }
 }
