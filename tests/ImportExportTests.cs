@@ -91,6 +91,8 @@ public class ImportExportTests : IDisposable
             Assert.Equal(new[] { "Goal", "Hut", "Start", "Tour", "Walk" }, marks.Select(m => m.Mark.Name));
             var hut = (Waypoint)marks[1].Mark;
             Assert.Equal((47.5, 11.25, 1200.0, "dry"), (hut.Lat, hut.Lon, hut.Alt, hut.Info));
+            // The icon named by a web address stays that address when it cannot be fetched.
+            Assert.Equal(("http://maps.google.com/mapfiles/kml/paddle/wht-blank-lv.png", 1), (hut.Symbol, hut.Flagstyle));
             var walk = (TrackEx)marks[4];
             Assert.Equal(HelperX.Argb2Color(255, 0, 0, 255), ((Track)walk.Mark).Color1);
             Assert.Equal(2, ((Track)walk.Mark).Flagstyle);
