@@ -14,15 +14,17 @@ namespace QvxAppShared.UI.Xplorer
         public Selection _selection = Selection.Empty;
         readonly Label _text = new Label();
         readonly Panel _more = new Panel();
+        /// <summary>A line a subclass fills (e.g. a track's number of points).</summary>
+        protected readonly Label _points = new Label();
         IDetails _moreinfo;
 
         public DetailsControl()
         {
-            Content = new TableLayout { Padding = 6, Spacing = new Size(3, 3), Rows = { _text, _more, null } };
+            Content = new TableLayout { Padding = 6, Spacing = new Size(3, 3), Rows = { _text, _points, _more, null } };
         }
 
         /// <summary>Shows the selection.</summary>
-        public void Update(Selection selection)
+        public virtual void Update(Selection selection)
         {
             _selection = selection ?? Selection.Empty;
             _text.Text = string.Join("\n", _selection.Take(20).Select(m => m.Mark?.Name + (string.IsNullOrEmpty(m.Mark?.Info) ? "" : ": " + m.Mark.Info)));
