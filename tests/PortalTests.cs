@@ -73,6 +73,8 @@ public class PortalTests : IDisposable
             var r = await SearchTools.SeachPortalOnline(phrase, eSearchRegion.RadiusAroundMapCursor, 30000, Garmisch, null, null, key, where);
             Assert.True(r.NoError && r.Marks.Count > 0, $"{where} {key}: {r.ErrorMessage}");
         }
+        var weather = await OpenWeather.Instance().Search(new SearchJob(eSearchWhere.None) { Center = Garmisch });
+        Assert.Matches(@"°C \d+hPa \d+%$", weather.Marks[0].Mark.Name);
         var w3w = await MultiSearch.AsyncSearchJob(new SearchJob(eSearchWhere.What3WordsReverse) { Center = Garmisch });
         var back = await MultiSearch.AsyncSearchJob(new SearchJob(eSearchWhere.What3WordsForward) { Phrase = w3w.Marks[0].Mark.Name });
         Assert.True(Coordinate.IsCoordinatesClose(Garmisch, back.Marks[0].Coordinate(), 0.0001, 1));
@@ -106,6 +108,19 @@ public class PortalTests : IDisposable
         var res = await SearchTools.SeachDatabasesLocal("hütte", eSearchRegion.Worldwide, 0, null, null, eSearchDbFieldsFlags.Name, eSearchInWhichDbs.Wps, new AllDbs { Dbs = { vm } });
         Assert.True(res.NoError, res.ErrorMessage);
         Assert.Equal(new[] { "Almhütte", "Zugspitzhütte" }, Names(res));
+
+        // a vector map named by a map of the database
+        var mapfile = Path.Combine(Path.GetTempPath(), "portal-" + Guid.NewGuid().ToString("N") + ".cyterix");
+        using (var vconn = new SQLiteConnectionEx(mapfile, false))
+        {
+            vconn.CreateTable<LanraVia.Cyterix.StyleTags>();
+            vconn.CreateTable<LanraVia.Cyterix.Poi>();
+            vconn.Insert(new LanraVia.Cyterix.StyleTags { Id = 1, Tags = "aerialway=station" });
+            vconn.Insert(new LanraVia.Cyterix.Poi { Label = "Alpspitzbahn", Lat = 47.45f, Lon = 11.05f, StyleId = 1 });
+        }
+        vm.SaveMark(new MapItem { Name = "Karte", Url = Path.GetFileName(mapfile) });
+        var vres = await SearchTools.SeachDatabasesLocal("alpspitz", eSearchRegion.Worldwide, 0, null, null, eSearchDbFieldsFlags.Name, eSearchInWhichDbs.Qmvs, new AllDbs { Dbs = { vm } });
+        Assert.Equal(new[] { "Alpspitzbahn" }, Names(vres));
         conn.Dispose();
     }
 

@@ -55,7 +55,7 @@ namespace LanraVia.Portal
         /// <param name="radius_meter"></param>
         /// <param name="where"></param>
         /// <param name="flags"></param>
-        public async void AddVectormapSearch(VectorMap vecmap, string query, Coordinate center, int radius_meter, string where, eSearchDbFieldsFlags flags)
+        public async Task AddVectormapSearch(VectorMap vecmap, string query, Coordinate center, int radius_meter, string where, eSearchDbFieldsFlags flags)
             {
             if (vecmap == null)  // search in all maps
                 {

@@ -135,7 +135,7 @@ namespace LanraVia.Portal
                 {
                     // A null map is passed for vector map searches here, unlike SeachMap, which
                     // passes each loaded map.
-                    ms.AddVectormapSearch(null, searchtext, center, radiusmeter, null, searchdbflags);
+                    await ms.AddVectormapSearch(null, searchtext, center, radiusmeter, null, searchdbflags);
                 }
                 else
                 {

@@ -105,6 +105,8 @@ namespace SQLite
                 {
                     // The third argument stores DateTime values as ticks.
                     _nativeConnection = new SQLiteConnection(DatabasePath, _flags, true);
+                    // The program's SQL writes some text values in double quotes; this SQLite build reads them as names only unless allowed.
+                    SQLitePCL.raw.sqlite3_db_config(_nativeConnection.Handle, 1013 /* SQLITE_DBCONFIG_DQS_DML */, 1, out _);
                 }
             }
             return IsOpen;
