@@ -130,10 +130,15 @@ public class PortalTests : IDisposable
         var pts = new[] { new Coordinate(47.4211, 10.9853), new Coordinate(48.13743, 11.57549) };
         Assert.True(await BingElevation.GetElevation(pts), BingElevation.LastError);
         Assert.True(pts[0].Altitude > 2000 && pts[1].Altitude < 700);
+        var track = new Segments { new Segment(new Coordinate(47.4211, 10.9853), new Coordinate(48.13743, 11.57549)) };
+        Assert.True(await BingElevation.GetElevation(track), BingElevation.LastError);
+        Assert.Equal(pts.Select(p => p.Altitude), track[0].Select(p => p.Alt));
 
         var coo = new Coordinate(47.4921, 11.0958);
         Assert.True(await BingCountry.GetCountry(coo), BingCountry.LastError);
         Assert.Contains("Bayern", coo.More.Address.Default);
+        Assert.False(await BingCountry.GetCountry(new Coordinate(10, -30)));   // no country at sea
+        Assert.NotNull(BingCountry.LastError);
 
         Assert.Equal("127.0.0.1", await HelperIP.MyPublicIp());
         Assert.Equal("127.0.0.1", (await MyHttpClient.GetInstance().GetStringAsync("https://ipinfo.io/ip")).Trim());
