@@ -32,6 +32,11 @@ public class PortalTests : IDisposable
         Assert.Contains(names, n => n.StartsWith("Walchensee"));
         Assert.Equal(names.OrderBy(n => n, StringComparer.CurrentCulture), names);
 
+        var near = await SearchTools.SeachAddressOnline("see", eSearchRegion.RadiusAroundMapCursor, 40000, new Coordinate(47.4921, 11.0958), null, eSearchWhere.Nominatim);
+        Assert.Contains(Names(near), n => n.StartsWith("Walchensee"));
+        Assert.DoesNotContain(Names(near), n => n.StartsWith("Chiemsee"));
+        Assert.Equal(near.Marks.Select(m => m.Vector.Distance).OrderBy(d => d), near.Marks.Select(m => m.Vector.Distance));
+
         var adr = await MultiSearch.SearchAddress(new Coordinate(47.4921, 11.0958), 10);
         Assert.Equal("Garmisch-Partenkirchen", adr.Town ?? adr.City);
         Assert.Equal("de", adr.CountryCode);
