@@ -8,10 +8,12 @@ namespace LanraVia.Db
     /// </summary>
     public class WaypointEx : IMarkEx
     {
-        public WaypointEx(Waypoint waypoint, ViewModel viewmodel = null)
+        /// <summary>A waypoint, or a point of interest found by a search; id is the source's id of it.</summary>
+        public WaypointEx(IMark waypoint, ViewModel viewmodel = null, long id = 0)
         {
             Mark = waypoint;
             Viewmodel = viewmodel;
+            ID = id;
         }
 
         public IMark Mark { get; set; }
@@ -27,7 +29,7 @@ namespace LanraVia.Db
             get => new Segments { new Segment(Startpoint) };
             set { }
         }
-        public Coordinate Startpoint => (Mark as Waypoint).Coordinate;
+        public Coordinate Startpoint => Mark is PoiMark poi ? poi.Coordinate : (Mark as Waypoint).Coordinate;
         public LocationArea BoundingBox => new LocationArea(Startpoint);
         public IMarkEx Clone => new WaypointEx((Waypoint)Mark.Clone, Viewmodel);
 
