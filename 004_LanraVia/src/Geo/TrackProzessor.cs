@@ -149,11 +149,9 @@ namespace LanraVia.Geo
                         // backwards.
                         revsegments.Insert(0, segment);
                     }
-                    // Statistics are computed from markex.Track before revsegments is assigned;
-                    // the segment objects are the same ones, reversed in place.
-                    PointsStatistic.UpdateTrackStatistic(markex.Mark, markex.Track);
-
                     markex.Track = revsegments;
+
+                    PointsStatistic.UpdateTrackStatistic(markex.Mark, markex.Track);
                 }
             });
             return true;
