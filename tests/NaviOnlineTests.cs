@@ -47,7 +47,7 @@ public class NaviOnlineTests : IDisposable
         Assert.Equal(3, RouteEx.JustStations(dirs).Count);
         Assert.Equal((int)eManeuver.Start, dirs[0].Maneuver);
         Assert.Equal((int)eManeuver.Destination, dirs.Last().Maneuver);
-        Assert.Contains(dirs, d => !d.IsRelevant && d.Maneuver != (int)eManeuver.Straight);
+        Assert.Contains(dirs, d => !d.IsRelevant && d.Symbol == "navdir_left");
         Assert.InRange(status.LengthMeters, 95000, 100000);
         Assert.InRange(status.DurationSeconds, 3000, 3600);
         Assert.True(route.Navi.ResultTrack.Count > 10);
