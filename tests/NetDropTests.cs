@@ -67,7 +67,12 @@ public class NetDropTests : IDisposable
         Assert.Equal("Waypoint -> Empfang", ((DropDevice)device).Info);
 
         // send the selection: stored in the receiving database, the answer comes back
-        await device.Send(new List<IMarkEx> { new WaypointEx(gipfel, outbox) });
+        // (the receiver's TCP listener starts on a pool thread when the hello arrives)
+        for (int i = 0; ; i++)
+        {
+            try { await device.Send(new List<IMarkEx> { new WaypointEx(gipfel, outbox) }); break; }
+            catch (SocketException) when (i < 50) { await Task.Delay(100); }
+        }
         await Until(() => log.Lines.Any(t => t.StartsWith("Recv: Info") && t.Contains("1 imported into Empfang: Gipfel")));
         var received = (Waypoint)inbox.FindFirstMark("Gipfel", EnumsConsts.eDatatypes.Waypoint);
         Assert.Equal((47.42, 10.98), (received.Lat, received.Lon));
