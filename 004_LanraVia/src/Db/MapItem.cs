@@ -29,6 +29,11 @@ namespace LanraVia.Db
         public int Rating { get; set; }
         public int Layer { get; set; }
         public string LinksXml { get; set; }
+        /// <summary>The area the map covers, in degrees.</summary>
+        public double AreaNorth { get; set; }
+        public double AreaWest { get; set; }
+        public double AreaSouth { get; set; }
+        public double AreaEast { get; set; }
 
         [Ignore]
         public CalibrationInfo Calibration { get; set; } = new CalibrationInfo();

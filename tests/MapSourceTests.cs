@@ -1,0 +1,70 @@
+using LanraVia;
+using LanraVia.Db;
+using LanraVia.Maps.Projection;
+using SQLite;
+using SylaNor.Maps.Source.Sqlite;
+using Xunit;
+
+// J54: map sources kept in SQLite files (OruxMaps with its calibration, MBTiles), told apart by their tables.
+public class MapSourceTests : IDisposable
+{
+    readonly string _dir = Directory.CreateTempSubdirectory("mapsrc").FullName;
+
+    public void Dispose() => Directory.Delete(_dir, true);
+
+    static readonly ReportProgressDelegate NoReport = (text, status, value) => true;
+
+    string MakeDb(string name, params string[] sql)
+    {
+        var path = Path.Combine(_dir, name);
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        using (var db = new SQLiteConnection(path))
+            foreach (var s in sql)
+                db.Execute(s);
+        return path;
+    }
+
+    [Fact]
+    public void J54_OruxMapsCalibrationIsImported()
+    {
+        var db = MakeDb("Alps/OruxMapsImages.db", "CREATE TABLE android_metadata (locale TEXT)",
+            "CREATE TABLE tiles (x int, y int, z int, image blob)");
+        const string ns = "http://oruxtracker.com/app/res/calibration";
+        File.WriteAllText(Path.Combine(_dir, "Alps", "Alps.otrk2.xml"), $"""
+            <?xml version="1.0" encoding="UTF-8"?>
+            <OruxTracker xmlns="{ns}" versionCode="2.1"><MapCalibration layers="true" layerLevel="0"><MapName><![CDATA[Alps]]></MapName>
+            <OruxTracker versionCode="2.1"><MapCalibration layers="false" layerLevel="12"><MapName>L12</MapName>
+             <MapChunks xMax="2" yMax="2" datum="WGS84" projection="Mercator" img_height="512" img_width="512" file_name="Alps"/>
+             <MapDimensions height="1024" width="1024"/><MapBounds minLat="46.0" maxLat="47.0" minLon="7.0" maxLon="8.0"/>
+             <CalibrationPoints><CalibrationPoint corner="TL" lon="7.0" lat="47.0"/><CalibrationPoint corner="BR" lon="8.0" lat="46.0"/>
+             <CalibrationPoint corner="TR" lon="8.0" lat="47.0"/><CalibrationPoint corner="BL" lon="7.0" lat="46.0"/></CalibrationPoints>
+            </MapCalibration></OruxTracker></MapCalibration></OruxTracker>
+            """);
+
+        var map = SqliteMapManager.GetMapInfo(db, NoReport);
+
+        Assert.Equal("Alps", map.Name);
+        Assert.Equal((47.0, 46.0, 7.0, 8.0), (map.AreaNorth, map.AreaSouth, map.AreaWest, map.AreaEast));
+        Assert.Equal(CalMode.Proj4, map.Calibration.CalMode);
+        var br = map.Calibration.CalibrationPoints[1];
+        Assert.Equal((1024.0, 1024.0, 8.0, 46.0), (br.MapPoint.X, br.MapPoint.Y, br.GeoPoint.X, br.GeoPoint.Y));
+    }
+
+    [Fact]
+    public void J54_MbtilesTileIsReadWithItsRowFlipped()
+    {
+        var png = new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' };
+        var path = MakeDb("world.mbtiles", "CREATE TABLE metadata (name text, value text)",
+            "INSERT INTO metadata VALUES ('name', 'World'), ('bounds', '-180,-85,180,85')",
+            "CREATE TABLE tiles (zoom_level integer, tile_column integer, tile_row integer, tile_data blob)");
+        using (var db = new SQLiteConnection(path))
+            db.Execute("INSERT INTO tiles VALUES (2, 1, 3, ?)", png); // TMS row 3 of zoom 2 is XYZ row 0
+
+        Assert.Equal("World", SqliteMapManager.GetMapInfo(path, NoReport).Name);
+        var tiles = SqliteMapManager.OpenFile(new MapItem { Url = path });
+        Assert.IsType<MapboxRasterTileReader>(tiles);
+        Assert.Equal(png, tiles.GetTile(2, 1, 0));
+        Assert.Null(tiles.GetTile(2, 1, 3));
+        Assert.True(SqliteMapManager.IsSqliteFile(path));
+    }
+}
