@@ -74,6 +74,10 @@ namespace LanraVia.Geo
             }
         }
 
+        /// <summary>A number for the position (latitude and longitude to 1e-7 degree), e.g. as the id of a search hit.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public long GetHashLong() => (long)Math.Round((Latitude + 90) * 1e7) * 3600000001L + (long)Math.Round((Longitude + 180) * 1e7);
+
         /// <summary>True when both are set, lie within delta_degree in latitude and longitude and within delta_altitude metres.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsCoordinatesClose(Coordinate c1, Coordinate c2, double delta_degree, double delta_altitude)
@@ -81,6 +85,21 @@ namespace LanraVia.Geo
             if (c1 == null || c2 == null) return false;
             return Math.Abs(c1.Latitude - c2.Latitude) <= delta_degree && Math.Abs(c1.Longitude - c2.Longitude) <= delta_degree
                 && Math.Abs(c1.Altitude - c2.Altitude) <= delta_altitude;
+        }
+
+        /// <summary>True when the coordinate is set and valid (IsOk).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool IsCoordinateOk(Coordinate c) => c != null && c.IsOk;
+
+        /// <summary>Degrees, minutes and seconds of an angle's amount (the sign is left to the caller), e.g. -11.5 -> 11, 30, 0.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static float[] ToDms(double degree)
+        {
+            var a = Math.Abs(degree);
+            var d = Math.Floor(a);
+            var m = Math.Floor((a - d) * 60);
+            var s = ((a - d) * 60 - m) * 60;
+            return new float[] { (float)d, (float)m, (float)s };
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

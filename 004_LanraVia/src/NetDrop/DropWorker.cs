@@ -1,11 +1,9 @@
-using ICSharpCode.SharpZipLib.GZip;
 using Newtonsoft.Json;
 using LanraVia.Db;
 using LanraVia.Diagnose;
 using LanraVia.Geo;
 using LanraVia.Localization;
 using LanraVia.NetDrop.Tcp;
-using LanraVia.Tools;
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -51,7 +49,7 @@ namespace LanraVia.NetDrop
             }
         }
 
-        public List<IExternalDataProvider> Devices { get; private set; }
+        public List<IExternalDataProvider> Devices { get; private set; } = new List<IExternalDataProvider>();
 
         public ReportProgressDelegate Progress { get; set; }
 
@@ -186,7 +184,7 @@ namespace LanraVia.NetDrop
             {
                 Devices = new List<IExternalDataProvider>();
                 DropPackage p = DropPackage.CreateUdpSendHelloQv(datatype);
-                Send(p, IPAddress.Broadcast);
+                Send(p, Tools.LocalNet ?? IPAddress.Broadcast);
                 _t1 = DateTime.Now;
                 while ((DateTime.Now - _t1).TotalMilliseconds < 1000)
                 {
