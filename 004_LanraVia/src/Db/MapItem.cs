@@ -36,6 +36,8 @@ namespace LanraVia.Db
         public double AreaWest { get; set; }
         public double AreaSouth { get; set; }
         public double AreaEast { get; set; }
+        /// <summary>The map server changes the map's content by itself (a live map), so its layer is drawn anew now and then.</summary>
+        public bool UseServerAuto { get; set; }
 
         [Ignore]
         public CalibrationInfo Calibration { get; set; } = new CalibrationInfo();

@@ -6,7 +6,6 @@ using LanraVia;
 using System.Collections;
 using AppKit;
 using SkiaSharp;
-using CoreGraphics;
 
 namespace Pe
 {
@@ -30,6 +29,9 @@ namespace Pe
 		public int GetImageHeight() => imageHeight;
 		public int GetMaxConcurrentJobs() => maxConcurrentJobs;
 		public ICollection<AreaJob> GetJobs() => jobs;
+		public ICollection<AreaJob> zGmK() => GetJobs();
+		public int mGmE() => 0;
+		public int GGm3() => 0;
         
 		public void Dispose() {}
 		/// <summary>
