@@ -8,7 +8,6 @@ using Qv7.Declares;
 using LanraVia.Db;
 using LanraVia.Geo;
 using LanraVia.Maps.Projection;
-using QvXp;
 
 namespace SylaNor.Maps.Source.Cal
 {
@@ -51,11 +50,12 @@ namespace SylaNor.Maps.Source.Cal
             string path = Path.GetDirectoryName(filename);
             string f = Path.GetFileNameWithoutExtension(filename);
             string ext1 = Path.GetExtension(filename).Replace(".", "");
-            string neuerPath = Path.Combine(path, f) + "." + ext1 + "." + ext2;
+            string neuerPath = Path.Combine(path, f) + "." + ext1 + (ext2.Length > 0 ? "." + ext2 : "");
+            neuerPath = Directory.GetFiles(path, Path.GetFileName(neuerPath), new EnumerationOptions { MatchCasing = MatchCasing.CaseInsensitive }).FirstOrDefault() ?? neuerPath;
             if (ext1.ToLower().Equals("image") && !File.Exists(neuerPath))
             {
                 // Try search for map file!
-                neuerPath = Directory.GetFiles(path, "*." + ext2, SearchOption.TopDirectoryOnly).FirstOrDefault();
+                neuerPath = Directory.GetFiles(path, "*." + ext2, new EnumerationOptions { MatchCasing = MatchCasing.CaseInsensitive }).FirstOrDefault();
             }
             return neuerPath;
         }
@@ -165,7 +165,7 @@ namespace SylaNor.Maps.Source.Cal
                                 switch (format)
                                 {
                                     case CalFormat.c_boolean:
-                                        o = (record[2] != "1");
+                                        o = (record[2] == "1");
                                         break;
                                     case CalFormat.c_byte:
                                         o = System.Convert.ToByte(record[2]);
@@ -254,7 +254,7 @@ namespace SylaNor.Maps.Source.Cal
 						// Bei grid nur den obersten 4. Punkte werden dort nur verwendet?
 						calibration.CalibrationPoints = calibration.CalibrationPoints.Take(4).ToList();
 					}
-                    else if ((string)values["CalMode"] == "Custom " || (string)values["CalMode"] == "Ruler")
+                    else if ((string)values["CalMode"] == "Custom" || (string)values["CalMode"] == "Ruler")
                     {
                         calibration.CalMode = CalMode.Ruler;
                         calibration.CalPointsAreLatLon = true;
