@@ -1,11 +1,14 @@
 using LanraVia;
 using LanraVia.Db;
 using LanraVia.Maps.Projection;
+using Qv7.Declares;
 using SQLite;
+using SylaNor.Maps.Source.Cal;
 using SylaNor.Maps.Source.Sqlite;
 using Xunit;
 
-// J54: map sources kept in SQLite files (OruxMaps with its calibration, MBTiles), told apart by their tables.
+// J54: calibrated raster maps (Qv7 BIN, BRU/KAL, none) and map sources kept in SQLite files (OruxMaps with its
+// calibration, MBTiles), told apart by their tables.
 public class MapSourceTests : IDisposable
 {
     readonly string _dir = Directory.CreateTempSubdirectory("mapsrc").FullName;
@@ -66,5 +69,60 @@ public class MapSourceTests : IDisposable
         Assert.Equal(png, tiles.GetTile(2, 1, 0));
         Assert.Null(tiles.GetTile(2, 1, 3));
         Assert.True(SqliteMapManager.IsSqliteFile(path));
+    }
+
+    string MakeFile(string name)
+    {
+        var path = Path.Combine(_dir, name);
+        File.WriteAllBytes(path, new byte[] { 1 });
+        return path;
+    }
+
+    [Fact]
+    public void J54_ImageWithoutCalibrationIsAMapNotCalibrated()
+    {
+        var png = MakeFile("plain.png");
+        var map = CalConverter.Convert(png);
+        Assert.Equal(("plain", png, false), (map.Name, map.Url, map.Calibration.IsCalibrated));
+    }
+
+    [Fact]
+    public void J54_Qv7BinCalibrationIsReadInAnyCase()
+    {
+        var jpg = MakeFile("map.jpg");
+        var ci = new Qv7.Declares.CalibrationInfo
+        {
+            Name = "Bin", proj_mode = "Ruler", scale_map = 25000, header = new sMarkHeader { info = "i" },
+            area = new clsAreaGeo { North = 47, South = 46, West = 7, East = 8 }, mapdatum = new Qv7.Declares.GeoDatum { name = "WGS 84" },
+            c = new[] { new CalibrationPoint { lon = 7, lat = 47, x = 10, y = 20 }, new CalibrationPoint() },
+        };
+#pragma warning disable SYSLIB0011
+        using (var f = File.Create(jpg + ".bin"))
+            new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(f, ci);
+#pragma warning restore SYSLIB0011
+
+        var map = CalConverter.Convert(jpg);
+
+        Assert.Equal(("Bin", "i", 25000, 47.0, "WGS 84"), (map.Name, map.Info, map.Scale, map.AreaNorth, map.Calibration.Datum.Name));
+        Assert.Equal(CalMode.Ruler, map.Calibration.CalMode);
+        var p = Assert.Single(map.Calibration.CalibrationPoints);
+        Assert.Equal((7.0, 47.0, 10.0, 20.0), (p.GeoPoint.X, p.GeoPoint.Y, p.MapPoint.X, p.MapPoint.Y));
+    }
+
+    [Fact]
+    public void J54_KalCalibrationIsReadAndCustomIsARuler()
+    {
+        var lines = new List<string> { "name=6=Topo", "info_caption=7=a<$0D>b", "scale_map=3=50000", "LatLonDatum=6=WGS 84",
+            "CalMode=6=Custom", "MapArea.North=5=47", "MapArea.West=5=7", "MapArea.South=5=46", "MapArea.East=5=8" };
+        for (int i = 1; i <= 9; i++)
+            foreach (var key in new[] { "map_x", "map_y", "lat", "lon" })
+                lines.Add($"CalPoint{i}.{key}=4={(i <= 2 ? i * 10 : 0)}");
+        var kal = Path.Combine(_dir, "topo.kal");
+        File.WriteAllLines(kal, lines);
+
+        var map = CalConverter.Convert(kal);
+
+        Assert.Equal(("Topo", "a" + Environment.NewLine + "b", 50000, 8.0), (map.Name, map.Info, map.Scale, map.AreaEast));
+        Assert.Equal((CalMode.Ruler, 2), (map.Calibration.CalMode, map.Calibration.CalibrationPoints.Count));
     }
 }

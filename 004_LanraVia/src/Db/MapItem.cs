@@ -39,6 +39,12 @@ namespace LanraVia.Db
         /// <summary>The map server changes the map's content by itself (a live map), so its layer is drawn anew now and then.</summary>
         public bool UseServerAuto { get; set; }
 
+        /// <summary>An image taken as a map without calibration, named after its file.</summary>
+        public static MapItem NewMapNotCalibrated(string filename)
+        {
+            return new MapItem { Name = System.IO.Path.GetFileNameWithoutExtension(filename), Url = filename, Created = DateTime.Now, Modified = DateTime.Now };
+        }
+
         [Ignore]
         public CalibrationInfo Calibration { get; set; } = new CalibrationInfo();
         /// <summary>The column that keeps Calibration (XML).</summary>

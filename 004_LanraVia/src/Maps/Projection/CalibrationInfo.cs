@@ -15,6 +15,9 @@ namespace LanraVia.Maps.Projection
         public List<CalibrationPoint> CalibrationPoints { get; set; } = new List<CalibrationPoint>();
         /// <summary>The earth side of the calibration points is lat/lon (X = longitude, Y = latitude), not grid easting/northing.</summary>
         public bool CalPointsAreLatLon { get; set; }
+        public GeoDatum Datum { get; set; }
+        /// <summary>The grid of the calibration points when they are not lat/lon.</summary>
+        public GeoGrid Grid7 { get; set; }
 
         /// <summary>The map has a calibration (a mode other than None).</summary>
         public bool IsCalibrated => CalMode != CalMode.None;

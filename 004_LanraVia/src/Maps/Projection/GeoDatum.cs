@@ -6,6 +6,16 @@ namespace LanraVia.Maps.Projection
     /// </summary>
     public class GeoDatum
     {
+        public GeoDatum()
+        {
+        }
+
+        /// <summary>A datum known by its name only (a BRU/KAL calibration names it; its values are not in the file).</summary>
+        public GeoDatum(string name)
+        {
+            Name = name;
+        }
+
         public string Name { get; set; }
         public double Er { get; set; }
         public double B { get; set; }

@@ -69,7 +69,7 @@ namespace SylaNor.Maps.Source.Cal
                 {
                     using (FileStream fsBIN = File.OpenRead(newPath))
                     {
-                        var bf = new BinaryFormatter() {Binder = new ChangeDeserializationClasses()};
+                        var bf = new ChangeDeserializationClasses();
                         Qv7.Declares.CalibrationInfo ci = (Qv7.Declares.CalibrationInfo) bf.Deserialize(fsBIN);
 
                         LanraVia.Maps.Projection.CalibrationInfo calibration = new LanraVia.Maps.Projection.CalibrationInfo();
@@ -223,7 +223,7 @@ namespace SylaNor.Maps.Source.Cal
                     }
 
                     // It seems here ist MAPDatum in other format - LatLonDatum
-                    calibration.Datum = new GeoDatum((string)values["LatLonDatum"]);
+                    calibration.Datum = new LanraVia.Maps.Projection.GeoDatum((string)values["LatLonDatum"]);
                     if ((string)values["CalMode"] == "Proj")
                     {
                         calibration.CalMode = CalMode.UsingCustomProjection;
@@ -232,7 +232,7 @@ namespace SylaNor.Maps.Source.Cal
                     }
                     else if ((string)values["CalMode"] == "Grid")
                     {
-						calibration.Grid7 = new GeoGrid((string)values["MAPGridSystem"], (string)values["LatLonDatum"]);
+						calibration.Grid7 = new LanraVia.Maps.Projection.GeoGrid((string)values["MAPGridSystem"], (string)values["LatLonDatum"]);
 						calibration.CalMode = CalMode.UsingCustomProjection;
 						calibration.ProjParams = calibration.Grid7.ProjParams;
 						calibration.CalPointsAreLatLon = false;
