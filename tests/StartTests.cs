@@ -1,5 +1,8 @@
 using Xunit;
 
+// The program's language, its settings and the service host are statics of one process: the tests run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 // Tests that start the program share this collection: Eto's Application, Console.Out and QVX_HOME are per process.
 [CollectionDefinition("Program", DisableParallelization = true)]
 public class ProgramCollection
