@@ -131,4 +131,28 @@ public class XplorerTests
         Assert.Equal("", new Pe.zU3().CopyFile(Path.Combine(dir, "none.txt"), dest, false, true));
         Assert.Equal("keep", File.ReadAllText(dest));
     }
+
+    [Fact]
+    public void ReadOnlyDatabaseOpensReadOnlyUnlessForcedWritable()
+    {
+        var home = NewHome();
+        Start(home);
+        var path = Path.Combine(home, "Db", "ro.qvmdb");
+        QvxApp.DatabaseFactory.OpenDatabase(path).Dispose();
+        QvxApp.FileOperations.SetReadonly(path, true);
+        Assert.True(QvxApp.DatabaseFactory.OpenDatabase(path).IsReadOnly);
+        QvxApp.DatabaseFactory.OpenDatabase(path).Dispose();
+        Assert.False(QvxApp.DatabaseFactory.OpenDatabase(path, true).IsReadOnly);
+    }
+
+    [Fact]
+    public void UidPathsAreRelativeToTheDataFolderOnlyBelowIt()
+    {
+        Start(NewHome());
+        var inside = Path.Combine(QvxApp.DbRoot, "sub", "x.qvmdb");
+        var stored = QvxApp.DatabaseFactory.ToQvmPath(inside);
+        Assert.StartsWith(LanraVia.Globals.GC.QV_APP_FILES_DIR, stored);
+        Assert.Equal(inside, QvxApp.DatabaseFactory.ToRealPath(stored));
+        Assert.Equal("/elsewhere/y.qvmdb", QvxApp.DatabaseFactory.ToQvmPath("/elsewhere/y.qvmdb"));
+    }
 }
