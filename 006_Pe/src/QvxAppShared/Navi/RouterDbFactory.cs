@@ -398,7 +398,7 @@ namespace QvxAppShared.Navi
             layout.Rows.Add(chkContract);
             layout.Rows.Add(chkJoin);
             layout.Rows.Add(start);
-            layout.Rows.Add(txtResults.pJo());            
+            layout.Rows.Add(txtResults.ToTableRow());            
 
             var dialog = new FormEx(AppResources.QmrNew, AppResources.QmrHint, layout, "Navi", null, true, true)
             {
