@@ -75,7 +75,9 @@ namespace QvxAppShared
         {
             if (Selection.IsNullOrEmpty(selection))
                 return;
-            if (!QvxApp.DatabaseFactory.DeleteDbs(selection))
+            if (QvxApp.DatabaseFactory.DeleteDbs(selection))
+                QvxApp.ConnectionManager.RemoveSources(selection);
+            else
             {
                 foreach (var markex in selection.Where(m => m.Viewmodel != null))
                     markex.Viewmodel.DeleteItem(markex.Mark, DeleteMode.MarkAsDeleted);

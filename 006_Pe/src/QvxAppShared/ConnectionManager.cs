@@ -33,5 +33,12 @@ namespace QvxAppShared
             }
             SourcesChanged?.Invoke();
         }
+
+        /// <summary>Drops the sources of deleted database files.</summary>
+        public void RemoveSources(Selection deleted)
+        {
+            if (_sources.RemoveAll(s => deleted.Any(d => d.Mark?.Source == s.Mark?.Source && d is FileEx)) > 0)
+                SourcesChanged?.Invoke();
+        }
     }
 }
