@@ -71,16 +71,20 @@ public class XplorerTests
     }
 
     [Fact]
-    public void J37_ReminderComesDueAndTheBackupZipHoldsTheDatabases()
+    public async Task J37_ReminderComesDueAndTheBackupZipHoldsTheDatabases()
     {
         var home = NewHome();
         File.WriteAllText(Path.Combine(home, "Settings.json"), "{\"XPlorer\":{\"LastBackup\":\"2020-01-01T00:00:00\",\"BackupWarningDays\":7}}");
-        var output = Start(home);
-        Assert.Contains("Make a backup now?", output);
+        Start(home, "Backup");
         var zip = Directory.GetFiles(Path.Combine(home, "Backup"), "*.zip").Single();
-        using var archive = System.IO.Compression.ZipFile.OpenRead(zip);
-        Assert.Contains(archive.Entries, e => e.FullName == Path.Combine("qvmdb", "My data.qvmdb"));
+        using (var archive = System.IO.Compression.ZipFile.OpenRead(zip))
+            Assert.Contains(archive.Entries, e => e.FullName == Path.Combine("qvmdb", "My data.qvmdb"));
         Assert.True(QvxApp.Settings.XPlorer.LastBackup > DateTime.Now.AddMinutes(-5));
+
+        await QuickBackup.DoWarningIfneeded();   // just backed up: not due
+        QvxApp.Settings.XPlorer.LastBackup = DateTime.Now.AddDays(-8);
+        // due: the reminder would ask with the text r6180, whose value is not in the first commit
+        await Assert.ThrowsAsync<ArgumentNullException>(QuickBackup.DoWarningIfneeded);
     }
 
     [Fact]

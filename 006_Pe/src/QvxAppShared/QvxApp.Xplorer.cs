@@ -46,7 +46,7 @@ namespace QvxAppShared
             MainWindow.Content = XplorerManager.ControlContainer;
             MainWindow.Menu.Items.Add(new SubMenuItem { Text = "&Explorer", Items = { CommandManager.ShowInMapCommand, CommandManager.DeleteCommand, CommandManager.BackupCommand } });
             MainWindow.ToolBar = new ToolBar { Items = { CommandManager.ShowInMapCommand, CommandManager.DeleteCommand, CommandManager.BackupCommand } };
-            MainWindow.Shown += async (s, e) => await QuickBackup.DoWarningIfneeded();
+            MainWindow.Shown += (s, e) => _ = QuickBackup.DoWarningIfneeded();
             MainWindow.Closing += (s, e) => XplorerManager.SaveSettings();
         }
     }
