@@ -32,6 +32,11 @@ public class PortalTests : IDisposable
         Assert.Contains(names, n => n.StartsWith("Walchensee"));
         Assert.Equal(names.OrderBy(n => n, StringComparer.CurrentCulture), names);
 
+        var near = await SearchTools.SeachAddressOnline("see", eSearchRegion.RadiusAroundMapCursor, 40000, new Coordinate(47.4921, 11.0958), null, eSearchWhere.Nominatim);
+        Assert.Contains(Names(near), n => n.StartsWith("Walchensee"));
+        Assert.DoesNotContain(Names(near), n => n.StartsWith("Chiemsee"));
+        Assert.Equal(near.Marks.Select(m => m.Vector.Distance).OrderBy(d => d), near.Marks.Select(m => m.Vector.Distance));
+
         var adr = await MultiSearch.SearchAddress(new Coordinate(47.4921, 11.0958), 10);
         Assert.Equal("Garmisch-Partenkirchen", adr.Town ?? adr.City);
         Assert.Equal("de", adr.CountryCode);
@@ -73,6 +78,8 @@ public class PortalTests : IDisposable
             var r = await SearchTools.SeachPortalOnline(phrase, eSearchRegion.RadiusAroundMapCursor, 30000, Garmisch, null, null, key, where);
             Assert.True(r.NoError && r.Marks.Count > 0, $"{where} {key}: {r.ErrorMessage}");
         }
+        var weather = await OpenWeather.Instance().Search(new SearchJob(eSearchWhere.None) { Center = Garmisch });
+        Assert.Matches(@"°C \d+hPa \d+%$", weather.Marks[0].Mark.Name);
         var w3w = await MultiSearch.AsyncSearchJob(new SearchJob(eSearchWhere.What3WordsReverse) { Center = Garmisch });
         var back = await MultiSearch.AsyncSearchJob(new SearchJob(eSearchWhere.What3WordsForward) { Phrase = w3w.Marks[0].Mark.Name });
         Assert.True(Coordinate.IsCoordinatesClose(Garmisch, back.Marks[0].Coordinate(), 0.0001, 1));
@@ -106,6 +113,19 @@ public class PortalTests : IDisposable
         var res = await SearchTools.SeachDatabasesLocal("hütte", eSearchRegion.Worldwide, 0, null, null, eSearchDbFieldsFlags.Name, eSearchInWhichDbs.Wps, new AllDbs { Dbs = { vm } });
         Assert.True(res.NoError, res.ErrorMessage);
         Assert.Equal(new[] { "Almhütte", "Zugspitzhütte" }, Names(res));
+
+        // a vector map named by a map of the database
+        var mapfile = Path.Combine(Path.GetTempPath(), "portal-" + Guid.NewGuid().ToString("N") + ".cyterix");
+        using (var vconn = new SQLiteConnectionEx(mapfile, false))
+        {
+            vconn.CreateTable<LanraVia.Cyterix.StyleTags>();
+            vconn.CreateTable<LanraVia.Cyterix.Poi>();
+            vconn.Insert(new LanraVia.Cyterix.StyleTags { Id = 1, Tags = "aerialway=station" });
+            vconn.Insert(new LanraVia.Cyterix.Poi { Label = "Alpspitzbahn", Lat = 47.45f, Lon = 11.05f, StyleId = 1 });
+        }
+        vm.SaveMark(new MapItem { Name = "Karte", Url = Path.GetFileName(mapfile) });
+        var vres = await SearchTools.SeachDatabasesLocal("alpspitz", eSearchRegion.Worldwide, 0, null, null, eSearchDbFieldsFlags.Name, eSearchInWhichDbs.Qmvs, new AllDbs { Dbs = { vm } });
+        Assert.Equal(new[] { "Alpspitzbahn" }, Names(vres));
         conn.Dispose();
     }
 
@@ -115,10 +135,15 @@ public class PortalTests : IDisposable
         var pts = new[] { new Coordinate(47.4211, 10.9853), new Coordinate(48.13743, 11.57549) };
         Assert.True(await BingElevation.GetElevation(pts), BingElevation.LastError);
         Assert.True(pts[0].Altitude > 2000 && pts[1].Altitude < 700);
+        var track = new Segments { new Segment(new Coordinate(47.4211, 10.9853), new Coordinate(48.13743, 11.57549)) };
+        Assert.True(await BingElevation.GetElevation(track), BingElevation.LastError);
+        Assert.Equal(pts.Select(p => p.Altitude), track[0].Select(p => p.Alt));
 
         var coo = new Coordinate(47.4921, 11.0958);
         Assert.True(await BingCountry.GetCountry(coo), BingCountry.LastError);
         Assert.Contains("Bayern", coo.More.Address.Default);
+        Assert.False(await BingCountry.GetCountry(new Coordinate(10, -30)));   // no country at sea
+        Assert.NotNull(BingCountry.LastError);
 
         Assert.Equal("127.0.0.1", await HelperIP.MyPublicIp());
         Assert.Equal("127.0.0.1", (await MyHttpClient.GetInstance().GetStringAsync("https://ipinfo.io/ip")).Trim());

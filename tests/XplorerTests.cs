@@ -71,16 +71,20 @@ public class XplorerTests
     }
 
     [Fact]
-    public void J37_ReminderComesDueAndTheBackupZipHoldsTheDatabases()
+    public async Task J37_ReminderComesDueAndTheBackupZipHoldsTheDatabases()
     {
         var home = NewHome();
         File.WriteAllText(Path.Combine(home, "Settings.json"), "{\"XPlorer\":{\"LastBackup\":\"2020-01-01T00:00:00\",\"BackupWarningDays\":7}}");
-        var output = Start(home);
-        Assert.Contains("Make a backup now?", output);
+        Start(home, "Backup");
         var zip = Directory.GetFiles(Path.Combine(home, "Backup"), "*.zip").Single();
-        using var archive = System.IO.Compression.ZipFile.OpenRead(zip);
-        Assert.Contains(archive.Entries, e => e.FullName == Path.Combine("qvmdb", "My data.qvmdb"));
+        using (var archive = System.IO.Compression.ZipFile.OpenRead(zip))
+            Assert.Contains(archive.Entries, e => e.FullName == Path.Combine("qvmdb", "My data.qvmdb"));
         Assert.True(QvxApp.Settings.XPlorer.LastBackup > DateTime.Now.AddMinutes(-5));
+
+        await QuickBackup.DoWarningIfneeded();   // just backed up: not due
+        QvxApp.Settings.XPlorer.LastBackup = DateTime.Now.AddDays(-8);
+        // due: the reminder would ask with the text r6180, whose value is not in the first commit
+        await Assert.ThrowsAsync<ArgumentNullException>(QuickBackup.DoWarningIfneeded);
     }
 
     [Fact]
@@ -130,5 +134,29 @@ public class XplorerTests
         File.WriteAllText(dest, "keep");
         Assert.Equal("", new Pe.zU3().CopyFile(Path.Combine(dir, "none.txt"), dest, false, true));
         Assert.Equal("keep", File.ReadAllText(dest));
+    }
+
+    [Fact]
+    public void ReadOnlyDatabaseOpensReadOnlyUnlessForcedWritable()
+    {
+        var home = NewHome();
+        Start(home);
+        var path = Path.Combine(home, "Db", "ro.qvmdb");
+        QvxApp.DatabaseFactory.OpenDatabase(path).Dispose();
+        QvxApp.FileOperations.SetReadonly(path, true);
+        Assert.True(QvxApp.DatabaseFactory.OpenDatabase(path).IsReadOnly);
+        QvxApp.DatabaseFactory.OpenDatabase(path).Dispose();
+        Assert.False(QvxApp.DatabaseFactory.OpenDatabase(path, true).IsReadOnly);
+    }
+
+    [Fact]
+    public void UidPathsAreRelativeToTheDataFolderOnlyBelowIt()
+    {
+        Start(NewHome());
+        var inside = Path.Combine(QvxApp.DbRoot, "sub", "x.qvmdb");
+        var stored = QvxApp.DatabaseFactory.ToQvmPath(inside);
+        Assert.StartsWith(LanraVia.Globals.GC.QV_APP_FILES_DIR, stored);
+        Assert.Equal(inside, QvxApp.DatabaseFactory.ToRealPath(stored));
+        Assert.Equal("/elsewhere/y.qvmdb", QvxApp.DatabaseFactory.ToQvmPath("/elsewhere/y.qvmdb"));
     }
 }

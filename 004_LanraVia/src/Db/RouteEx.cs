@@ -696,7 +696,7 @@ namespace LanraVia.Db
             get { return _route.Profile; }
             set
             {
-                if (!value.EqualsFull(_route.Profile))
+                if (_route.Profile?.EqualsFull(value) != true)
                 {
                     _route.Profile = value;
                     NeedRecalc = true;
