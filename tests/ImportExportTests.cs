@@ -61,7 +61,7 @@ public class ImportExportTests : IDisposable
                 Assert.Equal(new[] { "Start", "Goal" }, marks.OfType<RouteEx>().Single().RWPs.Select(r => r.Name));
         }
         var garmin = XDocument.Load(Path.Combine(_dir, "GarminGpx.gpx")).Descendants().ToList();
-        Assert.Contains(garmin, e => e.Name.LocalName == "DisplayColor" && e.Value == "Blue");
+        Assert.Equal(new[] { "Red", "Blue" }, garmin.Where(e => e.Name.LocalName == "DisplayColor").Select(e => e.Value));
         Assert.Contains(garmin, e => e.Name.LocalName == "sym");
 
         var itn = File.ReadAllLines(Export(MarksExportFormat.TomTomItn, "t.itn"));

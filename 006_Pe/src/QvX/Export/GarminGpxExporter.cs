@@ -42,14 +42,23 @@ namespace QvX.Export
         protected override XElement Route(RouteEx route)
         {
             var rte = base.Route(route);
-            rte.Add(DisplayColor("RouteExtension", route.Mark as IMarkStyle));
+            // GPX puts a route's extensions before its points, as a track's before its segments.
+            var first = rte.Elements().FirstOrDefault(e => e.Name.LocalName == "rtept");
+            if (first != null)
+                first.AddBeforeSelf(DisplayColor("RouteExtension", route.Mark as IMarkStyle));
+            else
+                rte.Add(DisplayColor("RouteExtension", route.Mark as IMarkStyle));
             return rte;
         }
 
         protected override XElement Track(IMark mark, Segments segments)
         {
             var trk = base.Track(mark, segments);
-            trk.Elements().Where(e => e.Name.LocalName == "trkseg").FirstOrDefault()?.AddBeforeSelf(DisplayColor("TrackExtension", mark as IMarkStyle));
+            var first = trk.Elements().FirstOrDefault(e => e.Name.LocalName == "trkseg");
+            if (first != null)
+                first.AddBeforeSelf(DisplayColor("TrackExtension", mark as IMarkStyle));
+            else
+                trk.Add(DisplayColor("TrackExtension", mark as IMarkStyle));
             return trk;
         }
 
