@@ -18,15 +18,20 @@ using Xunit;
 public class ImportExportTests : IDisposable
 {
     readonly string _dir = Directory.CreateTempSubdirectory("io").FullName;
+    readonly Services.ServicesServer _server = Services.ServicesServer.Start(0);
 
     public ImportExportTests()
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-        // Icons named by a web address are fetched through HelperWeb: here from a closed loopback port.
-        HelperWeb.ServiceHost = "http://127.0.0.1:9";
+        // Icons named by a web address are fetched through HelperWeb: here from the stand-in.
+        HelperWeb.ServiceHost = _server.BaseUrl;
     }
 
-    public void Dispose() => HelperWeb.ServiceHost = null;
+    public void Dispose()
+    {
+        HelperWeb.ServiceHost = null;
+        _server.Stop();
+    }
 
     static List<IMarkEx> Marks()
     {
@@ -91,8 +96,8 @@ public class ImportExportTests : IDisposable
             Assert.Equal(new[] { "Goal", "Hut", "Start", "Tour", "Walk" }, marks.Select(m => m.Mark.Name));
             var hut = (Waypoint)marks[1].Mark;
             Assert.Equal((47.5, 11.25, 1200.0, "dry"), (hut.Lat, hut.Lon, hut.Alt, hut.Info));
-            // The icon named by a web address stays that address when it cannot be fetched.
-            Assert.Equal(("http://maps.google.com/mapfiles/kml/paddle/wht-blank-lv.png", 1), (hut.Symbol, hut.Flagstyle));
+            // The icon named by a web address is fetched and kept as base64 PNG.
+            Assert.Equal(("iVBORw0KGgo", 1), (hut.Symbol.Substring(0, 11), hut.Flagstyle));
             var walk = (TrackEx)marks[4];
             Assert.Equal(HelperX.Argb2Color(255, 0, 0, 255), ((Track)walk.Mark).Color1);
             Assert.Equal(2, ((Track)walk.Mark).Flagstyle);
