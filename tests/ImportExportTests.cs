@@ -152,6 +152,13 @@ public class ImportExportMenuTests
     public void ExportFromTheMainWindowWritesAGpxFile()
     {
         var home = Directory.CreateTempSubdirectory("qvx").FullName;
+        var path = Path.Combine(Directory.CreateDirectory(Path.Combine(home, "Db")).FullName, "My data.qvmdb");
+        var name = DefaultDbs.GetDbNameAndProperties(DefaultDbs.DbType.MyData, out var flags, out var tables, out _);
+        using (var db = new ViewModel(new SQLiteConnectionEx(path, false), path, name, flags))
+        {
+            tables.ForEach(t => db.SaveMark(t));
+            db.SaveMark(new Waypoint { IdCat = 1, Name = "Hut", Lat = 47.5, Lon = 11.25 });
+        }
         Environment.SetEnvironmentVariable("QVX_HOME", home);
         Environment.SetEnvironmentVariable("QVX_CLICK", "Import/Export,Export");
         var stdout = Console.Out;
@@ -166,6 +173,7 @@ public class ImportExportMenuTests
             Environment.SetEnvironmentVariable("QVX_HOME", null);
             Environment.SetEnvironmentVariable("QVX_CLICK", null);
         }
-        Assert.Equal("gpx", XDocument.Load(Path.Combine(home, "Export", "Export.gpx")).Root.Name.LocalName);
+        var wpt = XDocument.Load(Path.Combine(home, "Export", "Export.gpx")).Root.Elements().Single();
+        Assert.Equal(("wpt", "Hut"), (wpt.Name.LocalName, wpt.Elements().Single(e => e.Name.LocalName == "name").Value));
     }
 }

@@ -64,30 +64,28 @@ namespace QvxAppShared.Import
             if (string.IsNullOrEmpty(file))
                 return;
             var db = MyData();
+            string error;
+            int count;
+            if (gpsbabel)
             {
-                string error;
-                int count;
-                if (gpsbabel)
+                var babel = new GpsBabelManager();
+                var marks = await babel.Import(file, EnumsConsts.eDatatypes.None);
+                foreach (var markex in marks)
                 {
-                    var babel = new GpsBabelManager();
-                    var marks = await babel.Import(file, EnumsConsts.eDatatypes.None);
-                    foreach (var markex in marks)
-                    {
-                        markex.Viewmodel = db;
-                        db.SetDefaultCategorieIfNull(markex.Mark);
-                        markex.Save(true);
-                    }
-                    (error, count) = (babel.Error, marks.Count);
+                    markex.Viewmodel = db;
+                    db.SetDefaultCategorieIfNull(markex.Mark);
+                    markex.Save(true);
                 }
-                else
-                {
-                    var manager = new ImportManager(db);
-                    await manager.Lxb(file, EnumsConsts.eDatatypes.None, null, null);
-                    (error, count) = (manager.Error, manager.ImportedMarks.Count);
-                }
-                Helper.ShowMessage(error == null ? string.Format(AppResources.ImportSuccessful, Path.GetFileName(file)) + $" ({count} -> {db.Name})" : "Import: " + error,
-                    error == null ? MessageBoxType.Information : MessageBoxType.Error);
+                (error, count) = (babel.Error, marks.Count);
             }
+            else
+            {
+                var manager = new ImportManager(db);
+                await manager.Lxb(file, EnumsConsts.eDatatypes.None, null, null);
+                (error, count) = (manager.Error, manager.ImportedMarks.Count);
+            }
+            Helper.ShowMessage(error == null ? string.Format(AppResources.ImportSuccessful, Path.GetFileName(file)) + $" ({count} -> {db.Name})" : "Import: " + error,
+                error == null ? MessageBoxType.Information : MessageBoxType.Error);
         }
 
         static void Export()
@@ -101,14 +99,12 @@ namespace QvxAppShared.Import
             var format = Formats[Math.Max(0, dialog.CurrentFilterIndex)];
             var file = Path.ChangeExtension(dialog.FileName, format.ext);
             var db = MyData();
-            {
-                var marks = new List<IMarkEx>();
-                marks.AddRange(db.GetWaypoints(0, null, null).Where(m => !m.Deleted).Select(m => m.NewMarkEx(db)));
-                marks.AddRange(db.GetRoutes(0, null, null).Where(m => !m.Deleted).Select(m => m.NewMarkEx(db)));
-                marks.AddRange(db.GetTracks(0, null, null).Where(m => !m.Deleted).Select(m => m.NewMarkEx(db)));
-                int count = DbExportWorker.CreateExporter(format.format).Export(file, marks, QvxApp.MainWindow.Title);
-                Helper.ShowMessage($"{count} -> {file}");
-            }
+            var marks = new List<IMarkEx>();
+            marks.AddRange(db.GetWaypoints(0, null, null).Where(m => !m.Deleted).Select(m => m.NewMarkEx(db)));
+            marks.AddRange(db.GetRoutes(0, null, null).Where(m => !m.Deleted).Select(m => m.NewMarkEx(db)));
+            marks.AddRange(db.GetTracks(0, null, null).Where(m => !m.Deleted).Select(m => m.NewMarkEx(db)));
+            int count = DbExportWorker.CreateExporter(format.format).Export(file, marks, QvxApp.MainWindow.Title);
+            Helper.ShowMessage($"{count} -> {file}");
         }
 
         static async void CopyToCloud()
