@@ -72,6 +72,17 @@ namespace LanraVia
             value = set ? value | flag : value & ~flag;
         }
 
+        /// <summary>The value of the list closest to value; zeros in the list (unused places) are skipped.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static double ArrayGetClosest(System.Collections.Generic.List<double> list, double value)
+        {
+            double best = 0;
+            foreach (var v in list)
+                if (v != 0 && (best == 0 || Math.Abs(v - value) < Math.Abs(best - value)))
+                    best = v;
+            return best;
+        }
+
         /// <summary>Appends text to s, with sep between when s is not empty; empty text adds nothing.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void AddToString(ref string s, string sep, string text)

@@ -23,6 +23,11 @@ namespace LanraVia.Db
         public int Layer { get; set; }
         public Links Links { get; set; }
         public DateTime DatetimeLocal => Modified.ToLocalTime();
+        /// <summary>The shape's points.</summary>
+        public LanraVia.Geo.Segment Segment { get; set; }
+        /// <summary>Line colour (0xAARRGGBB) and width (percent).</summary>
+        public int Color1 { get; set; }
+        public int Size1 { get; set; }
 
         public IMark Clone
         {

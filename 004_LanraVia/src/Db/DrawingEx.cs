@@ -23,6 +23,8 @@ namespace LanraVia.Db
         public bool NeedRecalc { get; set; }
         /// <summary>No points.</summary>
         public Segments Track { get; set; }
+        /// <summary>The drawing's shapes.</summary>
+        public System.Collections.Generic.List<DrawingEntity> DREs { get; set; } = new System.Collections.Generic.List<DrawingEntity>();
         public Coordinate Startpoint => null;
         public LocationArea BoundingBox => null;
         public IMarkEx Clone => new DrawingEx((Drawing)Mark.Clone, Viewmodel);

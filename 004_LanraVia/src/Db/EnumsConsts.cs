@@ -62,5 +62,18 @@ namespace LanraVia.Db
             Duration = 4,
             Area = 8,
         }
+
+        /// <summary>
+        /// The map's built-in layers. An internal layer's mark has the top bit of Flags set (DbHelper.IsInternalLayer)
+        /// and the layer's bit beside it; 16 and 32 are the cursor and my location (DbHelper).
+        /// </summary>
+        public enum InternalLayer
+        {
+            LatLonGrid = 1,
+            DayNightTerminator = 2,
+            WeatherIcons = 4,
+            ScaleRuler = 8,
+            DebugInfo = 64,
+        }
     }
 }

@@ -69,5 +69,12 @@ namespace LanraVia.Db
 
         /// <summary>Adds the point at the end of the last segment; a point with Fp starts a new segment.</summary>
         public void AddPoint(Trackpoint trackpoint) => Track.AddPoint(trackpoint);
+
+        /// <summary>Adds a point at coo (time now) at the end; newsegment starts a new segment with it; flags are the point's.</summary>
+        public void AppendPoint(Coordinate coo, bool newsegment, int flags)
+        {
+            AddPoint(new Trackpoint { Lat = coo.Latitude, Lon = coo.Longitude, Alt = coo.Altitude, Datetime = DateTime.UtcNow, Fp = newsegment, Flags = flags });
+            NeedRecalc = true;
+        }
     }
 }

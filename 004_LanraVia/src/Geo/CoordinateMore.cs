@@ -18,6 +18,10 @@ namespace LanraVia.Geo
         public Address Address { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
         /// <summary>Slope to the previous position, percent (amount); 0 when unknown.</summary>
         public int Inclination { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+        /// <summary>Quality of the GPS fix the position came from.</summary>
+        public eGpsFix Fix { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+        /// <summary>Name of the GPS receiver the position came from.</summary>
+        public string GpsName { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public CoordinateMore Clone() => (CoordinateMore)MemberwiseClone();

@@ -21,6 +21,18 @@ namespace LanraVia.Geo
             => Units.ToStringAlt(s_meter, no_unit);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string ToStringCourse(this double s_degree)
+            => Units.ToStringCourse(s_degree);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string ToStringCoo(this Coordinate coo)
+            => Coordinatesystems.ToStringCoo(coo);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string ToStringTimeOffset(this Coordinate coo)
+            => Units.ToStringTimeOffset(coo);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ToStringArea(this double s_squaremeter, bool no_unit = false)
             => Units.ToStringArea(s_squaremeter, no_unit);
 

@@ -4,5 +4,7 @@ namespace LanraVia.Maps
     public enum eMouseStatus
     {
         None,
+        Moving,
+        LeftDown,
     }
 }

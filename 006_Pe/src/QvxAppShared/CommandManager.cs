@@ -91,6 +91,19 @@ namespace QvxAppShared
                 await explorer.Reload(select);
         }
 
+        /// <summary>Calculates the route again (quickcalc: the engine's quick pass) and saves it when it is in a database.</summary>
+        public async Task lQ3(RouteEx routex, LanraVia.ReportProgressDelegate progress, bool quickcalc)
+        {
+            await routex.CalculateAsync(progress, quickcalc);
+            routex.Save(true);
+        }
+
+        /// <summary>Saves the track with its points when it is in a database.</summary>
+        public void UpdateDb(TrackEx trackex)
+        {
+            trackex.Save(true);
+        }
+
         static LocationArea Area(Selection selection)
         {
             LocationArea area = null;

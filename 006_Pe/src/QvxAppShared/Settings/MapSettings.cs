@@ -15,5 +15,6 @@ namespace QvxAppShared.Settings
         public bool TextureLightShader { get; set; }
         public int MultipassSamples { get; set; }
         public int TileSegmentCount { get; set; } = 8;
+        public DemSettings Dem { get; set; } = new DemSettings();
     }
 }

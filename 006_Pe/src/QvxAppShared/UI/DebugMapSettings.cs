@@ -2,11 +2,9 @@ using System;
 
 using Eto.Forms;
 
-using QvXSys.RenderTargets;
-using QvXSys;
 using SylaNor.Maps;
+using World = SylaNor.Maps.World;
 using LanraVia.Localization;
-using QvxAppShared.Loc;
 
 namespace QvxAppShared.UI
 {

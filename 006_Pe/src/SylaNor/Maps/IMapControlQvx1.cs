@@ -17,5 +17,7 @@ namespace SylaNor.Maps
         LayerCollection Layer { get; }
         /// <summary>Asks the render loop for a pass that does what the flags say.</summary>
         void JGIU(eRenderLoopFlags flags);
+        /// <summary>The part of the world the map shows.</summary>
+        LanraVia.Geo.LocationArea CurrentMapDetail { get; }
     }
 }

@@ -1,9 +1,6 @@
 using System.Threading.Tasks;
 
-using QvXpMap.Maps.Dashboard;
-using QvXpMap;
 using System.Collections.Generic;
-using QvXp;
 using LanraVia;
 using LanraVia.Geo;
 using omg = LanraVia.Geo.Units;
@@ -57,7 +54,7 @@ namespace SylaNor.Maps.Dashboard
         }
 
         // Set text to draw in map
-        public override async Task Get(params object[] parameter)
+        public override async Task AddInfo(params object[] parameter)
         {
             // parameter [0] gives DashAction, parameter [1] gives value
             if ((int)parameter[0] == (int)DashAction.FPS)
@@ -76,28 +73,28 @@ namespace SylaNor.Maps.Dashboard
                 this.text4 = string.Empty;
                 if (ElementInfos.HasFlag(DashElementInfos.ViewAngles))
                 {
-                    HelperX.AddToString(ref this.text4, "Line", " Ax" + omg.ToStringCourse((double)(float)parameter[1]) + ", Ay" + omg.ToStringCourse((double)(float)parameter[2]));
+                    HelperX.AddToString(ref this.text4, "\n", " Ax" + omg.ToStringCourse((double)(float)parameter[1]) + ", Ay" + omg.ToStringCourse((double)(float)parameter[2]));
                 }
 
                 if (ElementInfos.HasFlag(DashElementInfos.Level))
                 {
-                    HelperX.AddToString(ref this.text4, "Line", " Zl" + parameter[3].ToString() + "/" + parameter[4].ToString());
+                    HelperX.AddToString(ref this.text4, "\n", " Zl" + parameter[3].ToString() + "/" + parameter[4].ToString());
                 }
 
                 if (ElementInfos.HasFlag(DashElementInfos.Fps))
                 {
-                    HelperX.AddToString(ref this.text4, "Line", parameter[5].ToString());
+                    HelperX.AddToString(ref this.text4, "\n", parameter[5].ToString());
                 }
 
                 if (ElementInfos.HasFlag(DashElementInfos.CamZ))
                 {
-                    HelperX.AddToString(ref this.text4, "Line", " CamZ" + ((float)parameter[7]).ToString("0.00"));
+                    HelperX.AddToString(ref this.text4, "\n", " CamZ" + ((float)parameter[7]).ToString("0.00"));
                 }
 
             }
 
             string text = text4;
-            HelperX.AddToString(ref text, "Line", text1);
+            HelperX.AddToString(ref text, "\n", text1);
             SetText(text);
         }
 

@@ -34,21 +34,21 @@ namespace SylaNor.Maps.Dashboard
         /// Expects at least two parameters, or the index reads throw. Only the second must be a
         /// Coordinate; the first is cast without a check and is used only in the distance branch.
         /// </summary>
-        public override async Task HandleMessage(params object[] parameter)
+        public override async Task AddInfo(params object[] parameter)
         {
             var mouseCoo = parameter[0] as Coordinate;
             var oldCoo = parameter[1] as Coordinate;
             if (oldCoo == null) return;
-            var coordinatesOk = oldCoo.Unit == Coordinate.Units.WorldMercator && oldCoo.IsOk;
+            var coordinatesOk = oldCoo.Unit == Units.eUnits.CoordinateWgs84 && oldCoo.IsOk;
             var s = "";
             // Shows coordinates when the flag is set, and also whenever they are not valid
             // WorldMercator, so the panel still displays something.
             if (ElementInfos.HasFlag(DashElementInfos.Coordinates) || !coordinatesOk)
-                HelperX.AddToString(ref s, "Coo", Coordinatesystems.ToStringCoo(oldCoo));
+                HelperX.AddToString(ref s, "\n", Coordinatesystems.ToStringCoo(oldCoo));
             if (coordinatesOk)
             {
                 if (ElementInfos.HasFlag(DashElementInfos.Elevation))
-                        HelperX.AddToString(ref s, "Elev", Units.ToStringAlt(oldCoo.Altitude, false));
+                        HelperX.AddToString(ref s, "\n", Units.ToStringAlt(oldCoo.Altitude, false));
                 if (ElementInfos.HasFlag(DashElementInfos.DistMouseCursor))
                 {
                     var dist = Calculations.CalcDistanceMeter(mouseCoo, oldCoo);
@@ -57,7 +57,7 @@ namespace SylaNor.Maps.Dashboard
                     // A zero altitude on either point leaves the height difference empty. The
                     // difference is the second parameter's altitude minus the first's.
                     var elevDif = oldCoo.Altitude != 0 && mouseCoo.Altitude != 0 ? Units.ToStringAlt(oldCoo.Altitude - mouseCoo.Altitude, false) : "";
-                    HelperX.AddToString(ref s, "Cur", distCourse+" "+ elevDif);
+                    HelperX.AddToString(ref s, "\n", distCourse+" "+ elevDif);
                 }
             }
             // If no flag matches, the text is set to an empty string.

@@ -5,7 +5,7 @@ using static LanraVia.HelperX;
 using QvxAppShared;
 using QvxAppShared.Native;
 using LanraVia.Geo;
-using QvxAppShared.QvxApp;
+using static QvxAppShared.QvxApp;
 using SylaNor.Maps.World;
 using System.Threading.Tasks;
 

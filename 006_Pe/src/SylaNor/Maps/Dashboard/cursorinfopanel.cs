@@ -44,7 +44,7 @@ namespace SylaNor.Maps.Dashboard
             {
                 // Only WGS84 coordinates that pass IsOk get elevation, magnetic variation and
                 // online lookups.
-                bool valid = cc.Unit == eUnit.WGS84 && cc.IsOk;
+                bool valid = cc.Unit == Units.eUnits.CoordinateWgs84 && cc.IsOk;
                 var text = "";
                 // Coordinates are always shown for an invalid point, so the panel is never blank.
                 if (this.ElementInfos.HasFlag(DashElementInfos.Coordinates) || !valid)

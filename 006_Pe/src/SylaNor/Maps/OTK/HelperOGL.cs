@@ -441,6 +441,9 @@ namespace SylaNor.Maps.OTK
             return new OpenTK.Graphics.Color4(b[2], b[1], b[0], b[3]);
         }
 
+        /// <summary>A style's colour (0xAARRGGBB, 0 for none) as a GL colour.</summary>
+        public static OpenTK.Graphics.Color4 StyleColorToColor4(this int color) => FromArgb2Color4(color);
+
         public static OpenTK.Vector4 ToVector4(this OpenTK.Graphics.Color4 color)
         {
             return new OpenTK.Vector4(color.R, color.G,  color.B,  color.A);

@@ -92,6 +92,9 @@ namespace SylaNor.Maps.OTK
 				if (_uniformLocations.ContainsKey(t.Item1))
 					ProceedParameter(t.Item1, t.Item2);
 		}	
+		/// <summary>Sets one uniform by name (as ProceedParameter).</summary>
+		public void SetUniform(string name, object value) => ProceedParameter(name, value);
+
 		public void ProceedParameter(string name, object value)
 		{
 			if (!_uniformLocations.ContainsKey(name))

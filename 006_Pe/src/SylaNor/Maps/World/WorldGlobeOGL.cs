@@ -28,6 +28,9 @@ namespace SylaNor.Maps.World
             RenderLoopFlags |= flags;
         }
 
+        /// <summary>The part of the world the map shows (set by whoever moves the map; the stand-in has no camera).</summary>
+        public LanraVia.Geo.LocationArea CurrentMapDetail { get; set; }
+
         public IWorldShape WorldShape => null;
 
         public Vector2 WorldToVertexVector(Vector3 world) => throw new System.NotSupportedException("no renderer");

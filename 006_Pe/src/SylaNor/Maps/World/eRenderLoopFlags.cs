@@ -10,5 +10,11 @@ namespace SylaNor.Maps.World
         LayerDirty = 1,
         /// <summary>Not at once: the pass may wait for more changes.</summary>
         Delayed = 2,
+        Render = 4,
+        MeshDirty = 8,
+        RedrawAllTiles = 16,
+        ScaleFactorChanged = 32,
+        DashSettingsChanged = 64,
+        UpdateVisibleTiles = 128,
     }
 }

@@ -364,8 +364,8 @@ namespace SylaNor.Maps.OTK.VboGeometries
 
                 set
                 {
-                    Lat = value.Lat;
-                    Lon = value.Lon;
+                    Lat = value.Latitude;
+                    Lon = value.Longitude;
                 }
             }
         }

@@ -4,6 +4,7 @@ using LanraVia.Maps;
 using QvxAppShared;
 using OpenTK.Graphics.OpenGL;
 using QvxAppShared.UI;
+using QvxAppShared.UI.Controls;
 using QvxAppShared.UI.Default;
 using QvxAppShared.UI.Xplorer;
 using SylaNor.Maps.OTK;
@@ -69,7 +70,7 @@ namespace SylaNor.Maps.World.Draw
                 }
             }
 
-        public async Task<bool> FG9t(CurrentMouseKeysStatus mouse, Coordinate coo, List<IMarkEx> objects, Rubberband rubberband, Magnet magnet)
+        public async Task<bool> Do(CurrentMouseKeysStatus mouse, Coordinate coo, List<IMarkEx> objects, Rubberband rubberband, Magnet magnet)
             {
             if (IsActive)
                 {
@@ -79,16 +80,16 @@ namespace SylaNor.Maps.World.Draw
 
                 if (mouse.state == eMouseStatus.Moving)
                     {
-                    var snapped = magnet.JCx(coo, objects);
-                    rubberband.YG93(snapped, WhatsChanging.Position);
+                    var snapped = magnet.MagneticMove(coo, objects);
+                    rubberband.set(snapped, WhatsChanging.Position);
                     }
                 else
-                if (mouse.state == eMouseStatus.MouseLeftDown)
+                if (mouse.state == eMouseStatus.LeftDown)
                     {
                     // The colour is read before the undo step is recorded, so the undo callback
                     // redraws the rubberband in this route's colour even after _routex has been
                     // replaced.
-                    var color4 = ((IMarkStyle) _routex.Mark).Color1.lqn();
+                    var color4 = ((IMarkStyle) _routex.Mark).Color1.StyleColorToColor4();
                     Action<Selection> onUndo = new Action<Selection>(RestoreRubberband);
                     // The undo step is recorded before the waypoint is added, so undoing returns
                     // the route to its state without this click's point.
@@ -101,9 +102,9 @@ namespace SylaNor.Maps.World.Draw
                         _routex = selection.MarkExFirstItem as RouteEx;
                         var last = _routex.RWPs.LastOrDefault()?.Coordinate;
                         if (last != null)
-                            rubberband.HnD(color4, last, last);
+                            rubberband.Set(color4, last, last);
                         else
-                            rubberband.Hidden = true;
+                            rubberband.Clear();
                         }
 
                     var rwp = new RouteWaypoint()
@@ -125,12 +126,12 @@ namespace SylaNor.Maps.World.Draw
             return false;
             }
 
-        public bool XG98(List<IMarkEx> objects)
+        public bool Cancel(List<IMarkEx> objects)
             {
             return false;
             }
 
-        public Task jG9n(List<IMarkEx> objects, Rubberband rubberband, Magnet magnet, Coordinate coo)
+        public Task Finalize(List<IMarkEx> objects, Rubberband rubberband, Magnet magnet, Coordinate coo)
             {
             return Task.CompletedTask;
             }

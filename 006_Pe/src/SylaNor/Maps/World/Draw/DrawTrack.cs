@@ -4,6 +4,7 @@ using LanraVia.Geo;
 using LanraVia.Localization;
 using QvxAppShared;
 using QvxAppShared.UI;
+using QvxAppShared.UI.Controls;
 using SylaNor.Maps.OTK;
 using System;
 using System.Collections.Generic;
@@ -62,7 +63,7 @@ namespace SylaNor.Maps.World.Draw
                     _isActive = true;
                 }
 
-                _button.Status = _isActive ? StatusButton.eStatus.Start : StatusButton.eStatus.Off;
+                _button.Status = _isActive ? StatusButton.eStatus.Active : StatusButton.eStatus.Off;
             }
         }
 
@@ -82,7 +83,7 @@ namespace SylaNor.Maps.World.Draw
                 }
                 else if (mouse.state == eMouseStatus.LeftDown)
                 {
-                    var color4 = HelperOGL.Current((_trackex.Mark as IMarkStyle).Color1);
+                    var color4 = HelperOGL.StyleColorToColor4((_trackex.Mark as IMarkStyle).Color1);
 
                     Action<Selection> get_hook = sel => 
                     {

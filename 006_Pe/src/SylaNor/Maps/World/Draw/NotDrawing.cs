@@ -13,7 +13,7 @@ namespace SylaNor.Maps.World.Draw
         /// </summary>
         public string CursorName { get; private set; }
         public bool IsActive { get; set; }
-        public async Task jG9n(List<IMarkEx> wpts, Rubberband rb, Magnet magnet, Coordinate p)
+        public async Task Finalize(List<IMarkEx> wpts, Rubberband rb, Magnet magnet, Coordinate p)
         {
             throw new System.NotImplementedException();
         }
@@ -21,7 +21,7 @@ namespace SylaNor.Maps.World.Draw
         /// Always reports the input as unhandled, so mouse and key events on the map are left to
         /// other handling while this mode is set.
         /// </summary>
-        public async Task<bool> FG9t(CurrentMouseKeysStatus buttonPressedOnTarget, Coordinate p, List<IMarkEx> wpts, Rubberband rb, Magnet magnet)
+        public async Task<bool> Do(CurrentMouseKeysStatus buttonPressedOnTarget, Coordinate p, List<IMarkEx> wpts, Rubberband rb, Magnet magnet)
         {
             return false;
         }

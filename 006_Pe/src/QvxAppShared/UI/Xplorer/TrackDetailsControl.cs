@@ -1,0 +1,7 @@
+namespace QvxAppShared.UI.Xplorer
+{
+    /// <summary>The details of a track being drawn in the map (its name and info, as the explorer's details pane shows them).</summary>
+    public class TrackDetailsControl : DetailsControl
+    {
+    }
+}
