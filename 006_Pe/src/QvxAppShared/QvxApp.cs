@@ -53,6 +53,8 @@ namespace QvxAppShared
             PackageRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Packages")).FullName;
             RoutingRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Routing")).FullName;
             Settings = QvxAppShared.Settings.QvxSettings.Load(HomeDir);
+            // The coordinates are shown (and the map's grid is laid) in degrees; no setting chooses another system yet.
+            LanraVia.Geo.Coordinatesystems.Init(LanraVia.Geo.Units.eCoordinatesystem.DDDDD);
             // The built-in mark styles (no user styles are kept yet).
             LanraVia.Db.Style.DefaultStyles.InitDefaultStyles(null);
             // The offline engine for routes whose profile names the QMR engine (RouteEx.Navi); 006's

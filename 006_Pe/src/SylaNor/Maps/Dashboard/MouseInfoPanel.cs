@@ -42,7 +42,7 @@ namespace SylaNor.Maps.Dashboard
             var coordinatesOk = oldCoo.Unit == Units.eUnits.CoordinateWgs84 && oldCoo.IsOk;
             var s = "";
             // Shows coordinates when the flag is set, and also whenever they are not valid
-            // WorldMercator, so the panel still displays something.
+            // WGS84, so the panel still displays something.
             if (ElementInfos.HasFlag(DashElementInfos.Coordinates) || !coordinatesOk)
                 HelperX.AddToString(ref s, "\n", Coordinatesystems.ToStringCoo(oldCoo));
             if (coordinatesOk)

@@ -119,12 +119,11 @@ namespace SylaNor.Maps.Dashboard
                         {
                             (parameter[3] as IMarkPoint).Alt = cc.Altitude;
 
-                            // The altitude unit suffix written earlier is located and replaced by
-                            // the fetched value. If neither " m" nor " ft" is present, " m ASL" is
-                            // searched for instead.
-                            string s = text.Contains(" m")?" m": text.Contains(" ft") ? " ft" : " m ASL";
+                            // The altitude written earlier (0, unknown) is replaced by the fetched
+                            // value.
+                            string s = 0.0.ToStringAlt();
 
-                            this.Text = text.Replace(s, "\t"+cc.Altitude.ToStringAlt());
+                            this.Text = text.Replace(s, cc.Altitude.ToStringAlt());
                             QvxAppShared.QvxApp.MapsManager.RenderLoop(eRenderLoopFlags.Render);
                         }
                     }
