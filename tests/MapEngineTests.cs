@@ -146,21 +146,25 @@ public class MapEngineDrawTests
         return m;
     }
 
-    static void StartProgram()
+    static string StartProgram(string clicks = "")
     {
         var home = Directory.CreateTempSubdirectory("qvx").FullName;
         var stdout = Console.Out;
+        var output = new StringWriter();
         Environment.SetEnvironmentVariable("QVX_HOME", home);
-        Console.SetOut(new StringWriter());
+        Environment.SetEnvironmentVariable("QVX_CLICK", clicks);
+        Console.SetOut(output);
         try { QvxAppShared.Mac.Program.Main(new string[0]); }
-        finally { Console.SetOut(stdout); Environment.SetEnvironmentVariable("QVX_HOME", null); }
+        finally { Console.SetOut(stdout); Environment.SetEnvironmentVariable("QVX_HOME", null); Environment.SetEnvironmentVariable("QVX_CLICK", null); }
         MapEngineApp.Ensure();
+        return output.ToString();
     }
 
     [Fact]
     public void DebugMapSettings_ChangeSetsTheSettingAndAsksTheMapToRedraw()
     {
-        StartProgram();
+        // The main window's settings menu opens the page.
+        Assert.Contains("dialog: Map settings", StartProgram("Map settings"));
         var layout = new QvxAppShared.UI.DebugMapSettings().GetLayout();
         var jobs = layout.Children.OfType<Eto.Forms.NumericStepper>().Single(n => n.MaxValue == 16);
         jobs.Value = 7;

@@ -23,6 +23,7 @@ namespace QvxAppShared.Settings
                 settings.Search.GetFindWhereControl(), settings.Search.GetFindAreaControl()));
             Add(menu, AppResources.XPlorerSettings, () => settings.XPlorer.GetControl());
             Add(menu, AppResources.UserSecrets, () => settings.User.GetControl());
+            Add(menu, AppResources.MapSettingsGroup, () => new UI.DebugMapSettings().GetLayout());
             return menu;
         }
 
