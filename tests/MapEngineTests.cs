@@ -116,6 +116,8 @@ public class MapEngineGridTests
         map.Globe.CurrentMapDetail = new LocationArea(48, 11, 47, 12);
         map.AddMark(mark);
         var layer = Assert.IsType<LatLonGrid>(Assert.Single(map.Globe.Layer));
+        // Before its first tile the grid covers what the map's projection can show, then three times the view.
+        Assert.Equal(new LanraVia.Maps.Projection.WebMercator(0).ValidGeoArea.North, layer.Boundingbox.North);
 
         await layer.wG99(new LocationArea(48, 11, 47, 12) { Level = 9 }, null, null, CancellationToken.None);
 
@@ -127,6 +129,7 @@ public class MapEngineGridTests
         Assert.All(mark.DREs, e => Assert.Equal(5, e.Segment.Count));
         Assert.Equal(new[] { 30, 10 }, lat.Take(2).Select(e => e.Size1));
         Assert.Equal(Coordinatesystems.ToStringLat(46.5), lat[1].Name);
+        Assert.Equal((49, 46), (layer.Boundingbox.North, layer.Boundingbox.South));
 
         // The same tile again reuses the grid.
         var first = mark.DREs;

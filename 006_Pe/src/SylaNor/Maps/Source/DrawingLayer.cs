@@ -19,7 +19,7 @@ namespace SylaNor.Maps.Source
     public class DrawingLayer : IDrawingLayer
     {
         protected IMapControlQvx1 _mapControl;
-        /// <summary>The map's main layer (its basemap), or this layer when the map has none.</summary>
+        /// <summary>The map's main layer (its basemap); a map without one has a plain layer over the projection's valid area.</summary>
         protected IDrawingLayer _mainLayer;
         /// <summary>The area (tile) being rendered.</summary>
         protected LocationArea _tile;
@@ -38,7 +38,7 @@ namespace SylaNor.Maps.Source
         {
             _mapControl = mapControl;
             MarkEx = markEx;
-            _mainLayer = mapControl.Layer.Basemap as IDrawingLayer ?? this;
+            _mainLayer = mapControl.Layer.Basemap as IDrawingLayer ?? new DrawingLayer();
             TilePreparer = new tU7(this, mapControl);
         }
 

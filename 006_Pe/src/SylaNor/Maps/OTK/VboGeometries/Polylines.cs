@@ -118,7 +118,7 @@ namespace SylaNor.Maps.OTK.VboGeometries
                     // repeats an inner point, e.g. for a two-point line starting at vertex 5:
                     // 5,4,5,4.
                     if (cn == 0) //cn == 0 punkt
-                        va.AddRange(new uint[] { 0, 0, 0, 0 });
+                        va.AddRange(new uint[] { (uint)(counter + 1), (uint)(counter + 1), (uint)(counter + 1), (uint)(counter + 1) });
                     else if (p == 1 && cn == 1) //cn == 1 linie
                         va.AddRange(new uint[] { (uint)(counter + 1), (uint)counter, (uint)(counter + 1), (uint)counter });
                     else if (p == 1)
@@ -166,7 +166,7 @@ namespace SylaNor.Maps.OTK.VboGeometries
                     db.Add(new ColouredVertex(v, color));
 
                     if (cn == 0) //cn == 0 punkt
-                        va.AddRange(new uint[] { 0, 0, 0, 0 });
+                        va.AddRange(new uint[] { (uint)(counter + 1), (uint)(counter + 1), (uint)(counter + 1), (uint)(counter + 1) });
                     else if (p == 1 && cn == 1) //cn == 1 linie
                         va.AddRange(new uint[] { (uint)(counter + 1), (uint)counter, (uint)(counter + 1), (uint)counter });
                     else if (p == 1)
