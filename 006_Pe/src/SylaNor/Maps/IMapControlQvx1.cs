@@ -6,8 +6,8 @@ namespace SylaNor.Maps
 {
     /// <summary>
     /// The program's map control (its renderer); it is not rebuilt here. Only the members the code in the build
-    /// calls are declared: the world shape, the projection of a world point to vertex (screen) space, the layers and
-    /// the render-loop request.
+    /// calls are declared: the world shape, the projection of a world point to vertex (screen) space, the layers,
+    /// the render-loop request and the shown area.
     /// </summary>
     public interface IMapControlQvx1
     {

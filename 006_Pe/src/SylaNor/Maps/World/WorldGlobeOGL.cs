@@ -7,7 +7,7 @@ namespace SylaNor.Maps.World
     /// <summary>
     /// STAND-IN for the program's OpenGL map control (the globe), which is not rebuilt: it holds the layers and the
     /// tile preparer loop (TilePreparerLoop) that works their jobs, and keeps the render-loop requests (JGIU) in
-    /// RenderLoopFlags instead of drawing. It has no world shape and projects nothing to the screen.
+    /// RenderLoopFlags instead of drawing, and holds the shown area (CurrentMapDetail) as it is set. It has no world shape and projects nothing to the screen.
     /// </summary>
     public class WorldGlobeOGL : IMapControlQvx1
     {
