@@ -35,6 +35,24 @@ public class PackagesTests : IDisposable
         using var archive = new ZipArchive(new MemoryStream(zip.ResultAsBytes));
         Assert.Equal(new[] { "Tirol.map", "Tirol.poi" }, archive.Entries.Select(e => e.Name).OrderBy(n => n));
 
+        // installed by the package manager into the program's package folder, then known as installed
+        var home = Directory.CreateTempSubdirectory("qvx").FullName;
+        var stdout = Console.Out;
+        Environment.SetEnvironmentVariable("QVX_HOME", home);
+        Console.SetOut(TextWriter.Null);
+        try { QvxAppShared.Mac.Program.Main(new string[0]); }
+        finally { Console.SetOut(stdout); Environment.SetEnvironmentVariable("QVX_HOME", null); }
+        var file = Path.Combine(QvxAppShared.QvxApp.ImportRoot, "Tirol.zip");
+        File.WriteAllBytes(file, zip.ResultAsBytes);
+        using (var packages = new PackageManager(QvxAppShared.QvxApp.DatabaseFactory, (t, s, p) => true))
+        {
+            await packages.OpenPackage(file);
+            Assert.Equal("Tirol.map, Tirol.poi", await packages.UnpackFiles(null));
+            Assert.Equal("stand-in POI data: Tirol", File.ReadAllText(Path.Combine(home, "Packages", "Tirol", "Tirol.poi")));
+            await packages.CheckPackageStatus(tirol);
+            Assert.Equal(PackageManager.eNewPackageStatus.INSTALLED, tirol.VersionInfo);
+        }
+
         // an unreadable catalogue gives no list, the reason in ex
         Assert.Null(server.DeserialiseFunc("<html>Wartung</html>", out ex));
         Assert.NotNull(ex);

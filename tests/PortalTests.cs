@@ -102,6 +102,17 @@ public class PortalTests : IDisposable
         public IEnumerable<ViewModel> AllDBs => Dbs;
         public string FilenameInData(string file) => Path.Combine(RootFolder, file);
         public SQLiteConnectionEx OpenNewSqliteDb(string file) => new SQLiteConnectionEx(file, true);
+        // a search uses none of the package folder's file members
+        public string RootFolderPackages => throw new NotSupportedException();
+        public bool GetDirExist(string path, bool create = false) => throw new NotSupportedException();
+        public List<string> GetFiles(string path) => throw new NotSupportedException();
+        public bool GetFileExists(string file) => throw new NotSupportedException();
+        public void DeleteFile(string file) => throw new NotSupportedException();
+        public bool DeleteFolder(string path) => throw new NotSupportedException();
+        public Task<Stream> GetWriteFileStream(string file) => throw new NotSupportedException();
+        public Task<Stream> GetReadFileStream(string file) => throw new NotSupportedException();
+        public void SetFileLastWriteTime(string file, DateTime time) => throw new NotSupportedException();
+        public void Import(string file) => throw new NotSupportedException();
     }
 
     [Fact]

@@ -15,6 +15,12 @@ namespace LanraVia
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string Extension(this string file) { return Path.GetExtension(file).ToLower(); }
+        /// <summary>True when the file is of one of the kinds (Files.Filetypes).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool MatchContent(this string file, Files.Subtype subtype) { return Files.Filetypes.MatchContent(file, subtype); }
+        /// <summary>The rest of the stream as text (UTF-8, or the encoding its byte order mark names).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string ReadStringStream(this Stream stream) { using (var reader = new StreamReader(stream, Encoding.UTF8, true, 4096, true)) return reader.ReadToEnd(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool NotOlderThen(this DateTime localtime, TimeSpan timespan)
         { return (DateTime.Now - localtime) < timespan; }

@@ -221,7 +221,7 @@ namespace LanraVia
 
         /// <summary>Reads an object from XML text (XmlSerializer); null and the exception on failure.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static T DeserialiseXmlString<T>(string xml, out Exception exception)
+        public static T DeserialiseXmlString<T>(this string xml, out Exception exception)
         {
             exception = null;
             try

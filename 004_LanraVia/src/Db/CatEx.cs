@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using LanraVia.Geo;
 
 namespace LanraVia.Db
@@ -30,6 +32,22 @@ namespace LanraVia.Db
         public void Save(bool full_save)
         {
             Viewmodel?.SaveMark(Mark);
+        }
+
+        /// <summary>The marks of the category (not those marked as deleted), each as its IMarkEx.</summary>
+        public Selection GetAllItems()
+        {
+            var cat = (Categorie)Mark;
+            IEnumerable<IMark> marks;
+            switch (cat.Datatype)
+            {
+                case EnumsConsts.eDatatypes.Waypoint: marks = Viewmodel.GetWaypoints(cat.Id, null, "Deleted=0"); break;
+                case EnumsConsts.eDatatypes.Route: marks = Viewmodel.GetRoutes(cat.Id, null, "Deleted=0"); break;
+                case EnumsConsts.eDatatypes.Track: marks = Viewmodel.GetTracks(cat.Id, null, "Deleted=0"); break;
+                case EnumsConsts.eDatatypes.Map: marks = Viewmodel.GetMaps(cat.Id, null, "Deleted=0"); break;
+                default: marks = new IMark[0]; break;
+            }
+            return new Selection(marks.Select(m => m.NewMarkEx(Viewmodel)));
         }
     }
 }

@@ -4,10 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using LanraVia.Files;
-using QvX.GPS;
 using LanraVia.Localization;
-using QvX.Projects;
-using QvX.WpfViewModels;
 
 namespace LanraVia.Db
 {

@@ -43,7 +43,7 @@ namespace LanraVia.Db
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool IsDbFile(string file)
+        public static bool IsDbFile(this string file)
         {
             return Path.GetExtension(file).Equals(".qvmdb", StringComparison.CurrentCultureIgnoreCase);
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using LanraVia.Geo;
 
 namespace LanraVia.Db
@@ -32,6 +33,25 @@ namespace LanraVia.Db
         public void Save(bool full_save)
         {
             // Not a record of a database: nothing to store.
+        }
+
+        /// <summary>
+        /// Copies or moves the files of the selection (databases) into this folder; a file pasted into the folder it
+        /// lies in (duplicate) gets a copy name.
+        /// </summary>
+        public Task CopyMoveFiles(Selection selection, bool move, bool duplicate)
+        {
+            foreach (var markex in selection)
+            {
+                var source = markex.Mark.Source;
+                var name = System.IO.Path.GetFileNameWithoutExtension(source);
+                var ext = System.IO.Path.GetExtension(source);
+                var dest = System.IO.Path.Combine(Mark.Source, name + ext);
+                for (int i = 1; duplicate && System.IO.File.Exists(dest); i++)
+                    dest = System.IO.Path.Combine(Mark.Source, name + " " + Localization.AppResources.TextDuplicate + (i == 1 ? "" : " (" + i + ")") + ext);
+                _dbOperations.CopyDb(source, dest, move);
+            }
+            return Task.CompletedTask;
         }
 
         /// <summary>The folder this folder lies in.</summary>

@@ -13,5 +13,7 @@ namespace LanraVia.Db
         string ToQvmPath(string path);
         /// <summary>The full path of a path stored in a UID.</summary>
         string ToRealPath(string path);
+        /// <summary>Copies or moves a database file (closed first); false when the new file exists.</summary>
+        bool CopyDb(string oldDb, string newDb, bool move);
     }
 }

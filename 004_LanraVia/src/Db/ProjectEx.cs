@@ -34,5 +34,23 @@ namespace LanraVia.Db
         {
             Viewmodel?.SaveMark(Mark);
         }
+
+        /// <summary>Links the marks of the selection into the project: a ProjectItem each, holding the mark's UID.</summary>
+        public void Add(Selection selection)
+        {
+            foreach (var markex in selection)
+            {
+                var uid = UID.Create(markex);
+                Viewmodel.SaveMark(new ProjectItem { IdCat = Mark.Id, Name = markex.Mark.Name, Source = _dbOperations != null ? uid.ToStringRelativePath(_dbOperations) : uid.ToString(), Created = DateTime.UtcNow });
+            }
+        }
+
+        /// <summary>A new project in the projects category of the destination, named after the source, linking its marks.</summary>
+        public static void CreateNewProject(Selection source_selection, Selection dest_selection)
+        {
+            var project = new ProjectEx(new Project { IdCat = dest_selection.Categorie.Id, Name = source_selection.ToString(), Created = DateTime.UtcNow }, dest_selection.DestViewmodel, null);
+            project.Save(true);
+            project.Add(source_selection);
+        }
     }
 }

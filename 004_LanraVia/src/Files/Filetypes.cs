@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using LanraVia.Db;
 using LanraVia.Navi;
 
 namespace LanraVia.Files
@@ -70,7 +71,28 @@ namespace LanraVia.Files
             var ext = Path.GetExtension(file ?? "").TrimStart('.');
             if (subtype.HasFlag(Subtype.Database) && LanraVia.Db.DbHelper.IsDbFile(file ?? ""))
                 return true;
+            if (_filetypes.Any(f => (f.Subtype & subtype) != 0 && f.Extension.Equals("." + ext, StringComparison.OrdinalIgnoreCase)))
+                return true;
             return subtype.HasFlag(Subtype.Routing) && (ext.Equals(RouterDbProviderQmr.Extension, StringComparison.OrdinalIgnoreCase) || ext.Equals(RouterDbProviderTelogisCse.Extension, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// True when there are files and each is of a kind that holds records of one of the datatypes: databases
+        /// (.qvmdb), waypoints, routes and tracks (GPX, KML ...), maps (map files).
+        /// </summary>
+        public static bool MatchContent(string[] files, List<EnumsConsts.eDatatypes> datatypes)
+        {
+            Subtype subtype = 0;
+            foreach (var datatype in datatypes)
+            {
+                if (datatype == EnumsConsts.eDatatypes.Database)
+                    subtype |= Subtype.Database;
+                else if ((datatype & (EnumsConsts.eDatatypes.Waypoint | EnumsConsts.eDatatypes.Route | EnumsConsts.eDatatypes.Track)) != 0)
+                    subtype |= Subtype.ShapeFile;
+                else if (datatype == EnumsConsts.eDatatypes.Map)
+                    subtype |= Subtype.Rastermap | Subtype.Vectormap | Subtype.Tilepackagemap | Subtype.Genericmap;
+            }
+            return subtype != 0 && files != null && files.Length > 0 && files.All(f => MatchContent(f, subtype));
         }
     }
 }

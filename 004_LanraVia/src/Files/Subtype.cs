@@ -24,5 +24,7 @@ namespace LanraVia.Files
         Userdata = 4096,
         /// <summary>Recorded GPS data.</summary>
         GpsData = 8192,
+        /// <summary>Elevation models (the table of file kinds holds none yet).</summary>
+        Dem = 16384,
     }
 }

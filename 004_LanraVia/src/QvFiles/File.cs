@@ -15,5 +15,9 @@ namespace QvFiles
         public List<string> Categories { get; set; }
         /// <summary>Folder name the package installs into (else its file name).</summary>
         public string ModuleID { get; set; }
+        /// <summary>The shop's status of the package (QvShopCommercialMaps.STATUSORDERED), null for a free one.</summary>
+        public string Status { get; set; }
+        /// <summary>Whether the package is installed, or a newer one offered (PackageManager.CheckPackageStatus).</summary>
+        public LanraVia.Packages.PackageManager.eNewPackageStatus VersionInfo { get; set; }
     }
 }

@@ -28,7 +28,7 @@ using System.Runtime.InteropServices;
 namespace Pe
 {
 
-	public class DbManager : IDbOperations
+	public class DbManager : IDbOperations, IAllDatatabases
 	{
 		ObjectCache<string, ViewModel> _openedDbs;
 		IFileOperations _fileOperations;
@@ -59,6 +59,38 @@ namespace Pe
 		}
 
 		public List<ViewModel> AllDbs { get => _openedDbs.Values.ToList(); }
+
+		// IAllDatatabases: the program's data folder, its package folder and the files in them.
+		IEnumerable<ViewModel> IAllDatatabases.AllDBs => AllDbs;
+		public string RootFolder => QvxApp.HomeDir;
+		public string RootFolderPackages => QvxApp.PackageRoot;
+		public string FilenameInData(string file) => Path.Combine(RootFolder, file);
+		public SQLiteConnectionEx OpenNewSqliteDb(string file) => new SQLiteConnectionEx(file, true);
+		public bool GetDirExist(string path, bool create = false)
+		{
+			if (create && !_fileOperations.DirectoryExists(path))
+				Directory.CreateDirectory(path);
+			return _fileOperations.DirectoryExists(path);
+		}
+		public List<string> GetFiles(string path) => _fileOperations.GetFiles(path, "*").Select(f => f.LocalPathFile).ToList();
+		public bool GetFileExists(string file) => _fileOperations.FileExists(file);
+		public void DeleteFile(string file) => File.Delete(file);
+		public bool DeleteFolder(string path)
+		{
+			try
+			{
+				Directory.Delete(path);
+				return true;
+			}
+			catch (IOException)
+			{
+				return false;
+			}
+		}
+		public Task<Stream> GetWriteFileStream(string file) => Task.FromResult<Stream>(File.Create(file));
+		public Task<Stream> GetReadFileStream(string file) => Task.FromResult<Stream>(File.OpenRead(file));
+		public void SetFileLastWriteTime(string file, DateTime time) => File.SetLastWriteTime(file, time);
+		public void Import(string file) => OpenDatabase(file);
 
 
 		public ViewModel StandardDb(DefaultDbs.DbType standardDb)
