@@ -52,7 +52,7 @@ public class PeGeometryTests
     public void RotatedRectangleCornersAndBounds()
     {
         RotatedRect r = new TEZ(0, 0, 4, 2);
-        Assert.Equal(new MEa(2, 1), r.Center);
+        Assert.Equal(new FloatPoint(2, 1), r.Center);
         r.Angle = 90;
         TEZ b = r.GetBounds();
         Assert.Equal(1, b.X, 4);

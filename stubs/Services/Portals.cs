@@ -18,7 +18,6 @@ namespace Services
     {
         const string TfApi = "https://www.tourenfahrer.de/motorrad-reisen/tour-datenbank/api/";
 
-        static string TfToken(string user, string pw, int tour) => Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(user + ":" + pw + ":" + tour))).Substring(0, 16).ToLowerInvariant();
 
         /// <summary>GET /motorrad-reisen/tour-datenbank/api/?key=..&amp;action=header&amp;bbox=W,S,E,N&amp;limit=..[&amp;searchText=..]
         /// [&amp;mytours=true|&amp;cat=..][&amp;username=..&amp;password=..] (easyROUTES XML), action=articles|pois|json&amp;bbox=W,N,E,S
@@ -51,7 +50,7 @@ namespace Services
                         string status = (string)t["status"], fileId = "https://www.tourenfahrer.de/touren/" + id;
                         string link = status == "package" ? "https://www.tourenfahrer.de/touren-pakete/" + id
                             : status == "free" ? TfApi + "?key=" + r.Q("key") + "&action=download&id=" + id
-                            : login ? TfApi + "?key=" + r.Q("key") + "&action=download&id=" + id + "&user=" + user + "&token=" + TfToken(user, pw, id) : fileId;
+                            : fileId;   // premium tours are paid content: the stand-in never unlocks them
                         var pts = t["points"];
                         // empty fields are left out (the client turns "&gt;&lt;/" into "&gt;0&lt;/")
                         return new XElement("track", new object[] { new XElement("title", (string)t["title"]), new XElement("approxLength", (string)t["approxLength"]),
@@ -78,11 +77,7 @@ namespace Services
             if (t == null) return Resp.Text("tour not found", status: 404);
             string status = (string)t["status"];
             if (status == "package") return Resp.Text("tour is part of a package", status: 403);
-            if (status == "premium")
-            {
-                var u = Tours["users"].FirstOrDefault(x => (string)x["username"] == r.Q("user"));
-                if (u == null || TfToken((string)u["username"], (string)u["password"], (int)t["id"]) != r.Q("token")) return Resp.Text("premium tour: login needed", status: 403);
-            }
+            if (status == "premium") return Resp.Text("premium tour: not paid", status: 403);
             XNamespace g = "http://www.topografix.com/GPX/1/1";
             var pts = t["points"].Select(p => ((double)p[0], (double)p[1])).ToList();
             var trk = new List<(double lat, double lon)>();

@@ -40,7 +40,8 @@ namespace LanraVia.Cyterix
                         sql += " AND [Lat] BETWEEN ? AND ? AND [Lon] BETWEEN ? AND ?";
                         args.AddRange(new object[] { area.South, area.North, area.West, area.East });
                     }
-                    foreach (var poi in _connection.Query<Poi>(sql + " LIMIT " + thissearch.MaxResults, false, args.ToArray()))
+                    args.Add(thissearch.MaxResults);
+                    foreach (var poi in _connection.Query<Poi>(sql + " LIMIT ?", false, args.ToArray()))
                         res.Marks.Add(new WaypointEx(new PoiMark { Name = poi.Label, Info = poi.Info, Lat = poi.Lat, Lon = poi.Lon, Symbol = poi.Symbol }, null, poi.Id));
                 }
                 if (fields.Contains("ways"))

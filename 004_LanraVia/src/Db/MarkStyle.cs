@@ -12,9 +12,9 @@ namespace LanraVia.Db
     public int LabelAnchor { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; } = 0;
     public int LabelOffsetX { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; } = 0;
     public int LabelOffsetY { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; } = 0;
-    //Gibt eine Kopie des MarkStyleEx Objektes zurück
     public bool LabelStatsShow { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; } = false;
     public EnumsConsts.eStatisticFlags LabelStatsFlags { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; } = EnumsConsts.eStatisticFlags.None;
+    //Gibt eine Kopie des MarkStyleEx Objektes zurück
     public MarkStyleEx Clone { [MethodImpl(MethodImplOptions.NoInlining)] get { return MemberwiseClone() as MarkStyleEx; } }
   }
   /// <summary>

@@ -1,18 +1,2 @@
-namespace Pe
-{
-    /// <summary>
-    /// Point in float units, the corner and centre type of RotatedRect.
-    /// </summary>
-    public struct MEa
-    {
-        public float X;
-
-        public float Y;
-
-        public MEa(float x, float y)
-        {
-            X = x;
-            Y = y;
-        }
-    }
-}
+// MEa is the obfuscated name of FloatPoint (a point in float units: RotatedRect's centre and corners).
+global using MEa = Pe.FloatPoint;
