@@ -11,6 +11,9 @@ namespace LanraVia
     /// </summary>
     public static class HelperX
     {
+        /// <summary>The assembly's version, e.g. "1.2.3.4".</summary>
+        public static string GetAssemblyVersion(Assembly assembly) => assembly.GetName().Version?.ToString();
+
         /// <summary>Limits value to min..max.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Clip(ref double value, double min, double max)

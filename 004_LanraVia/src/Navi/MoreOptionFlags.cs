@@ -13,5 +13,7 @@ namespace LanraVia.Navi
         TempFollowTrack = 2,
         /// <summary>Read the whole .qmr routing package into memory (also for its contracted profiles) instead of streaming it.</summary>
         OptionLoadRouterDbInMemory = 4,
+        /// <summary>Route without turn restrictions (named by the licence rules, Pe.uh7.Xri).</summary>
+        NoTurnRestrictions = 8,
     }
 }

@@ -20,6 +20,10 @@ namespace LanraVia.Navi
         EngineOnroadMicrosoft = 1 << 7,
         EngineOnroadTelogis = 1 << 8,
         EngineRoadbook = 1 << 9,
+        /// <summary>Engines the licence rules (Pe.uh7.Xri) name; OSRM is EngineOSRM, no profile here uses the others.</summary>
+        Fast = 1 << 10,
+        Backend = 1 << 11,
+        OSRM = EngineOSRM,
         EngineMask = (1 << 12) - 1,
         VehicleShortest = 1 << 12,
         VehicleFastest = 1 << 13,

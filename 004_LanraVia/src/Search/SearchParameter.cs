@@ -74,6 +74,10 @@ namespace LanraVia.Search
             MicrosoftMaps = 1024 * 1024 * 16 * 8,
             GooglePlaces = 1024 * 1024 * 16 * 16,
             Wikidata = 1024 * 1024 * 16 * 16 * 2,
+
+            /// <summary>Scopes the licence rules name (Pe.uh7.irS): a country's or a city's data.</summary>
+            country = 1 << 30,
+            city = 1,
         }
 
         [Flags]

@@ -12,10 +12,10 @@ namespace Pe
 				Serial = string.Concat(mQO.HI3u(139210), number, mQO.HI3u(139238)),
 				Created = created,
 				MaxUsage = 1,
-				mhq = 25
+				UsageDays = 25
 			};
 
-			if (created.AddDays(module.mhq + 1) < System.DateTime.Now) {
+			if (created.AddDays(module.UsageDays + 1) < System.DateTime.Now) {
 				throw new System.Exception(mQO.HI3u(139246));
 			}
 			return module;
@@ -37,7 +37,7 @@ namespace Pe
 
 		public override string ToString()
 		{
-			return Name + string.Format(mQO.HI3u(139402), YGVb().Vh2());
+			return Name + string.Format(mQO.HI3u(139402), YGVb().ExpiryText());
 		}
 	}
 }

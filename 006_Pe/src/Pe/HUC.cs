@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace Pe
 {
-    public class HUC : IEquatable<HUC>
+    public partial class HUC : IEquatable<HUC>
     {
         /// <summary>
         /// Activation entries with this status are cancellations.

@@ -16,7 +16,7 @@ namespace Pe
 
 		public override string ToString()
 		{
-			return Name + string.Format(mQO.HI3u(139402), YGVb().Vh2());
+			return Name + string.Format(mQO.HI3u(139402), YGVb().ExpiryText());
 		}
 	}
 }

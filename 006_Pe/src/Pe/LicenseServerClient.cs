@@ -4,7 +4,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using LanraVia;
 using QvX.User;
-using QvxUserShared.User;
+using LanraVia.User;
+using static QvxUserShared.User;
 
 namespace Pe
 {
@@ -21,7 +22,7 @@ namespace Pe
             {
                 return await FindClientId(new m44
                 {
-                    iGM = jtlkunde
+                    CustomerNumber = jtlkunde
                 });
             }
             catch (Exception ex)
@@ -70,8 +71,8 @@ namespace Pe
 
             var updaterecord = new m44
             {
-                iGM = personaldata.mug,
-                uGL = auth.Username
+                CustomerNumber = personaldata.mug,
+                Email = auth.Username
             };
 
             personaldata.au0 = await SaveClient(updaterecord);
@@ -155,10 +156,10 @@ namespace Pe
 
         private static async Task<int> CreateDevice(HUw deviceid, string mashinename) => await InsertDevice(new IhZ
         {
-            fGA = deviceid.Psm(),
-            LGo = mashinename,
-            qGs = deviceid.csW(),
-            LGu = deviceid.ns8()
+            Fingerprint = deviceid.Psm(),
+            MachineName = mashinename,
+            Os = deviceid.csW(),
+            Lang = deviceid.ns8()
         });
 
         private static async Task<int> InsertDevice(IhZ devicerecord)
@@ -215,7 +216,7 @@ namespace Pe
                 if (!module.QvArticleNo.Vro(qvarticleno))
                     return StatusMessage(ModuleActivationStatus.ErrorArticleNoMismatch);
 
-                module.tsM();
+                module.AdjustMapApiUsageDays();
 
                 await LoadActivation(module, personaldata.au0, personaldata.OuH);
                 // Set after LoadActivation so the loaded activation data cannot overwrite the
@@ -240,7 +241,7 @@ namespace Pe
                 }
                 else if (module.ActivationStatus == ModuleActivationStatus.Available || module.ActivationStatus == ModuleActivationStatus.Useless)
                 {
-                    module.ThZ = personaldata.au0;
+                    module.ClientId = personaldata.au0;
                     module.Id = await SaveModule(module);
                     personaldata.rr6.Add(module);
                 }
@@ -261,18 +262,18 @@ namespace Pe
             {
                 // The module is re-saved when it belongs to another client or has never been
                 // stored, so the activation below references a valid module id owned by clientid.
-                if (module.ThZ != clientid || module.Id == 0)
+                if (module.ClientId != clientid || module.Id == 0)
                 {
-                    module.ThZ = clientid;
+                    module.ClientId = clientid;
                     module.Id = await SaveModule(module);
                 }
 
                 var activation = new C4s
                 {
                     Created = module.xhv() ? module.Created : DateTime.Now,
-                    B7f = module.Id,
-                    t7Z = clientid,
-                    O7l = deviceid
+                    ModuleId = module.Id,
+                    ClientId = clientid,
+                    DeviceId = deviceid
                 };
 
                 activation.Id = await InsertActivation(activation);
@@ -280,7 +281,7 @@ namespace Pe
                 // else leaves the module unchanged and reports false.
                 if (activation.Id > 0)
                 {
-                    module.VsE(activation);
+                    module.Add(activation);
                     return true;
                 }
             }
@@ -293,7 +294,7 @@ namespace Pe
             {
                 // Only activations for which YhQ() holds are sent; the returned ids are not stored
                 // here.
-                if (module.YhQ())
+                if (module.IsOrderFinished())
                     await InsertActivation(module.ls6());
             }
         }
@@ -302,15 +303,15 @@ namespace Pe
         {
             var activation = new C4s
             {
-                    B7f = module.Id,
-                    t7Z = clientid,
-                    O7l = deviceid
+                    ModuleId = module.Id,
+                    ClientId = clientid,
+                    DeviceId = deviceid
             };
 
             var activationjsonin = LanraVia.HelperX.SerialiseJsonString(activation);
             var newactivation = await Query<C4s>(mQO.HI3u(169036), activationjsonin);
             if (newactivation != null)
-                module.VsE(newactivation);
+                module.Add(newactivation);
         }
 
         private static async Task<int> InsertActivation(C4s activation)
@@ -335,12 +336,12 @@ namespace Pe
                 {
                     // A null activation answer leaves every module with an empty list instead of
                     // failing.
-                    var activations2 = activations == null ? new List<C4s>() : activations.Where(r => r.B7f == module.Id).ToList();
-                    module.Ysd(activations2);
+                    var activations2 = activations == null ? new List<C4s>() : activations.Where(r => r.ModuleId == module.Id).ToList();
+                    module.AddRange(activations2);
 
                     // Precedence: a nonzero chC marks the order voided regardless of serial;
                     // otherwise pU8.xsY on the serial picks "auto" or "manual".
-                    module.OrderStatus = module.chC != 0 ? "voided" : pU8.xsY(module.Serial) ? "auto" : "manual";
+                    module.OrderStatus = module.Locked != 0 ? "voided" : pU8.xsY(module.Serial) ? "auto" : "manual";
                 }
 
                 return modules.ToList();
@@ -385,7 +386,7 @@ namespace Pe
             {
                 var statusupdate = new X41
                 {
-                    a77 = deviceid
+                    DeviceId = deviceid
                 };
 
                 var statusupdatejsonin = LanraVia.HelperX.SerialiseJsonString(statusupdate);

@@ -205,7 +205,7 @@ namespace Pe
 			HelperX.AddToString(ref text, System.Environment.NewLine, or2);
 			foreach (HUC module in rr6)
 			{
-				HelperX.AddToString(ref text, System.Environment.NewLine, module.fsX());
+				HelperX.AddToString(ref text, System.Environment.NewLine, module.LongName());
 			}
 			return text;
 		}

@@ -10,7 +10,7 @@ using LanraVia.Localization;
 using QvxAppShared;
 using QvxAppShared.Settings.Controls;
 using QvxAppShared.UI;
-using QvxUserShared.User;
+using static QvxUserShared.User;
 using Label = Eto.Forms.Label;
 using Padding = Eto.Drawing.Padding;
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using LanraVia;
 using LanraVia.Localization;
+using LanraVia.Navi;
 using LanraVia.Navi.Profiles;
 using LanraVia.Search;
 using QvxAppShared;
@@ -12,7 +13,7 @@ using static QvxUserShared.User;
 
 namespace Pe
 {
-    internal class uh7
+    internal static class uh7
     {
         private static List<string> specialLicenseArticles;
 
@@ -65,18 +66,18 @@ namespace Pe
             // Find returns the first licence in rr6 order that matches by prefix and passes YhQ
             // and not phd. The activation and readiness checks below look at that one entry only.
             // A later matching entry that is activated and ready is not considered.
-            HUC hUC = account.rr6.Find((HUC h) => Vro(h.QvArticleNo, articleNo) && h.YhQ() && !h.phd());
+            HUC hUC = account.rr6.Find((HUC h) => Vro(h.QvArticleNo, articleNo) && h.IsOrderFinished() && !h.Is2_Expired());
             if (hUC == null)
             {
                 return ModuleUsageAllowed.NoLicenseForModuleFound;
             }
             // Bhw being true means the found licence is reported as not activated. The sense of
             // the test is inverted compared with the Uha check below.
-            if (hUC.Bhw())
+            if (hUC.Is5_NotActivated())
             {
                 return ModuleUsageAllowed.ModuleNotActivated;
             }
-            if (!hUC.Uha())
+            if (!hUC.IsUsable())
             {
                 return ModuleUsageAllowed.ModuleNotReadyToUse;
             }
@@ -130,8 +131,8 @@ namespace Pe
                 }
                 else
                 {
-                    hUC.dh4 = i.dh4;
-                    hUC.yhS = i.yhS;
+                    hUC.MaxUsage = i.MaxUsage;
+                    hUC.UsageDays = i.UsageDays;
                     hUC.OrderStatus = i.OrderStatus;
                 }
             }
@@ -159,7 +160,7 @@ namespace Pe
                 {
                     // For each entry, only the first ready licence in rr6 that matches its article
                     // number by Vro is taken.
-                    HUC hUC = account.rr6.Find((HUC h) => h.Uha() && Vro(h.QvArticleNo, license.QvArticleNo));
+                    HUC hUC = account.rr6.Find((HUC h) => h.IsUsable() && Vro(h.QvArticleNo, license.QvArticleNo));
                     if (hUC != null)
                     {
                         result = hUC;
@@ -176,7 +177,7 @@ namespace Pe
         /// "AB1" does not match "AB12", because only an exact match is accepted below 6 characters.
         /// Null or empty input never matches, not even another null or empty value.
         /// </summary>
-        internal static bool Vro(string first, string second)
+        internal static bool Vro(this string first, string second)
         {
             if (string.IsNullOrEmpty(first) || string.IsNullOrEmpty(second))
             {
@@ -308,7 +309,7 @@ namespace Pe
         /// Exact membership test on the list filled in the static constructor. A null argument
         /// simply returns false.
         /// </summary>
-        internal static bool irG(string articleNo)
+        internal static bool irG(this string articleNo)
         {
             return specialLicenseArticles.Contains(articleNo);
         }

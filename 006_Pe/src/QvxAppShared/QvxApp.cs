@@ -23,6 +23,9 @@ namespace QvxAppShared
         public static string PackageRoot { get; private set; }
         public static string RoutingRoot { get; private set; }
         public static Form MainWindow { get; private set; }
+        /// <summary>The edition in force: the one the licences give, Mhx without licence.</summary>
+        public static Pe.bhM ActualVersion { get; set; } = new Pe.Mhx();
+        public static QvX.User.AccountManager AccountManager { get; private set; }
         #endregion Statics
 
 
@@ -34,6 +37,12 @@ namespace QvxAppShared
 
 
         #region Implementation
+        /// <summary>Shows a message to the user.</summary>
+        public static void hWB(string text)
+        {
+            Helper.t1c(text);
+        }
+
         public override void Run()
         {
             HomeDir = Environment.GetEnvironmentVariable("QVX_HOME");
@@ -57,12 +66,15 @@ namespace QvxAppShared
             // RouterDbFactory.CreateNavi takes this place when it joins the build.
             LanraVia.PlatformDependant.CreateQmrNavi = (qmrfile, route, rwps) => new QvxItinero.NaviItinero(qmrfile, route, rwps);
 
+            AccountManager = new QvX.User.AccountManager(new JsonAppSettings(HomeDir), HomeDir);
+
             MainWindow = new Form
             {
                 Title = "Qvx",
                 ClientSize = new Size(1024, 768),
                 Menu = new MenuBar(),
             };
+            MainWindow.Menu.Items.Add(new ButtonMenuItem(async (s, e) => await Pe.d4K.BFj()) { Text = LanraVia.Localization.AppResources.TextAccount });
             Run(MainWindow);
         }
         #endregion Implementation

@@ -19,7 +19,7 @@ namespace QvxAppShared.Native
 
         internal static HUw GetDeviceInfo()
         {
-            return null;
+            return new HUw();
         }
     }
 

@@ -20,7 +20,9 @@ namespace QvxAppShared.Settings.Controls
             TextControl box = password ? new PasswordBox() : new TextBox();
             if (textwidth > 0) box.Width = textwidth;
             if (fontsize > 0) box.Font = new Font(SystemFont.Default, fontsize);
-            box.Text = Convert.ToString(prop.GetValue(settingsclass), CultureInfo.CurrentCulture);
+            // A property named by a hidden string (mQO) is not found: the box then stays empty and disabled.
+            box.Enabled = prop != null;
+            box.Text = prop == null ? "" : Convert.ToString(prop.GetValue(settingsclass), CultureInfo.CurrentCulture);
             box.TextChanged += (s, e) =>
             {
                 object value;
