@@ -292,7 +292,7 @@ namespace Pe
         {
             foreach (var module in modules)
             {
-                // Only activations for which YhQ() holds are sent; the returned ids are not stored
+                // Only activations whose order is finished are sent; the returned ids are not stored
                 // here.
                 if (module.IsOrderFinished())
                     await InsertActivation(module.ls6());
@@ -339,7 +339,7 @@ namespace Pe
                     var activations2 = activations == null ? new List<C4s>() : activations.Where(r => r.ModuleId == module.Id).ToList();
                     module.AddRange(activations2);
 
-                    // Precedence: a nonzero chC marks the order voided regardless of serial;
+                    // Precedence: a nonzero Locked marks the order voided regardless of serial;
                     // otherwise pU8.xsY on the serial picks "auto" or "manual".
                     module.OrderStatus = module.Locked != 0 ? "voided" : pU8.xsY(module.Serial) ? "auto" : "manual";
                 }

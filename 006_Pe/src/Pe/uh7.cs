@@ -63,16 +63,16 @@ namespace Pe
                 return ModuleUsageAllowed.Yes;
             }
 
-            // Find returns the first licence in rr6 order that matches by prefix and passes YhQ
-            // and not phd. The activation and readiness checks below look at that one entry only.
+            // Find returns the first licence in rr6 order that matches by prefix and has a finished order
+            // and is not expired. The activation and readiness checks below look at that one entry only.
             // A later matching entry that is activated and ready is not considered.
             HUC hUC = account.rr6.Find((HUC h) => Vro(h.QvArticleNo, articleNo) && h.IsOrderFinished() && !h.Is2_Expired());
             if (hUC == null)
             {
                 return ModuleUsageAllowed.NoLicenseForModuleFound;
             }
-            // Bhw being true means the found licence is reported as not activated. The sense of
-            // the test is inverted compared with the Uha check below.
+            // Is5_NotActivated being true means the found licence is reported as not activated. The sense of
+            // the test is inverted compared with the IsUsable check below.
             if (hUC.Is5_NotActivated())
             {
                 return ModuleUsageAllowed.ModuleNotActivated;
@@ -110,7 +110,7 @@ namespace Pe
 
         /// <summary>
         /// Merges updates into target, keyed on Serial. New serials are added as the same object
-        /// instances. Known serials copy only dh4, yhS and OrderStatus onto the existing entry, and
+        /// instances. Known serials copy only MaxUsage, UsageDays and OrderStatus onto the existing entry, and
         /// every other field of the existing entry stays as it was. A null updates list does
         /// nothing. Target must not be null.
         /// </summary>
