@@ -1,12 +1,9 @@
 using System;
 using System.IO;
 using System.Text;
-using System.Threading.Tasks;
-using LanraVia;
 using LanraVia.Localization;
 using Pe;
 using QvxAppShared;
-using Services;
 using Xunit;
 using static QvxUserShared.User;
 
@@ -15,18 +12,19 @@ public class LicenceProgramTests
 {
     // J44: the main window's account item opens the account window; Verify fails (the licence service's request
     // template is a hidden string, so no request is formed; the service stand-in would refuse it), the window shows
-    // the failure, and the program stays the edition without licence, unverified, with no licence file.
+    // the failure, and the program stays the edition without licence, unverified: a licence file it cannot read
+    // counts as none and is not written over.
     [Fact]
-    public void AccountWindowShowsTheLicenceServiceRefusal()
+    public void J44_AccountWindowShowsTheFailedVerifyAndTheEditionStaysWithoutLicence()
     {
         var home = Directory.CreateTempSubdirectory("qvx").FullName;
         File.WriteAllText(Path.Combine(home, "AppSettings.json"), "{\"QvShopUser\":\"" + Convert.ToBase64String(Encoding.UTF8.GetBytes("user@example.org:pw")) + "\"}");
-        var server = ServicesServer.Start(0);
+        var licenceFile = Path.Combine(home, mQO.HI3u(139542));
+        File.WriteAllBytes(licenceFile, new byte[16]);
         var output = new StringWriter();
         var stdout = Console.Out;
         Environment.SetEnvironmentVariable("QVX_HOME", home);
         Environment.SetEnvironmentVariable("QVX_CLICK", AppResources.TextAccount + "," + AppResources.AccountVerify);
-        HelperWeb.ServiceHost = server.BaseUrl;
         Console.SetOut(output);
         try
         {
@@ -35,16 +33,13 @@ public class LicenceProgramTests
         finally
         {
             Console.SetOut(stdout);
-            HelperWeb.ServiceHost = null;
             Environment.SetEnvironmentVariable("QVX_CLICK", null);
             Environment.SetEnvironmentVariable("QVX_HOME", null);
-            server.Stop();
         }
         var text = output.ToString();
-        Assert.Contains("click: " + AppResources.AccountVerify, text);
         Assert.Contains("click: " + AppResources.AccountVerify + "\nmessage: ", text);
         Assert.True(QvxApp.AccountManager.RFH());
-        Assert.Single(Directory.GetFiles(home));
+        Assert.Equal(new byte[16], File.ReadAllBytes(licenceFile));
         Assert.IsType<Mhx>(QvxApp.ActualVersion);
         Assert.False(QvxApp.AccountManager.pFk().xuy);
     }
