@@ -94,6 +94,13 @@ namespace LanraVia
             return s;
         }
 
+        /// <summary>Now as text for a file name (yyyyMMdd_HHmmss).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string NowToString()
+        {
+            return Units.NowToString();
+        }
+
         /// <summary>The text of a resource embedded in the assembly (UTF-8), by its manifest name.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ReadTextFromResource(string resourcename, Assembly assembly)
@@ -317,6 +324,9 @@ namespace LanraVia
 
         /// <summary>True when the program's language is German.</summary>
         public static bool IsGerman => LanraVia.Localization.LocalizedStrings.IsGerman;
+
+        /// <summary>The program's version: the version of its assembly.</summary>
+        public static string AppVersion => typeof(HelperX).Assembly.GetName().Version?.ToString();
 
         public static int ColorBlack => Argb2Color(255, 0, 0, 0);
 

@@ -31,6 +31,19 @@ namespace LanraVia.Db
         /// <summary>Scale of the map (1:Scale).</summary>
         public int Scale { get; set; }
         public string LinksXml { get; set; }
+        /// <summary>The area the map covers, in degrees.</summary>
+        public double AreaNorth { get; set; }
+        public double AreaWest { get; set; }
+        public double AreaSouth { get; set; }
+        public double AreaEast { get; set; }
+        /// <summary>The map server changes the map's content by itself (a live map), so its layer is drawn anew now and then.</summary>
+        public bool UseServerAuto { get; set; }
+
+        /// <summary>An image taken as a map without calibration, named after its file.</summary>
+        public static MapItem NewMapNotCalibrated(string filename)
+        {
+            return new MapItem { Name = System.IO.Path.GetFileNameWithoutExtension(filename), Url = filename, Created = DateTime.Now, Modified = DateTime.Now };
+        }
 
         [Ignore]
         public CalibrationInfo Calibration { get; set; } = new CalibrationInfo();
@@ -51,6 +64,16 @@ namespace LanraVia.Db
         }
         [Ignore]
         public DateTime DatetimeLocal => Created.ToLocalTime();
+
+        /// <summary>Tiles of this map are kept in a cache database (DbManager.GetTileCache).</summary>
+        [Ignore]
+        public bool UseCache { get; set; }
+        /// <summary>The map is a layer of POIs (its cache keeps POIs).</summary>
+        [Ignore]
+        public bool IsPoiLayer { get; set; }
+        /// <summary>Ends the name of the map's cache file; a new suffix starts a fresh cache.</summary>
+        [Ignore]
+        public string CacheFileVersionSuffix { get; set; } = "_cache";
 
         [Ignore]
         public IMark Clone

@@ -11,7 +11,7 @@ namespace LanraVia.Db
     /// </summary>
     public partial class ViewModel : IDisposable
     {
-        readonly DataModel _dataModel;
+        DataModel _dataModel;
 
         /// <summary>
         /// Opens the database on conn. A file without tables gets every table and the current schema version; an
@@ -48,7 +48,7 @@ namespace LanraVia.Db
         public string Name { get; }
 
         /// <summary>Path of the database file.</summary>
-        public string Path { get; }
+        public string Path { get; private set; }
 
         public bool IsReadOnly => _dataModel.IsReadOnly;
 
@@ -220,6 +220,12 @@ namespace LanraVia.Db
         public IEnumerable<Trackpoint> GetTrackPoints(IMark track)
         {
             return _dataModel.GetPoints<Trackpoint>(track.Id, null, null);
+        }
+
+        /// <summary>The points of a track as its segments (a point with Fp starts a new one).</summary>
+        public Geo.Segments GetSegments(IMark track)
+        {
+            return new Geo.Segments(GetTrackPoints(track));
         }
 
         /// <summary>The stations of a route, in order.</summary>

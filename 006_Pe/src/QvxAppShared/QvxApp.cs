@@ -9,7 +9,7 @@ namespace QvxAppShared
     /// The program's application: it makes the folders and the main window in <see cref="Run"/> and holds them as
     /// statics for the rest of the program. Its services join here as their classes join the build.
     /// </summary>
-    public class QvxApp : Application
+    public partial class QvxApp : Application
     {
         #region Statics
         /// <summary>
@@ -26,6 +26,7 @@ namespace QvxAppShared
         /// <summary>The edition in force: the one the licences give, Mhx without licence.</summary>
         public static Pe.bhM ActualVersion { get; set; } = new Pe.Mhx();
         public static QvX.User.AccountManager AccountManager { get; private set; }
+        public static Settings.QvxSettings Settings { get; private set; }
         #endregion Statics
 
 
@@ -60,6 +61,7 @@ namespace QvxAppShared
             ExportRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Export")).FullName;
             PackageRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Packages")).FullName;
             RoutingRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Routing")).FullName;
+            Settings = QvxAppShared.Settings.QvxSettings.Load(HomeDir);
             // The built-in mark styles (no user styles are kept yet).
             LanraVia.Db.Style.DefaultStyles.InitDefaultStyles(null);
             // The offline engine for routes whose profile names the QMR engine (RouteEx.Navi); 006's
@@ -68,6 +70,7 @@ namespace QvxAppShared
 
             AccountManager = new QvX.User.AccountManager(new JsonAppSettings(HomeDir), HomeDir);
 
+            StartServices();
             MainWindow = new Form
             {
                 Title = "Qvx",
@@ -75,7 +78,10 @@ namespace QvxAppShared
                 Menu = new MenuBar(),
             };
             MainWindow.Menu.Items.Add(new ButtonMenuItem(async (s, e) => await Pe.d4K.BFj()) { Text = LanraVia.Localization.AppResources.TextAccount });
+            MainWindow.Menu.Items.Add(QvxAppShared.Settings.SettingsPages.CreateMenu(MainWindow.Title));
+            HostExplorer();
             Run(MainWindow);
+            Settings.Save(HomeDir);
         }
         #endregion Implementation
     }

@@ -5,38 +5,7 @@ using System.IO;
 using System.Linq;
 using Eto.Forms;
 using Qv2;
-using Qv2.ImportExport;
-using Qv2.Locations;
-using Qv2.Platforms;
-using Qv2.UI;
-using Qv2.UI.Settings;
-using Qv2.Routing.ItineroInterop;
-using QvA.Api.Maps;
-using QvA.Api.Settings;
-using QvA.Files;
-using QvA.Files.MapsForgeReader;
-using QvA.Files.SpecialUserAreas;
-using QvA.Maps.Raster;
-using QvA.Maps.Vector.RendertestDrawing;
-using QvA.Maps.Vector.Services.Osm.MapsForge;
-using QvA.Vehicles.MagicCars;
-using QvA.Views.Dialogs.Download;
-using QvA.Views.Dialogs.Library;
-using QvA.Views.Dialogs.Rendertheme;
-using QvA.Views.Main;
-using QvA.Views.Settings.Attribution;
-using QvL;
 using LanraVia.Files;
-using QvX.UI;
-using QvX.UI.UserDrawing.Services.AreaAlone;
-using QvX.UI.UserDrawing.Services.ArrowAlone;
-using QvX.UI.UserDrawing.Services.Graphics.Carengine;
-using QvX.UI.UserDrawing.Services.LineAlone.Carengine;
-using QvX.UI.UserDrawing.Services.LineAlone.Screen;
-using QvX.UI.UserDrawing.Services.Stroke;
-using QvX.UI.UserDrawing.Services.TabsAlone;
-using QvX.Utilities;
-using QvX.System;
 using LanraVia.Localization;
 
 namespace QvxAppShared.UI.Xplorer.Dialogs
@@ -52,7 +21,7 @@ namespace QvxAppShared.UI.Xplorer.Dialogs
     /// Returns null on cancel. Only the folder of the first picked file is stored, so the next open
     /// starts in that folder.
     /// </summary>
-    public static List<string> DlgOpenMultiple(FileDialogPurpose dialogpurpose, string title, string backup, Eto.Forms.Control sender)
+    public static List<string> Show(FileDialogPurpose dialogpurpose, string title, string backup, Eto.Forms.Control sender)
       {
       var fdc = FileDialogChoices.GetDefault(dialogpurpose, backup);
       // Uri needs an absolute path; a relative name that was kept would throw here.

@@ -8,7 +8,6 @@ using Qv7.Declares;
 using LanraVia.Db;
 using LanraVia.Geo;
 using LanraVia.Maps.Projection;
-using QvXp;
 
 namespace SylaNor.Maps.Source.Cal
 {
@@ -51,11 +50,12 @@ namespace SylaNor.Maps.Source.Cal
             string path = Path.GetDirectoryName(filename);
             string f = Path.GetFileNameWithoutExtension(filename);
             string ext1 = Path.GetExtension(filename).Replace(".", "");
-            string neuerPath = Path.Combine(path, f) + "." + ext1 + "." + ext2;
+            string neuerPath = Path.Combine(path, f) + "." + ext1 + (ext2.Length > 0 ? "." + ext2 : "");
+            neuerPath = Directory.GetFiles(path, Path.GetFileName(neuerPath), new EnumerationOptions { MatchCasing = MatchCasing.CaseInsensitive }).FirstOrDefault() ?? neuerPath;
             if (ext1.ToLower().Equals("image") && !File.Exists(neuerPath))
             {
                 // Try search for map file!
-                neuerPath = Directory.GetFiles(path, "*." + ext2, SearchOption.TopDirectoryOnly).FirstOrDefault();
+                neuerPath = Directory.GetFiles(path, "*." + ext2, new EnumerationOptions { MatchCasing = MatchCasing.CaseInsensitive }).FirstOrDefault();
             }
             return neuerPath;
         }
@@ -69,7 +69,7 @@ namespace SylaNor.Maps.Source.Cal
                 {
                     using (FileStream fsBIN = File.OpenRead(newPath))
                     {
-                        var bf = new BinaryFormatter() {Binder = new ChangeDeserializationClasses()};
+                        var bf = new ChangeDeserializationClasses();
                         Qv7.Declares.CalibrationInfo ci = (Qv7.Declares.CalibrationInfo) bf.Deserialize(fsBIN);
 
                         LanraVia.Maps.Projection.CalibrationInfo calibration = new LanraVia.Maps.Projection.CalibrationInfo();
@@ -165,7 +165,7 @@ namespace SylaNor.Maps.Source.Cal
                                 switch (format)
                                 {
                                     case CalFormat.c_boolean:
-                                        o = (record[2] != "1");
+                                        o = (record[2] == "1");
                                         break;
                                     case CalFormat.c_byte:
                                         o = System.Convert.ToByte(record[2]);
@@ -223,7 +223,7 @@ namespace SylaNor.Maps.Source.Cal
                     }
 
                     // It seems here ist MAPDatum in other format - LatLonDatum
-                    calibration.Datum = new GeoDatum((string)values["LatLonDatum"]);
+                    calibration.Datum = new LanraVia.Maps.Projection.GeoDatum((string)values["LatLonDatum"]);
                     if ((string)values["CalMode"] == "Proj")
                     {
                         calibration.CalMode = CalMode.UsingCustomProjection;
@@ -232,7 +232,7 @@ namespace SylaNor.Maps.Source.Cal
                     }
                     else if ((string)values["CalMode"] == "Grid")
                     {
-						calibration.Grid7 = new GeoGrid((string)values["MAPGridSystem"], (string)values["LatLonDatum"]);
+						calibration.Grid7 = new LanraVia.Maps.Projection.GeoGrid((string)values["MAPGridSystem"], (string)values["LatLonDatum"]);
 						calibration.CalMode = CalMode.UsingCustomProjection;
 						calibration.ProjParams = calibration.Grid7.ProjParams;
 						calibration.CalPointsAreLatLon = false;
@@ -254,7 +254,7 @@ namespace SylaNor.Maps.Source.Cal
 						// Bei grid nur den obersten 4. Punkte werden dort nur verwendet?
 						calibration.CalibrationPoints = calibration.CalibrationPoints.Take(4).ToList();
 					}
-                    else if ((string)values["CalMode"] == "Custom " || (string)values["CalMode"] == "Ruler")
+                    else if ((string)values["CalMode"] == "Custom" || (string)values["CalMode"] == "Ruler")
                     {
                         calibration.CalMode = CalMode.Ruler;
                         calibration.CalPointsAreLatLon = true;
