@@ -21,6 +21,18 @@ namespace LanraVia.Geo
             => Units.ToStringAlt(s_meter, no_unit);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string ToStringCourse(this double s_degree)
+            => Units.ToStringCourse(s_degree);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string ToStringCoo(this Coordinate coo)
+            => Coordinatesystems.ToStringCoo(coo);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string ToStringTimeOffset(this Coordinate coo)
+            => Units.ToStringTimeOffset(coo);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ToStringArea(this double s_squaremeter, bool no_unit = false)
             => Units.ToStringArea(s_squaremeter, no_unit);
 
@@ -35,5 +47,13 @@ namespace LanraVia.Geo
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static double StringToDouble(this string val)
             => Units.StringToDouble(val);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string ToStringDuration(this System.TimeSpan t)
+            => Units.ToStringDuration(t);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string FormatSizeMem(this long size_in_bytes)
+            => Units.FormatSizeMem(size_in_bytes);
     }
 }

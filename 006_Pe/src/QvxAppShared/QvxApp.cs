@@ -62,11 +62,13 @@ namespace QvxAppShared
             PackageRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Packages")).FullName;
             RoutingRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Routing")).FullName;
             Settings = QvxAppShared.Settings.QvxSettings.Load(HomeDir);
+            // The coordinates are shown (and the map's grid is laid) in degrees; no setting chooses another system yet.
+            LanraVia.Geo.Coordinatesystems.Init(LanraVia.Geo.Units.eCoordinatesystem.DDDDD);
             // The built-in mark styles (no user styles are kept yet).
             LanraVia.Db.Style.DefaultStyles.InitDefaultStyles(null);
-            // The offline engine for routes whose profile names the QMR engine (RouteEx.Navi); 006's
-            // RouterDbFactory.CreateNavi takes this place when it joins the build.
-            LanraVia.PlatformDependant.CreateQmrNavi = (qmrfile, route, rwps) => new QvxItinero.NaviItinero(qmrfile, route, rwps);
+            // The offline engine for routes whose profile names the QMR engine (RouteEx.Navi): the router database
+            // RouterDbFactory finds for the route, or no engine when there is none.
+            LanraVia.PlatformDependant.CreateQmrNavi = QvxAppShared.Navi.RouterDbFactory.CreateNavi;
 
             AccountManager = new QvX.User.AccountManager(new JsonAppSettings(HomeDir), HomeDir);
 
@@ -79,6 +81,7 @@ namespace QvxAppShared
             };
             MainWindow.Menu.Items.Add(new ButtonMenuItem(async (s, e) => await Pe.d4K.BFj()) { Text = LanraVia.Localization.AppResources.TextAccount });
             MainWindow.Menu.Items.Add(QvxAppShared.Settings.SettingsPages.CreateMenu(MainWindow.Title));
+            MainWindow.Menu.Items.Add(QvxAppShared.Import.ImportExportMenu.CreateMenu());
             HostExplorer();
             Run(MainWindow);
             Settings.Save(HomeDir);

@@ -32,14 +32,14 @@ namespace QvxAppShared.Navi
         {
             add
             {
-                RouterDbsChangedDelegate @new;
+                RouterDbsChangedDelegate @new, prev;
                 RouterDbsChangedDelegate orig = _onroutedbschanged;
                 // Lock-free subscribe: a new combined delegate is built from the current value and
                 // published only if no other thread replaced it in between. Otherwise the loop
                 // retries against the value it observed.
                 do
                 {
-                    RouterDbsChangedDelegate prev = orig;
+                    prev = orig;
                     @new = (RouterDbsChangedDelegate)System.Delegate.Combine(prev, value);
                     orig = System.Threading.Interlocked.CompareExchange(ref _onroutedbschanged, @new, prev);
                 }
@@ -47,13 +47,13 @@ namespace QvxAppShared.Navi
             }
             remove
             {
-                RouterDbsChangedDelegate @return;
+                RouterDbsChangedDelegate @return, prev;
                 RouterDbsChangedDelegate orig = _onroutedbschanged;
                 // Lock-free unsubscribe, mirroring add: the removal is retried until
                 // CompareExchange confirms that no concurrent change slipped in.
                 do
                 {
-                    RouterDbsChangedDelegate prev = orig;
+                    prev = orig;
                     @return = (RouterDbsChangedDelegate)System.Delegate.Remove(prev, value);
                     orig = System.Threading.Interlocked.CompareExchange(ref _onroutedbschanged, @return, prev);
                 }
@@ -204,7 +204,7 @@ namespace QvxAppShared.Navi
 
         public static bool MatchNavigationFile(string file)
         {
-            return MatchContent(file, Subtype.AnyNaviDbFile);
+            return MatchContent(file, Subtype.Routing);
         }
 
         public static async Task<bool> Import(string file, ReportProgressDelegate reportprogress)
@@ -236,12 +236,13 @@ namespace QvxAppShared.Navi
                 if (!string.IsNullOrEmpty(qmrfile))
                     list.Add(Path.Combine(dir, qmrfile));
             }
-            // An existing collection with the same name in RoutingRoot is overwritten.
-            string qmrCollection = Path.Combine(QvxApp.RoutingRoot, filename);
+            // An existing collection with the same name in RoutingRoot is overwritten. It is stored as .qmr, the
+            // files RefreshQmrs reads.
+            string qmrCollection = Path.Combine(QvxApp.RoutingRoot, Path.ChangeExtension(filename, ".qmr"));
             File.WriteAllLines(qmrCollection, list);
 
             reportprogress?.Invoke(string.Format(AppResources.ImportSuccessful, Path.GetFileName(qmrCollection)), eReportStatus.Success, 0);
-            RefreshQgbfs();
+            RefreshQmrs();
 
             if (_onroutedbschanged != null)
                 _onroutedbschanged();
@@ -271,7 +272,7 @@ namespace QvxAppShared.Navi
             {
                 // Failures are reported through the same callback with the message built from the
                 // exception, and the method returns false.
-                reportprogress(HelperX.CreateExeptionMessage(ex, false, null), eReportStatus.Success, 0);
+                reportprogress(HelperX.CreateExeptionMessage(ex, false, null), eReportStatus.Error, 0);
                 return false;
             }
             return true;
