@@ -23,6 +23,9 @@ namespace QvxAppShared
         public static string PackageRoot { get; private set; }
         public static string RoutingRoot { get; private set; }
         public static Form MainWindow { get; private set; }
+        /// <summary>The edition in force: the one the licences give, Mhx without licence.</summary>
+        public static Pe.bhM ActualVersion { get; set; } = new Pe.Mhx();
+        public static QvX.User.AccountManager AccountManager { get; private set; }
         public static Settings.QvxSettings Settings { get; private set; }
         #endregion Statics
 
@@ -35,6 +38,12 @@ namespace QvxAppShared
 
 
         #region Implementation
+        /// <summary>Shows a message to the user.</summary>
+        public static void hWB(string text)
+        {
+            Helper.t1c(text);
+        }
+
         public override void Run()
         {
             HomeDir = Environment.GetEnvironmentVariable("QVX_HOME");
@@ -61,6 +70,8 @@ namespace QvxAppShared
             // RouterDbFactory finds for the route, or no engine when there is none.
             LanraVia.PlatformDependant.CreateQmrNavi = QvxAppShared.Navi.RouterDbFactory.CreateNavi;
 
+            AccountManager = new QvX.User.AccountManager(new JsonAppSettings(HomeDir), HomeDir);
+
             StartServices();
             MainWindow = new Form
             {
@@ -68,6 +79,7 @@ namespace QvxAppShared
                 ClientSize = new Size(1024, 768),
                 Menu = new MenuBar(),
             };
+            MainWindow.Menu.Items.Add(new ButtonMenuItem(async (s, e) => await Pe.d4K.BFj()) { Text = LanraVia.Localization.AppResources.TextAccount });
             MainWindow.Menu.Items.Add(QvxAppShared.Settings.SettingsPages.CreateMenu(MainWindow.Title));
             MainWindow.Menu.Items.Add(QvxAppShared.Import.ImportExportMenu.CreateMenu());
             HostExplorer();
