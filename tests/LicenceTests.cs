@@ -73,7 +73,7 @@ public class LicenceRuleTests
         Assert.Equal(ModuleUsageAllowed.DeniedByActualVersion, uh7.Ar5(article, account, new Mhx()));
         Assert.Equal(ModuleUsageAllowed.DeniedByActualVersion, uh7.Ar5(article, account, new RhW()));
         Assert.Equal(ModuleUsageAllowed.Yes, uh7.Ar5(article, account, new sh2()));
-        Assert.False(new Vha().QGVL(ShN.RouteOptimization));
+        Assert.False(new Vha().QGVL(ModuleFeature.RouteOptimization));
     }
 
     [Fact]

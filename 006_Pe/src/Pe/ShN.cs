@@ -1,12 +1,2 @@
-namespace Pe
-{
-    /// <summary>
-    /// A licensed feature of an edition (bhM.QGVL); d4K also shows it as the shop an article belongs to, Navi being
-    /// the program's own shop.
-    /// </summary>
-    public enum ShN
-    {
-        Navi,
-        RouteOptimization,
-    }
-}
+// ShN is the obfuscated name of ModuleFeature (Pe.cs): a feature an edition allows, also used as the shop's id.
+global using ShN = Pe.ModuleFeature;
