@@ -89,11 +89,11 @@ namespace Pe
     string QvArticleNo
     {get;
     }
-    HUC GetLicense( );
-    void SetLicense( HUC license );
-    string GetLicenseText( );
-    bool IsEnabled( string feature );
-    bool IsEnabled( ModuleFeature feature );
+    HUC YGVb( );
+    void bGVO( HUC license );
+    string WGVS( );
+    bool QGVL( string feature );
+    bool QGVL( ModuleFeature feature );
     }
     public struct Pixel24A
     {

@@ -1,23 +1,4 @@
-namespace Pe
-{
-    /// <summary>
-    /// A product edition (Vha, sh2, wht, HhK, RhW, Mhx, DhG): its name and article number, the licence it runs
-    /// under, and which functions (by name or feature) it allows. QvxApp.ActualVersion is the edition in force.
-    /// </summary>
-    public interface bhM
-    {
-        string Name { get; }
-
-        string QvArticleNo { get; }
-
-        string WGVS();
-
-        HUC YGVb();
-
-        void bGVO(HUC value);
-
-        bool QGVL(string name);
-
-        bool QGVL(ShN feature);
-    }
-}
+// bhM is the obfuscated name of ILicensedModule (Pe.cs): a product edition (Vha, sh2, wht, HhK, RhW, Mhx, DhG) with
+// its name, article number and licence and the functions it allows; QvxApp.ActualVersion is the edition in force.
+// The interface carries the member names its implementations and callers use.
+global using bhM = Pe.ILicensedModule;

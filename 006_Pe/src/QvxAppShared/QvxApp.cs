@@ -24,7 +24,7 @@ namespace QvxAppShared
         public static string RoutingRoot { get; private set; }
         public static Form MainWindow { get; private set; }
         /// <summary>The edition in force: the one the licences give, Mhx without licence.</summary>
-        public static Pe.bhM ActualVersion { get; set; } = new Pe.Mhx();
+        public static bhM ActualVersion { get; set; } = new Pe.Mhx();
         public static QvX.User.AccountManager AccountManager { get; private set; }
         public static Settings.QvxSettings Settings { get; private set; }
         #endregion Statics
