@@ -69,6 +69,9 @@ namespace QvxAppShared
             // The offline engine for routes whose profile names the QMR engine (RouteEx.Navi): the router database
             // RouterDbFactory finds for the route, or no engine when there is none.
             LanraVia.PlatformDependant.CreateQmrNavi = QvxAppShared.Navi.RouterDbFactory.CreateNavi;
+            // The HERE and Telogis engines are native libraries this program does not have: no engine.
+            LanraVia.PlatformDependant.CreateHereNavi = (route, rwps) => new LanraVia.Navi.NaviNone();
+            LanraVia.PlatformDependant.CreateTelogisNavi = (route, rwps) => new LanraVia.Navi.NaviNone();
 
             AccountManager = new QvX.User.AccountManager(new JsonAppSettings(HomeDir), HomeDir);
 
