@@ -86,6 +86,7 @@ namespace QvxAppShared
             MainWindow.Menu.Items.Add(QvxAppShared.Settings.SettingsPages.CreateMenu(MainWindow.Title));
             MainWindow.Menu.Items.Add(QvxAppShared.Import.ImportExportMenu.CreateMenu());
             HostExplorer();
+            HostMap();
             Run(MainWindow);
             Settings.Save(HomeDir);
         }
