@@ -20,6 +20,8 @@ namespace QvxAppShared
         {
             ShowInMapCommand = new Command((s, e) => ShowInMap?.Invoke(Area(Selection))) { MenuText = "Show in map", ToolBarText = "Show in map", Enabled = false };
             DeleteCommand = new Command(async (s, e) => await Delete(Selection)) { MenuText = "Delete", ToolBarText = "Delete", Enabled = false };
+            SendCommand = new Command(async (s, e) => await Send(Selection)) { MenuText = "Send", ToolBarText = "Send", Enabled = false };
+            LiveCommand = new Command(async (s, e) => await RefreshLive()) { MenuText = "Live positions", ToolBarText = "Live positions" };
             BackupCommand = new Command(async (s, e) => await QuickBackup.DoManualBackup()) { MenuText = "Backup", ToolBarText = "Backup" };
         }
 
@@ -28,6 +30,8 @@ namespace QvxAppShared
 
         public Command ShowInMapCommand { get; }
         public Command DeleteCommand { get; }
+        public Command SendCommand { get; }
+        public Command LiveCommand { get; }
         public Command BackupCommand { get; }
 
         /// <summary>The map shows this area (the bounds of the selection) when Show in map runs.</summary>
@@ -46,6 +50,7 @@ namespace QvxAppShared
         {
             ShowInMapCommand.Enabled = Area(selection) != null;
             DeleteCommand.Enabled = !Selection.IsNullOrEmpty(selection) && selection.All(m => m is FileEx || m is FolderEx || (m.Viewmodel != null && !m.IsReadOnly && !(m is CatEx)));
+            SendCommand.Enabled = !Selection.IsNullOrEmpty(selection) && QvxApp.DropManager?.CanNetDrop(selection) == true;
         }
 
         /// <summary>Runs a command when it is enabled.</summary>
@@ -83,6 +88,39 @@ namespace QvxAppShared
                     markex.Viewmodel.DeleteItem(markex.Mark, DeleteMode.MarkAsDeleted);
             }
             qJx(Selection.Empty, null, _creator);
+            await ReloadExplorers(null);
+        }
+
+        /// <summary>NetDrop: scans the network for devices that listen and sends the selection to the first one found.</summary>
+        static async Task Send(Selection selection)
+        {
+            if (Selection.IsNullOrEmpty(selection) || !await QvxApp.DropManager.Scan(selection.Datatype))
+                return;
+            var device = QvxApp.DropManager.AvailableDevices.FirstOrDefault();
+            if (device == null)
+                Helper.ShowMessage("NetDrop: no device found.");
+            else
+                await device.Send(selection.ToList());
+        }
+
+        /// <summary>
+        /// Live trackers: each source of the settings' shared keys (separated by ';', e.g. "InReach,password,mapshareId")
+        /// is a live waypoint in the database Shared locations, brought to the newest position of the feed it names.
+        /// </summary>
+        static async Task RefreshLive()
+        {
+            var db = QvxApp.DatabaseFactory.StandardDb(DefaultDbs.DbType.SharedLocations);
+            var wps = db.GetWaypoints(0, null, null).Where(w => !w.Deleted).ToList();
+            foreach (var source in QvxApp.AppSettings.SharedKeys.Split(';', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
+            {
+                var tracker = LanraVia.Live.LiveLocationFactory.Create(source);
+                var wpex = (WaypointEx)(wps.FirstOrDefault(w => w.Source == source) ?? new Waypoint { Name = source, Source = source }).NewMarkEx(db);
+                if (tracker != null && await tracker.UpdateWaypoint(wpex, null))
+                {
+                    db.SetDefaultCategorieIfNull(wpex.Mark);
+                    wpex.Save(true);
+                }
+            }
             await ReloadExplorers(null);
         }
 

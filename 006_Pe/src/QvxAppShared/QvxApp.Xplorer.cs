@@ -23,6 +23,8 @@ namespace QvxAppShared
         public static ConnectionManager ConnectionManager { get; private set; }
         /// <summary>The map views (a stand-in until the map engine joins).</summary>
         public static SylaNor.Maps.MapsManager MapsManager { get; private set; }
+        /// <summary>NetDrop: receives marks into My data and sends the selection (CommandManager's Send).</summary>
+        public static LanraVia.NetDrop.DropManager DropManager { get; private set; }
 
         void StartServices()
         {
@@ -35,6 +37,7 @@ namespace QvxAppShared
             var temp = Directory.CreateDirectory(Path.Combine(HomeDir, "Temp")).FullName;
             DatabaseFactory = new DbManager(DbRoot, DbRoot, temp, FileOperations, new LanraVia.Diagnose.ConsoleDiagnose());
             ConnectionManager.AddConnectionSourceFromDb();
+            DropManager = new LanraVia.NetDrop.DropManager(new NetDrop.NetDropPlatform(DatabaseFactory.StandardDb(DefaultDbs.DbType.MyData), Settings.NetDrop));
             XplorerManager = new XplorerManager();
         }
 
@@ -44,8 +47,8 @@ namespace QvxAppShared
             var uid = string.IsNullOrEmpty(Settings.XPlorer.TreeCurrentUid) ? null : UID.Create(Settings.XPlorer.TreeCurrentUid, DatabaseFactory);
             XplorerManager.CreateNew(uid);
             MainWindow.Content = XplorerManager.ControlContainer;
-            MainWindow.Menu.Items.Add(new SubMenuItem { Text = "&Explorer", Items = { CommandManager.ShowInMapCommand, CommandManager.DeleteCommand, CommandManager.BackupCommand } });
-            MainWindow.ToolBar = new ToolBar { Items = { CommandManager.ShowInMapCommand, CommandManager.DeleteCommand, CommandManager.BackupCommand } };
+            MainWindow.Menu.Items.Add(new SubMenuItem { Text = "&Explorer", Items = { CommandManager.ShowInMapCommand, CommandManager.DeleteCommand, CommandManager.SendCommand, CommandManager.LiveCommand, CommandManager.BackupCommand } });
+            MainWindow.ToolBar = new ToolBar { Items = { CommandManager.ShowInMapCommand, CommandManager.DeleteCommand, CommandManager.SendCommand, CommandManager.LiveCommand, CommandManager.BackupCommand } };
             MainWindow.Shown += (s, e) => _ = QuickBackup.DoWarningIfneeded();
             MainWindow.Closing += (s, e) => XplorerManager.SaveSettings();
         }

@@ -27,6 +27,8 @@ namespace QvxAppShared
         public static bhM ActualVersion { get; set; } = new Pe.Mhx();
         public static QvX.User.AccountManager AccountManager { get; private set; }
         public static Settings.QvxSettings Settings { get; private set; }
+        /// <summary>LanraVia's settings (AppSettings.json), among them the live trackers' sources (SharedKeys).</summary>
+        public static JsonAppSettings AppSettings { get; private set; }
         #endregion Statics
 
 
@@ -73,7 +75,7 @@ namespace QvxAppShared
             LanraVia.PlatformDependant.CreateHereNavi = (route, rwps) => new LanraVia.Navi.NaviNone();
             LanraVia.PlatformDependant.CreateTelogisNavi = (route, rwps) => new LanraVia.Navi.NaviNone();
 
-            AccountManager = new QvX.User.AccountManager(new JsonAppSettings(HomeDir), HomeDir);
+            AccountManager = new QvX.User.AccountManager(AppSettings = new JsonAppSettings(HomeDir), HomeDir);
 
             StartServices();
             MainWindow = new Form
@@ -85,6 +87,7 @@ namespace QvxAppShared
             MainWindow.Menu.Items.Add(new ButtonMenuItem(async (s, e) => await Pe.d4K.BFj()) { Text = LanraVia.Localization.AppResources.TextAccount });
             MainWindow.Menu.Items.Add(QvxAppShared.Settings.SettingsPages.CreateMenu(MainWindow.Title));
             MainWindow.Menu.Items.Add(QvxAppShared.Import.ImportExportMenu.CreateMenu());
+            MainWindow.Menu.Items.Add(new ButtonMenuItem((s, e) => ShowSearch()) { Text = "Search" });
             HostExplorer();
             Run(MainWindow);
             Settings.Save(HomeDir);

@@ -23,6 +23,8 @@ namespace QvxAppShared.Settings
         public GeneralSettings General { get; set; } = new GeneralSettings();
         public SearchSettings Search { get; set; } = new SearchSettings();
         public CloudSettings Cloud { get; set; } = new CloudSettings();
+        /// <summary>NetDrop (marks sent between devices): listening and the port.</summary>
+        public LanraVia.NetDrop.DropSettings NetDrop { get; set; } = new LanraVia.NetDrop.DropSettings();
 
         [JsonIgnore]
         public SettingsUser User { get; set; } = SettingsUser.Default;
