@@ -5,36 +5,8 @@ namespace LanraVia.Db
     /// <summary>
     /// A connection to a cloud storage or FTP server (Name: shown name).
     /// </summary>
-    public class Connection : IMark
+    public class Connection : MarkItem
     {
-        public int Id { get; set; }
-        public int IdCat { get; set; }
-        public bool Deleted { get; set; }
-        public string Name { get; set; }
-        public string Info { get; set; }
-        public int Flags { get; set; }
-        public DateTime Modified { get; set; }
-        public DateTime Created { get; set; }
-        public string Source { get; set; }
-        public string Summary { get; set; }
-        public bool Visible { get; set; } = true;
-        public bool Selected { get; set; }
-        public int Rating { get; set; }
-        public int Layer { get; set; }
-        public Links Links { get; set; }
-        public DateTime DatetimeLocal => Modified.ToLocalTime();
-
-        public IMark Clone
-        {
-            get
-            {
-                var c = (Connection)MemberwiseClone();
-                c.Id = 0;
-                c.IdCat = 0;
-                return c;
-            }
-        }
-
         /// <summary>A cloud storage or FTP server (not a GPS device).</summary>
         public bool IsCloudOrFtp { get; set; }
 

@@ -5,36 +5,8 @@ namespace LanraVia.Db
     /// <summary>
     /// A folder of the data folder, of a device or of a cloud storage (Source: its path).
     /// </summary>
-    public class FolderItem : IMark
+    public class FolderItem : MarkItem
     {
-        public int Id { get; set; }
-        public int IdCat { get; set; }
-        public bool Deleted { get; set; }
-        public string Name { get; set; }
-        public string Info { get; set; }
-        public int Flags { get; set; }
-        public DateTime Modified { get; set; }
-        public DateTime Created { get; set; }
-        public string Source { get; set; }
-        public string Summary { get; set; }
-        public bool Visible { get; set; } = true;
-        public bool Selected { get; set; }
-        public int Rating { get; set; }
-        public int Layer { get; set; }
-        public Links Links { get; set; }
-        public DateTime DatetimeLocal => Modified.ToLocalTime();
-
-        public IMark Clone
-        {
-            get
-            {
-                var c = (FolderItem)MemberwiseClone();
-                c.Id = 0;
-                c.IdCat = 0;
-                return c;
-            }
-        }
-
         /// <summary>The cloud or FTP connection the folder is reached through, or null for a local folder.</summary>
         public Connection Connection { get; set; }
     }
