@@ -144,12 +144,13 @@ public class ImportExportTests : IDisposable
     }
 }
 
-// The main window's Import/Export menu: Export writes the marks of "My data" to the file the save dialog gives.
+// The main window's Import/Export menu: Export writes the marks of "My data" to the file the save dialog gives (at a
+// first start export.gpx in the export folder); Import reads the file remembered for its purpose.
 [Collection("Program")]
 public class ImportExportMenuTests
 {
     [Fact]
-    public void ExportFromTheMainWindowWritesAGpxFile()
+    public void ExportFromTheMainWindowWritesAGpxFileAndImportReadsTheRememberedFile()
     {
         var home = Directory.CreateTempSubdirectory("qvx").FullName;
         var path = Path.Combine(Directory.CreateDirectory(Path.Combine(home, "Db")).FullName, "My data.qvmdb");
@@ -159,8 +160,10 @@ public class ImportExportMenuTests
             tables.ForEach(t => db.SaveMark(t));
             db.SaveMark(new Waypoint { IdCat = 1, Name = "Hut", Lat = 47.5, Lon = 11.25 });
         }
+        var export = Path.Combine(home, "Export", "export.gpx");
+        File.WriteAllText(Path.Combine(home, "Settings.json"), "{\"Dialogs\":{\"FileChoices\":{\"ImportTrRtWp\":{\"Filename\":\"" + export + "\"}}}}");
         Environment.SetEnvironmentVariable("QVX_HOME", home);
-        Environment.SetEnvironmentVariable("QVX_CLICK", "Import/Export,Export");
+        Environment.SetEnvironmentVariable("QVX_CLICK", "Import/Export,Export,GPX,Import");
         var stdout = Console.Out;
         Console.SetOut(new StringWriter());
         try
@@ -173,7 +176,8 @@ public class ImportExportMenuTests
             Environment.SetEnvironmentVariable("QVX_HOME", null);
             Environment.SetEnvironmentVariable("QVX_CLICK", null);
         }
-        var wpt = XDocument.Load(Path.Combine(home, "Export", "Export.gpx")).Root.Elements().Single();
+        var wpt = XDocument.Load(export).Root.Elements().Single();
         Assert.Equal(("wpt", "Hut"), (wpt.Name.LocalName, wpt.Elements().Single(e => e.Name.LocalName == "name").Value));
+        Assert.Equal(2, QvxAppShared.QvxApp.DatabaseFactory.StandardDb(DefaultDbs.DbType.MyData).GetWaypoints(0, null, null).Count(w => w.Name == "Hut"));
     }
 }

@@ -51,10 +51,13 @@ public class JoinTests : IDisposable
         Start();
         Db(DefaultDbs.DbType.MyData).SaveMark(new Waypoint { IdCat = 1, Name = "Seehütte", Lat = 47.6, Lon = 11.3 });
         Db(DefaultDbs.DbType.MyData).SaveMark(new Waypoint { IdCat = 1, Name = "Alm", Lat = 47.6, Lon = 11.3 });
-        var hits = Start("Search,Find").Split('\n').SkipWhile(l => !l.StartsWith("message:")).ToList();
+        // the search settings page chooses where: the databases only, then all
+        var hits = Start("Settings of the search,Databases,Close,Search,Find").Split('\n').SkipWhile(l => !l.StartsWith("message:")).ToList();
+        Assert.Contains(hits, l => l.EndsWith("Seehütte"));
+        Assert.DoesNotContain(hits, l => l.StartsWith("Chiemsee") || l.Contains("Alm"));
+        hits = Start("Settings of the search,All,Close,Search,Find").Split('\n').SkipWhile(l => !l.StartsWith("message:")).ToList();
         Assert.Contains(hits, l => l.EndsWith("Seehütte"));
         Assert.Contains(hits, l => l.StartsWith("Chiemsee"));
-        Assert.DoesNotContain(hits, l => l.Contains("Alm"));
     }
 
     [Fact]

@@ -113,13 +113,12 @@ public class MapEngineGridTests
         // The grid's mark, put into the map as the program does (DrawingLayerFactory picks the layer).
         var mark = new DrawingEx(new Drawing { Name = "grid", Flags = int.MinValue | (int)EnumsConsts.InternalLayer.LatLonGrid }, null);
         var map = new MapsManager().Active._mapControlQvm3;
-        map.Globe.CurrentMapDetail = new LocationArea(48, 11, 47, 12);
         map.AddMark(mark);
         var layer = Assert.IsType<LatLonGrid>(Assert.Single(map.Globe.Layer));
-        // Before its first tile the grid covers what the map's projection can show, then three times the view.
-        Assert.Equal(new LanraVia.Maps.Projection.WebMercator(0).ValidGeoArea.North, layer.Boundingbox.North);
-
-        await layer.wG99(new LocationArea(48, 11, 47, 12) { Level = 9 }, null, null, CancellationToken.None);
+        // The map shows the area: the grid's tile preparer lays the grid for it.
+        map.Globe.CurrentMapDetail = new LocationArea(48, 11, 47, 12);
+        for (int i = 0; i < 500 && (layer.TilePreparer.mGmE() > 0 || layer.Boundingbox.North != 49); i++)
+            await Task.Delay(10);
 
         // 0.5 degree steps over 46..49 (latitudes, both ends) and 10..13 (longitudes, without the east end).
         var lat = mark.DREs.Where(e => e.Segment.All(p => p.Lat == e.Segment[0].Lat)).ToList();
@@ -133,7 +132,7 @@ public class MapEngineGridTests
 
         // The same tile again reuses the grid.
         var first = mark.DREs;
-        await layer.wG99(new LocationArea(48, 11, 47, 12) { Level = 9 }, null, null, CancellationToken.None);
+        await layer.wG99(new LocationArea(48, 11, 47, 12) { Level = 8 }, null, null, CancellationToken.None);
         Assert.Same(first, mark.DREs);
     }
 }
@@ -167,7 +166,9 @@ public class MapEngineDrawTests
     public void DebugMapSettings_ChangeSetsTheSettingAndAsksTheMapToRedraw()
     {
         // The main window's settings menu opens the page.
-        Assert.Contains("dialog: Map settings", StartProgram("Map settings"));
+        var page = StartProgram("Map settings");
+        Assert.Contains("dialog: Map settings", page);
+        Assert.Contains("Tiles and camera, general", page);
         var layout = new QvxAppShared.UI.DebugMapSettings().GetLayout();
         var jobs = layout.Children.OfType<Eto.Forms.NumericStepper>().Single(n => n.MaxValue == 16);
         jobs.Value = 7;

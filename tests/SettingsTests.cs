@@ -41,6 +41,9 @@ public class SettingsTests
 
         Start(home, "");
         Assert.Equal("de", QvxApp.Settings.General.Culture);
+        Assert.Equal("de", LanraVia.Localization.AppResources.ResourceLanguage);   // the next start speaks German
+        Start(Directory.CreateTempSubdirectory("qvx").FullName, "");
+        Assert.Equal("en", LanraVia.Localization.AppResources.ResourceLanguage);
     }
 
     [Fact]

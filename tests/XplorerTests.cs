@@ -48,11 +48,25 @@ public class XplorerTests
         Assert.Equal("Hut", item.Mark.Name);
         Assert.Equal("Trip", ((ListPresenterItem)item.Parent).Mark.Name);
 
-        ((Grid.ICallback)((ICallbackSource)tree).Callback).OnSelectionChanged(tree, EventArgs.Empty);
         var menu = tree.ContextMenu;
         ((ContextMenu.ICallback)((ICallbackSource)menu).Callback).OnOpening(menu, EventArgs.Empty);
         menu.Items.First(i => i.Text == "Delete").PerformClick();
         Assert.DoesNotContain(db.GetMarks(cat), m => m.Name == "Hut");
+    }
+
+    [Fact]
+    public void J35_ARowClickedFromTheStartIsShownInTheMap_WhoseGridFollows()
+    {
+        var home = NewHome();
+        Start(home);
+        QvxApp.DatabaseFactory.StandardDb(DefaultDbs.DbType.MyData).SaveMark(new Waypoint { IdCat = 1, Name = "Hut", Lat = 47.5, Lon = 11.25 });
+        Start(home, "Hut,Show in map");
+        var globe = QvxApp.MapsManager.Active._mapControlQvm3.Globe;
+        Assert.Equal((47.5, 11.25), (globe.CurrentMapDetail.North, globe.CurrentMapDetail.West));
+        var grid = globe.Layer.Single();
+        for (int i = 0; i < 500 && grid.TilePreparer.mGmE() > 0; i++)
+            Thread.Sleep(10);
+        Assert.Equal(47.5, ((SylaNor.Maps.Source.LatLonGrid)grid).Boundingbox.North);
     }
 
     [Fact]
@@ -75,16 +89,15 @@ public class XplorerTests
     {
         var home = NewHome();
         File.WriteAllText(Path.Combine(home, "Settings.json"), "{\"XPlorer\":{\"LastBackup\":\"2020-01-01T00:00:00\",\"BackupWarningDays\":7}}");
-        Start(home, "Backup");
+        Assert.Contains("message: : r6180", Start(home));   // the reminder's text has no value in the first commit
         var zip = Directory.GetFiles(Path.Combine(home, "Backup"), "*.zip").Single();
         using (var archive = System.IO.Compression.ZipFile.OpenRead(zip))
             Assert.Contains(archive.Entries, e => e.FullName == Path.Combine("qvmdb", "My data.qvmdb"));
         Assert.True(QvxApp.Settings.XPlorer.LastBackup > DateTime.Now.AddMinutes(-5));
 
+        File.Delete(zip);
         await QuickBackup.DoWarningIfneeded();   // just backed up: not due
-        QvxApp.Settings.XPlorer.LastBackup = DateTime.Now.AddDays(-8);
-        // due: the reminder would ask with the text r6180, whose value is not in the first commit
-        await Assert.ThrowsAsync<ArgumentNullException>(QuickBackup.DoWarningIfneeded);
+        Assert.Empty(Directory.GetFiles(Path.Combine(home, "Backup")));
     }
 
     [Fact]
@@ -94,6 +107,8 @@ public class XplorerTests
         Start(home);
         Assert.True(File.Exists(Path.Combine(home, "Db", "My data.qvmdb")));
         Assert.Equal(5, QvxApp.DatabaseFactory.AllDbs.Count(d => d.IsStandardDb));
+        Assert.Equal("My Waypoints", DefaultTables.GetDefaultTableForMenu(EnumsConsts.eDatatypes.Waypoint).Item2.Mark.Name);
+        Assert.Equal(5, QvxApp.Settings.XPlorer.DefaultTablesUid.Count);
 
         var dbs = QvxApp.DatabaseFactory;
         var a = Path.Combine(home, "Db", "a.qvmdb");

@@ -3,7 +3,7 @@ namespace QvLoc.Resources {
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     ///   This part holds the ResourceManager of the partial class Resources7 and the keys that callers use
     ///   but no other part declares. Their values are not in the first commit: they stay out of Resources7.resx,
-    ///   so the lookup returns null.
+    ///   so a key reads as its own name.
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
@@ -23,7 +23,7 @@ namespace QvLoc.Resources {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("QvLoc.Resources.Resources7", typeof(Resources7).Assembly);
+                    global::System.Resources.ResourceManager temp = new KeyNamedResourceManager("QvLoc.Resources.Resources7", typeof(Resources7).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -90,6 +90,19 @@ namespace QvLoc.Resources {
             get {
                 return ResourceManager.GetString("gpsbabelinfo1", resourceCulture);
             }
+        }
+    }
+
+    /// <summary>
+    ///   The resources of Resources7: a key that has no value reads as its own name.
+    /// </summary>
+    internal class KeyNamedResourceManager : global::System.Resources.ResourceManager {
+        
+        internal KeyNamedResourceManager(string baseName, global::System.Reflection.Assembly assembly) : base(baseName, assembly) {
+        }
+        
+        public override string GetString(string name, global::System.Globalization.CultureInfo culture) {
+            return base.GetString(name, culture) ?? name;
         }
     }
 }

@@ -1,6 +1,6 @@
 // Part of the headless stand-in for the Eto.Forms macOS platform (see Platform.cs): the handler behind every Eto
 // widget. It keeps the property values set on it and answers defaults otherwise (an empty list, a finished task, a
-// handler for a handler-typed value); it raises no event by itself. Only showing windows and dialogs, message boxes,
+// handler for a handler-typed value); it raises no event by itself but a grid's selection change. Only showing windows and dialogs, message boxes,
 // file dialogs and the application's run loop do something (they hand on to the Platform).
 using System;
 using System.Collections.Generic;
@@ -27,7 +27,13 @@ namespace Eto.Mac
             var name = method.Name;
             if (name.StartsWith("set_") && args.Length == 1)
             {
+                var changed = !Equals(_values.GetValueOrDefault(name.Substring(4)), args[0]);
                 _values[name.Substring(4)] = args[0];
+                // As Eto's platforms do, a grid raises its selection-changed event when the program sets its selected item.
+                if (name == "set_SelectedItem" && changed && _values.GetValueOrDefault("Widget") is Grid grid)
+                {
+                    ((Grid.ICallback)((ICallbackSource)grid).Callback).OnSelectionChanged(grid, EventArgs.Empty);
+                }
                 return null;
             }
             if (name.StartsWith("get_") && args.Length == 0 && _values.TryGetValue(name.Substring(4), out var value))
@@ -56,13 +62,15 @@ namespace Eto.Mac
                 case "ShowDialog" when this is MessageBox.IHandler box:
                     return _platform.ShowMessage(box);
                 case "ShowDialog":
-                    // A file name preset in a preset folder is answered with its full path, as a real dialog does.
-                    if (_values.GetValueOrDefault("FileName") is string presetname && presetname.Length > 0 && !System.IO.Path.IsPathRooted(presetname) && _values.GetValueOrDefault("Directory") is Uri folder)
+                    // A file dialog answers with the file name preset on it, in its preset folder (a Uri) as a real dialog
+                    // does, or with the preset "folder" itself when no name is preset; a folder dialog with its folder.
+                    var preset = _values.GetValueOrDefault("FileName") as string;
+                    if (_values.GetValueOrDefault("Directory") is Uri folder)
                     {
-                        _values["FileName"] = System.IO.Path.Combine(folder.LocalPath, presetname);
+                        preset = string.IsNullOrEmpty(preset) ? folder.LocalPath : System.IO.Path.Combine(folder.LocalPath, preset);
+                        _values["FileName"] = preset;
                     }
-                    var preset = (_values.TryGetValue("FileName", out var file) ? file : _values.GetValueOrDefault("Directory")) as string;
-                    return _platform.ShowCommonDialog(widget, preset);
+                    return _platform.ShowCommonDialog(widget, preset ?? _values.GetValueOrDefault("Directory") as string);
                 case "get_Filenames" when _values.TryGetValue("FileName", out var single) && single != null:
                     return new[] { (string)single };
             }

@@ -1,8 +1,8 @@
 // Stand-in for the Eto.Forms macOS platform (Eto.Mac.Platform), which no registry serves: a headless platform.
 // Every Eto handler interface gets a HandlerProxy that keeps the values set on it. The platform prints each window
 // and dialog it shows (title, menu, tool bar and the texts of its controls; its Shown event is raised) to stdout, answers message boxes with
-// their default button, returns the file name preset on a file dialog as OK, and after the main window shows it
-// clicks the menu items, tool items and buttons named in QVX_CLICK (comma-separated, in order; a name may also be
+// their default button, returns the file name preset on a file dialog as OK (an open dialog preset with a folder only cancels), and after the main window shows it
+// clicks the menu items, tool items, buttons and tree rows named in QVX_CLICK (comma-separated, in order; a name may also be
 // clicked in a window or dialog that an earlier click opened). Each click's async handlers run to their end on the
 // loop before the next click; then Application.Run returns.
 using System;
@@ -152,11 +152,12 @@ namespace Eto.Mac
             }
         }
 
-        // CommonDialog.ShowDialog: a preset file name (or folder) is the answer, none is Cancel.
+        // CommonDialog.ShowDialog: a preset file name (or folder) is the answer; none, or a folder where a file is to be
+        // opened, is Cancel.
         internal DialogResult ShowCommonDialog(Widget dialog, string preset)
         {
             Console.WriteLine("dialog: " + dialog.GetType().Name + ": " + preset);
-            return string.IsNullOrEmpty(preset) ? DialogResult.Cancel : DialogResult.Ok;
+            return string.IsNullOrEmpty(preset) || dialog is OpenFileDialog && System.IO.Directory.Exists(preset) ? DialogResult.Cancel : DialogResult.Ok;
         }
 
         static void PrintItems(IEnumerable<MenuItem> items, string prefix)
@@ -226,7 +227,47 @@ namespace Eto.Mac
             }
             var button = (window.Content as Container)?.Children.OfType<Button>().FirstOrDefault(b => Named(b.Text, name))
                 ?? (window.Content as Button);
-            return button != null && Named(button.Text, name) ? button.PerformClick : null;
+            if (button != null && Named(button.Text, name))
+            {
+                return button.PerformClick;
+            }
+            // A row of a tree (by its first value) is selected as a click does; rows are opened as a user opens them to find it.
+            foreach (var tree in (window.Content as Container)?.Children.OfType<TreeGridView>() ?? Enumerable.Empty<TreeGridView>())
+            {
+                var row = FindRow(tree, tree.DataStore as IEnumerable<ITreeGridItem>, name);
+                if (row != null)
+                {
+                    return () => tree.SelectedItem = row;
+                }
+            }
+            return null;
+        }
+
+        static ITreeGridItem FindRow(TreeGridView tree, IEnumerable<ITreeGridItem> rows, string name)
+        {
+            foreach (var row in rows ?? Enumerable.Empty<ITreeGridItem>())
+            {
+                if (row is TreeGridItem item && Named(item.Values?.FirstOrDefault() as string, name))
+                {
+                    return row;
+                }
+                if (row is TreeGridItem node && node.Children.Count > 0)
+                {
+                    var expanded = node.Expanded;
+                    if (!expanded)
+                    {
+                        ((TreeGridView.ICallback)((ICallbackSource)tree).Callback).OnExpanding(tree, new TreeGridViewItemCancelEventArgs(node));
+                        node.Expanded = true;
+                    }
+                    var found = FindRow(tree, node.Children, name);
+                    if (found != null)
+                    {
+                        return found;
+                    }
+                    node.Expanded = expanded;
+                }
+            }
+            return null;
         }
 
         static MenuItem FindItem(IEnumerable<MenuItem> items, string name)

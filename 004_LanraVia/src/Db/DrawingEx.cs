@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using LanraVia.Geo;
 
 namespace LanraVia.Db
@@ -25,8 +26,18 @@ namespace LanraVia.Db
         public Segments Track { get; set; }
         /// <summary>The drawing's shapes.</summary>
         public System.Collections.Generic.List<DrawingEntity> DREs { get; set; } = new System.Collections.Generic.List<DrawingEntity>();
-        public Coordinate Startpoint => null;
-        public LocationArea BoundingBox => null;
+        /// <summary>The first point of the shapes and their bounds (none without shapes).</summary>
+        public Coordinate Startpoint => Shapes.FirstPoint;
+        public LocationArea BoundingBox => DREs.Count == 0 ? null : Shapes.BoundingBox;
+        Segments Shapes
+        {
+            get
+            {
+                var shapes = new Segments();
+                shapes.AddRange(DREs.Select(e => e.Segment));
+                return shapes;
+            }
+        }
         public IMarkEx Clone => new DrawingEx((Drawing)Mark.Clone, Viewmodel);
 
         public void Save(bool full_save)

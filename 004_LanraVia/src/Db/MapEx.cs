@@ -23,8 +23,9 @@ namespace LanraVia.Db
         public bool NeedRecalc { get; set; }
         /// <summary>No points.</summary>
         public Segments Track { get; set; }
-        public Coordinate Startpoint => null;
-        public LocationArea BoundingBox => null;
+        /// <summary>The centre of the area the map covers.</summary>
+        public Coordinate Startpoint => BoundingBox.Center;
+        public LocationArea BoundingBox => new LocationArea(((MapItem)Mark).AreaNorth, ((MapItem)Mark).AreaWest, ((MapItem)Mark).AreaSouth, ((MapItem)Mark).AreaEast);
         public IMarkEx Clone => new MapEx((MapItem)Mark.Clone, Viewmodel);
 
         public void Save(bool full_save)

@@ -148,6 +148,8 @@ namespace LanraVia.Db
         /// <summary>The category of this kind with this name; made when there is none (created tells).</summary>
         public Categorie GetOrCreateCategorie(string name, EnumsConsts.eDatatypes datatype, out bool created)
         {
+            // No name: the default category of the kind.
+            name = name ?? DbHelper.CategorieDefaultName(datatype);
             var cat = _dataModel.GetCategorie(name, datatype);
             created = cat == null;
             if (created)

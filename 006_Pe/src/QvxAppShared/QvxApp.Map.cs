@@ -6,12 +6,14 @@ using SylaNor.Maps.World.Draw;
 
 namespace QvxAppShared
 {
-    /// <summary>The map views' joins to the main window: the drawing tools' commands and the lat/lon grid.</summary>
+    /// <summary>The map views' joins to the main window: the drawing tools' commands, Show in map and the lat/lon grid.</summary>
     public partial class QvxApp
     {
         /// <summary>The active map shows the lat/lon grid; the menu Map starts the drawing tools on the active map.</summary>
         void HostMap()
         {
+            // Show in map: the map shows the selection's area.
+            CommandManager.ShowInMap += area => MapsManager.Active._mapControlQvm3.Globe.CurrentMapDetail = area;
             MapsManager.Active._mapControlQvm3.AddMark(new DrawingEx(new Drawing { Name = nameof(SylaNor.Maps.Source.LatLonGrid), Flags = int.MinValue | (int)EnumsConsts.InternalLayer.LatLonGrid }, null));
             // The tools' buttons of the map's tool bar (not rebuilt): they keep the tools' status.
             StatusButton track = new StatusButton(), route = new StatusButton();

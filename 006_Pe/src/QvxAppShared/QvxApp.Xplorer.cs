@@ -37,6 +37,9 @@ namespace QvxAppShared
             var temp = Directory.CreateDirectory(Path.Combine(HomeDir, "Temp")).FullName;
             DatabaseFactory = new DbManager(DbRoot, DbRoot, temp, FileOperations, new LanraVia.Diagnose.ConsoleDiagnose());
             ConnectionManager.AddConnectionSourceFromDb();
+            // The tables that take new marks of each kind, kept in the settings.
+            DefaultTables.Init(Settings.XPlorer.DefaultTablesUid, DatabaseFactory, selection => _ = CommandManager.UpdateAfterNew(selection, false));
+            Settings.XPlorer.DefaultTablesUid = DefaultTables.DefaultTablesUid;
             DropManager = new LanraVia.NetDrop.DropManager(new NetDrop.NetDropPlatform(DatabaseFactory.StandardDb(DefaultDbs.DbType.MyData), Settings.NetDrop));
             XplorerManager = new XplorerManager();
         }

@@ -64,6 +64,11 @@ namespace QvxAppShared
             PackageRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Packages")).FullName;
             RoutingRoot = Directory.CreateDirectory(Path.Combine(HomeDir, "Routing")).FullName;
             Settings = QvxAppShared.Settings.QvxSettings.Load(HomeDir);
+            // The language the settings name; none ("") is the system's.
+            if (string.IsNullOrEmpty(Settings.General.Culture))
+                LanraVia.Localization.AppResources.Culture = null;
+            else
+                LanraVia.Localization.LocalizedStrings.SetLanguage(Settings.General.Culture);
             // The coordinates are shown (and the map's grid is laid) in degrees; no setting chooses another system yet.
             LanraVia.Geo.Coordinatesystems.Init(LanraVia.Geo.Units.eCoordinatesystem.DDDDD);
             // The built-in mark styles (no user styles are kept yet).

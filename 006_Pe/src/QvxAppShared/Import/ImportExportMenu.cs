@@ -10,6 +10,7 @@ using QvxAppShared.Export;
 using QvXApi.Shared.Model;
 using LanraVia.Live.Cloud;
 using QvxCloudShared.Cloud;
+using QvxAppShared.UI.Xplorer.Dialogs;
 
 namespace QvxAppShared.Import
 {
@@ -21,11 +22,11 @@ namespace QvxAppShared.Import
     /// </summary>
     public static class ImportExportMenu
     {
-        /// <summary>The export formats in the order of the save dialog's filters.</summary>
-        static readonly (string name, string ext, MarksExportFormat format)[] Formats =
+        /// <summary>The export formats, each an item of the menu Export, with the save dialog's purpose.</summary>
+        static readonly (string name, FileDialogPurpose purpose, MarksExportFormat format)[] Formats =
         {
-            ("GPX", "gpx", MarksExportFormat.Gpx), ("Garmin GPX", "gpx", MarksExportFormat.GarminGpx), ("TomTom GPX", "gpx", MarksExportFormat.TomTomGpx),
-            ("TomTom ITN", "itn", MarksExportFormat.TomTomItn), ("KML", "kml", MarksExportFormat.Kml), ("KMZ", "kmz", MarksExportFormat.Kml), ("CSV", "csv", MarksExportFormat.Csv),
+            ("GPX", FileDialogPurpose.ExportGpx, MarksExportFormat.Gpx), ("Garmin GPX", FileDialogPurpose.ExportGpx, MarksExportFormat.GarminGpx), ("TomTom GPX", FileDialogPurpose.ExportGpx, MarksExportFormat.TomTomGpx),
+            ("TomTom ITN", FileDialogPurpose.ExportItn, MarksExportFormat.TomTomItn), ("KML", FileDialogPurpose.ExportKml, MarksExportFormat.Kml), ("KMZ", FileDialogPurpose.ExportKmz, MarksExportFormat.Kml), ("CSV", FileDialogPurpose.ExportCsv, MarksExportFormat.Csv),
         };
 
         public static ButtonMenuItem CreateMenu()
@@ -33,7 +34,10 @@ namespace QvxAppShared.Import
             var menu = new ButtonMenuItem { Text = "Import/Export" };
             Add(menu, "Import", () => ImportFile(false));
             Add(menu, "GPSBabel", () => ImportFile(true));
-            Add(menu, "Export", Export);
+            var export = new ButtonMenuItem { Text = "Export" };
+            foreach (var f in Formats)
+                Add(export, f.name, () => Export(f));
+            menu.Items.Add(export);
             Add(menu, "Cloud", CopyToCloud);
             Add(menu, "Router database", ImportRouterDb);
             Add(menu, AppResources.QmrNew, async () => await Navi.RouterDbFactory.OpenExtractPackage());
@@ -50,17 +54,11 @@ namespace QvxAppShared.Import
         /// <summary>The standard database "My data" (opened or made at the start).</summary>
         static ViewModel MyData() => QvxApp.DatabaseFactory.StandardDb(DefaultDbs.DbType.MyData);
 
-        static string PickFile(string title, string[] extensions)
-        {
-            var dialog = new OpenFileDialog { Title = title, Directory = new Uri(QvxApp.ImportRoot + Path.DirectorySeparatorChar) };
-            if (extensions != null)
-                dialog.Filters.Add(new FileFilter(title, extensions.Select(e => "." + e).ToArray()));
-            return dialog.ShowDialog(QvxApp.MainWindow) == DialogResult.Ok ? dialog.FileName : null;
-        }
+        static string PickFile(FileDialogPurpose purpose, string title) => OpenFileDialogEx.DlgOpenSingle(purpose, title, "", QvxApp.MainWindow);
 
         static async void ImportFile(bool gpsbabel)
         {
-            var file = PickFile("Import", gpsbabel ? null : new[] { "gpx", "kml", "kmz", "fit", "csv" });
+            var file = PickFile(gpsbabel ? FileDialogPurpose.ImportGpsData : FileDialogPurpose.ImportTrRtWp, "Import");
             if (string.IsNullOrEmpty(file))
                 return;
             var db = MyData();
@@ -88,16 +86,11 @@ namespace QvxAppShared.Import
                 error == null ? MessageBoxType.Information : MessageBoxType.Error);
         }
 
-        static void Export()
+        static void Export((string name, FileDialogPurpose purpose, MarksExportFormat format) format)
         {
-            var dialog = new SaveFileDialog { Title = "Export", FileName = Path.Combine(QvxApp.ExportRoot, "Export.gpx") };
-            foreach (var f in Formats)
-                dialog.Filters.Add(new FileFilter(f.name, "." + f.ext));
-            dialog.CurrentFilterIndex = 0;
-            if (dialog.ShowDialog(QvxApp.MainWindow) != DialogResult.Ok)
+            var file = SaveFileDialogEx.GuaranteeExtension(SaveFileDialogEx.DlgSaveSingle(format.purpose, "Export " + format.name, "", QvxApp.MainWindow), format.purpose);
+            if (string.IsNullOrEmpty(file))
                 return;
-            var format = Formats[Math.Max(0, dialog.CurrentFilterIndex)];
-            var file = Path.ChangeExtension(dialog.FileName, format.ext);
             var db = MyData();
             var marks = new List<IMarkEx>();
             marks.AddRange(db.GetWaypoints(0, null, null).Where(m => !m.Deleted).Select(m => m.NewMarkEx(db)));
@@ -109,8 +102,9 @@ namespace QvxAppShared.Import
 
         static async void CopyToCloud()
         {
-            var dialog = new OpenFileDialog { Title = "Cloud", Directory = new Uri(QvxApp.ExportRoot + Path.DirectorySeparatorChar) };
-            if (dialog.ShowDialog(QvxApp.MainWindow) != DialogResult.Ok || !File.Exists(dialog.FileName))
+            // The file last exported as GPX is offered first.
+            var file = PickFile(FileDialogPurpose.ExportGpx, "Cloud");
+            if (!File.Exists(file))
                 return;
             var results = new List<string>();
             foreach (Providers provider in Enum.GetValues(typeof(Providers)))
@@ -119,7 +113,7 @@ namespace QvxAppShared.Import
                 if (string.IsNullOrEmpty(key))
                     continue;
                 var cloud = CloudTools.CreateCloudServices(provider, key);
-                bool ok = await cloud.Upload(dialog.FileName, "/Qvx/" + Path.GetFileName(dialog.FileName));
+                bool ok = await cloud.Upload(file, "/Qvx/" + Path.GetFileName(file));
                 results.Add(provider + ": " + (ok ? "ok" : cloud.Error));
             }
             Helper.ShowMessage(results.Count == 0 ? "No cloud key in the settings." : string.Join(Environment.NewLine, results));
@@ -127,7 +121,7 @@ namespace QvxAppShared.Import
 
         static async void ImportRouterDb()
         {
-            var file = PickFile("Router database", new[] { "qmr", "zip" });
+            var file = PickFile(FileDialogPurpose.InstallPackage, "Router database");
             if (string.IsNullOrEmpty(file))
                 return;
             string result = null;

@@ -67,6 +67,7 @@ namespace SylaNor.Maps
                 {
                     layer.Attach(Globe, markex);
                     Globe.Layer.Add(layer);
+                    Globe.UpdateVisibleTiles();
                 }
                 Globe.JGIU(eRenderLoopFlags.LayerDirty);
             }
