@@ -141,6 +141,7 @@ public class ImportExportTests : IDisposable
         Assert.Equal("Walk", Assert.Single(stored.ImportedMarks).Mark.Name);
         Assert.Equal("Walk", db.GetTrack(1).Name);
         Assert.Equal(2, db.GetTrackPoints(db.GetTrack(1)).Count());
+        Assert.Equal((2, 1343.0), (db.GetTrack(1).CountPoints, Math.Round(db.GetTrack(1).LengthMeters)));
     }
 }
 

@@ -6,10 +6,12 @@ using System.Linq;
 using System.Threading.Tasks;
 using LanraVia;
 using LanraVia.Db;
+using LanraVia.Geo;
 using LanraVia.Import;
 using LanraVia.Xml;
 using Pe;
 using QvFit;
+using PointsStatistic = LanraVia.Db.Statistic.StatsManager;
 
 namespace QvX.Management
 {
@@ -85,6 +87,13 @@ namespace QvX.Management
                 return false;
             }
             ImportedMarks = marks.Where(m => datatype == EnumsConsts.eDatatypes.None || (datatype & m.Datatype) != 0).ToList();
+            // A track's figures come from its points, a route's from its stations.
+            foreach (var markex in ImportedMarks.Where(m => m is TrackEx || m is RouteEx))
+            {
+                var stations = new Segment();
+                (markex as RouteEx)?.RWPs.ForEach(stations.Add);
+                PointsStatistic.UpdateTrackStatistic(markex.Mark, markex is RouteEx ? new Segments { stations } : markex.Track);
+            }
             if (_viewmodel != null)
             {
                 lock (_viewmodel)
