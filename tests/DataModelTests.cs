@@ -145,10 +145,15 @@ public class DataModelTests
                 vm.SaveMark(wp);
             }
             Assert.Equal(UndoStatus.Update, undo.Undo());
+            undo.StartBlock("delete");
+            using (var vm = Open(path))
+                vm.DeleteItem(id, typeof(Waypoint), DeleteMode.Delete);
+            Assert.Equal(UndoStatus.Delete, undo.Undo());
         }
         using (var vm = Open(path))
         {
-            var wp = (Waypoint)vm.GetMark(id, EnumsConsts.eDatatypes.Waypoint);
+            // The deleted waypoint is back (under a new Id: the undo log leaves the Id out).
+            var wp = vm.GetWaypoints(1, null, null).Single();
             Assert.Equal(("Before", "it's"), (wp.Name, wp.Info));
         }
     }

@@ -36,7 +36,8 @@ public class ImportExportTests : IDisposable
     static List<IMarkEx> Marks()
     {
         var wp = new WaypointEx(new Waypoint { Name = "Hut", Info = "dry", Lat = 47.5, Lon = 11.25, Alt = 1200, Color1 = HelperX.Argb2Color(255, 0, 128, 255) });
-        var route = new RouteEx(new Route { Name = "Tour", Profile = LanraVia.Navi.Profiles.Profile.CreateOffroadProfile, Color1 = HelperX.Argb2Color(255, 255, 0, 0) });
+        // no profile, as a GPX <rte> imported
+        var route = new RouteEx(new Route { Name = "Tour", Color1 = HelperX.Argb2Color(255, 255, 0, 0) });
         route.RWPs.Add(new RouteWaypoint { Name = "Start", Lat = 47.1, Lon = 11.1 });
         route.RWPs.Add(new RouteWaypoint { Name = "Goal", Lat = 47.2, Lon = 11.3 });
         var segment = new Segment { new Trackpoint { Lat = 47.3, Lon = 11.4, Alt = 10 }, new Trackpoint { Lat = 47.31, Lon = 11.41, Alt = 20 } };

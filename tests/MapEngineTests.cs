@@ -188,6 +188,7 @@ public class MapEngineDrawTests
         var track = new DrawTrack(button, new DrawManager()) { IsActive = true };
         Assert.Equal(QvxAppShared.UI.Controls.StatusButton.eStatus.Active, button.Status);
         var trackex = Assert.IsType<TrackEx>(marks.Last());
+        trackex.Mark.IdCat = 2;
 
         var p1 = new Coordinate(47.5, 11.0);
         var p2 = new Coordinate(47.51, 11.01);
@@ -199,9 +200,11 @@ public class MapEngineDrawTests
         Assert.Equal(p1.Latitude, rubberband.End.Latitude);
         Assert.Equal(p2.Latitude, rubberband.Start.Latitude);
 
-        // Undo takes the last point back and starts the rubberband at the point before.
+        // Undo takes the last point back and starts the rubberband at the point before; the map shows the mark undone.
         QvxApp.UndoManager.Undo();
         Assert.Equal(p1.Latitude, rubberband.Start.Latitude);
+        var undone = Assert.IsType<TrackEx>(marks.Last());
+        Assert.Equal((1, 2), (undone.PointsCount, undone.Mark.IdCat));
         // Escape ends the clicks; switching off leaves the drawn track.
         Assert.False(await track.Do(Mouse(eMouseStatus.LeftDown, 27), p2, marks, rubberband, magnet));
         track.IsActive = false;

@@ -48,7 +48,7 @@ public class NaviTests
         Assert.True((await one.CalculateAsync(null)).IsError);
         Assert.True(one.NeedRecalc);
 
-        var none = NaviOnlineTests.Route(OptionFlags.NoFlags, (47.0, 11.0), (47.0, 11.01));
+        var none = NaviOnlineTests.Route(OptionFlags.EngineRoadbook, (47.0, 11.0), (47.0, 11.01));
         Assert.IsType<NaviNone>(none.Navi);
         Assert.False((await none.CalculateAsync(null)).ResultOk);
 
@@ -88,7 +88,7 @@ public class NaviTests
         Assert.Equal("Line of sight Shortest", Profile.CreateOffroadProfile.ToString());
         Assert.Equal("Graphhopper (online) Walking Fastest", new Profile(OptionFlags.EngineGraphhopper | OptionFlags.VehicleWalking | OptionFlags.VehicleFastest).ToString());
         // no engine: the off-road profile
-        Assert.True(new Profile(OptionFlags.EngineNone | OptionFlags.VehicleCar).IsOffroad);
+        Assert.True(new Profile(OptionFlags.VehicleWalking).IsOffroad);
 
         Assert.False(Profile.IsOk(null, out _));
         Assert.False(Profile.IsOk(new Profile(OptionFlags.EngineOnroadQMR | OptionFlags.VehicleCar), out var why));

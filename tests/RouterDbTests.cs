@@ -34,6 +34,11 @@ public class RouterDbTests : IClassFixture<QmrFixture>
         Assert.Equal(Path.Combine(home, "Routing", "net.qmr"), found);
         var route = new Route { Name = "R", Profile = new LanraVia.Navi.Profiles.Profile(OptionFlags.EngineOnroadQMR | OptionFlags.VehicleCar, found) };
         Assert.IsType<NaviItinero>(PlatformDependant.CreateQmrNavi(found, route, new List<RouteWaypoint>()));
+        // A route whose profile names no router database is calculated on the one found.
+        var routex = new RouteEx(new Route { Name = "R2", Profile = new LanraVia.Navi.Profiles.Profile(OptionFlags.EngineOnroadQMR | OptionFlags.VehicleCar) });
+        routex.AddRouteWp(new RouteWaypoint { Lat = 49.0001, Lon = 11.0 }, false);
+        routex.AddRouteWp(new RouteWaypoint { Lat = 49.0001, Lon = 11.004 }, false);
+        Assert.True((await routex.CalculateAsync(null)).ResultOk);
 
         // A collection: a list of .qmr files beside it, stored in the routing folder and resolved there.
         var list = Path.Combine(_f.Dir, "coll.zip");
@@ -48,6 +53,7 @@ public class RouterDbTests : IClassFixture<QmrFixture>
         Directory.CreateDirectory(Path.Combine(home, "Routing", "bad.qmr"));
         Assert.False(await RouterDbFactory.Import(bad, (t, s, p) => { reports.Add(s); return true; }));
         Assert.Equal(eReportStatus.Error, reports.Last());
+        Assert.False(await RouterDbFactory.Import(Path.Combine(_f.Dir, "none.qmr"), (t, s, p) => { reports.Add(s); return true; }));
         Assert.False(await RouterDbFactory.Import(Path.Combine(_f.Dir, "net.osm.pbf"), null));
         Directory.Delete(Path.Combine(home, "Routing"), true);
         Directory.CreateDirectory(Path.Combine(home, "Routing"));

@@ -60,5 +60,7 @@ public class TrackProzessorTests
         var track = (TrackEx)tracks.Single();
         Assert.Equal("t", track.Mark.Name);
         Assert.Equal(4, track.Track.CountPoints);
+        // Too few points to reduce to two: the route's line is taken as it is.
+        Assert.Equal(4, ((TrackEx)(await TrackProzessor.ToTrack(routes, 2)).Single()).Track.CountPoints);
     }
 }

@@ -28,6 +28,11 @@ namespace Eto.Mac
             if (name.StartsWith("set_") && args.Length == 1)
             {
                 _values[name.Substring(4)] = args[0];
+                // Form.Show on a form shown before only sets Visible: it is shown (printed) again.
+                if (name == "set_Visible" && args[0] is true && _values.GetValueOrDefault("Widget") is Form form && form.Loaded)
+                {
+                    _platform.Shown(form, "window");
+                }
                 return null;
             }
             if (name.StartsWith("get_") && args.Length == 0 && _values.TryGetValue(name.Substring(4), out var value))

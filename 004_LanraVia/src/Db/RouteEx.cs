@@ -727,7 +727,8 @@ namespace LanraVia.Db
 
         /// <summary>
         /// Built lazily from the first matching engine flag, with offroad checked first. With no
-        /// matching flag it stays NaviNone. The engine is given the current RWPs list.
+        /// matching flag it stays NaviNone; a route without a profile gets the default one. The
+        /// engine is given the current RWPs list.
         /// </summary>
         public INavi Navi
         {
@@ -736,6 +737,8 @@ namespace LanraVia.Db
                 if (_navi == null)
                 {
                     _navi = new NaviNone();
+                    if (_route.Profile == null)
+                        _route.Profile = Profile.NoProfile;
                     try
                     {
                         if (Profile.IsOffroad)

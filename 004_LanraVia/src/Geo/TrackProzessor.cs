@@ -201,11 +201,9 @@ namespace LanraVia.Geo
                               Track newtrack = new Track() { Info = markex.Mark.Info, Name = markex.Mark.Name };
                               TrackEx newtrackEx = new TrackEx(newtrack);
                               Segments segments = new Segments();
-                              // The reduction only runs when the route exceeds maxpoints, so the
-                              // null return from ReduceToMaxpoints is never met for an already
-                              // small route; a route that cannot be reduced enough gives null
-                              // here.
-                              Segments tmp = markex.Track.CountPoints <= maxpoints ? markex.Track : ReduceToMaxpoints(markex.Track, maxpoints);
+                              // The reduction only runs when the route exceeds maxpoints; a route
+                              // that cannot be reduced enough (null) is taken as it is.
+                              Segments tmp = markex.Track.CountPoints <= maxpoints ? markex.Track : ReduceToMaxpoints(markex.Track, maxpoints) ?? markex.Track;
                               foreach (Segment segment in tmp)
                               {
                                   foreach (var tmppoint in segment)

@@ -10,7 +10,7 @@ namespace LanraVia.Navi
     public enum OptionFlags
     {
         NoFlags = 0,
-        EngineNone = 1 << 0,
+        EngineNone = 0,
         EngineOffroad = 1 << 1,
         EngineOnroadGoogle = 1 << 2,
         EngineGraphhopper = 1 << 3,

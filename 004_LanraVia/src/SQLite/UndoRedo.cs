@@ -241,7 +241,12 @@ namespace SQLite
                 "                                BEGIN\r\n" +
                 "                                  INSERT INTO undolog VALUES(3,NULL,CURRENT_TIMESTAMP,\r\n" +
                 "                                                             'INSERT INTO {0} ({1}) VALUES ({2})');\r\n" +
-                "                                END;", tablename, GetNames(columns), GetSets(columns));
+                "                                END;", tablename, GetNames(columns), GetValues(columns));
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)] string GetValues(List<SQLiteConnection.ColumnInfo> columns)
+        {
+            // The old values as SQL literals, in the order of GetNames, e.g. "'||quote(old.Name)||'".
+            return string.Join(",", columns.Where(c => c.Name != "Id").Select(c => "'||quote(old." + c.Name + ")||'"));
         }
         [MethodImpl(MethodImplOptions.NoInlining)] string GetSets(List<SQLiteConnection.ColumnInfo> columns)
         {

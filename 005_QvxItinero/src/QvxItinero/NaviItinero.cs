@@ -140,7 +140,7 @@ namespace QvxItinero
 				_status.ResultSummary = string.Format(AppResources.NaviCalculating, _stations.Count.ToString(), "QMR");
 				StatusAction(_status);
 
-				_routerDbEx = QmrCache.GetRouterDb(profile.RouterDb, profile.HasOption(MoreOptionFlags.OptionLoadRouterDbInMemory));
+				_routerDbEx = QmrCache.GetRouterDb(_qmrFile, profile.HasOption(MoreOptionFlags.OptionLoadRouterDbInMemory));
 				// DoCalcRoute is not awaited here; the result arrives later through StatusAction.
 				DoCalcRoute(_stations, profile);
 			}
@@ -163,9 +163,9 @@ namespace QvxItinero
 			else if (!_status.IsBusy)
 			{
 				_status.IsBusy = true;
-				progress("loading " + Path.GetFileName(profile.RouterDb), eReportStatus.Working);
-				_routerDbEx = QmrCache.GetRouterDb(profile.RouterDb, profile.HasOption(MoreOptionFlags.OptionLoadRouterDbInMemory));
-				progress(string.Format(AppResources.NaviCalculating, _stations.Count.ToString(), "QMR"), eReportStatus.Working);
+				progress?.Invoke("loading " + Path.GetFileName(_qmrFile), eReportStatus.Working);
+				_routerDbEx = QmrCache.GetRouterDb(_qmrFile, profile.HasOption(MoreOptionFlags.OptionLoadRouterDbInMemory));
+				progress?.Invoke(string.Format(AppResources.NaviCalculating, _stations.Count.ToString(), "QMR"), eReportStatus.Working);
 				await DoCalcRoute(_stations, profile);
 			}
 

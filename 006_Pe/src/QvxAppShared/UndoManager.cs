@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using LanraVia.Db;
 
 namespace QvxAppShared
@@ -26,7 +27,8 @@ namespace QvxAppShared
 
         public bool CanUndo => _steps.Count > 0;
 
-        /// <summary>Puts the last kept state back: it is saved over the mark and handed to the step's hook.</summary>
+        /// <summary>Puts the last kept state back: it is saved over the mark, takes the mark's place in the active map
+        /// and in the steps left, and is handed to the step's hook.</summary>
         public void Undo()
         {
             if (!CanUndo)
@@ -35,7 +37,18 @@ namespace QvxAppShared
             var restored = step.state;
             restored.Viewmodel = step.markex.Viewmodel;
             restored.Mark.Id = step.markex.Mark.Id;
+            restored.Mark.IdCat = step.markex.Mark.IdCat;
             restored.Save(true);
+            var map = QvxApp.MapsManager?.Active._mapControlQvm3;
+            int i = map?.Marks.IndexOf(step.markex) ?? -1;
+            if (i >= 0)
+            {
+                map.Marks[i] = restored;
+                map.Globe.JGIU(SylaNor.Maps.World.eRenderLoopFlags.LayerDirty);
+            }
+            var steps = _steps.Reverse().Select(s => s.markex == step.markex ? (restored, s.state, s.what, s.hook) : s).ToList();
+            _steps.Clear();
+            steps.ForEach(_steps.Push);
             step.hook?.Invoke(new Selection(restored));
         }
     }

@@ -260,7 +260,8 @@ namespace QvxAppShared.Navi
                 {
                     reportprogress(string.Format(AppResources.Importing, Path.GetFileName(qmrfile)), eReportStatus.Processing, 0);
                     string qmrcopy = Path.Combine(QvxApp.RoutingRoot, Path.GetFileName(qmrfile));
-                    QvxApp.FileOperations.CopyFile(qmrfile, qmrcopy, false, true);
+                    if (string.IsNullOrEmpty(QvxApp.FileOperations.CopyFile(qmrfile, qmrcopy, false, true)))
+                        throw new FileNotFoundException(null, qmrfile);
                     RefreshQmrs();
                     reportprogress(string.Format(AppResources.ImportSuccessful, Path.GetFileName(qmrfile)), eReportStatus.Success, 0);
                 });
