@@ -34,6 +34,11 @@ namespace Eto.Mac
                 {
                     ((Grid.ICallback)((ICallbackSource)grid).Callback).OnSelectionChanged(grid, EventArgs.Empty);
                 }
+                // Form.Show on a form shown before only sets Visible: it is shown (printed) again.
+                if (name == "set_Visible" && args[0] is true && _values.GetValueOrDefault("Widget") is Form form && form.Loaded)
+                {
+                    _platform.Shown(form, "window");
+                }
                 return null;
             }
             if (name.StartsWith("get_") && args.Length == 0 && _values.TryGetValue(name.Substring(4), out var value))
