@@ -20,6 +20,8 @@ public class GeoTiffTests
         LibTIFF.SetField(tif, 262, 1);       // Photometric: min is black
         LibTIFF.SetField(tif, 284, 1);       // PlanarConfig: contiguous
         LibTIFF.SetField(tif, 278, Height);  // RowsPerStrip
+        LibTIFF.SetField(tif, 305, "Qvx");   // Software
+        LibTIFF.SetField(tif, 282, 72.5);    // XResolution, a double through the variadic call
         IntPtr buf = Marshal.AllocHGlobal(Width);
         for (uint row = 0; row < Height; row++)
         {
@@ -42,6 +44,9 @@ public class GeoTiffTests
         Assert.True(LibTIFF.GetField(tif, 256, out int w));
         Assert.True(LibTIFF.GetField(tif, 257, out int h));
         Assert.Equal((Width, Height), (w, h));
+        Assert.True(LibTIFF.GetField(tif, 305, out string software));
+        Assert.True(LibTIFF.GetField(tif, 282, out float xres));
+        Assert.Equal(("Qvx", path, 72.5f), (software, LibTIFF.FileName(tif), xres));   // libtiff's own strings, not freed by .NET
         Assert.Equal(Width, LibTIFF.ScanlineSize(tif));
         IntPtr buf = Marshal.AllocHGlobal(Width);
         Assert.True(LibTIFF.ReadScanline(tif, buf, 3));

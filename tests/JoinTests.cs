@@ -84,9 +84,13 @@ public class JoinTests : IDisposable
     [Fact]
     public void LivePositions_TheSettingsTrackersGoIntoSharedLocations()
     {
-        File.WriteAllText(Path.Combine(_home, "AppSettings.json"), "{\"SharedKeys\":\"InReach,,AlpenFahrer; Unknown,a,b\"}");
+        File.WriteAllText(Path.Combine(_home, "AppSettings.json"), "{\"SharedKeys\":\"InReach,,AlpenFahrer; Unknown,a,b; QV_TrackingGateway,demo,demo123\"}");
         Start("Live positions");
         var max = (Waypoint)Db(DefaultDbs.DbType.SharedLocations).FindFirstMark("Max inReach", EnumsConsts.eDatatypes.Waypoint);
         Assert.Equal(("InReach,,AlpenFahrer", 47.5547), (max.Source, Math.Round(max.Lat, 4)));
+        // the gateway's devices, each a waypoint of its own
+        var motorrad = (Waypoint)Db(DefaultDbs.DbType.SharedLocations).FindFirstMark("Motorrad", EnumsConsts.eDatatypes.Waypoint);
+        Assert.Equal(47.6, Math.Round(motorrad.Lat, 4));
+        Assert.NotNull(Db(DefaultDbs.DbType.SharedLocations).FindFirstMark("Wohnmobil", EnumsConsts.eDatatypes.Waypoint));
     }
 }

@@ -25,6 +25,7 @@ public class PhotoCsvTests : IDisposable
         }
 
         // the (route) point holds the photo as link and the position to write into it
+        Assert.False(new ExifFile(jpg).TryCreateWp(out _));   // no GPS data yet
         var mark = new RouteWaypoint { Name = "Opera", Links = Links.Create("Opera", jpg), Coordinate = new Coordinate(-33.85678, 151.21530, 58) };
         Assert.True(ExifFile.TrySaveCoordinate(mark));
         Assert.False(ExifFile.TrySaveCoordinate(mark));        // already there: the file is not written again

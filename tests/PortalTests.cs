@@ -125,6 +125,15 @@ public class PortalTests : IDisposable
         Assert.True(res.NoError, res.ErrorMessage);
         Assert.Equal(new[] { "Almhütte", "Zugspitzhütte" }, Names(res));
 
+        // a radius search over waypoints and tracks lists both (the waypoints' area filter is theirs only)
+        var track = new Track { Name = "Runde" };
+        vm.SaveMark(track);
+        vm.SavePoint(new Trackpoint { IdParent = track.Id, Pos = vm.GetNewPos(track), Lat = 47.401, Lon = 11.0 });
+        vm.SaveMark(new Waypoint { Name = "Fern", Lat = 48.4, Lon = 11.0 });
+        var near = await SearchTools.SeachDatabasesLocal(null, eSearchRegion.RadiusAroundMapCursor, 1000, new Coordinate(47.4, 11.0), null, eSearchDbFieldsFlags.Name, eSearchInWhichDbs.Wps | eSearchInWhichDbs.Tracks, new AllDbs { Dbs = { vm } });
+        Assert.True(near.NoError, near.ErrorMessage);
+        Assert.Equal(new[] { "Almhütte", "Bahnhof", "Runde", "Zugspitzhütte" }, Names(near).Order());
+
         // a vector map named by a map of the database
         var mapfile = Path.Combine(Path.GetTempPath(), "portal-" + Guid.NewGuid().ToString("N") + ".cyterix");
         using (var vconn = new SQLiteConnectionEx(mapfile, false))

@@ -1,10 +1,12 @@
 // Part of the headless stand-in for the Eto.Forms macOS platform (see Platform.cs): the handler behind every Eto
 // widget. It keeps the property values set on it and answers defaults otherwise (an empty list, a finished task, a
 // handler for a handler-typed value); it raises no event by itself. Only showing windows and dialogs, message boxes,
-// file dialogs and the application's run loop do something (they hand on to the Platform).
+// file dialogs and the application's run loop do something (they hand on to the Platform); a bitmap made with a size and
+// pixel format keeps pixel memory of them, which Lock() hands out.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using Eto.Forms;
 
@@ -65,6 +67,14 @@ namespace Eto.Mac
                     return _platform.ShowCommonDialog(widget, preset);
                 case "get_Filenames" when _values.TryGetValue("FileName", out var single) && single != null:
                     return new[] { (string)single };
+                case "Create" when this is Eto.Drawing.Bitmap.IHandler && args.Length == 3 && args[2] is Eto.Drawing.PixelFormat format:
+                    int bits = format == Eto.Drawing.PixelFormat.Format24bppRgb ? 24 : 32;
+                    int scan = ((int)args[0] * bits / 8 + 3) & ~3;   // rows padded to 4 bytes, as OpenGL reads them
+                    _values["Size"] = new Eto.Drawing.Size((int)args[0], (int)args[1]);
+                    _values["Pixels"] = (bits, scan, GC.AllocateArray<byte>(scan * (int)args[1], pinned: true));
+                    return null;
+                case "Lock" when _values.GetValueOrDefault("Pixels") is ValueTuple<int, int, byte[]> pixels:
+                    return new Pixels((Eto.Drawing.Image)widget, Marshal.UnsafeAddrOfPinnedArrayElement(pixels.Item3, 0), pixels.Item2, pixels.Item1);
             }
             // Controls and items are enabled and visible until set otherwise.
             var result = name == "get_Enabled" || name == "get_Visible" ? true : Default(method.ReturnType);
@@ -73,6 +83,26 @@ namespace Eto.Mac
                 _values[name.Substring(4)] = result;
             }
             return result;
+        }
+
+        // The locked pixels of a bitmap, stored as the colour's ARGB value (little endian: B, G, R, A).
+        sealed class Pixels : Eto.Drawing.BitmapData
+        {
+            public Pixels(Eto.Drawing.Image image, IntPtr data, int scanwidth, int bits) : base(image, data, scanwidth, bits, null, false) { }
+            public override int TranslateArgbToData(int argb) => argb;
+            public override int TranslateDataToArgb(int bitmapData) => bitmapData;
+            public override Eto.Drawing.Color GetPixel(int x, int y)
+            {
+                var p = Data + y * ScanWidth + x * BytesPerPixel;
+                return Eto.Drawing.Color.FromArgb(TranslateDataToArgb(BytesPerPixel == 4 ? Marshal.ReadInt32(p)
+                    : Marshal.ReadByte(p) | Marshal.ReadByte(p, 1) << 8 | Marshal.ReadByte(p, 2) << 16 | 255 << 24));
+            }
+            public override void SetPixel(int x, int y, Eto.Drawing.Color color)
+            {
+                int argb = TranslateArgbToData(color.ToArgb());
+                for (int i = 0; i < BytesPerPixel; i++)
+                    Marshal.WriteByte(Data + y * ScanWidth + x * BytesPerPixel, i, (byte)(argb >> 8 * i));
+            }
         }
 
         object Default(Type type)

@@ -27,7 +27,7 @@ namespace LibTiffNet
 		/// overwritten.
 		/// </summary>
 		[DllImport(LIBTIFFDLL, EntryPoint = "TIFFGetField")]
-		static extern Int32 TIFFGetField(IntPtr tif, Int32 tag, out string val);
+		static extern Int32 TIFFGetField(IntPtr tif, Int32 tag, out IntPtr val);
 		[DllImport(LIBTIFFDLL, EntryPoint = "TIFFGetField")]
 		static extern Int32 TIFFGetField(IntPtr tif, Int32 tag, out short val);
 		[DllImport(LIBTIFFDLL, EntryPoint = "TIFFGetField")]
@@ -71,7 +71,7 @@ namespace LibTiffNet
 		[DllImport(LIBTIFFDLL, EntryPoint = "TIFFFileno")]
 		static extern Int32 TIFFFileno(IntPtr tif);
 		[DllImport(LIBTIFFDLL, EntryPoint = "TIFFFileName")]
-		static extern string TIFFFileName(IntPtr tif);
+		static extern IntPtr TIFFFileName(IntPtr tif);
 		[DllImport(LIBTIFFDLL, EntryPoint = "TIFFGetMode")]
 		static extern Int32 TIFFGetMode(IntPtr tif);
 		[DllImport(LIBTIFFDLL, EntryPoint = "TIFFIsTiled")]
@@ -149,6 +149,8 @@ namespace LibTiffNet
 		static extern Int32 TIFFSetField(IntPtr tif, Int32 tag, float val);
 		[DllImport(LIBTIFFDLL, EntryPoint = "TIFFSetField")]
 		static extern Int32 TIFFSetField(IntPtr tif, Int32 tag, double val);
+		[DllImport(LIBTIFFDLL, EntryPoint = "TIFFVSetField")]
+		static extern Int32 TIFFVSetField(IntPtr tif, Int32 tag, IntPtr ap);
 		[DllImport(LIBTIFFDLL, EntryPoint = "TIFFRasterScanlineSize")]
 		static extern Int32 TIFFRasterScanlineSize(IntPtr tif);
 		[DllImport(LIBTIFFDLL, EntryPoint = "TIFFScanlineSize")]
@@ -214,7 +216,9 @@ namespace LibTiffNet
 		/// </summary>
 		public static bool GetField(IntPtr tif, Int32 tag, out string val)
 		{
-			return (TIFFGetField(tif, tag, out val) == 1);
+			bool ok = (TIFFGetField(tif, tag, out IntPtr ptr) == 1);
+			val = ok ? PtrToStringUtf8(ptr) : null;   // libtiff's own buffer: read, never freed
+			return ok;
 		}
 		public static bool GetField(IntPtr tif, Int32 tag, out short val)
 		{
@@ -288,7 +292,7 @@ namespace LibTiffNet
 		}
 		public static string FileName(IntPtr tif)
 		{
-			return TIFFFileName(tif);
+			return PtrToStringUtf8(TIFFFileName(tif));
 		}
 		public static Int32 GetMode(IntPtr tif)
 		{
@@ -392,11 +396,18 @@ namespace LibTiffNet
 		}
 		public static bool SetField(IntPtr tif, Int32 tag, float val)
 		{
-			return (TIFFSetField(tif, tag, val) == 1);
+			return SetField(tif, tag, (double)val);   // C passes a variadic float as double
 		}
-		public static bool SetField(IntPtr tif, Int32 tag, double val)
+		public static unsafe bool SetField(IntPtr tif, Int32 tag, double val)
 		{
-			return (TIFFSetField(tif, tag, val) == 1);
+			// Linux Arm64 passes a variadic double as any other; x64 System V needs al (the count of vector registers),
+			// which P/Invoke does not set, so TIFFVSetField gets a va_list with the registers used up (gp_offset 48,
+			// fp_offset 176) and the double in memory; where va_list is a plain pointer (Windows, macOS Arm64) it points to it.
+			if (RuntimeInformation.ProcessArchitecture == Architecture.Arm64 && OperatingSystem.IsLinux())
+				return (TIFFSetField(tif, tag, val) == 1);
+			long* ap = stackalloc long[] { 48 | (176L << 32), (long)&val, 0 };
+			bool sysv = RuntimeInformation.ProcessArchitecture == Architecture.X64 && !OperatingSystem.IsWindows();
+			return (TIFFVSetField(tif, tag, sysv ? (IntPtr)ap : (IntPtr)(&val)) == 1);
 		}
 
 		public static Int32 RasterScanlineSize(IntPtr tif)

@@ -73,7 +73,7 @@ namespace LanraVia.Exif
 
                 wpex = new WaypointEx(wp, null);
                 // The waypoint is still returned when this is false. A photo without GPS data
-                // gives latitude and longitude 0 through the helpers, and IsOk on the coordinate
+                // gives no degrees (NaN) through the helpers, and IsOk on the coordinate
                 // decides the result.
                 return wp.Coordinate.IsOk;
             }
@@ -175,7 +175,7 @@ namespace LanraVia.Exif
                     return (double)v[0] + (double)v[1] / 60 + (double)v[2] / 3600;
                 }
             }
-            return 0;
+            return double.NaN;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

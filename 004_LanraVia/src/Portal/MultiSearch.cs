@@ -181,24 +181,25 @@ namespace LanraVia.Portal
 				HelperX.AddToString(ref process, " AND ", andfilter);
 				}
 
+			string wparea = null, maparea = null;
 			if (area != null)
 				{
-				// Waypoints and maps use different column names for the area test; when both flags
-				// are set, only the waypoint filter is added.
+				// Waypoints and maps use different column names for the area test, so each filter goes
+				// to its own job; tracks and routes have their own test (PointsInArea).
 				if (whichdbs.HasFlag(eSearchInWhichDbs.Wps))
                     {
                     string sql_wp_filter_area = string.Format("[Lat] BETWEEN {0} AND {1} AND [Lon] BETWEEN {2} AND {3}",
                                    area.South, area.North, area.West, area.East).Replace(",", ".");
-                    HelperX.AddToString(ref process, " AND ", sql_wp_filter_area);
+                    wparea = sql_wp_filter_area;
                     
                     }
-                else if(whichdbs.HasFlag(eSearchInWhichDbs.Maps))
+                if(whichdbs.HasFlag(eSearchInWhichDbs.Maps))
                     {
                     // Overlap test, not containment: a map matches when its bounds intersect the
                     // area, so its south edge is compared with the area's north edge and so on.
                     string sql_filter_area = string.Format(" AreaSouth < {0} AND  AreaNorth > {1} AND  AreaWest  < {2} AND  AreaEast  > {3} ",
                               Units.FormatDouble5US(area.North), Units.FormatDouble5US(area.South), Units.FormatDouble5US(area.East), Units.FormatDouble5US(area.West));
-                    HelperX.AddToString(ref process, " AND ", sql_filter_area);
+                    maparea = sql_filter_area;
                     }
                 }
 
@@ -215,7 +216,7 @@ namespace LanraVia.Portal
 				// --- SEARCH POINTS AND ROUTES
 				if (whichdbs.HasFlag(eSearchInWhichDbs.Wps) || whichdbs.HasFlag(eSearchInWhichDbs.Favourites) || whichdbs.HasFlag(eSearchInWhichDbs.Destinations))
 					{
-					_jobs.Add(new SearchJob(eSearchWhere.Database) { Viewmodel = vm, Datatype = EnumsConsts.eDatatypes.Waypoint, MaxResults = _maxHitsOffline, Radius_meter = radius_meter, Phrase = process });
+					_jobs.Add(new SearchJob(eSearchWhere.Database) { Viewmodel = vm, Datatype = EnumsConsts.eDatatypes.Waypoint, MaxResults = _maxHitsOffline, Radius_meter = radius_meter, Phrase = HelperSql.CombineWhere(process, wparea) });
 					}
 
 				if (whichdbs.HasFlag(eSearchInWhichDbs.Routes))
@@ -230,7 +231,7 @@ namespace LanraVia.Portal
 
 				if (whichdbs.HasFlag(eSearchInWhichDbs.Maps))
 					{
-					_jobs.Add(new SearchJob(eSearchWhere.Database) { Viewmodel = vm, Datatype = EnumsConsts.eDatatypes.Map, MaxResults = _maxHitsOffline, Radius_meter = radius_meter, Phrase = process });
+					_jobs.Add(new SearchJob(eSearchWhere.Database) { Viewmodel = vm, Datatype = EnumsConsts.eDatatypes.Map, MaxResults = _maxHitsOffline, Radius_meter = radius_meter, Phrase = HelperSql.CombineWhere(process, maparea) });
 					}
                 if (whichdbs.HasFlag(eSearchInWhichDbs.Categories))
                     {

@@ -114,11 +114,16 @@ namespace QvxAppShared
             foreach (var source in QvxApp.AppSettings.SharedKeys.Split(';', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
             {
                 var tracker = LanraVia.Live.LiveLocationFactory.Create(source);
-                var wpex = (WaypointEx)(wps.FirstOrDefault(w => w.Source == source) ?? new Waypoint { Name = source, Source = source }).NewMarkEx(db);
-                if (tracker != null && await tracker.UpdateWaypoint(wpex, null))
+                // the tracking gateway reports several devices and looks each up by its name: each device is a waypoint
+                var names = tracker is LanraVia.Live.QVTG.TrackingGateway ? (await tracker.GetAllShared(source, null)).Select(w => w.Name).ToList() : new System.Collections.Generic.List<string> { null };
+                foreach (var name in names)
                 {
-                    db.SetDefaultCategorieIfNull(wpex.Mark);
-                    wpex.Save(true);
+                    var wpex = (WaypointEx)(wps.FirstOrDefault(w => w.Source == source && (name == null || w.Name == name)) ?? new Waypoint { Name = name ?? source, Source = source }).NewMarkEx(db);
+                    if (tracker != null && await tracker.UpdateWaypoint(wpex, null))
+                    {
+                        db.SetDefaultCategorieIfNull(wpex.Mark);
+                        wpex.Save(true);
+                    }
                 }
             }
             await ReloadExplorers(null);

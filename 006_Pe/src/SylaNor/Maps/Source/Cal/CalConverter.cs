@@ -147,7 +147,7 @@ namespace SylaNor.Maps.Source.Cal
                 if (File.Exists(newPath))
                 {
                     Dictionary<string, object> values = new Dictionary<string, object>();
-                    foreach (string s in File.ReadAllLines(newPath, UTF7Encoding.UTF7))
+                    foreach (string s in File.ReadAllLines(newPath, Encoding.Latin1))   // ANSI text; UTF-7 took each "+" (proj strings) as a shift
                     {
                         var record = s.Split(new char[] { '=' }, 3);
                         if (record.Length == 3)
