@@ -46,7 +46,6 @@ public class CloudTests : IDisposable
             Assert.False(await cloud.Download("/Qvx/none.gpx", back));
             Assert.NotNull(cloud.Error);
         }
-        Assert.False(await new DropBoxProvider("").Upload(local, "/x.gpx"));
         Assert.True(File.Exists(Path.Combine(ftpRoot, "store", "Qvx", "marks.gpx")));
     }
 

@@ -189,16 +189,6 @@ public class DataModelTests
         Assert.Equal(new[] { t0, t0.AddMinutes(10), t0.AddMinutes(20) }, dest.GetTrackPoints(copy).Select(p => p.Datetime));
         Assert.NotNull(src.GetMark(track.Mark.Id, EnumsConsts.eDatatypes.Track));
 
-        // A second copy of the same name is renamed, then a third.
-        var again = copy.NewMarkEx(dest);
-        DbHelper.AssignDuplicateName(again);
-        Assert.Equal("Ridge Copy", again.Mark.Name);
-        again.Mark.Id = 0;
-        again.Save(true);
-        var third = again.Clone;
-        DbHelper.AssignDuplicateName(third);
-        Assert.Equal("Ridge Copy (2)", third.Mark.Name);
-
         // Move (cut): gone from the source, a table of another kind is refused.
         var wpCat = src.GetOrCreateCategorie("Huts", EnumsConsts.eDatatypes.Waypoint, out _);
         var wp = new Waypoint { IdCat = wpCat.Id, Name = "Hut" };

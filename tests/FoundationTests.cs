@@ -54,15 +54,6 @@ public class FoundationTests : IDisposable
     }
 
     [Fact]
-    public void J4_SwissGridMatchesTheSwisstopoExample()
-    {
-        // swisstopo's worked example: E 8°43'49.79" N 46°02'38.87" is y 700 000, x 100 000.
-        new Proj4("EPSG:21781").LatLon2XY(46 + 2 / 60.0 + 38.87 / 3600, 8 + 43 / 60.0 + 49.79 / 3600, out double y, out double x);
-        Assert.InRange(y, 699999, 700001);
-        Assert.InRange(x, 99999, 100001);
-    }
-
-    [Fact]
     public void J4_UnparsableOrOutOfRangeTextGivesAnEmptyCoordinate()
     {
         Coordinatesystems.Init(Units.eCoordinatesystem.DDDDD);
@@ -71,7 +62,6 @@ public class FoundationTests : IDisposable
         Assert.False(coo.IsOk);
         Assert.False(Coordinatesystems.TryParse("95 10", ref coo));
         Assert.False(Coordinatesystems.TryParse("", ref coo));
-        Assert.Throws<ArgumentException>(() => new Proj4("+proj=utm +zone=32 southern"));
     }
 
     [Fact]

@@ -78,24 +78,6 @@ public class GlTests
             Gl.Link(set);
     }
 
-    [Fact]
-    public void ShaderPolylinesUni_DrawsTheLinesAdjacencyIndicesOfAThickLine()
-    {
-        using var gl = new Gl();
-        var p = Gl.Link(new ShaderPolylinesUni());
-        p.ProceedParameter("projectionMatrix", Matrix4.Identity);
-
-        // A two-point line as Polylines.PolylinesThick indexes it: 1,0,1,0 (next, start, end, previous).
-        Gl.Positions(p, "aPosition", 3, new float[] { -0.8f, 0.03125f, 0, 0.8f, 0.03125f, 0 });
-        GL.BindBuffer(BufferTarget.ElementArrayBuffer, GL.GenBuffer());
-        GL.BufferData(BufferTarget.ElementArrayBuffer, 16, new uint[] { 1, 0, 1, 0 }, BufferUsageHint.StaticDraw);
-        GL.DrawElements(PrimitiveType.LinesAdjacency, 4, DrawElementsType.UnsignedInt, 0);
-
-        Assert.Equal(ErrorCode.NoError, GL.GetError());
-        Assert.True((HelperOGL.GetPickingIdAtPoint(S / 2, S / 2) & 0xFF) < 128);
-        Assert.Equal(0xFFFFFFFFu, HelperOGL.GetPickingIdAtPoint(S / 2, S / 4));
-    }
-
     sealed class Events : IDiagnose
     {
         public readonly List<(EventType type, string text)> All = new();

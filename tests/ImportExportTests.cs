@@ -154,30 +154,12 @@ public class ImportExportMenuTests
     [Fact]
     public void ExportFromTheMainWindowWritesAGpxFileAndImportReadsTheRememberedFile()
     {
-        var home = Directory.CreateTempSubdirectory("qvx").FullName;
-        var path = Path.Combine(Directory.CreateDirectory(Path.Combine(home, "Db")).FullName, "My data.qvmdb");
-        var name = DefaultDbs.GetDbNameAndProperties(DefaultDbs.DbType.MyData, out var flags, out var tables, out _);
-        using (var db = new ViewModel(new SQLiteConnectionEx(path, false), path, name, flags))
-        {
-            tables.ForEach(t => db.SaveMark(t));
-            db.SaveMark(new Waypoint { IdCat = 1, Name = "Hut", Lat = 47.5, Lon = 11.25 });
-        }
+        var home = ProgramStart.NewHome();
+        ProgramStart.Run(home);
+        QvxAppShared.QvxApp.DatabaseFactory.StandardDb(DefaultDbs.DbType.MyData).SaveMark(new Waypoint { IdCat = 1, Name = "Hut", Lat = 47.5, Lon = 11.25 });
         var export = Path.Combine(home, "Export", "export.gpx");
         File.WriteAllText(Path.Combine(home, "Settings.json"), "{\"Dialogs\":{\"FileChoices\":{\"ImportTrRtWp\":{\"Filename\":\"" + export + "\"}}}}");
-        Environment.SetEnvironmentVariable("QVX_HOME", home);
-        Environment.SetEnvironmentVariable("QVX_CLICK", "Import/Export,Export,GPX,Import");
-        var stdout = Console.Out;
-        Console.SetOut(new StringWriter());
-        try
-        {
-            QvxAppShared.Mac.Program.Main(new string[0]);
-        }
-        finally
-        {
-            Console.SetOut(stdout);
-            Environment.SetEnvironmentVariable("QVX_HOME", null);
-            Environment.SetEnvironmentVariable("QVX_CLICK", null);
-        }
+        ProgramStart.Run(home, "Import/Export,Export,GPX,Import");
         var wpt = XDocument.Load(export).Root.Elements().Single();
         Assert.Equal(("wpt", "Hut"), (wpt.Name.LocalName, wpt.Elements().Single(e => e.Name.LocalName == "name").Value));
         Assert.Equal(2, QvxAppShared.QvxApp.DatabaseFactory.StandardDb(DefaultDbs.DbType.MyData).GetWaypoints(0, null, null).Count(w => w.Name == "Hut"));

@@ -21,25 +21,7 @@ public class JoinTests : IDisposable
         _server.Stop();
     }
 
-    string Start(string clicks = null)
-    {
-        var output = new StringWriter();
-        var stdout = Console.Out;
-        Environment.SetEnvironmentVariable("QVX_HOME", _home);
-        Environment.SetEnvironmentVariable("QVX_CLICK", clicks);
-        Console.SetOut(output);
-        try
-        {
-            QvxAppShared.Mac.Program.Main(new string[0]);
-        }
-        finally
-        {
-            Console.SetOut(stdout);
-            Environment.SetEnvironmentVariable("QVX_HOME", null);
-            Environment.SetEnvironmentVariable("QVX_CLICK", null);
-        }
-        return output.ToString();
-    }
+    string Start(string clicks = null) => ProgramStart.Run(_home, clicks);
 
     static ViewModel Db(DefaultDbs.DbType type) => QvxApp.DatabaseFactory.StandardDb(type);
 

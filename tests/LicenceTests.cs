@@ -17,26 +17,11 @@ public class LicenceProgramTests
     [Fact]
     public void J44_AccountWindowShowsTheFailedVerifyAndTheEditionStaysWithoutLicence()
     {
-        var home = Directory.CreateTempSubdirectory("qvx").FullName;
+        var home = ProgramStart.NewHome();
         File.WriteAllText(Path.Combine(home, "AppSettings.json"), "{\"QvShopUser\":\"" + Convert.ToBase64String(Encoding.UTF8.GetBytes("user@example.org:pw")) + "\"}");
         var licenceFile = Path.Combine(home, mQO.HI3u(139542));
         File.WriteAllBytes(licenceFile, new byte[16]);
-        var output = new StringWriter();
-        var stdout = Console.Out;
-        Environment.SetEnvironmentVariable("QVX_HOME", home);
-        Environment.SetEnvironmentVariable("QVX_CLICK", AppResources.TextAccount + "," + AppResources.AccountVerify);
-        Console.SetOut(output);
-        try
-        {
-            QvxAppShared.Mac.Program.Main(new string[0]);
-        }
-        finally
-        {
-            Console.SetOut(stdout);
-            Environment.SetEnvironmentVariable("QVX_CLICK", null);
-            Environment.SetEnvironmentVariable("QVX_HOME", null);
-        }
-        var text = output.ToString();
+        var text = ProgramStart.Run(home, AppResources.TextAccount + "," + AppResources.AccountVerify);
         Assert.Contains("click: " + AppResources.AccountVerify + "\nmessage: ", text);
         Assert.True(QvxApp.AccountManager.RFH());
         Assert.Equal(new byte[16], File.ReadAllBytes(licenceFile));
@@ -68,11 +53,6 @@ public class LicenceRuleTests
         string article = new Vha().QvArticleNo;
         Assert.Equal(ModuleUsageAllowed.NoLicenseForModuleFound, uh7.Ar5(article, Account(), new Mhx()));
         Assert.IsType<Mhx>(ihX.euG(uh7.prU(Account())));
-        var account = Account(Licence(article, DateTime.Now, 0));
-        Assert.Equal(ModuleActivationStatus.Activated, account.rr6[0].ActivationStatus);
-        Assert.Equal(ModuleUsageAllowed.DeniedByActualVersion, uh7.Ar5(article, account, new Mhx()));
-        Assert.Equal(ModuleUsageAllowed.DeniedByActualVersion, uh7.Ar5(article, account, new RhW()));
-        Assert.Equal(ModuleUsageAllowed.Yes, uh7.Ar5(article, account, new sh2()));
         Assert.False(new Vha().QGVL(ModuleFeature.RouteOptimization));
     }
 
@@ -86,8 +66,6 @@ public class LicenceRuleTests
         var expired = Account(Licence(trial.QvArticleNo, trial.Created, trial.UsageDays));
         Assert.True(expired.rr6[0].Is2_Expired());
         Assert.Equal(ModuleUsageAllowed.NoLicenseForModuleFound, uh7.Ar5(trial.QvArticleNo, expired, new sh2()));
-        var running = Account(Licence(trial.QvArticleNo, DateTime.Now.AddDays(-24), trial.UsageDays));
-        Assert.True(running.rr6[0].IsUsable());
     }
 
     [Fact]

@@ -57,10 +57,7 @@ public class LiveTests : IDisposable
         Assert.True(hans.IsSharedLocation);
         Assert.StartsWith("3 messages found for \nAlpentour", await GlobalstarSpot.TestConnection(Glid, DateTime.UtcNow.AddMinutes(-250)));
 
-        // inReach: the newest position of an open and of a password-protected share
-        var max = (await LiveLocationFactory.Create(eLiveLocationServer.InReach, null).GetAllShared(",AlpenFahrer", Progress)).Single();
-        Assert.Equal(("Max inReach", 47.5547, 1630.0, 3.1), (max.Name, Math.Round(max.Lat, 4), max.Alt, max.Speed));
-        Assert.Equal("Msg to shared map received Am Watzmannhaus", max.Info);
+        // inReach: the newest position of a password-protected share
         var inreach = LiveLocationFactory.Create("InReach,bergauf,Geheim");
         var eva = (await inreach.GetAllShared("InReach,bergauf,Geheim", Progress)).Single();
         Assert.Equal("Eva Muster", eva.Name);

@@ -18,22 +18,9 @@ using SylaNor.Maps.World.Shape;
 using Xunit;
 
 // Issue 13's map engine parts: polylines (J51), dashboard panels (J52), lat/lon grid (J55), drawing tools (J56).
-static class MapEngineApp
-{
-    // What QvxApp.Run makes (settings, the map views) for tests that do not start the program.
-    public static void Ensure()
-    {
-        if (QvxApp.Settings == null)
-            typeof(QvxApp).GetProperty(nameof(QvxApp.Settings))!.SetValue(null, new QvxAppShared.Settings.QvxSettings());
-        if (QvxApp.MapsManager == null)
-            typeof(QvxApp).GetProperty(nameof(QvxApp.MapsManager))!.SetValue(null, new MapsManager());
-        Coordinatesystems.Init(Units.eCoordinatesystem.DDDDD);
-    }
-}
-
 public class MapEnginePanelTests
 {
-    public MapEnginePanelTests() { MapEngineApp.Ensure(); }
+    public MapEnginePanelTests() { ProgramStart.Run(ProgramStart.NewHome()); }
 
     [Fact]
     public async Task J52_PanelsShowTheirInfosOneALine()
@@ -77,7 +64,7 @@ public class MapEngineCursorPanelTests : IDisposable
 
     public MapEngineCursorPanelTests()
     {
-        MapEngineApp.Ensure();
+        ProgramStart.Run(ProgramStart.NewHome());
         HelperWeb.ServiceHost = _server.BaseUrl;
     }
 
@@ -105,15 +92,14 @@ public class MapEngineCursorPanelTests : IDisposable
 
 public class MapEngineGridTests
 {
-    public MapEngineGridTests() { MapEngineApp.Ensure(); }
+    public MapEngineGridTests() { ProgramStart.Run(ProgramStart.NewHome()); }
 
     [Fact]
     public async Task J55_LatLonGrid_LinesOverThreeTimesTheView()
     {
-        // The grid's mark, put into the map as the program does (DrawingLayerFactory picks the layer).
-        var mark = new DrawingEx(new Drawing { Name = "grid", Flags = int.MinValue | (int)EnumsConsts.InternalLayer.LatLonGrid }, null);
-        var map = new MapsManager().Active._mapControlQvm3;
-        map.AddMark(mark);
+        // The grid's mark, put into the active map at the start (DrawingLayerFactory picks the layer).
+        var map = QvxApp.MapsManager.Active._mapControlQvm3;
+        var mark = Assert.IsType<DrawingEx>(Assert.Single(map.Marks));
         var layer = Assert.IsType<LatLonGrid>(Assert.Single(map.Globe.Layer));
         // The map shows the area: the grid's tile preparer lays the grid for it.
         map.Globe.CurrentMapDetail = new LocationArea(48, 11, 47, 12);
@@ -148,25 +134,11 @@ public class MapEngineDrawTests
         return m;
     }
 
-    static string StartProgram(string clicks = "")
-    {
-        var home = Directory.CreateTempSubdirectory("qvx").FullName;
-        var stdout = Console.Out;
-        var output = new StringWriter();
-        Environment.SetEnvironmentVariable("QVX_HOME", home);
-        Environment.SetEnvironmentVariable("QVX_CLICK", clicks);
-        Console.SetOut(output);
-        try { QvxAppShared.Mac.Program.Main(new string[0]); }
-        finally { Console.SetOut(stdout); Environment.SetEnvironmentVariable("QVX_HOME", null); Environment.SetEnvironmentVariable("QVX_CLICK", null); }
-        MapEngineApp.Ensure();
-        return output.ToString();
-    }
-
     [Fact]
     public void DebugMapSettings_ChangeSetsTheSettingAndAsksTheMapToRedraw()
     {
         // The main window's settings menu opens the page.
-        var page = StartProgram("Map settings");
+        var page = ProgramStart.Run(ProgramStart.NewHome(), "Map settings");
         Assert.Contains("dialog: Map settings", page);
         Assert.Contains("Tiles and camera, general", page);
         var layout = new QvxAppShared.UI.DebugMapSettings().GetLayout();
@@ -181,7 +153,7 @@ public class MapEngineDrawTests
     [Fact]
     public async Task J56_DrawTrackAndRouteWithTheMouse_UndoAndEscape()
     {
-        StartProgram();
+        ProgramStart.Run(ProgramStart.NewHome());
         var marks = QvxApp.MapsManager.Active._mapControlQvm3.Marks;
         var button = new QvxAppShared.UI.Controls.StatusButton();
         var rubberband = new Rubberband();
@@ -231,17 +203,10 @@ public class MapEnginePolylineTests
 {
     const int S = 32;
 
-    // Lat/lon straight onto the 32x32 framebuffer's clip space: lon 0..32 and lat 0..32 pixels.
-    sealed class Flat : IWorldShape
-    {
-        public Vector3 kG9w(Coordinate c) => new Vector3((float)(c.Longitude / 16 - 1), (float)(c.Latitude / 16 - 1), 0);
-        public Vector3 Offset => Vector3.Zero;
-    }
-
     [Fact]
     public void J51_ThickPolyline_DrawnWithItsStyle()
     {
-        MapEngineApp.Ensure();
+        ProgramStart.Run(ProgramStart.NewHome());
         using var w = new GameWindow(S, S, GraphicsMode.Default, "gl", GameWindowFlags.Default, DisplayDevice.Default, 3, 3, GraphicsContextFlags.ForwardCompatible);
         w.MakeCurrent();
         GL.BindFramebuffer(FramebufferTarget.Framebuffer, GL.GenFramebuffer());
@@ -252,9 +217,11 @@ public class MapEnginePolylineTests
         GL.ClearColor(1f, 1f, 1f, 1f);
         GL.Clear(ClearBufferMask.ColorBufferBit);
 
-        // An L: along row 16 from column 4 to 16, then up column 16 to row 28 (pixel centres).
-        var seg = new Segment { new Trackpoint { Lat = 16.5, Lon = 4.5 }, new Trackpoint { Lat = 16.5, Lon = 16.5 }, new Trackpoint { Lat = 28.5, Lon = 16.5 } };
-        var va = Polylines.PolylinesThick(new Segments { seg }, new Flat());
+        // An L along row 16 from column 4 to 16, then up column 16 to row 28 (pixel centres): the map's world shape
+        // places a coordinate at its lon/lat degrees, and the identity projection takes -1..1 onto the 32 pixels.
+        static Trackpoint At(int column, int row) => new Trackpoint { Lat = (row + 0.5) / 16 - 1, Lon = (column + 0.5) / 16 - 1 };
+        var seg = new Segment { At(4, 16), At(16, 16), At(16, 28) };
+        var va = Polylines.PolylinesThick(new Segments { seg }, QvxApp.MapsManager.Active._mapControlQvm3.Globe.WorldShape);
 
         // The renderer (not rebuilt) sets the view's projection on the line's program.
         va.Assign();

@@ -12,14 +12,7 @@ public class MapJoinTests
     [Fact]
     public void DrawTrackAndRoute_StartOnTheActiveMap_WhichHasItsPanelsAndGrid()
     {
-        var home = Directory.CreateTempSubdirectory("qvx").FullName;
-        var stdout = Console.Out;
-        var output = new StringWriter();
-        Environment.SetEnvironmentVariable("QVX_HOME", home);
-        Environment.SetEnvironmentVariable("QVX_CLICK", "Draw track,Draw route");
-        Console.SetOut(output);
-        try { QvxAppShared.Mac.Program.Main(new string[0]); }
-        finally { Console.SetOut(stdout); Environment.SetEnvironmentVariable("QVX_HOME", null); Environment.SetEnvironmentVariable("QVX_CLICK", null); }
+        ProgramStart.Run(ProgramStart.NewHome(), "Draw track,Draw route");
 
         var view = QvxApp.MapsManager.Active;
         var map = view._mapControlQvm3;

@@ -36,12 +36,8 @@ public class PackagesTests : IDisposable
         Assert.Equal(new[] { "Tirol.map", "Tirol.poi" }, archive.Entries.Select(e => e.Name).OrderBy(n => n));
 
         // installed by the package manager into the program's package folder, then known as installed
-        var home = Directory.CreateTempSubdirectory("qvx").FullName;
-        var stdout = Console.Out;
-        Environment.SetEnvironmentVariable("QVX_HOME", home);
-        Console.SetOut(TextWriter.Null);
-        try { QvxAppShared.Mac.Program.Main(new string[0]); }
-        finally { Console.SetOut(stdout); Environment.SetEnvironmentVariable("QVX_HOME", null); }
+        var home = ProgramStart.NewHome();
+        ProgramStart.Run(home);
         var file = Path.Combine(QvxAppShared.QvxApp.ImportRoot, "Tirol.zip");
         File.WriteAllBytes(file, zip.ResultAsBytes);
         using (var packages = new PackageManager(QvxAppShared.QvxApp.DatabaseFactory, (t, s, p) => true))

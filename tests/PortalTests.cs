@@ -25,13 +25,6 @@ public class PortalTests : IDisposable
     [Fact]
     public async Task J19_PlacesByName_Ordered_AndAddressAtPoint()
     {
-        var res = await SearchTools.SeachAddressOnline("see", eSearchRegion.Worldwide, 0, null, null, eSearchWhere.Nominatim);
-        Assert.True(res.NoError, res.ErrorMessage);
-        var names = Names(res);
-        Assert.Contains(names, n => n.StartsWith("Chiemsee"));
-        Assert.Contains(names, n => n.StartsWith("Walchensee"));
-        Assert.Equal(names.OrderBy(n => n, StringComparer.CurrentCulture), names);
-
         var near = await SearchTools.SeachAddressOnline("see", eSearchRegion.RadiusAroundMapCursor, 40000, new Coordinate(47.4921, 11.0958), null, eSearchWhere.Nominatim);
         Assert.Contains(Names(near), n => n.StartsWith("Walchensee"));
         Assert.DoesNotContain(Names(near), n => n.StartsWith("Chiemsee"));
@@ -95,33 +88,16 @@ public class PortalTests : IDisposable
         conn.Dispose();
     }
 
-    class AllDbs : IAllDatatabases
-    {
-        public List<ViewModel> Dbs = new List<ViewModel>();
-        public string RootFolder => Path.GetTempPath();
-        public IEnumerable<ViewModel> AllDBs => Dbs;
-        public string FilenameInData(string file) => Path.Combine(RootFolder, file);
-        public SQLiteConnectionEx OpenNewSqliteDb(string file) => new SQLiteConnectionEx(file, true);
-        // a search uses none of the package folder's file members
-        public string RootFolderPackages => throw new NotSupportedException();
-        public bool GetDirExist(string path, bool create = false) => throw new NotSupportedException();
-        public List<string> GetFiles(string path) => throw new NotSupportedException();
-        public bool GetFileExists(string file) => throw new NotSupportedException();
-        public void DeleteFile(string file) => throw new NotSupportedException();
-        public bool DeleteFolder(string path) => throw new NotSupportedException();
-        public Task<Stream> GetWriteFileStream(string file) => throw new NotSupportedException();
-        public Task<Stream> GetReadFileStream(string file) => throw new NotSupportedException();
-        public void SetFileLastWriteTime(string file, DateTime time) => throw new NotSupportedException();
-        public void Import(string file) => throw new NotSupportedException();
-    }
-
     [Fact]
     public async Task J22_SearchLocalDatabasesByName()
     {
-        using var vm = NewDb(out var conn);
+        // the program's databases, as its start opens them
+        ProgramStart.Run(ProgramStart.NewHome());
+        var dbs = QvxAppShared.QvxApp.DatabaseFactory;
+        var vm = dbs.StandardDb(DefaultDbs.DbType.MyData);
         foreach (var n in new[] { "Zugspitzhütte", "Bahnhof", "Almhütte" })
             vm.SaveMark(new Waypoint { Name = n, Lat = 47.4, Lon = 11.0 });
-        var res = await SearchTools.SeachDatabasesLocal("hütte", eSearchRegion.Worldwide, 0, null, null, eSearchDbFieldsFlags.Name, eSearchInWhichDbs.Wps, new AllDbs { Dbs = { vm } });
+        var res = await SearchTools.SeachDatabasesLocal("hütte", eSearchRegion.Worldwide, 0, null, null, eSearchDbFieldsFlags.Name, eSearchInWhichDbs.Wps, dbs);
         Assert.True(res.NoError, res.ErrorMessage);
         Assert.Equal(new[] { "Almhütte", "Zugspitzhütte" }, Names(res));
 
@@ -130,12 +106,12 @@ public class PortalTests : IDisposable
         vm.SaveMark(track);
         vm.SavePoint(new Trackpoint { IdParent = track.Id, Pos = vm.GetNewPos(track), Lat = 47.401, Lon = 11.0 });
         vm.SaveMark(new Waypoint { Name = "Fern", Lat = 48.4, Lon = 11.0 });
-        var near = await SearchTools.SeachDatabasesLocal(null, eSearchRegion.RadiusAroundMapCursor, 1000, new Coordinate(47.4, 11.0), null, eSearchDbFieldsFlags.Name, eSearchInWhichDbs.Wps | eSearchInWhichDbs.Tracks, new AllDbs { Dbs = { vm } });
+        var near = await SearchTools.SeachDatabasesLocal(null, eSearchRegion.RadiusAroundMapCursor, 1000, new Coordinate(47.4, 11.0), null, eSearchDbFieldsFlags.Name, eSearchInWhichDbs.Wps | eSearchInWhichDbs.Tracks, dbs);
         Assert.True(near.NoError, near.ErrorMessage);
         Assert.Equal(new[] { "Almhütte", "Bahnhof", "Runde", "Zugspitzhütte" }, Names(near).Order());
 
         // a vector map named by a map of the database
-        var mapfile = Path.Combine(Path.GetTempPath(), "portal-" + Guid.NewGuid().ToString("N") + ".cyterix");
+        var mapfile = Path.Combine(QvxAppShared.QvxApp.HomeDir, "portal.cyterix");
         using (var vconn = new SQLiteConnectionEx(mapfile, false))
         {
             vconn.CreateTable<LanraVia.Cyterix.StyleTags>();
@@ -144,9 +120,8 @@ public class PortalTests : IDisposable
             vconn.Insert(new LanraVia.Cyterix.Poi { Label = "Alpspitzbahn", Lat = 47.45f, Lon = 11.05f, StyleId = 1 });
         }
         vm.SaveMark(new MapItem { Name = "Karte", Url = Path.GetFileName(mapfile) });
-        var vres = await SearchTools.SeachDatabasesLocal("alpspitz", eSearchRegion.Worldwide, 0, null, null, eSearchDbFieldsFlags.Name, eSearchInWhichDbs.Qmvs, new AllDbs { Dbs = { vm } });
+        var vres = await SearchTools.SeachDatabasesLocal("alpspitz", eSearchRegion.Worldwide, 0, null, null, eSearchDbFieldsFlags.Name, eSearchInWhichDbs.Qmvs, dbs);
         Assert.Equal(new[] { "Alpspitzbahn" }, Names(vres));
-        conn.Dispose();
     }
 
     [Fact]

@@ -20,12 +20,8 @@ public class RouterDbTests : IClassFixture<QmrFixture>
     [Fact]
     public async Task J38_ImportQmrFindItCreateItsNavigator()
     {
-        var home = Directory.CreateTempSubdirectory("qvx").FullName;
-        Environment.SetEnvironmentVariable("QVX_HOME", home);
-        var stdout = Console.Out;
-        Console.SetOut(new StringWriter());
-        try { QvxAppShared.Mac.Program.Main(new string[0]); }
-        finally { Console.SetOut(stdout); Environment.SetEnvironmentVariable("QVX_HOME", null); }
+        var home = ProgramStart.NewHome();
+        ProgramStart.Run(home);
 
         var reports = new List<eReportStatus>();
         Assert.True(await RouterDbFactory.Import(_f.Qmr, (t, s, p) => { reports.Add(s); return true; }));

@@ -5,25 +5,7 @@ using Xunit;
 [Collection("Program")]
 public class SettingsTests
 {
-    static string Start(string home, string clicks)
-    {
-        var output = new StringWriter();
-        var stdout = Console.Out;
-        Environment.SetEnvironmentVariable("QVX_HOME", home);
-        Environment.SetEnvironmentVariable("QVX_CLICK", clicks);
-        Console.SetOut(output);
-        try
-        {
-            QvxAppShared.Mac.Program.Main(new string[0]);
-        }
-        finally
-        {
-            Console.SetOut(stdout);
-            Environment.SetEnvironmentVariable("QVX_HOME", null);
-            Environment.SetEnvironmentVariable("QVX_CLICK", null);
-        }
-        return output.ToString();
-    }
+    static string Start(string home, string clicks) => ProgramStart.Run(home, clicks);
 
     [Fact]
     public void EachPageOpensAndThePickedLanguageIsSavedAndReadBack()

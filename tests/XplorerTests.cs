@@ -11,32 +11,13 @@ using Xunit;
 [Collection("Program")]
 public class XplorerTests
 {
-    static string Start(string home, string clicks = null)
-    {
-        var output = new StringWriter();
-        var stdout = Console.Out;
-        Environment.SetEnvironmentVariable("QVX_HOME", home);
-        Environment.SetEnvironmentVariable("QVX_CLICK", clicks);
-        Console.SetOut(output);
-        try
-        {
-            QvxAppShared.Mac.Program.Main(new string[0]);
-        }
-        finally
-        {
-            Console.SetOut(stdout);
-            Environment.SetEnvironmentVariable("QVX_HOME", null);
-            Environment.SetEnvironmentVariable("QVX_CLICK", null);
-        }
-        return output.ToString();
-    }
+    static string Start(string home, string clicks = null) => ProgramStart.Run(home, clicks);
 
-    static string NewHome() => Directory.CreateTempSubdirectory("qvx").FullName;
 
     [Fact]
     public async Task J35_ExplorerListsTheMarksAndItsContextMenuDeletes()
     {
-        Start(NewHome());
+        Start(ProgramStart.NewHome());
         var db = QvxApp.DatabaseFactory.StandardDb(DefaultDbs.DbType.MyData);
         var cat = db.GetOrCreateCategorie("Trip", EnumsConsts.eDatatypes.Waypoint, out _);
         var hut = new Waypoint { Name = "Hut", IdCat = cat.Id };
@@ -57,7 +38,7 @@ public class XplorerTests
     [Fact]
     public void J35_ARowClickedFromTheStartIsShownInTheMap_WhoseGridFollows()
     {
-        var home = NewHome();
+        var home = ProgramStart.NewHome();
         Start(home);
         QvxApp.DatabaseFactory.StandardDb(DefaultDbs.DbType.MyData).SaveMark(new Waypoint { IdCat = 1, Name = "Hut", Lat = 47.5, Lon = 11.25 });
         Start(home, "Hut,Show in map");
@@ -72,7 +53,7 @@ public class XplorerTests
     [Fact]
     public void J36_SaveDialogRemembersTheFolderPerPurpose()
     {
-        var home = NewHome();
+        var home = ProgramStart.NewHome();
         var folder = Directory.CreateTempSubdirectory("gpx").FullName;
         Start(home);
         var chosen = SaveFileDialogEx.DlgSaveSingle(FileDialogPurpose.ExportGpx, "Export", Path.Combine(folder, "trip.gpx"), null);
@@ -87,7 +68,7 @@ public class XplorerTests
     [Fact]
     public async Task J37_ReminderComesDueAndTheBackupZipHoldsTheDatabases()
     {
-        var home = NewHome();
+        var home = ProgramStart.NewHome();
         File.WriteAllText(Path.Combine(home, "Settings.json"), "{\"XPlorer\":{\"LastBackup\":\"2020-01-01T00:00:00\",\"BackupWarningDays\":7}}");
         Assert.Contains("message: : r6180", Start(home));   // the reminder's text has no value in the first commit
         var zip = Directory.GetFiles(Path.Combine(home, "Backup"), "*.zip").Single();
@@ -103,7 +84,7 @@ public class XplorerTests
     [Fact]
     public void J43_StandardDbsAtStartCopyMoveReadOnlyAndTrash()
     {
-        var home = NewHome();
+        var home = ProgramStart.NewHome();
         Start(home);
         Assert.True(File.Exists(Path.Combine(home, "Db", "My data.qvmdb")));
         Assert.Equal(5, QvxApp.DatabaseFactory.AllDbs.Count(d => d.IsStandardDb));
@@ -154,7 +135,7 @@ public class XplorerTests
     [Fact]
     public void ReadOnlyDatabaseOpensReadOnlyUnlessForcedWritable()
     {
-        var home = NewHome();
+        var home = ProgramStart.NewHome();
         Start(home);
         var path = Path.Combine(home, "Db", "ro.qvmdb");
         QvxApp.DatabaseFactory.OpenDatabase(path).Dispose();
@@ -167,7 +148,7 @@ public class XplorerTests
     [Fact]
     public void UidPathsAreRelativeToTheDataFolderOnlyBelowIt()
     {
-        Start(NewHome());
+        Start(ProgramStart.NewHome());
         var inside = Path.Combine(QvxApp.DbRoot, "sub", "x.qvmdb");
         var stored = QvxApp.DatabaseFactory.ToQvmPath(inside);
         Assert.StartsWith(LanraVia.Globals.GC.QV_APP_FILES_DIR, stored);

@@ -8,7 +8,7 @@ namespace SylaNor.Maps.World
     /// STAND-IN for the program's OpenGL map control (the globe), which is not rebuilt: it holds the layers and the
     /// tile preparer loop (TilePreparerLoop) that works their jobs, and keeps the render-loop requests (JGIU) in
     /// RenderLoopFlags instead of drawing, and holds the shown area (CurrentMapDetail) as it is set, which each layer
-    /// prepares as one tile. It has no world shape and projects nothing to the screen.
+    /// prepares as one tile. Its world shape is a plain plane; it projects nothing to the screen.
     /// </summary>
     public class WorldGlobeOGL : IMapControlQvx1
     {
@@ -59,7 +59,8 @@ namespace SylaNor.Maps.World
             JGIU(eRenderLoopFlags.UpdateVisibleTiles | eRenderLoopFlags.Render);
         }
 
-        public IWorldShape WorldShape => null;
+        /// <summary>The renderer's world shape: a plain plane (WorldShapePlane).</summary>
+        public IWorldShape WorldShape { get; } = new WorldShapePlane();
 
         public Vector2 WorldToVertexVector(Vector3 world) => throw new System.NotSupportedException("no renderer");
     }
