@@ -22,5 +22,7 @@ namespace LanraVia.Navi
         Segment ResultTrack { get; }
         NaviStatus Status { get; }
         Action<NaviStatus> StatusAction { get; set; }
+        /// <summary>Guidance along the calculated route from a GPS fix: the status updated for the fix.</summary>
+        NaviStatus ProcessNewLocation(Coordinate newlocation);
     }
 }

@@ -15,6 +15,9 @@ namespace LanraVia.Navi
         public NaviStatus Status { get; private set; } = NaviStatus.Empty;
         public Action<NaviStatus> StatusAction { get; set; }
 
+        /// <summary>No route: no guidance.</summary>
+        public NaviStatus ProcessNewLocation(Coordinate newlocation) => Status;
+
         public void CalcRoute(List<RouteWaypoint> rwps, Profile profile)
         {
             StatusAction?.Invoke(Calc());

@@ -15,6 +15,7 @@ namespace LanraVia.Navi
     public class NaviOffroad : INavi
     {
         readonly Route _route;
+        IDirections _directions;
 
         public NaviOffroad(Route route, List<RouteWaypoint> rwps)
         {
@@ -26,6 +27,21 @@ namespace LanraVia.Navi
         public Segment ResultTrack { get; private set; } = new Segment();
         public NaviStatus Status { get; private set; } = NaviStatus.Empty;
         public Action<NaviStatus> StatusAction { get; set; }
+
+        /// <summary>
+        /// Steers from the fix straight to the next station (a route made from a track follows the track). The
+        /// guidance is built on the first fix after a calculation.
+        /// </summary>
+        public NaviStatus ProcessNewLocation(Coordinate newlocation)
+        {
+            if (Status.ResultOk)
+            {
+                if (_directions == null)
+                    _directions = new DirectionsOffroad(ResultDirectons, _route.Profile?.MoreOptions.HasFlag(MoreOptionFlags.TempFollowTrack) == true, Status.TotalDistMeter, Status);
+                _directions.NewLocation(newlocation);
+            }
+            return Status;
+        }
 
         public void CalcRoute(List<RouteWaypoint> rwps, Profile profile)
         {
@@ -39,6 +55,7 @@ namespace LanraVia.Navi
 
         NaviStatus Calc(List<RouteWaypoint> rwps)
         {
+            _directions = null;
             var status = new NaviStatus { OffroadNavi = true };
             if (rwps == null || rwps.Count < 2)
             {

@@ -32,6 +32,19 @@ namespace LanraVia.Navi
         public Segment ResultTrack { get; private set; } = new Segment();
         public NaviStatus Status { get; private set; } = NaviStatus.Empty;
         public Action<NaviStatus> StatusAction { get; set; }
+        IDirections _directions;
+
+        /// <summary>Guidance along the route line; it is built on the first fix after a calculation.</summary>
+        public NaviStatus ProcessNewLocation(Coordinate newlocation)
+        {
+            if (Status.ResultOk)
+            {
+                if (_directions == null)
+                    _directions = new DirectionsOnroad(ResultTrack, ResultDirectons, Status);
+                _directions.NewLocation(newlocation);
+            }
+            return Status;
+        }
 
         /// <summary>Name of the service, for the progress text.</summary>
         protected abstract string Service { get; }
@@ -51,6 +64,7 @@ namespace LanraVia.Navi
         public async Task<NaviStatus> CalcRouteAsync(List<RouteWaypoint> rwps, Profile profile, ReportProgressDelegate progress)
         {
             var status = new NaviStatus();
+            _directions = null;
             var stations = RouteEx.JustStations(rwps);
             if (stations.Count < 2)
             {

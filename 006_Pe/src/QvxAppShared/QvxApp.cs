@@ -95,6 +95,7 @@ namespace QvxAppShared
             MainWindow.Menu.Items.Add(new ButtonMenuItem((s, e) => ShowSearch()) { Text = "Search" });
             HostExplorer();
             HostMap();
+            StartLocation();
             Run(MainWindow);
             Settings.Save(HomeDir);
         }

@@ -26,10 +26,12 @@ namespace QvxAppShared.Native
 
         /// <summary>
         /// Speaks a navigation instruction without waiting; with sayItNow it cuts off the one still being spoken,
-        /// else it waits for that one to end first.
+        /// else it waits for that one to end first. No text (guidance that has nothing to say): nothing is spoken.
         /// </summary>
         public static void SpeakThis(string text, bool sayItNow)
         {
+            if (string.IsNullOrEmpty(text))
+                return;
             var speaking = _speaking;
             System.Threading.Tasks.Task.Run(() =>
             {

@@ -1,0 +1,55 @@
+using SQLite;
+using LanraVia.Db;
+using LanraVia.Navi;
+using QvxAppShared;
+using SylaNor.Maps.Dashboard;
+using Xunit;
+
+// Issue 19's joins through the program's start: the location service's fixes (the NMEA file QVX_NMEA names) become
+// the program's CurrentLocation, logged in GpsOnlineLogs and handed to the active route's guidance, whose status the
+// active map's navigation panel shows.
+[Collection("Program")]
+public class GpsTests
+{
+    [Fact]
+    public void J13_FixesOfTheNmeaFile_AreLogged_AndGuideAlongTheActiveRoute()
+    {
+        var home = Directory.CreateTempSubdirectory("qvx").FullName;
+        var path = Path.Combine(Directory.CreateDirectory(Path.Combine(home, "Db")).FullName, "GpsOnlineLogs.qvmdb");
+        var name = DefaultDbs.GetDbNameAndProperties(DefaultDbs.DbType.GpsOnline, out var flags, out var tables, out _);
+        int id;
+        using (var db = new ViewModel(new SQLiteConnectionEx(path, false), path, name, flags))
+        {
+            tables.ForEach(t => db.SaveMark(t));
+            // navigation from A (47.00, 11.00) to B 760 m east, then C 1110 m north of B
+            var route = NaviOnlineTests.Route(OptionFlags.EngineOffroad, (47.0, 11.01), (47.01, 11.01));
+            route.PrepareNavi(new Waypoint { Lat = 47.0, Lon = 11.0 }, db, false, true);
+            route.Save(true);
+            id = route.Mark.Id;
+        }
+        File.WriteAllText(Path.Combine(home, "AppSettings.json"), "{\"ActiveRouteID\":" + id + ",\"TracklogResolution\":0}");
+        var nmea = Path.Combine(home, "drive.nmea");
+        File.WriteAllLines(nmea, new[]
+        {
+            "$GPGGA,120000,4700.0000,N,01100.0000,E,1,08,0.9,600.0,M,47.0,M,,*4B",
+            "$GPRMC,120000,A,4700.0000,N,01100.0000,E,20.0,90.0,010624,,,A*6C",
+            "$GPGSA,A,3,04,05,,09,12,,,24,,,,,2.5,1.3,2.1*39",
+            "$GPRMC,120030,A,4700.0000,N,01100.3000,E,20.0,90.0,010624,,,A*6A",
+            "$GPRMC,120100,A,4700.0000,N,01100.5940,E,20.0,90.0,010624,,,A*68",
+        });
+        Environment.SetEnvironmentVariable("QVX_HOME", home);
+        Environment.SetEnvironmentVariable("QVX_NMEA", nmea);
+        var stdout = Console.Out;
+        Console.SetOut(new StringWriter());
+        try { QvxAppShared.Mac.Program.Main(new string[0]); }
+        finally { Console.SetOut(stdout); Environment.SetEnvironmentVariable("QVX_HOME", null); Environment.SetEnvironmentVariable("QVX_NMEA", null); }
+
+        var log = QvxApp.DatabaseFactory.StandardDb(DefaultDbs.DbType.GpsOnline);
+        var track = (Track)log.FindFirstMark(QvxApp.AppSettings.ShareMyID, EnumsConsts.eDatatypes.Track);
+        Assert.Equal(new[] { 11.0, 11.005, 11.0099 }, log.GetTrackPoints(track).OrderBy(p => p.Pos).Select(p => Math.Round(p.Lon, 6)));
+        // the last fix, 8 m before B: 1110 m more from B to C
+        var panels = QvxApp.MapsManager.Active.Panels;
+        Assert.Contains("Dest: 1.12km", panels.OfType<NaviInstructionsPanel>().Single().Text);
+        Assert.Contains("37km/h", panels.OfType<GpsCurrentPanel>().Single().Text);
+    }
+}
