@@ -1,4 +1,3 @@
-using SQLite;
 using LanraVia.Db;
 using LanraVia.Navi;
 using QvxAppShared;
@@ -14,20 +13,14 @@ public class GpsTests
     [Fact]
     public void J13_FixesOfTheNmeaFile_AreLogged_AndGuideAlongTheActiveRoute()
     {
-        var home = Directory.CreateTempSubdirectory("qvx").FullName;
-        var path = Path.Combine(Directory.CreateDirectory(Path.Combine(home, "Db")).FullName, "GpsOnlineLogs.qvmdb");
-        var name = DefaultDbs.GetDbNameAndProperties(DefaultDbs.DbType.GpsOnline, out var flags, out var tables, out _);
-        int id;
-        using (var db = new ViewModel(new SQLiteConnectionEx(path, false), path, name, flags))
-        {
-            tables.ForEach(t => db.SaveMark(t));
-            // navigation from A (47.00, 11.00) to B 760 m east, then C 1110 m north of B
-            var route = NaviOnlineTests.Route(OptionFlags.EngineOffroad, (47.0, 11.01), (47.01, 11.01));
-            route.PrepareNavi(new Waypoint { Lat = 47.0, Lon = 11.0 }, db, false, true);
-            route.Save(true);
-            id = route.Mark.Id;
-        }
-        File.WriteAllText(Path.Combine(home, "AppSettings.json"), "{\"ActiveRouteID\":" + id + ",\"TracklogResolution\":0}");
+        var home = ProgramStart.NewHome();
+        ProgramStart.Run(home);
+        // navigation from A (47.00, 11.00) to B 760 m east, then C 1110 m north of B
+        var route = NaviOnlineTests.Route(OptionFlags.EngineOffroad, (47.0, 11.01), (47.01, 11.01));
+        route.PrepareNavi(new Waypoint { Lat = 47.0, Lon = 11.0 }, QvxApp.DatabaseFactory.StandardDb(DefaultDbs.DbType.GpsOnline), false, true);
+        route.Save(true);
+        QvxApp.AppSettings.ActiveRouteID = route.Mark.Id;
+        QvxApp.AppSettings.TracklogResolution = 0;
         var nmea = Path.Combine(home, "drive.nmea");
         File.WriteAllLines(nmea, new[]
         {
@@ -37,12 +30,9 @@ public class GpsTests
             "$GPRMC,120030,A,4700.0000,N,01100.3000,E,20.0,90.0,010624,,,A*6A",
             "$GPRMC,120100,A,4700.0000,N,01100.5940,E,20.0,90.0,010624,,,A*68",
         });
-        Environment.SetEnvironmentVariable("QVX_HOME", home);
         Environment.SetEnvironmentVariable("QVX_NMEA", nmea);
-        var stdout = Console.Out;
-        Console.SetOut(new StringWriter());
-        try { QvxAppShared.Mac.Program.Main(new string[0]); }
-        finally { Console.SetOut(stdout); Environment.SetEnvironmentVariable("QVX_HOME", null); Environment.SetEnvironmentVariable("QVX_NMEA", null); }
+        try { ProgramStart.Run(home); }
+        finally { Environment.SetEnvironmentVariable("QVX_NMEA", null); }
 
         var log = QvxApp.DatabaseFactory.StandardDb(DefaultDbs.DbType.GpsOnline);
         var track = (Track)log.FindFirstMark(QvxApp.AppSettings.ShareMyID, EnumsConsts.eDatatypes.Track);
