@@ -1,10 +1,11 @@
 // Stand-in for the Eto.Forms macOS platform (Eto.Mac.Platform), which no registry serves: a headless platform.
 // Every Eto handler interface gets a HandlerProxy that keeps the values set on it. The platform prints each window
-// and dialog it shows (title, menu, tool bar and the texts of its controls; its Shown event is raised) to stdout, answers message boxes with
-// their default button, returns the file name preset on a file dialog as OK (an open dialog preset with a folder only cancels), and after the main window shows it
-// clicks the menu items, tool items, buttons and tree rows named in QVX_CLICK (comma-separated, in order; a name may also be
-// clicked in a window or dialog that an earlier click opened). Each click's async handlers run to their end on the
-// loop before the next click; then Application.Run returns.
+// and dialog it shows (title, menu, tool bar and the texts of its controls; its Shown event is raised) to stdout,
+// answers message boxes with their default button, returns the file name preset on a file dialog as OK (an open
+// dialog preset with a folder only cancels), and after the main window shows it clicks the menu items, tool items,
+// buttons and tree rows named in QVX_CLICK (comma-separated, in order; a name may also be clicked in a window or dialog
+// that an earlier click opened). Each click's async handlers run to their end on the loop before the next click; then
+// Application.Run returns.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

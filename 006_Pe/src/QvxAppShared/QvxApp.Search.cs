@@ -11,8 +11,8 @@ namespace QvxAppShared
     {
         /// <summary>
         /// The main window's search: a text (the search settings' last one to start with), run as the search settings
-        /// describe it (where, the databases' marks, fields, region and radius, and the online portal their parameter names); the hits
-        /// are listed in a message.
+        /// describe it (where, the databases' marks, fields, region and radius, and the online portal their parameter
+        /// names); the hits are listed in a message.
         /// </summary>
         static void ShowSearch()
         {
@@ -31,7 +31,8 @@ namespace QvxAppShared
             var center = search.Parameter.Center;
             // Where the search settings page says (the databases, online); in the databases the marks FindDbFilter names.
             var where = search.FindDbFilterMappage;
-            var results = where.HasFlag(eSearchInWhichDbsMappage.LocalDbs) ? await SearchTools.SeachDatabasesLocal(text, search.FindRegionFilterMap, search.FindRadiusMeter, center, center, search.SearchDbFlags, search.FindDbFilter, DatabaseFactory) : new SearchResults();
+            var results = !where.HasFlag(eSearchInWhichDbsMappage.LocalDbs) ? new SearchResults()
+                : await SearchTools.SeachDatabasesLocal(text, search.FindRegionFilterMap, search.FindRadiusMeter, center, center, search.SearchDbFlags, search.FindDbFilter, DatabaseFactory);
             foreach (var portal in where.HasFlag(eSearchInWhichDbsMappage.OnlinePortal) ? SearchParameter.GetSearchWhichPortal(search.Parameter.Where) : new List<eSearchWhere>())
                 results.Join(await SearchTools.SeachAddressOnline(text, search.FindRegionFilterMap, search.FindRadiusMeter, center, center, portal));
             return results.ErrorMessage ?? string.Join("\n", results.Marks.Select(m => m.Mark.Name));
