@@ -284,16 +284,14 @@ public class DataModelTests
         Assert.Equal((unchecked((int)0xFF00A000), unchecked((int)0xFFFF8C00)), (colors.GetColor1(0), colors.GetColor1(1)));
     }
 
-    enum PoiGroup { Eating_Drinking, Unlabelled }
-
     [Fact]
     public void J3_AppResourcesKeysAndEnumLabelsResolve()
     {
         Assert.Equal("Waypoints", AppResources.TextDbWps);
         Assert.Equal(5, AppResources.FindHits.Split('|').Length);
         Assert.Equal("Name A-Z", Sorting.ModeLabel(Sorting.Mode.NameAZ, Sorting.Mode.None));
-        Assert.Equal("Eating & Drinking", LocalizedStrings.LocalizeEnum(PoiGroup.Eating_Drinking));
-        Assert.Equal("Unlabelled  -", LocalizedStrings.LocalizeEnum(PoiGroup.Unlabelled));
+        Assert.Equal("Eating & Drinking", LocalizedStrings.LocalizeEnum(LanraVia.Cyterix.Pois.PoiGroup.Eating_Drinking));
+        Assert.Equal("None  -", LocalizedStrings.LocalizeEnum(LanraVia.Cyterix.Pois.PoiGroup.None));
         Assert.False(LocalizedStrings.IsGerman);
     }
 }

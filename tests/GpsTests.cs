@@ -1,3 +1,4 @@
+using LanraVia;
 using LanraVia.Db;
 using LanraVia.Navi;
 using QvxAppShared;
@@ -5,8 +6,8 @@ using SylaNor.Maps.Dashboard;
 using Xunit;
 
 // Issue 19's joins through the program's start: the location service's fixes (the NMEA file QVX_NMEA names) become
-// the program's CurrentLocation, logged in GpsOnlineLogs and handed to the active route's guidance, whose status the
-// active map's navigation panel shows.
+// the program's CurrentLocation, logged in GpsOnlineLogs, shared with the services stand-in and handed to the active
+// route's guidance, whose status the active map's navigation panel shows.
 [Collection("Program")]
 public class GpsTests
 {
@@ -21,18 +22,30 @@ public class GpsTests
         route.Save(true);
         QvxApp.AppSettings.ActiveRouteID = route.Mark.Id;
         QvxApp.AppSettings.TracklogResolution = 0;
+        QvxApp.AppSettings.ShareMyLocation = true;
+        QvxApp.AppSettings.ShareMyUID = "a1b2";
+        var server = Services.ServicesServer.Start(0);
+        HelperWeb.ServiceHost = server.BaseUrl;
         var nmea = Path.Combine(home, "drive.nmea");
         File.WriteAllLines(nmea, new[]
         {
             "$GPGGA,120000,4700.0000,N,01100.0000,E,1,08,0.9,600.0,M,47.0,M,,*4B",
             "$GPRMC,120000,A,4700.0000,N,01100.0000,E,20.0,90.0,010624,,,A*6C",
             "$GPGSA,A,3,04,05,,09,12,,,24,,,,,2.5,1.3,2.1*39",
-            "$GPRMC,120030,A,4700.0000,N,01100.3000,E,20.0,90.0,010624,,,A*6A",
-            "$GPRMC,120100,A,4700.0000,N,01100.5940,E,20.0,90.0,010624,,,A*68",
+            "$GPRMC,120001,A,4700.0000,N,01100.3000,E,20.0,90.0,010624,,,A*6A",
+            "$GPRMC,120002,A,4700.0000,N,01100.5940,E,20.0,90.0,010624,,,A*68",
         });
         Environment.SetEnvironmentVariable("QVX_NMEA", nmea);
-        try { ProgramStart.Run(home); }
-        finally { Environment.SetEnvironmentVariable("QVX_NMEA", null); }
+        string shared;
+        try
+        {
+            ProgramStart.Run(home);
+            shared = new HttpClient().GetStringAsync(server.BaseUrl + "/tables/LocationRecordFull/a1b2").Result;
+        }
+        finally { Environment.SetEnvironmentVariable("QVX_NMEA", null); HelperWeb.ServiceHost = null; server.Stop(); }
+        // the first fix is shared at once (the share interval is a minute), while the fixes come at their pace
+        var sharedpos = LanraVia.Live.Azure.HelperAzure.StringToLocation((string)Newtonsoft.Json.Linq.JObject.Parse(shared)["Location"]);
+        Assert.Equal((47.0, 11.0), (sharedpos.Latitude, sharedpos.Longitude));
 
         var log = QvxApp.DatabaseFactory.StandardDb(DefaultDbs.DbType.GpsOnline);
         var track = (Track)log.FindFirstMark(QvxApp.AppSettings.ShareMyID, EnumsConsts.eDatatypes.Track);
@@ -41,5 +54,26 @@ public class GpsTests
         var panels = QvxApp.MapsManager.Active.Panels;
         Assert.Contains("Dest: 1.12km", panels.OfType<NaviInstructionsPanel>().Single().Text);
         Assert.Contains("37km/h", panels.OfType<GpsCurrentPanel>().Single().Text);
+    }
+
+    [Fact]
+    public void J52_GuidanceSpeech_SaysAPhraseOnceAndInTheOrderAsked()
+    {
+        // espeak-ng, as the program starts it, writes what it is to say into a file
+        var bin = Directory.CreateTempSubdirectory("bin").FullName;
+        var spoken = Path.Combine(bin, "spoken");
+        File.WriteAllText(Path.Combine(bin, "espeak-ng"), "#!/bin/sh\necho \"$2\" >> " + spoken + "\n");
+        File.SetUnixFileMode(Path.Combine(bin, "espeak-ng"), UnixFileMode.UserRead | UnixFileMode.UserExecute);
+        var path = Environment.GetEnvironmentVariable("PATH");
+        Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+        try
+        {
+            foreach (var text in new[] { "Now Start east.", "Now Start east.", "Station", "Now Start east." })
+                QvxAppShared.Native.Speech.SpeakThis(text, false);
+            for (int i = 0; i < 100 && (!File.Exists(spoken) || File.ReadAllLines(spoken).Length < 3); i++)
+                Thread.Sleep(50);
+        }
+        finally { Environment.SetEnvironmentVariable("PATH", path); }
+        Assert.Equal(new[] { "Now Start east.", "Station", "Now Start east." }, File.ReadAllLines(spoken));
     }
 }

@@ -163,5 +163,8 @@ public class ImportExportMenuTests
         var wpt = XDocument.Load(export).Root.Elements().Single();
         Assert.Equal(("wpt", "Hut"), (wpt.Name.LocalName, wpt.Elements().Single(e => e.Name.LocalName == "name").Value));
         Assert.Equal(2, QvxAppShared.QvxApp.DatabaseFactory.StandardDb(DefaultDbs.DbType.MyData).GetWaypoints(0, null, null).Count(w => w.Name == "Hut"));
+        // A remembered file that is gone: the open dialog cancels, as a real one returns only files that exist.
+        File.WriteAllText(Path.Combine(home, "Settings.json"), "{\"Dialogs\":{\"FileChoices\":{\"ImportPbf\":{\"Filename\":\"" + Path.Combine(home, "gone.osm.pbf") + "\"}}}}");
+        Assert.DoesNotContain("window: New routing file", ProgramStart.Run(home, "Import/Export,New routing file"));
     }
 }

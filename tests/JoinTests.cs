@@ -28,8 +28,8 @@ public class JoinTests : IDisposable
     [Fact]
     public void Search_RunsTheSearchSettingsOnTheDatabasesAndThePortal()
     {
-        // waypoints (1) by name, worldwide; the portal: Nominatim
-        File.WriteAllText(Path.Combine(_home, "Settings.json"), "{\"Search\":{\"Parameter\":{\"TextToSearch\":\"see\",\"Where\":1048576},\"FindDbFilter\":1}}");
+        // by name, worldwide; the portal: Nominatim; in the databases the marks of fresh settings (no FindDbFilter)
+        File.WriteAllText(Path.Combine(_home, "Settings.json"), "{\"Search\":{\"Parameter\":{\"TextToSearch\":\"see\",\"Where\":1048576}}}");
         Start();
         Db(DefaultDbs.DbType.MyData).SaveMark(new Waypoint { IdCat = 1, Name = "Seehütte", Lat = 47.6, Lon = 11.3 });
         Db(DefaultDbs.DbType.MyData).SaveMark(new Waypoint { IdCat = 1, Name = "Alm", Lat = 47.6, Lon = 11.3 });

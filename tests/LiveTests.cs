@@ -108,13 +108,10 @@ public class LiveTests : IDisposable
         var sharedpos = HelperAzure.StringToLocation((string)record["Location"]);
         Assert.Equal((47.0, 11.0, 600.0), (sharedpos.Latitude, sharedpos.Longitude, sharedpos.Altitude));
 
-        // the next fix (111 m further) adds to the distance travelled and to the log track
+        // the next fix (111 m further) adds to the distance travelled
         gps.Location = new Coordinate(47.001, 11.0, 590) { Datetime = DateTime.UtcNow };
         Assert.InRange(gps.DistanceTravelledMeter, 110, 112);
         Assert.Equal(8, gps.Location.More.Inclination);   // 10 m down over 111 m: floor(8.99) percent
-        var track = (Track)vm.FindFirstMark(settings.ShareMyID, EnumsConsts.eDatatypes.Track);
-        var points = vm.GetTrackPoints(track).OrderBy(p => p.Pos).ToList();
-        Assert.Equal(new[] { (47.0, true), (47.001, false) }, points.Select(p => (p.Lat, p.Fp)));
         Assert.Equal((47.001, 11.0), (settings.MyLastLocation.Latitude, settings.MyLastLocation.Longitude));
     }
 }

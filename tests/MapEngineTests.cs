@@ -1,4 +1,3 @@
-using System.Reflection;
 using LanraVia;
 using LanraVia.Db;
 using LanraVia.Geo;
@@ -144,8 +143,6 @@ public class MapEngineDrawTests
         var layout = new QvxAppShared.UI.DebugMapSettings().GetLayout();
         var jobs = layout.Children.OfType<Eto.Forms.NumericStepper>().Single(n => n.MaxValue == 16);
         jobs.Value = 7;
-        // The headless platform raises no control events: the change event is raised as a platform would.
-        typeof(Eto.Forms.NumericStepper).GetMethod("OnValueChanged", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(jobs, new object[] { EventArgs.Empty });
         Assert.Equal(7, QvxApp.Settings.Maps.MaxConcurrentTileJobs);
         Assert.True(QvxApp.MapsManager.Active._mapControlQvm3.Globe.RenderLoopFlags.HasFlag(SylaNor.Maps.World.eRenderLoopFlags.RedrawAllTiles));
     }
@@ -174,7 +171,7 @@ public class MapEngineDrawTests
         Assert.Equal(p2.Latitude, rubberband.Start.Latitude);
 
         // Undo takes the last point back and starts the rubberband at the point before; the map shows the mark undone.
-        QvxApp.UndoManager.Undo();
+        await QvxApp.UndoManager.Undo();
         Assert.Equal(p1.Latitude, rubberband.Start.Latitude);
         var undone = Assert.IsType<TrackEx>(marks.Last());
         Assert.Equal((1, 2), (undone.PointsCount, undone.Mark.IdCat));
@@ -193,6 +190,11 @@ public class MapEngineDrawTests
         Assert.True(await route.Do(Mouse(eMouseStatus.LeftDown), new Coordinate(47.5001, 11.0001), marks, rubberband, magnet));
         Assert.Equal(new[] { 47.4921, 47.5 }, routex.RWPs.Select(w => w.Lat));
         Assert.True(routex.Navi.Status.ResultOk);
+        // Undo of a third click puts the route of two points back, calculated: the map draws its line.
+        await route.Do(Mouse(eMouseStatus.LeftDown), new Coordinate(47.51, 11.02), marks, rubberband, magnet);
+        await QvxApp.UndoManager.Undo();
+        var restored = Assert.IsType<RouteEx>(marks.Last());
+        Assert.Equal((2, true), (restored.RWPs.Count, restored.Track.CountPoints >= 2));
         Assert.False(route.Cancel(marks));
         Assert.False(await route.Do(Mouse(eMouseStatus.LeftDown, 27), p2, marks, rubberband, magnet));
     }

@@ -110,7 +110,7 @@ public class MapSourceTests : IDisposable
     }
 
     [Fact]
-    public void J54_KalCalibrationIsReadAndCustomIsARuler()
+    public void J54_KalCalibrationIsRead_CustomIsARuler_ProjKeepsItsProjString()
     {
         var lines = new List<string> { "name=6=Topo", "info_caption=7=a<$0D>b", "scale_map=3=50000", "LatLonDatum=6=WGS 84",
             "CalMode=6=Custom", "MapArea.North=5=47", "MapArea.West=5=7", "MapArea.South=5=46", "MapArea.East=5=8" };
@@ -124,5 +124,11 @@ public class MapSourceTests : IDisposable
 
         Assert.Equal(("Topo", "a" + Environment.NewLine + "b", 50000, 8.0), (map.Name, map.Info, map.Scale, map.AreaEast));
         Assert.Equal((CalMode.Ruler, 2), (map.Calibration.CalMode, map.Calibration.CalibrationPoints.Count));
+
+        // A projected map: its proj string, read as ANSI text, keeps its "+" signs.
+        var utm = Path.Combine(_dir, "utm.kal");
+        File.WriteAllLines(utm, lines.Select(l => l.Replace("Custom", "Proj")).Append("CustomProjLookup=6=+proj=utm +zone=32 +ellps=WGS84"));
+        var calibration = CalConverter.Convert(utm).Calibration;
+        Assert.Equal((CalMode.UsingCustomProjection, "+proj=utm +zone=32 +ellps=WGS84"), (calibration.CalMode, calibration.ProjParams));
     }
 }

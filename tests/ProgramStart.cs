@@ -15,6 +15,10 @@ public class ProgramCollection
 /// </summary>
 static class ProgramStart
 {
+    // Each run leaves its map's tile preparer loop waiting on a pool thread (the process of a real run ends with it):
+    // the pool starts with threads enough for the runs of all tests, so the runs' timers are not held up.
+    static ProgramStart() => ThreadPool.SetMinThreads(256, 256);
+
     public static string NewHome() => Directory.CreateTempSubdirectory("qvx").FullName;
 
     public static string Run(string home, string clicks = null)

@@ -42,14 +42,16 @@ public class RouterDbTests : IClassFixture<QmrFixture>
         Assert.True(await RouterDbFactory.Import(list, null));
         Assert.Contains(_f.Qmr, RouterDbFactory.RouterDbFiles(OptionFlags.EngineOnroadQMR));
 
-        // A copy that fails is reported as an error, an unknown kind of file is refused; no router database: no navigator.
+        // A copy that fails is reported as an error, a missing file as not found, an unknown kind of file is refused; no router database: no navigator.
         reports.Clear();
         var bad = Path.Combine(_f.Dir, "bad.qmr");
         File.WriteAllText(bad, "x");
         Directory.CreateDirectory(Path.Combine(home, "Routing", "bad.qmr"));
         Assert.False(await RouterDbFactory.Import(bad, (t, s, p) => { reports.Add(s); return true; }));
         Assert.Equal(eReportStatus.Error, reports.Last());
-        Assert.False(await RouterDbFactory.Import(Path.Combine(_f.Dir, "none.qmr"), (t, s, p) => { reports.Add(s); return true; }));
+        string text = null;
+        Assert.False(await RouterDbFactory.Import(Path.Combine(_f.Dir, "none.qmr"), (t, s, p) => { text = t; return true; }));
+        Assert.Equal(LanraVia.Localization.AppResources.MessageFileNotFound + Environment.NewLine + Path.Combine(_f.Dir, "none.qmr"), text);
         Assert.False(await RouterDbFactory.Import(Path.Combine(_f.Dir, "net.osm.pbf"), null));
         Directory.Delete(Path.Combine(home, "Routing"), true);
         Directory.CreateDirectory(Path.Combine(home, "Routing"));

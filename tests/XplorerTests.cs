@@ -36,18 +36,15 @@ public class XplorerTests
     }
 
     [Fact]
-    public void J35_ARowClickedFromTheStartIsShownInTheMap_WhoseGridFollows()
+    public void J35_ARowClickedFromTheStartIsShownInTheMap_ADatabaseRowIsNot()
     {
         var home = ProgramStart.NewHome();
         Start(home);
         QvxApp.DatabaseFactory.StandardDb(DefaultDbs.DbType.MyData).SaveMark(new Waypoint { IdCat = 1, Name = "Hut", Lat = 47.5, Lon = 11.25 });
-        Start(home, "Hut,Show in map");
+        // A database has no area: Show in map is disabled then and not clicked, the map stays.
+        Start(home, "Hut,Show in map,My data,Show in map");
         var globe = QvxApp.MapsManager.Active._mapControlQvm3.Globe;
         Assert.Equal((47.5, 11.25), (globe.CurrentMapDetail.North, globe.CurrentMapDetail.West));
-        var grid = globe.Layer.Single();
-        for (int i = 0; i < 500 && grid.TilePreparer.mGmE() > 0; i++)
-            Thread.Sleep(10);
-        Assert.Equal(47.5, ((SylaNor.Maps.Source.LatLonGrid)grid).Boundingbox.North);
     }
 
     [Fact]

@@ -1,10 +1,12 @@
 // Part of the headless stand-in for the Eto.Forms macOS platform (see Platform.cs): the handler behind every Eto
 // widget. It keeps the property values set on it and answers defaults otherwise (an empty list, a finished task, a
-// handler for a handler-typed value); it raises no event by itself but a grid's selection change. Only showing windows and
-// dialogs, message boxes, file dialogs and the application's run loop do something (they hand on to the Platform); a
-// bitmap made with a size and pixel format keeps pixel memory of them, which Lock() hands out.
+// handler for a handler-typed value); it raises no event by itself but a grid's selection change and a control's
+// value change. Only showing windows and dialogs, message boxes, file dialogs and the application's run loop do
+// something (they hand on to the Platform); a bitmap made with a size and pixel format keeps pixel memory of them,
+// which Lock() hands out.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
@@ -35,6 +37,13 @@ namespace Eto.Mac
                 if (name == "set_SelectedItem" && changed && _values.GetValueOrDefault("Widget") is Grid grid)
                 {
                     ((Grid.ICallback)((ICallbackSource)grid).Callback).OnSelectionChanged(grid, EventArgs.Empty);
+                }
+                // As Eto's platforms do, a control raises its value-changed event when its value is set.
+                if (name == "set_Value" && changed && _values.GetValueOrDefault("Widget") is Control control)
+                {
+                    var callback = ((ICallbackSource)control).Callback;
+                    callback.GetType().GetInterfaces().Select(i => i.GetMethod("OnValueChanged")).FirstOrDefault(m => m != null)
+                        ?.Invoke(callback, new object[] { control, EventArgs.Empty });
                 }
                 // Form.Show on a form shown before only sets Visible: it is shown (printed) again.
                 if (name == "set_Visible" && args[0] is true && _values.GetValueOrDefault("Widget") is Form form && form.Loaded)

@@ -2,10 +2,10 @@
 // Every Eto handler interface gets a HandlerProxy that keeps the values set on it. The platform prints each window
 // and dialog it shows (title, menu, tool bar and the texts of its controls; its Shown event is raised) to stdout,
 // answers message boxes with their default button, returns the file name preset on a file dialog as OK (an open
-// dialog preset with a folder only cancels), and after the main window shows it clicks the menu items, tool items,
-// buttons and tree rows named in QVX_CLICK (comma-separated, in order; a name may also be clicked in a window or dialog
-// that an earlier click opened). Each click's async handlers run to their end on the loop before the next click; then
-// Application.Run returns.
+// dialog preset with a folder only or a file that is gone cancels), and after the main window shows it clicks the menu
+// items, tool items, buttons and tree rows named in QVX_CLICK (comma-separated, in order; a name may also be clicked in a window or dialog
+// that an earlier click opened; a disabled one is reported, not clicked). Each click's async handlers run to their end
+// on the loop before the next click; then Application.Run returns.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -153,12 +153,12 @@ namespace Eto.Mac
             }
         }
 
-        // CommonDialog.ShowDialog: a preset file name (or folder) is the answer; none, or a folder where a file is to be
-        // opened, is Cancel.
+        // CommonDialog.ShowDialog: a preset file name (or folder) is the answer; none, or where a file is to be opened a
+        // folder or a file that does not exist, is Cancel.
         internal DialogResult ShowCommonDialog(Widget dialog, string preset)
         {
             Console.WriteLine("dialog: " + dialog.GetType().Name + ": " + preset);
-            return string.IsNullOrEmpty(preset) || dialog is OpenFileDialog && System.IO.Directory.Exists(preset) ? DialogResult.Cancel : DialogResult.Ok;
+            return string.IsNullOrEmpty(preset) || dialog is OpenFileDialog && !System.IO.File.Exists(preset) ? DialogResult.Cancel : DialogResult.Ok;
         }
 
         static void PrintItems(IEnumerable<MenuItem> items, string prefix)
@@ -204,8 +204,15 @@ namespace Eto.Mac
                 {
                     return;
                 }
-                Console.WriteLine("click: " + _clicks[0]);
+                var name = _clicks[0];
                 _clicks.RemoveAt(0);
+                // A disabled item or button can't be clicked: it is reported as a name not found is, and the next is clicked.
+                if (click == Disabled)
+                {
+                    Console.Error.WriteLine("QVX_CLICK: disabled: " + name);
+                    continue;
+                }
+                Console.WriteLine("click: " + name);
                 int pending = Volatile.Read(ref _operations);
                 click();
                 Pump(pending);
@@ -214,23 +221,25 @@ namespace Eto.Mac
 
         static bool Named(string text, string name) => text != null && text.Replace("&", "") == name;
 
+        static readonly Action Disabled = () => { };
+
         static Action Find(Window window, string name)
         {
             var menu = FindItem(window.Menu?.Items ?? Enumerable.Empty<MenuItem>(), name);
             if (menu != null)
             {
-                return menu.PerformClick;
+                return menu.Enabled ? menu.PerformClick : Disabled;
             }
             var tool = window.ToolBar?.Items.FirstOrDefault(i => Named(i.Text, name));
             if (tool != null)
             {
-                return () => tool.OnClick(EventArgs.Empty);
+                return tool.Enabled ? () => tool.OnClick(EventArgs.Empty) : Disabled;
             }
             var button = (window.Content as Container)?.Children.OfType<Button>().FirstOrDefault(b => Named(b.Text, name))
                 ?? (window.Content as Button);
             if (button != null && Named(button.Text, name))
             {
-                return button.PerformClick;
+                return button.Enabled ? button.PerformClick : Disabled;
             }
             // A row of a tree (by its first value) is selected as a click does; rows are opened as a user opens them to find it.
             foreach (var tree in (window.Content as Container)?.Children.OfType<TreeGridView>() ?? Enumerable.Empty<TreeGridView>())

@@ -6,7 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Threading;
+using System.Threading.Tasks;
 using Foundation;
 
 namespace CoreLocation
@@ -61,7 +61,9 @@ namespace CoreLocation
     // none): the sentences of one time of day make one fix, RMC with status A gives position, date, speed (knots) and
     // course, GGA with a fix gives position and altitude; other sentences are skipped, checksums are not checked.
     // As CoreLocation does, the fixes are reported on the loop of the thread that started the updates (its
-    // SynchronizationContext), in the file's order, each in its own LocationsUpdated.
+    // SynchronizationContext), in the file's order, each in its own LocationsUpdated, at the pace of their times as a
+    // receiver delivers them. The playing is an async operation of that loop: the headless platform's loop runs until
+    // the last fix has been handed on.
     public class CLLocationManager
     {
         public event EventHandler<CLLocationsUpdatedEventArgs> LocationsUpdated;
@@ -71,12 +73,17 @@ namespace CoreLocation
             var file = Environment.GetEnvironmentVariable("QVX_NMEA");
             if (string.IsNullOrEmpty(file))
                 return;
-            var fixes = ReadNmea(File.ReadAllLines(file));
-            (SynchronizationContext.Current ?? new SynchronizationContext()).Post(_ =>
+            Play(ReadNmea(File.ReadAllLines(file)));
+        }
+
+        async void Play(List<CLLocation> fixes)
+        {
+            for (int i = 0; i < fixes.Count; i++)
             {
-                foreach (var fix in fixes)
-                    LocationsUpdated?.Invoke(this, new CLLocationsUpdatedEventArgs(new[] { fix }));
-            }, null);
+                if (i > 0)
+                    await Task.Delay(TimeSpan.FromSeconds(fixes[i].Timestamp.SecondsSinceReferenceDate - fixes[i - 1].Timestamp.SecondsSinceReferenceDate));
+                LocationsUpdated?.Invoke(this, new CLLocationsUpdatedEventArgs(new[] { fixes[i] }));
+            }
         }
 
         class Fix

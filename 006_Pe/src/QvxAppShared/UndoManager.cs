@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using LanraVia.Db;
 
 namespace QvxAppShared
@@ -27,9 +28,10 @@ namespace QvxAppShared
 
         public bool CanUndo => _steps.Count > 0;
 
-        /// <summary>Puts the last kept state back: it is saved over the mark, takes the mark's place in the active map
-        /// and in the steps left, and is handed to the step's hook.</summary>
-        public void Undo()
+        /// <summary>Puts the last kept state back: it is saved over the mark (a route calculated first, as the drawing
+        /// tool does after a click), takes the mark's place in the active map and in the steps left, and is handed to
+        /// the step's hook.</summary>
+        public async Task Undo()
         {
             if (!CanUndo)
                 return;
@@ -38,7 +40,10 @@ namespace QvxAppShared
             restored.Viewmodel = step.markex.Viewmodel;
             restored.Mark.Id = step.markex.Mark.Id;
             restored.Mark.IdCat = step.markex.Mark.IdCat;
-            restored.Save(true);
+            if (restored is RouteEx routex)
+                await QvxApp.CommandManager.lQ3(routex, null, true);
+            else
+                restored.Save(true);
             var map = QvxApp.MapsManager?.Active._mapControlQvm3;
             int i = map?.Marks.IndexOf(step.markex) ?? -1;
             if (i >= 0)

@@ -24,25 +24,26 @@ namespace QvxAppShared.Native
             }
         }
 
+        static string _lastSpoken;
+        static System.Threading.Tasks.Task _queue = System.Threading.Tasks.Task.CompletedTask;
+
         /// <summary>
-        /// Speaks a navigation instruction without waiting; with sayItNow it cuts off the one still being spoken,
-        /// else it waits for that one to end first. No text (guidance that has nothing to say): nothing is spoken.
+        /// Speaks a navigation instruction without waiting, after the ones asked for before it; the phrase spoken last
+        /// is repeated only with sayItNow, which also cuts off the one still being spoken. No text (guidance that has
+        /// nothing to say): nothing is spoken.
         /// </summary>
         public static void SpeakThis(string text, bool sayItNow)
         {
-            if (string.IsNullOrEmpty(text))
-                return;
-            var speaking = _speaking;
-            System.Threading.Tasks.Task.Run(() =>
+            lock (typeof(Speech))
             {
-                if (speaking != null && !speaking.HasExited)
-                {
-                    if (sayItNow)
-                        speaking.Kill();
-                    speaking.WaitForExit();
-                }
-                Speak(text, false);
-            });
+                if (string.IsNullOrEmpty(text) || text == _lastSpoken && !sayItNow)
+                    return;
+                _lastSpoken = text;
+                var speaking = _speaking;
+                if (sayItNow && speaking != null && !speaking.HasExited)
+                    speaking.Kill();
+                _queue = _queue.ContinueWith(_ => Speak(text, true));
+            }
         }
     }
 

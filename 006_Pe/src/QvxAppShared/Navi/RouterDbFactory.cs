@@ -261,7 +261,7 @@ namespace QvxAppShared.Navi
                     reportprogress(string.Format(AppResources.Importing, Path.GetFileName(qmrfile)), eReportStatus.Processing, 0);
                     string qmrcopy = Path.Combine(QvxApp.RoutingRoot, Path.GetFileName(qmrfile));
                     if (string.IsNullOrEmpty(QvxApp.FileOperations.CopyFile(qmrfile, qmrcopy, false, true)))
-                        throw new FileNotFoundException(null, qmrfile);
+                        throw new FileNotFoundException(AppResources.MessageFileNotFound + Environment.NewLine + qmrfile, qmrfile);
                     RefreshQmrs();
                     reportprogress(string.Format(AppResources.ImportSuccessful, Path.GetFileName(qmrfile)), eReportStatus.Success, 0);
                 });

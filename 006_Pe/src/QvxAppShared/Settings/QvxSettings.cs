@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using LanraVia;
+using LanraVia.Portal;
 using Newtonsoft.Json;
 
 namespace QvxAppShared.Settings
@@ -21,7 +22,8 @@ namespace QvxAppShared.Settings
         public NaviSettings Navi { get; set; } = new NaviSettings();
         public DialogSettings Dialogs { get; set; } = new DialogSettings();
         public GeneralSettings General { get; set; } = new GeneralSettings();
-        public SearchSettings Search { get; set; } = new SearchSettings();
+        /// <summary>At first the search looks in the databases for waypoints, routes and tracks.</summary>
+        public SearchSettings Search { get; set; } = new SearchSettings { FindDbFilter = eSearchInWhichDbs.Wps | eSearchInWhichDbs.Routes | eSearchInWhichDbs.Tracks };
         public CloudSettings Cloud { get; set; } = new CloudSettings();
         /// <summary>NetDrop (marks sent between devices): listening and the port.</summary>
         public LanraVia.NetDrop.DropSettings NetDrop { get; set; } = new LanraVia.NetDrop.DropSettings();
