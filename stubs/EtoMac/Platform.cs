@@ -3,9 +3,9 @@
 // and dialog it shows (title, menu, tool bar and the texts of its controls; its Shown event is raised) to stdout,
 // answers message boxes with their default button, returns the file name preset on a file dialog as OK (an open
 // dialog preset with a folder only or a file that is gone cancels), and after the main window shows it clicks the menu
-// items, tool items, buttons and tree rows named in QVX_CLICK (comma-separated, in order; a name may also be clicked in a window or dialog
-// that an earlier click opened; a disabled one is reported, not clicked). Each click's async handlers run to their end
-// on the loop before the next click; then Application.Run returns.
+// items, tool items, buttons and tree rows named in QVX_CLICK (comma-separated, in order; a name may also be clicked
+// in a window or dialog that an earlier click opened; a disabled one is reported, not clicked). Each click's async
+// handlers run to their end on the loop before the next click; then Application.Run returns.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

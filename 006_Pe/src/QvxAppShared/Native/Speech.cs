@@ -24,6 +24,7 @@ namespace QvxAppShared.Native
             }
         }
 
+        static readonly object _queueLock = new object();
         static string _lastSpoken;
         static System.Threading.Tasks.Task _queue = System.Threading.Tasks.Task.CompletedTask;
 
@@ -34,7 +35,7 @@ namespace QvxAppShared.Native
         /// </summary>
         public static void SpeakThis(string text, bool sayItNow)
         {
-            lock (typeof(Speech))
+            lock (_queueLock)
             {
                 if (string.IsNullOrEmpty(text) || text == _lastSpoken && !sayItNow)
                     return;
