@@ -42,7 +42,8 @@ public class RouterDbTests : IClassFixture<QmrFixture>
         Assert.True(await RouterDbFactory.Import(list, null));
         Assert.Contains(_f.Qmr, RouterDbFactory.RouterDbFiles(OptionFlags.EngineOnroadQMR));
 
-        // A copy that fails is reported as an error, a missing file as not found, an unknown kind of file is refused; no router database: no navigator.
+        // A copy that fails is reported as an error, a missing file as not found, an unknown kind of file is refused;
+        // no router database: no navigator.
         reports.Clear();
         var bad = Path.Combine(_f.Dir, "bad.qmr");
         File.WriteAllText(bad, "x");

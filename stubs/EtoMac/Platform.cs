@@ -153,8 +153,8 @@ namespace Eto.Mac
             }
         }
 
-        // CommonDialog.ShowDialog: a preset file name (or folder) is the answer; none, or where a file is to be opened a
-        // folder or a file that does not exist, is Cancel.
+        // CommonDialog.ShowDialog: a preset file name (or folder) is the answer; none, or where a file is to be opened
+        // a folder or a file that does not exist, is Cancel.
         internal DialogResult ShowCommonDialog(Widget dialog, string preset)
         {
             Console.WriteLine("dialog: " + dialog.GetType().Name + ": " + preset);
@@ -206,7 +206,8 @@ namespace Eto.Mac
                 }
                 var name = _clicks[0];
                 _clicks.RemoveAt(0);
-                // A disabled item or button can't be clicked: it is reported as a name not found is, and the next is clicked.
+                // A disabled item or button can't be clicked: it is reported as a name not found is, and the next one
+                // is clicked.
                 if (click == Disabled)
                 {
                     Console.Error.WriteLine("QVX_CLICK: disabled: " + name);

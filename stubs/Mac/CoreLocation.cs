@@ -81,7 +81,10 @@ namespace CoreLocation
             for (int i = 0; i < fixes.Count; i++)
             {
                 if (i > 0)
-                    await Task.Delay(TimeSpan.FromSeconds(fixes[i].Timestamp.SecondsSinceReferenceDate - fixes[i - 1].Timestamp.SecondsSinceReferenceDate));
+                {
+                    var seconds = fixes[i].Timestamp.SecondsSinceReferenceDate - fixes[i - 1].Timestamp.SecondsSinceReferenceDate;
+                    await Task.Delay(TimeSpan.FromSeconds(seconds));
+                }
                 LocationsUpdated?.Invoke(this, new CLLocationsUpdatedEventArgs(new[] { fixes[i] }));
             }
         }
