@@ -20,7 +20,10 @@ namespace QvxAppShared
         public static RouteEx ActiveRoute { get; private set; }
         static CLLocationManager _locationManager;
 
-        /// <summary>Makes the position at the start; the location service starts when the main window shows.</summary>
+        /// <summary>
+        /// Makes the position at the start; the location service starts when the main window shows and the start's
+        /// backup reminder has ended.
+        /// </summary>
         void StartLocation()
         {
             var gpsonline = DatabaseFactory.StandardDb(DefaultDbs.DbType.GpsOnline);
@@ -33,8 +36,10 @@ namespace QvxAppShared
                 foreach (var location in e.Locations)
                     CurrentLocation.Location = AppConverters.ToCoordinate(location);
             };
+            // After the explorer's Shown handler (HostExplorer runs first): the backup closes the databases it zips.
             MainWindow.Shown += async (s, e) =>
             {
+                await _startBackup;
                 ActiveRoute = await LoadActiveRoute(gpsonline, AppSettings.ActiveRouteID);
                 _locationManager.StartUpdatingLocation();
             };

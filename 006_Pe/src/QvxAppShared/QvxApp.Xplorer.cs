@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 using Eto.Forms;
 using LanraVia.Db;
 using LanraVia.Files;
@@ -44,6 +45,9 @@ namespace QvxAppShared
             XplorerManager = new XplorerManager();
         }
 
+        /// <summary>The start's backup reminder (the question, and the backup if asked for), begun at Shown.</summary>
+        static Task _startBackup;
+
         /// <summary>The main window shows the explorer, with the commands in its menu and tool bar.</summary>
         void HostExplorer()
         {
@@ -52,7 +56,7 @@ namespace QvxAppShared
             MainWindow.Content = XplorerManager.ControlContainer;
             MainWindow.Menu.Items.Add(new SubMenuItem { Text = "&Explorer", Items = { CommandManager.ShowInMapCommand, CommandManager.DeleteCommand, CommandManager.SendCommand, CommandManager.LiveCommand, CommandManager.BackupCommand } });
             MainWindow.ToolBar = new ToolBar { Items = { CommandManager.ShowInMapCommand, CommandManager.DeleteCommand, CommandManager.SendCommand, CommandManager.LiveCommand, CommandManager.BackupCommand } };
-            MainWindow.Shown += (s, e) => _ = QuickBackup.DoWarningIfneeded();
+            MainWindow.Shown += (s, e) => _startBackup = QuickBackup.DoWarningIfneeded();
             MainWindow.Closing += (s, e) => XplorerManager.SaveSettings();
         }
     }
