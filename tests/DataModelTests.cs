@@ -270,10 +270,8 @@ public class DataModelTests
         Assert.Equal(new byte[] { 16 }, factory.GetBitmap(new Track { Symbol = "x" }));
         Assert.Equal(new[] { 7 }, recolored);
         // A symbol whose picture is not in the build gets the not-found placeholder; a route waypoint the circle.
-        var art = typeof(LanraVia.Db.Style.MarkStyleFactory<byte[]>).Assembly;
-        byte[] Png(string name) { var ms = new MemoryStream(); art.GetManifestResourceStream(name).CopyTo(ms); return ms.ToArray(); }
-        Assert.Equal(Png("LanraVia.Db.Style.iconnotfound.png"), factory.GetBitmap(new Waypoint { Symbol = "g16a_anchor" }));
-        Assert.Equal(Png("LanraVia.Db.Style.g16a_circle.png"), factory.GetBitmap(new RouteWaypoint { Symbol = "no_such_symbol" }));
+        Assert.Equal(factory.GetBitmapBytesResource("iconnotfound.png"), factory.GetBitmap(new Waypoint { Symbol = "g16a_anchor" }));
+        Assert.Equal(factory.GetBitmapBytesResource("g16a_circle.png"), factory.GetBitmap(new RouteWaypoint { Symbol = "no_such" }));
 
         // A track coloured by altitude: lowest blue, highest red; by surface: paved green, gravel orange.
         var segs = new LanraVia.Geo.Segments();
