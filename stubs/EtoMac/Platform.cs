@@ -5,7 +5,8 @@
 // dialog preset with a folder only or a file that is gone cancels), and after the main window shows it clicks the menu
 // items, tool items, buttons and tree rows named in QVX_CLICK (comma-separated, in order; a name may also be clicked
 // in a window or dialog that an earlier click opened; a disabled one is reported, not clicked). Each click's async
-// handlers run to their end on the loop before the next click; then Application.Run returns.
+// handlers run to their end on the loop before the next click; then Application.Run returns. A modal dialog returns
+// only once the async work begun by its Shown handlers and its clicks has ended, as when a user closes it then.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -116,6 +117,7 @@ namespace Eto.Mac
         // Form.Show, Dialog.ShowModal(Async)
         internal void Shown(Window window, string kind)
         {
+            int pending = Volatile.Read(ref _operations);
             Console.WriteLine(kind + ": " + window.Title);
             if (window.Menu != null)
             {
@@ -133,6 +135,10 @@ namespace Eto.Mac
             if (window != Application.Instance?.MainForm)
             {
                 ClickIn(window);
+            }
+            if (kind == "dialog")
+            {
+                Pump(pending);
             }
         }
 
