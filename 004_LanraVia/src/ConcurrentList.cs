@@ -13,6 +13,8 @@ namespace LanraVia
     /// <typeparam name="T"></typeparam>
     public class ConcurrentList<T> : ConcurrentBag<T> where T : class
     {
+        private readonly object syncRoot = new object();
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<T> SaveList()
         {
@@ -35,7 +37,10 @@ namespace LanraVia
         {
             if (item != null)
             {
-                base.Add(item);
+                lock (syncRoot)
+                {
+                    base.Add(item);
+                }
                 WasChanged();
             }
         }
@@ -52,7 +57,7 @@ namespace LanraVia
         public void Recreate(List<T> list)
         {
             Clear();
-            foreach (var item in list)
+            foreach (var item in Enumerable.Reverse(list))
             {
                 Add(item);
             }
@@ -64,35 +69,44 @@ namespace LanraVia
         {
             // ConcurrentBag keeps no defined order, so positions refer only to the current
             // enumeration order. The whole bag is rebuilt on every insert, remove and sort.
-            List<T> l = this.ToList();
-            // A position at or past Count appends the item instead of throwing.
-            if (position < Count)
-                l.Insert(position, item);
-            else
-                l.Add(item);
-            // Clear and refill are separate steps, so other threads can see a half-filled bag
-            // while this runs.
-            Recreate(l);
+            lock (syncRoot)
+            {
+                List<T> l = this.ToList();
+                // A position at or past Count appends the item instead of throwing.
+                if (position < Count)
+                    l.Insert(position, item);
+                else
+                    l.Add(item);
+                // Clear and refill are separate steps, so other threads can see a half-filled bag
+                // while this runs.
+                Recreate(l);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public new bool Remove(T item)
         {
-            List<T> l = this.ToList();
-            if (l.Remove(item))
+            lock (syncRoot)
             {
-                Recreate(l);
-                return true;
+                List<T> l = this.ToList();
+                if (l.Remove(item))
+                {
+                    Recreate(l);
+                    return true;
+                }
+                return false;
             }
-            return false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public  void Sort(Comparison<T>  comparer)
         {
-            List<T> l = this.ToList();
-            l.Sort(comparer);
-            Recreate(l);
+            lock (syncRoot)
+            {
+                List<T> l = this.ToList();
+                l.Sort(comparer);
+                Recreate(l);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
