@@ -48,6 +48,8 @@ namespace LanraVia.Cyterix
             _renderThemeMapsforge = HelperX.DeserialiseXmlString<rendertheme>(rendertheme.Xml, out _);
             _icons = HelperX.DeserialiseJsonBinary<Dictionary<string, byte[]>>(rendertheme.Icons);
             _readIconFunc = readiconfunc;
+            _mapsforgeStyleCache = null;
+            _mapsforgeAllKeys = null;
             int draworder = 0;
             // Draw orders are stored on the parsed rule objects, so they must be assigned before
             // any style is built from the rules.
@@ -398,7 +400,7 @@ namespace LanraVia.Cyterix
             if (values == "*")
                 return true;
             if (values.StartsWith("!") )
-                return !values.Split('|').Contains(v);
+                return !values.Substring(1).Split('|').Contains(v);
             if (values.EndsWith("*"))
                 return v.StartsWith(values.Replace("*", ""));
             return values.Split('|').Contains(v);
