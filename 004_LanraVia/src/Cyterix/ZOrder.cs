@@ -49,7 +49,7 @@ namespace LanraVia.Cyterix
             }
             else
             {
-                // Probe up to nine keys above the base key (ret+1 to ret+9). The first free one is
+                // Probe the keys above the base key in turn, nearest first. The first free one is
                 // taken and recorded.
                 for (int i = 1 ; i < 10 ; i++)
                 {
@@ -60,6 +60,13 @@ namespace LanraVia.Cyterix
                     }
                 }
                 var suspect = cache[ret];
+                long next = ret + 10;
+                while (cache.ContainsKey(next))
+                {
+                    next++;
+                }
+                cache.Add(next, new double[] { lat, lon, level });
+                return next;
             }
 
             return ret;
