@@ -139,11 +139,11 @@ namespace LanraVia.Db
                 // without one.
                 if (dest_connection!= null && insertindex == -1)
                 {
-                    // The lambda is async and handed to RunInTransaction; result is set from
+                    // The lambda waits for the paste inside RunInTransaction; result is set from
                     // inside it, which is why result was declared outside the closure.
-                    dest_connection.RunInTransaction(async () =>
+                    dest_connection.RunInTransaction(() =>
                       {
-                          result = await DoPaste(source_selection, dest_selection, pasteaction, insertindex, reportprogress);
+                          result = DoPaste(source_selection, dest_selection, pasteaction, insertindex, reportprogress).GetAwaiter().GetResult();
                       });
                 }
                 else
