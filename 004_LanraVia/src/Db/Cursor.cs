@@ -75,7 +75,13 @@ namespace LanraVia.Db
             while (CurrentPosition < cursor_position)
             {
                 if (Iter.MoveNext() == false)
+                {
+                    int last = current_position;
+                    ReCreate();
+                    while (current_position < last && Iter.MoveNext())
+                        current_position++;
                     break;
+                }
                 else
                     current_position++;
             }
@@ -214,6 +220,7 @@ namespace LanraVia.Db
             {
                 while (Iter.MoveNext()) { };
                 Iter = null;
+                current_position = 0;
             }
         }
 
