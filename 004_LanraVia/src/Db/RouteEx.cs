@@ -396,7 +396,7 @@ namespace LanraVia.Db
             if (rwp != null)
             {
                 // An index of -1 or one past the last point appends the point.
-                if (PointsCount == 0 || insertindex == -1 || insertindex >= PointsCount)
+                if (PointsCount == 0 || insertindex == -1 || insertindex >= JustStations().Count)
                     AddRouteWp(rwp, false /* false:no undo*/);
                 else
                     InsertNewStation(rwp, insertindex, false);
@@ -450,6 +450,7 @@ namespace LanraVia.Db
             if (ContainsRwp(rwp) && newpos > 0 && newpos <= RWPs.Count)
             {
                 Undo.SaveState(this);
+                rwp = FindRwp(rwp);
                 RWPs.Remove(rwp);
                 RWPs.Insert(newpos - 1, rwp);
                 NeedRecalc = true;
@@ -484,7 +485,7 @@ namespace LanraVia.Db
             if (ContainsRwp(rwp))
             {
                 Undo.SaveState(this);
-                RWPs.Remove(rwp);
+                RWPs.Remove(FindRwp(rwp));
                 SaveAndRenumberPoints();
                 NeedRecalc = true;
                 return true;
