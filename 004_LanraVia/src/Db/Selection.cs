@@ -713,7 +713,7 @@ namespace LanraVia.Db
 
                         viewmodel.GetConenction().RunInTransaction(new Action(() =>
                         {
-                            foreach (IMarkEx m in this)
+                            foreach (IMarkEx m in this.Where(x => viewmodel.Equals(x.Viewmodel)))
                             {
                                 if (m.IsTourNeedFullDownload())
                                 {
