@@ -319,7 +319,7 @@ namespace LanraVia.Db.Statistic
         // to cover both.
         this.EndTime = otherstatistic.EndTime;
       }
-      else
+      else if (otherstatistic.CountPoints > 0)
       {
         if (otherstatistic.StartTime < this.StartTime)
           this.StartTime = otherstatistic.StartTime;
