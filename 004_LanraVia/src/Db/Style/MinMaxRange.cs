@@ -90,7 +90,7 @@ namespace LanraVia.Db.Style
                 foreach (IMarkPoint p in seg)                { 
                     
                     // Relative Farbe als Float zwischen 0..1 -> 1 ist maximale Höhe
-                    double relative_pos = Math.Round((GetValue(p) - minvalue) / (maxvalue - minvalue), 2);
+                    double relative_pos = maxvalue > minvalue ? Math.Round((GetValue(p) - minvalue) / (maxvalue - minvalue), 2) : 0;
                     // Hue runs from 225 at the minimum down to 0 at the maximum; e.g. altitudes
                     // 100..300 give hue 112.5 at 200.
                     rescolor = HelperX.Hsb2Color(225.0f - ((float)relative_pos) * 225f, 1, 1, 1); // mit 0° anfangen, bei 225 Grad aufhören
