@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using LanraVia.Files;
 using LanraVia.Localization;
@@ -420,11 +421,11 @@ namespace LanraVia.Db.Style
                     // name; the recursion ends because "g22_" contains neither prefix.
                     if (name.ContainsCaseInvariant("g16_"))
                     {
-                        return TryLoadBitmapResource(name.Replace("g16_", "g22_"), size, out icon);
+                        return TryLoadBitmapResource(Regex.Replace(name, "g16_", "g22_", RegexOptions.IgnoreCase), size, out icon);
                     }
                     if (name.ContainsCaseInvariant("g16a_"))
                     {
-                        return TryLoadBitmapResource(name.Replace("g16a_", "g22_"), size, out icon);
+                        return TryLoadBitmapResource(Regex.Replace(name, "g16a_", "g22_", RegexOptions.IgnoreCase), size, out icon);
                     }
                 }
             }
