@@ -17,8 +17,12 @@ namespace LanraVia.Files
         {
             try
             {
-                // The destination is checked before the source, so with overwrite on, an existing
-                // destination is deleted even when the source is missing and nothing replaces it.
+                // The source is checked first, so an existing destination is only deleted when a
+                // different, existing source file will replace it.
+                if (!File.Exists(sourcepathfile) || string.Equals(Path.GetFullPath(sourcepathfile), Path.GetFullPath(destpathfile), StringComparison.Ordinal))
+                {
+                    return string.Empty;
+                }
                 if (File.Exists(destpathfile))
                 {
                     if (overwrite_if_exists)
