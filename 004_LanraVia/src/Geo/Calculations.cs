@@ -259,7 +259,7 @@ namespace LanraVia.Geo
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static double CalcDistancePointLine(Coordinate l1, Coordinate l2, Coordinate p, ref int outside, ref Coordinate pointonline)
         {
-            double plat = 0, plon = 0;
+            double plat = l1.Latitude, plon = l1.Longitude;
             double dist = CalcDistancePointLine(l1.Latitude, l1.Longitude, l2.Latitude, l2.Longitude, p.Latitude, p.Longitude, ref outside, ref plat, ref plon);
             pointonline = new Coordinate(plat, plon);
             return dist;
@@ -518,14 +518,13 @@ namespace LanraVia.Geo
         {
             double angler = course_deg * (Math.PI / 180.0);
 
-            double dx = dist_meter * Math.Cos(angler);
-            double dy = dist_meter * Math.Sin(angler);
+            double dx = dist_meter * Math.Sin(angler);
+            double dy = dist_meter * Math.Cos(angler);
 
-            // Math.Cos takes radians, but the latitude here is in degrees. The metre-per-degree
-            // factors are also the opposite pairing of the usual longitude and latitude values.
-            // The "latdif" is added to longitude and the "londif" to latitude, and course 0 moves
-            // along x.
-            double latdif = dx / (111320d * Math.Cos(center.Latitude));
+            // The latitude is converted to radians for Math.Cos. dx is the east and dy the north
+            // component in metres, so course 0 moves north.
+            // The "latdif" is added to longitude and the "londif" to latitude.
+            double latdif = dx / (111320d * Math.Cos(center.Latitude * (Math.PI / 180.0)));
             double londif = dy / 110540d;
 
             Coordinate ret = new Coordinate(center.Latitude + londif, center.Longitude + latdif);
@@ -581,7 +580,7 @@ namespace LanraVia.Geo
         {
             // Inverse of the rule of thumb d[km] = 3.57 * sqrt(h[m]). The result is in metres.
             // Example: 5000 m gives about 1.96 m.
-            return Math.Pow(sichtweite_meter / 1000 / 3.57, 2) * 1000;
+            return Math.Pow(sichtweite_meter / 1000 / 3.57, 2);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
