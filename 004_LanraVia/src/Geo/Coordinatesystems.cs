@@ -104,8 +104,7 @@ namespace LanraVia.Geo
             Coordinate coo = new Coordinate(0, lon);
             string Text = _current.ToString1(coo, trenner.ToString());
             // Takes the second tab-separated field. For the degree formats this is the longitude
-            // part; for UTM it is the N/S letter. For the metric grids there is no tab at all, so
-            // index 1 throws IndexOutOfRangeException.
+            // part; for UTM it is the N/S letter. For the metric grids it is the y value.
             return Text.Split(trenner)[1];
         }
 
@@ -478,7 +477,7 @@ namespace LanraVia.Geo
                 _proj.LatLon2XY(coo.Latitude, coo.Longitude, out x, out y);
                 // "#,#" gives whole metres with culture-dependent group separators. Trim removes
                 // the leading space when the prefix is empty.
-                return string.Format("{0} {1} {2}", _prefix, x.ToString("#,#"), y.ToString("#,#")).Trim();
+                return string.Format("{0} {1}{3}{2}", _prefix, x.ToString("#,#"), y.ToString("#,#"), trenner).Trim();
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
