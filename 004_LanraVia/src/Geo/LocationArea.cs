@@ -556,10 +556,10 @@ namespace LanraVia.Geo
 		{
 			_count = 0;
 			var p = RecursiveFindQuad(this, coo, needlevel);
-			// The returned quad is assigned the requested level explicitly, because
-			// RecursiveFindQuad returns null when the point is outside, and a caller receiving
-			// null here throws.
-			p.Level = needlevel; // wichtig
+			// The returned quad is assigned the requested level explicitly; RecursiveFindQuad
+			// returns null when the point is outside, and that null is passed on to the caller.
+			if (p != null)
+				p.Level = needlevel; // wichtig
 			return p;
 		}
 
