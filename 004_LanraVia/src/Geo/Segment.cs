@@ -335,9 +335,10 @@ namespace LanraVia.Geo
                 }
             }
             // The list is rebuilt through Clear and AddRange, which bypass SetDirty, so the cached
-            // values are not reset here.
+            // values are reset explicitly afterwards.
             Clear();
             AddRange(trps_subdivided);
+            SetDirty();
         }
 
 
@@ -453,7 +454,7 @@ namespace LanraVia.Geo
                 // This is the average speed on the leg that ends at waypoint j, in metres per
                 // second. For example, 1200 m over 600 s gives 2 m/s. The waypoint's TotalMeters
                 // and TotalSeconds must be cumulative values filled in beforehand.
-                double speedms = rwp.TotalMeters / rwp.TotalSeconds;
+                double speedms = (rwp.TotalMeters - rwps[j - 1].TotalMeters) / (rwp.TotalSeconds - rwps[j - 1].TotalSeconds);
                 IMarkPoint lastPos = null;
 
                 // Here i carries over between legs, so each point is timed once, with the speed of
