@@ -273,18 +273,20 @@ namespace LanraVia.Geo
         public int ClosestPoint(Coordinate coo, out double dist_meter)
         {
             int index = -1;
+            int idx_start = 0;
 
             dist_meter = double.MaxValue;
             foreach (Segment s in this)
             {
-                // The index kept is the one the segment returns, and a later segment wins only
-                // when it is strictly closer.
+                // The index kept is the segment's index shifted by the points of earlier segments,
+                // and a later segment wins only when it is strictly closer.
                 int idx = s.ClosestPoint(coo, out double idist, 0);
                 if (idx >= 0 && idist < dist_meter)
                 {
                     dist_meter = idist;
-                    index = idx;
+                    index = idx_start + idx;
                 }
+                idx_start += s.Count;
             }
             return index;
         }
@@ -293,13 +295,15 @@ namespace LanraVia.Geo
         public int IndexOf(IMarkPoint point)
         {
             // get the point index in the collection of points
+            int idx_start = 0;
             foreach (Segment s in this)
             {
                 int idx = s.IndexOf(point);
                 if (idx != -1)
                 {
-                    return idx;
+                    return idx_start + idx;
                 }
+                idx_start += s.Count;
             }
             return -1;
         }
