@@ -25,12 +25,12 @@ namespace LanraVia.Live.QVTG
 
 			var so = new Connection(source);
 
-			if (AllSources.ContainsKey(so.User) == false)
+			if (AllSources.ContainsKey(so.Source) == false)
 			{
-				AllSources.Add(so.User, new TrackingGateway(so));
+				AllSources.Add(so.Source, new TrackingGateway(so));
 			}
 
-			return AllSources[so.User];
+			return AllSources[so.Source];
 		}
 
 		internal class Connection
