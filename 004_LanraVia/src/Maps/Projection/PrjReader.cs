@@ -74,9 +74,9 @@ namespace LanraVia.Maps.Projection
             // Turns "+units=Meter" into the Proj4 form "+units=m".
             projparams=projparams.Replace("Meter", "m");
             bool bEllps = false;
-            // GetPrjValue returns null when the key is missing, and ToUpper on null throws, so a
-            // file with no SPHEROID entry does not get through this switch.
-            switch (GetPrjValue(values, "SPHEROID", 0, out foundindex).ToUpper())
+            // GetPrjValue returns null when the key is missing, so a file with no SPHEROID
+            // entry falls through to the default case.
+            switch (GetPrjValue(values, "SPHEROID", 0, out foundindex)?.ToUpper())
             {
                 case "BESSEL_1841":
                     projparams += " +ellps=bessel";    //overrules datum setting
@@ -91,7 +91,7 @@ namespace LanraVia.Maps.Projection
 
             // The datum is only added when no ellipsoid was set above.
             if (!bEllps )
-                switch (GetPrjValue(values, "DATUM", 0, out foundindex).ToUpper())
+                switch (GetPrjValue(values, "DATUM", 0, out foundindex)?.ToUpper())
                 {
                     case "D_DEUTSCHES_HAUPTDREIECKSNETZ":
                         projparams += " +datum=potsdam";
@@ -171,7 +171,7 @@ namespace LanraVia.Maps.Projection
         {
             // A key at index 0 counts as not found, and a key that is the last token makes the
             // read of the next entry throw.
-            foundatindex = values.IndexOf(key, startatindex);
+            foundatindex = values.FindIndex(startatindex, v => string.Equals(v, key, StringComparison.OrdinalIgnoreCase));
             if (foundatindex > 0)
                 return values[foundatindex + 1];
             return null;
