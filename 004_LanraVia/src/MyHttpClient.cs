@@ -36,9 +36,13 @@ namespace LanraVia
         _client = CreateClient();
       }
 
-      // Clear removes every default request header, User-Agent included, so requests from this
-      // client after the first call go out without the one set in CreateClient.
+      // Clear removes every default request header, User-Agent included, so the one set in
+      // CreateClient is copied first and added back afterwards.
+      var userAgent = new ProductInfoHeaderValue[_client.DefaultRequestHeaders.UserAgent.Count];
+      _client.DefaultRequestHeaders.UserAgent.CopyTo(userAgent, 0);
       _client.DefaultRequestHeaders.Clear();
+      foreach (var product in userAgent)
+        _client.DefaultRequestHeaders.UserAgent.Add(product);
       _client.DefaultRequestHeaders.Authorization = authorisation;
 
       return _client;
