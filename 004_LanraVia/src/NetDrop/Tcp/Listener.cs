@@ -2,6 +2,7 @@ using LanraVia.Diagnose;
 using LanraVia.Geo;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -58,6 +59,8 @@ namespace LanraVia.NetDrop.Tcp
                         {
                             System.Console.WriteLine("Connected!");
 
+                            try
+                            {
                             // Get a stream object for reading and writing
                             using (NetworkStream stream = tcpClient.GetStream())
                             {
@@ -83,6 +86,11 @@ namespace LanraVia.NetDrop.Tcp
                                 {
                                     OnDataReceived(data, _myName, _returnAddress);
                                 }
+                            }
+                            }
+                            catch (IOException exc)
+                            {
+                                System.Console.WriteLine("IOException: {0}", exc);
                             }
                             tcpClient.Close();
                         }
