@@ -371,7 +371,7 @@ namespace LanraVia.Packages
                         {
                             using (var memstream = new MemoryStream())
                             {
-                                _packageInfo.DateInstalled = DateTime.UtcNow;
+                                Info.DateInstalled = DateTime.UtcNow;
                                 XmlSerializer serializer = new XmlSerializer(typeof(PackageInfo));
                                 serializer.Serialize(memstream, _packageInfo);
                                 memstream.Seek(0, SeekOrigin.Begin);
