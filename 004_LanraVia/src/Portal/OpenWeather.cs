@@ -37,7 +37,7 @@ namespace LanraVia.Portal
                 // result then replaces the entry under the same key.
                 if (this._cache[key].DatetimeLocal.NotOlderThen(TimeSpan.FromMinutes(30)))
                 {
-                    SearchResults sr = new SearchResults();
+                    SearchResults sr = new SearchResults { Tag = thissearch.Tag };
                     // The cached waypoint is cloned before its position is overwritten, so the
                     // stored entry keeps the coordinate the service reported.
                     Waypoint wp = this._cache[key].Clone as Waypoint;
@@ -73,8 +73,8 @@ namespace LanraVia.Portal
                     ErrorMessage = downloadResults.ErrorMessage
                 };
             }
-            // The job's tag is copied on the download path only; results served from the cache
-            // carry no tag.
+            // The job's tag is copied here on the download path; results served from the cache
+            // carry it as well.
             results.Tag = thissearch.Tag;
             return results;
         }
