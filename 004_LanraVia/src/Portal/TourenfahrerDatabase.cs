@@ -110,10 +110,10 @@ namespace LanraVia.Portal
                     {
                         Info = Info + "<br><br>" + HelperX.HtmlLink(Item.tourLink, "Download Tour", false);
                     }
-                    var images = Item.images.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                    var images = (Item.images ?? "").Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                     if (images.Length > 0)
                     {
-                        if (Item.mainimage.EndsWith("preview.jpg"))
+                        if (Item.mainimage != null && Item.mainimage.EndsWith("preview.jpg"))
                         {
                             foreach (var image in images)
                             {
