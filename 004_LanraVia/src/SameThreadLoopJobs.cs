@@ -16,6 +16,7 @@ namespace LanraVia
     CancellationTokenSource _cancelTokenSource = null;
     AutoResetEvent _signalLoop;
     AutoResetEvent _signalJob;
+    volatile Exception _loopError;
 
     [MethodImpl(MethodImplOptions.NoInlining)] public void Dispose()
     {
@@ -45,8 +46,10 @@ namespace LanraVia
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)] protected void ReportNewJob()
     {
+      if (_loopError != null) throw new InvalidOperationException("Job loop has stopped.", _loopError);
       _signalLoop.Set();
       _signalJob.WaitOne();
+      if (_loopError != null) throw new InvalidOperationException("Job loop has stopped.", _loopError);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)] protected void ReportJobDone()
@@ -61,8 +64,11 @@ namespace LanraVia
 
       _signalLoop = new AutoResetEvent(false);
       _signalJob = new AutoResetEvent(false);
+      _loopError = null;
       Task.Run(() =>
       {
+       try
+       {
         InitLoop();
         do
         {
@@ -75,6 +81,13 @@ namespace LanraVia
         while (!canceltoken.IsCancellationRequested);
 
         CancelLoop();
+       }
+       catch (Exception ex)
+       {
+        _loopError = ex;
+        _signalJob.Set(); // release a caller waiting in ReportNewJob
+        throw;
+       }
 
       }, canceltoken).ContinueWith(t => { });
     }
