@@ -289,7 +289,7 @@ namespace LanraVia.Search
 
             ResultColumns = new List<eResultColumns>() { eResultColumns.IconNameStatus, eResultColumns.DbSource },
 
-            What = eWhat.Maps,
+            What = eWhat.Tables,
             WhatPickerOptions = new List<eWhat>() {},
             WhatPickerOptionsVisible = false,
 
