@@ -191,9 +191,9 @@ namespace QvxItinero
 					_routerPoints = new RouterPoint[rwps.Count];
 					for (int nr = 0, imax = rwps.Count; nr < imax; nr++)
 					{
-						// Cache key is the coordinate rounded by ToString5, so nearby waypoints
-						// share one resolved point across calculations.
-						string key = rwps[nr].Coordinate.ToString5();
+						// Cache key is the profile name and the coordinate rounded by ToString5, so
+						// nearby waypoints share one resolved point per profile across calculations.
+						string key = itineroprofile.FullName + " " + rwps[nr].Coordinate.ToString5();
 						if (!_routerpointsCache.ContainsKey(key))
 						{
 							Itinero.Result<RouterPoint> resultrp = null;
@@ -325,7 +325,7 @@ namespace QvxItinero
 							{
 								int shape = _calculatedRoute.Stops[i].Shape;
 								// First throws when no instruction lies after the stop; the catch
-								// below then leaves the list partly filled.
+								// below then discards the partly filled list.
 								var instr = directions.First(x => x.Shape > shape);
 								int idx = directions.IndexOf(instr);
 								directions.Insert(idx, new Instruction() { Type = "intermediatestop", Shape = shape, Text = "Station" });
@@ -380,10 +380,12 @@ namespace QvxItinero
 					}
 					catch (Exception ex)
 					{
+						_status.Error = ex;
+						_resultDirectons = null;
 					}
 
 				}
-				return _resultDirectons;
+				return _resultDirectons ?? new List<RouteWaypoint>();
 			}
 			set { _resultDirectons = value; }
 		}
