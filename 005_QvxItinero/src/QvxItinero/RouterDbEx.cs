@@ -82,7 +82,7 @@ namespace QvxItinero {
 
                 // Both collections stay in step: each Itinero profile is keyed by the flags of the
                 // profile added to QvxProfiles.
-                if (nav != null) {
+                if (nav != null && !ItineroProfiles.ContainsKey(nav.Flags)) {
                     ItineroProfiles.Add(nav.Flags, p);
                     QvxProfiles.Add(nav);
                 }
