@@ -38,8 +38,12 @@ namespace QvxItinero {
         /// Disposes the wrapped stream too, so the caller must not use it afterwards.
         /// </summary>
         public void Dispose() {
+            if (_timer != null) {
+                using (var done = new ManualResetEvent(false)) {
+                    if (_timer.Dispose(done)) done.WaitOne();
+                }
+            }
             Stream?.Dispose();
-            _timer?.Dispose();
         }
     }
 }
