@@ -61,9 +61,9 @@ namespace Pe
             double root = Math.Sqrt(difference * difference + 4.0 * covariance * covariance);
             double major = (sum + root) / 2.0;
             double minor = (sum - root) / 2.0;
-            // Angle of the major eigenvector; for varX = varY and cov = 0, difference + root is 0
+            // Angle of the major eigenvector; for varX = varY and cov = 0, both Atan2 arguments are 0
             // and Atan2 returns 0.
-            double angle = Math.Atan2(2.0 * covariance, difference + root);
+            double angle = 0.5 * Math.Atan2(2.0 * covariance, difference);
             // False for degenerate or non-positive-definite input; a negative minor then makes
             // Sqrt yield NaN in Size.
             isValid = major > 0.0 && minor > 0.0;
