@@ -163,11 +163,14 @@ namespace Pe
 
         public override void Close()
         {
-            if (handle != IntPtr.Zero)
+            lock (syncRoot)
             {
-                // Passed by ref so the native side can reset the field; the null check keeps
-                // repeated Close calls from reaching native code.
-                aEJ.tZK(ref handle);
+                if (handle != IntPtr.Zero)
+                {
+                    // Passed by ref so the native side can reset the field; the null check keeps
+                    // repeated Close calls from reaching native code.
+                    aEJ.tZK(ref handle);
+                }
             }
         }
     }
