@@ -175,9 +175,10 @@ namespace Pe
 		{
 			try
 			{
-				// Every cached database whose path contains the folder text is closed before the
+				// Every cached database whose path lies under the folder is closed before the
 				// folder is removed, so no open file blocks the delete.
-				foreach (var pair in _openedDbs.Where(p => p.Key.ContainsCaseInvariant(folder)).ToList())
+				var folderPrefix = folder.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+				foreach (var pair in _openedDbs.Where(p => p.Key.StartsWith(folderPrefix, StringComparison.OrdinalIgnoreCase)).ToList())
 				{
 					CloseDb(pair.Key);
 				}
@@ -333,16 +334,14 @@ namespace Pe
 
 			var path = ToRealPath(uid.Path);
 
-			if (!_openedDbs.ContainsKey(path))
-				ConnectOpenedDB(path);
+			var db = _openedDbs.ContainsKey(path) ? _openedDbs[path] : ConnectOpenedDB(path);
 
-			if (!_openedDbs.ContainsKey(path))
+			if (db == null)
 			{
 				errorMessage = string.Format(AppResources.DbNotFoundError, uid.Path);
 				return null;
 			}
 
-			var db = _openedDbs[path];
 			var mark = db.GetMark(uid.Id, uid.Datatype);
 
 			if (mark != null)
@@ -516,8 +515,8 @@ namespace Pe
 
 		public int CompareTo(object obj)
 		{
-			// Assumes the other object is a MapEx with a mark.
-			return Mark.Name.CompareTo((obj as MapEx).Mark.Name);
+			// Compares with the name of the other object's mark.
+			return Mark.Name.CompareTo((obj as IMarkEx)?.Mark?.Name);
 		}
 
 		public void Save(bool overwrite = false)
