@@ -11,8 +11,8 @@ namespace QvxAppShared.Native
         public static DateTime ToDateTime(NSDate raw)
         {
             // NSDate counts seconds from 1 January 2001, so 86400 seconds gives 2 January 2001 at
-            // local midnight.
-            return TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(2001, 1, 1)).AddSeconds(raw.SecondsSinceReferenceDate);
+            // UTC midnight, expressed in local time.
+            return new DateTime(2001, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(raw.SecondsSinceReferenceDate).ToLocalTime();
         }
 
         public static NSDate ToNSDate(DateTime date)
