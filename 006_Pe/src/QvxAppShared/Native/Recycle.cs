@@ -17,7 +17,8 @@ namespace QvxAppShared.Native
                 NSError error;
                 // Failures thrown by the trash call are caught below, so callers continue even
                 // when the file was not moved.
-                NSFileManager.DefaultManager.TrashItem(url, out resultUrl, out error);
+                if (!NSFileManager.DefaultManager.TrashItem(url, out resultUrl, out error))
+                    throw new Exception(error?.LocalizedDescription ?? "Moving the file to trash failed: " + filePath);
             }
             catch (Exception ex)
             {
