@@ -64,16 +64,7 @@ namespace QvxAppShared.UI
             numTileSegments = new NumericStepper { Increment = 1, MinValue = 4, MaxValue = 32 };
             StackLayout slayout3 = StandardLayouts.Stack(new Label { Text = AppResources.MapSettingMeshTessellation, Width = labelwidth }, numTileSegments);
 
-            // This group is replaced below before being used, so chkQuality and the texture size
-            // row never reach the returned layout.
-            GroupBox rendersettings = new GroupBox
-            {
-                Text = AppEnvironmentFactory.LocalizeString("ez_map_settings___tiles_and_render"),
-                Content = StandardLayouts.Spacy(chkQuality, slayout1,3)
-            };
-
-            // The controls are created here, after the render group above already took chkQuality,
-            // so that group received the field while it was still unassigned.
+            // The controls are created here, before the groups below take them.
             chkDebugRects = new CheckBox { Text = AppResources.MapSettingDebugLines };
             chkDebugShader150 = new CheckBox { Text = AppResources.MapSettingNewShaders };
             chkDebugNoTileupdate = new CheckBox { Text = AppResources.MapSettingDebugLoadnewtiles };
@@ -83,7 +74,13 @@ namespace QvxAppShared.UI
             numMaxJobs = new NumericStepper { Increment = 1, MinValue = 1, MaxValue = 16 };
             StackLayout slayout4 = StandardLayouts.Stack(new Label { Text = AppEnvironmentFactory.LocalizeString("ez_map_settings___concurrent_tile_jobs"), Width = labelwidth }, numMaxJobs);
 
-            rendersettings = new GroupBox
+            GroupBox rendersettings = new GroupBox
+            {
+                Text = AppEnvironmentFactory.LocalizeString("ez_map_settings___tiles_and_render"),
+                Content = StandardLayouts.Spacy(chkQuality, slayout1, slayout3, chkDebugShader150, chkDebugLightshader, 3)
+            };
+
+            GroupBox debugsettings = new GroupBox
             {
                 Text = AppEnvironmentFactory.LocalizeString("ez_map_settings___debug_options"),
                 Content = StandardLayouts.Spacy(chkDebugNoTileupdate, chkDebugRects, chkDebugNoLevelChange, slayout4,3)
@@ -103,6 +100,7 @@ namespace QvxAppShared.UI
             return StandardLayouts.Rows(StandardLayouts.Label(AppResources.MapSettingsGroup),
                     mapsettings,
                     rendersettings,
+                    debugsettings,
                     demsettings);
 
         }
