@@ -77,7 +77,7 @@ void main()
                 alpha-=tex;
        };
        stepprogress[0]+=u_linewidth/2 ;   
-       float f=float(mod(stepprogress[0],u_linewidth*3)>(u_linewidth*1.5));
+       f=float(mod(stepprogress[0],u_linewidth*3)>(u_linewidth*1.5));
 
        if (i==u_texsize[0]-1) { alpha=vec4(1,1,1,1); break;}
     }; 
