@@ -37,8 +37,8 @@ namespace SylaNor.Maps.OTK
 
         private Shader Create_Geometry_Shader()
         {
-            // Turns each two-point segment into a four-vertex triangle strip. Both ends are
-            // multiplied by projectionMatrix again after the vertex shader has applied it.
+            // Turns each two-point segment into a four-vertex triangle strip. Both ends arrive
+            // already multiplied by projectionMatrix in the vertex shader.
             // f_progress runs from 0 at the start to the segment length at the end, so the
             // fragment shader can place marks along the segment.
             return new Shader(ShaderType.GeometryShader, @"
@@ -69,8 +69,8 @@ void main()
     vec4 v1 = gl_in[1].gl_Position; 
  
     // final screen coordinates  
-    vec4 v0s=projectionMatrix*vec4(v0.xy,0,1);  
-    vec4 v1s=projectionMatrix*vec4(v1.xy,0,1); 
+    vec4 v0s=v0;  
+    vec4 v1s=v1; 
      
     // alignment of line
     vec2 mid = vec2(( v0s.x + v1s.x )/2,( v0s.y + v1s.y )/2);
@@ -184,8 +184,8 @@ void main()
 
        // draw the arrows
        if (f==0) { 
-             stepprogress[0]=stepprogress.y-u_texsize[0]+u_linewidth/2;
-             float m=mod(stepprogress[0],u_texsize[0]);
+             float markprogress=stepprogress[0]+u_linewidth/2;
+             float m=mod(markprogress,u_texsize[0]);
              if (m<u_linewidth) {
                 vec2 arrowpos=vec2(0,m/u_linewidth);
                 arrowpos.x=0.25+stepprogress.x/u_texsize[0]/3.0*2.0;
@@ -195,7 +195,7 @@ void main()
        }
        else { f=0;};
        stepprogress[0]+=u_linewidth;   
-       float f=float(mod(stepprogress[0],u_texsize[0]*3)<(u_texsize[0]*1.5));
+       f=float(mod(stepprogress[0],u_texsize[0]*3)<(u_texsize[0]*1.5));
     };
   
     float dist=length((f_progpos*2.0)/ (0.006*u_Tex[2]*10 + f_progspeeds[0] + f_progspeeds[1])-1.0);
