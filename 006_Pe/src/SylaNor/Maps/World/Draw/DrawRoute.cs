@@ -115,6 +115,7 @@ namespace SylaNor.Maps.World.Draw
                     // on the snapped position.
                     magnet.OC8(rwp);
                     _routex.AddRouteWp(rwp);
+                    rubberband.Set(color4, rwp.Coordinate, rwp.Coordinate);
 
                     // Recalculation is awaited so that true is returned only after the route has
                     // been updated.
