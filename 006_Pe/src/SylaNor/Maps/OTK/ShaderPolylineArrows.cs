@@ -73,8 +73,8 @@ void main()
     vec4 v1 = gl_in[1].gl_Position;
 
     // final screen coordinates 
-    vec4 v0s = projectionMatrix * vec4(v0.xy,0,1);
-    vec4 v1s = projectionMatrix * vec4(v1.xy,0,1);
+    vec4 v0s = v0;
+    vec4 v1s = v1;
 
     // alignment of the line
     vec2 mid = vec2((v0s.x + v1s.x)/2,(v0s.y + v1s.y)/2);

@@ -72,8 +72,8 @@ void main()
     vec4 v0 = gl_in[1].gl_Position;
     vec4 v1 = gl_in[2].gl_Position;
 
-    vec4 v0s = projectionMatrix*vec4(v0.xy,0,1);
-    vec4 v1s = projectionMatrix*vec4(v1.xy,0,1);
+    vec4 v0s = v0;
+    vec4 v1s = v1;
 
     gl_Position = v0s;
     f_color = cF;
