@@ -12,11 +12,11 @@ namespace Pe {
 
       /// <summary>
       /// Returns destinationFile on success. Returns string.Empty when the destination exists
-      /// without overwriteIfExists, or when the source is missing.
+      /// without overwriteIfExists, or when the source is missing or is the destination.
       /// </summary>
       public string CopyFile(string sourceFile, string destinationFile, bool move, bool overwriteIfExists) {
           try {
-              if (!File.Exists(sourceFile)) return string.Empty;
+              if (!File.Exists(sourceFile) || Path.GetFullPath(sourceFile) == Path.GetFullPath(destinationFile)) return string.Empty;
               if (File.Exists(destinationFile)) {
                   if (!overwriteIfExists) return string.Empty;
                   // File.Copy and File.Move throw if the destination exists, so it is deleted
