@@ -247,8 +247,8 @@ namespace LanraVia.Navi
                     {
                     int pointpos = 0;
                     double dist_line;
-                    double ppline = 0;
-                    double ltline = 0;
+                    double ppline = _maneuvers[next_point].Coordinate.Latitude;
+                    double ltline = _maneuvers[next_point].Coordinate.Longitude;
 
                     dist_line = Calculations.CalcDistancePointLine(
                         _maneuvers[next_point].Coordinate.Latitude,
