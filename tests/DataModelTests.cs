@@ -85,6 +85,8 @@ public class DataModelTests
         Assert.True(cursor.SetPosition(1));
         Assert.True(cursor.SetFieldValue("name", "Hut 2"));
         Assert.Equal("Hut 2", vm.GetMark(id, EnumsConsts.eDatatypes.Waypoint).Name);
+        // After the edit the cursor holds no item.
+        Assert.Null(cursor.CurrentItem);
 
         // Soft delete hides the mark, also from a query whose WHERE holds an OR; restore brings it back.
         Assert.Equal(1, vm.DeleteItem(id, typeof(Waypoint), DeleteMode.MarkAsDeleted));
@@ -269,8 +271,9 @@ public class DataModelTests
         Assert.Equal(nine, factory.GetBitmap(new Waypoint { Symbol = Convert.ToBase64String(nine), Flagstyle = 1 }));
         Assert.Equal(new byte[] { 16 }, factory.GetBitmap(new Track { Symbol = "x" }));
         Assert.Equal(new[] { 7 }, recolored);
-        // A symbol whose picture is not in the build gets the not-found placeholder; a route waypoint the circle.
+        // A symbol whose picture is not in the build, in any case, gets the not-found placeholder; a route waypoint the circle.
         Assert.Equal(factory.GetBitmapBytesResource("iconnotfound.png"), factory.GetBitmap(new Waypoint { Symbol = "g16a_anchor" }));
+        Assert.Equal(factory.GetBitmapBytesResource("iconnotfound.png"), factory.GetBitmap(new Waypoint { Symbol = "G16A_anchor" }));
         Assert.Equal(factory.GetBitmapBytesResource("g16a_circle.png"), factory.GetBitmap(new RouteWaypoint { Symbol = "no_such" }));
 
         // A track coloured by altitude: lowest blue, highest red; by surface: paved green, gravel orange.

@@ -167,6 +167,9 @@ public class FoundationTests : IDisposable
         File.WriteAllText(a, "12345");
         Assert.Equal(b, files.CopyFile(a, b, false, false));
         Assert.Equal(string.Empty, files.CopyFile(a, b, true, false));
+        // Overwriting from a missing source keeps the destination.
+        Assert.Equal(string.Empty, files.CopyFile(Path.Combine(_dir, "none.txt"), b, false, true));
+        Assert.True(files.FileExists(b));
         Assert.True(files.FileExists(a));
         files.SetReadonly(b, true);
         Assert.True(files.GetFileProperties(b).ReadOnly);

@@ -141,6 +141,8 @@ public class MapEngineDrawTests
         Assert.Contains("dialog: Map settings", page);
         Assert.Contains("Tiles and camera, general", page);
         var layout = new QvxAppShared.UI.DebugMapSettings().GetLayout();
+        // The render group shows the texture size.
+        Assert.Contains(layout.Children.OfType<Eto.Forms.NumericStepper>(), n => n.MaxValue == 1024);
         var jobs = layout.Children.OfType<Eto.Forms.NumericStepper>().Single(n => n.MaxValue == 16);
         jobs.Value = 7;
         Assert.Equal(7, QvxApp.Settings.Maps.MaxConcurrentTileJobs);

@@ -43,6 +43,7 @@ public class PeGeometryTests
         Assert.Equal((8f, 4f, 0f), (e.Size.JfB(), e.Size.hfJ(), e.Angle));
         zEk drawn = (zEk)e;
         Assert.Equal(new FloatPoint(1, 2), drawn.pp2);
+        Assert.Equal(90f, FloatEllipse.FromCovariance(1, 0, 4, default, out _).Angle);
         FloatEllipse.FromCovariance(1, 1, 1, default, out valid);
         Assert.False(valid);
         Assert.Throws<ArgumentException>(() => FloatEllipse.FromCovarianceMatrix(new double[3, 2]));
