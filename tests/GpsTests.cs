@@ -5,7 +5,7 @@ using QvxAppShared;
 using SylaNor.Maps.Dashboard;
 using Xunit;
 
-// Issue 19's joins through the program's start: the location service's fixes (the NMEA file QVX_NMEA names) become
+// Joins through the program's start: the location service's fixes (the NMEA file QVX_NMEA names) become
 // the program's CurrentLocation, logged in GpsOnlineLogs, shared with the services stand-in and handed to the active
 // route's guidance, whose status the active map's navigation panel shows.
 [Collection("Program")]

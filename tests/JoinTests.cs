@@ -5,7 +5,7 @@ using LanraVia.Db;
 using QvxAppShared;
 using Xunit;
 
-// Issue 8's joins through the program's start: the main window's search as the search settings describe it, NetDrop
+// Joins through the program's start: the main window's search as the search settings describe it, NetDrop
 // from the explorer's Send command, the live trackers of the settings refreshed into Shared locations.
 [Collection("Services")]
 public class JoinTests : IDisposable

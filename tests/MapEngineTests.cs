@@ -16,7 +16,7 @@ using SylaNor.Maps.World.Draw;
 using SylaNor.Maps.World.Shape;
 using Xunit;
 
-// Issue 13's map engine parts: polylines (J51), dashboard panels (J52), lat/lon grid (J55), drawing tools (J56).
+// Map engine parts: polylines (J51), dashboard panels (J52), lat/lon grid (J55), drawing tools (J56).
 public class MapEnginePanelTests
 {
     public MapEnginePanelTests() { ProgramStart.Run(ProgramStart.NewHome()); }

@@ -4,7 +4,7 @@ using SylaNor.Maps.Source;
 using SylaNor.Maps.World.Draw;
 using Xunit;
 
-// Issue 13's joins: the active map view holds its dashboard panels and shows the lat/lon grid; the main window's
+// Map joins: the active map view holds its dashboard panels and shows the lat/lon grid; the main window's
 // menu Map starts the drawing tools on the active map.
 [Collection("Program")]
 public class MapJoinTests
