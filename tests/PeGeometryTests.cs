@@ -1,7 +1,7 @@
 using Pe;
 using Xunit;
 
-// J48: the 2-D geometry kit of 006_Pe/src/Pe.
+// J48: the 2-D geometry kit of src/Pe.
 public class PeGeometryTests
 {
     [Fact]

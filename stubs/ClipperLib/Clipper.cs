@@ -1,5 +1,5 @@
 // Replaces ClipperLib (Angus Johnson's Clipper 6, built with use_xyz), which no registry serves: only the members
-// 004_LanraVia/src/Geo/Clipping.cs calls. The clipping itself is handed on to Clipper2 2.0.0 (served).
+// src/LanraVia/Geo/Clipping.cs calls. The clipping itself is handed on to Clipper2 2.0.0 (served).
 using System.Collections.Generic;
 using Clipper2Lib;
 

@@ -1,5 +1,5 @@
 // Replacement for ExifLibrary (ExifLibrary.Net), which no registry serves: the tags, properties and fractions that
-// 004_LanraVia/src/Exif/ExifFile.cs calls. A property keeps its raw TIFF entry (type, count, little-endian bytes), so
+// src/LanraVia/Exif/ExifFile.cs calls. A property keeps its raw TIFF entry (type, count, little-endian bytes), so
 // ImageFile writes back every entry it read; the subclasses decode the values ExifFile reads.
 using System;
 using System.Collections;

@@ -1,5 +1,5 @@
 // Replacement for ExifLibrary (ExifLibrary.Net), which no registry serves: ImageFile, with only the members that
-// 004_LanraVia/src/Exif/ExifFile.cs calls. Reads the Exif APP1 segment of a JPEG (TIFF header, IFD0, Exif, GPS and
+// src/LanraVia/Exif/ExifFile.cs calls. Reads the Exif APP1 segment of a JPEG (TIFF header, IFD0, Exif, GPS and
 // interoperability IFDs, IFD1 with its thumbnail) and writes it back as a new little-endian TIFF block, leaving every
 // other segment and the image data as they were.
 using System;

@@ -1,5 +1,5 @@
 // Replacement for the in-memory R-tree of the old OsmSharp 4.x (RTreeMemoryIndex<T>, BoxF2D), which no registry serves
-// (OsmSharp 7 no longer has it): only the members 006_Pe/src/SylaNor/Maps/Scene/RTree/RTreeOverlap.cs calls, in that
+// (OsmSharp 7 no longer has it): only the members src/SylaNor/Maps/Scene/RTree/RTreeOverlap.cs calls, in that
 // file's namespace (it has no usings). The index work is handed on to RBush.Signed.
 using System;
 using System.Collections.Generic;

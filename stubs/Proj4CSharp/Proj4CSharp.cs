@@ -1,5 +1,5 @@
 // Replaces Proj4CSharp (a port of the PROJ.4 library), which no registry serves: ProjectionFactoryFromName and
-// IProjection, the members the program calls (004_LanraVia/src/Geo/Coordinatesystems.cs and the program's own Proj4
+// IProjection, the members the program calls (src/LanraVia/Geo/Coordinatesystems.cs and the program's own Proj4
 // wrapper, LanraVia.Maps.Projection.Proj4). It knows the EPSG systems the program names and reads proj4 parameter
 // strings (+proj=utm/tmerc/somerc/merc/lcc/longlat, +ellps, +datum, +towgs84 ...); the projection math is handed on to
 // ProjNET 2.0.0 (served), built from an OGC WKT text that this file writes from the parameters.

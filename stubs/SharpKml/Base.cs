@@ -1,5 +1,5 @@
 // Replacement for SharpKml (SharpKml.Base), which no registry serves: Element, Vector, Color32 and Parser with only the
-// members that 006_Pe/src/Pe/CUL.cs calls. Parser reads KML 2.2 text into the SharpKml.Dom types (KmlXml does the work).
+// members that src/Pe/CUL.cs calls. Parser reads KML 2.2 text into the SharpKml.Dom types (KmlXml does the work).
 using System;
 using System.Globalization;
 using System.Xml.Linq;

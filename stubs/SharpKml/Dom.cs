@@ -1,4 +1,4 @@
-// Replacement for SharpKml (SharpKml.Dom), which no registry serves: the KML elements 006_Pe/src/Pe/CUL.cs builds and
+// Replacement for SharpKml (SharpKml.Dom), which no registry serves: the KML elements src/Pe/CUL.cs builds and
 // reads, with only the members it calls, plus the id, styleUrl and StyleMap pairs a shared style is found by.
 using System;
 using System.Collections;

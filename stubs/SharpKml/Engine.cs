@@ -1,5 +1,5 @@
 // Replacement for SharpKml (SharpKml.Engine), which no registry serves: KmlFile (a parsed or built KML document, saved as
-// KML 2.2 XML) and KmzFile (a zip holding doc.kml and its files), with only the members 006_Pe/src/Pe/CUL.cs calls.
+// KML 2.2 XML) and KmzFile (a zip holding doc.kml and its files), with only the members src/Pe/CUL.cs calls.
 using System;
 using System.Collections.Generic;
 using System.IO;
