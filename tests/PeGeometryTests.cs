@@ -11,17 +11,17 @@ public class PeGeometryTests
         Assert.True(square.ContainsPoint(2, 2));
         Assert.False(square.ContainsPoint(5, 2));
         Assert.False(square.Take(2).ToList().ContainsPoint(1, 0));
-        TEZ b = square.GetBounds();
-        Assert.Equal((0f, 0f, 4f, 4f), (b.X, b.Y, b.Fe9(), b.Aed()));
+        FloatRect b = square.GetBounds();
+        Assert.Equal((0f, 0f, 4f, 4f), (b.X, b.Y, b.GetRight(), b.GetBottom()));
         Assert.True(square.IsAxisAlignedRectangle());
 
         var triangle = new List<IntPoint> { new(0, 0), new(10, 0), new(0, 10) };
         Assert.True(triangle.ContainsPoint(2, 2));
         Assert.False(triangle.ContainsPoint(8, 8));
-        vET ib = triangle.GetBounds();
-        Assert.Equal((0, 0, 10, 10), (ib.X, ib.VHL(), ib.qHP(), ib.uHY()));
+        IntRect ib = triangle.GetBounds();
+        Assert.Equal((0, 0, 10, 10), (ib.X, ib.GetTop(), ib.GetRight(), ib.GetBottom()));
         Assert.False(triangle.IsAxisAlignedRectangle());
-        Assert.Equal(0, new List<IntPoint>().GetBounds().qHP());
+        Assert.Equal(0, new List<IntPoint>().GetBounds().GetRight());
     }
 
     [Fact]
@@ -40,9 +40,9 @@ public class PeGeometryTests
     {
         FloatEllipse e = FloatEllipse.FromCovariance(4, 0, 1, new FloatPoint(1, 2), out bool valid);
         Assert.True(valid);
-        Assert.Equal((8f, 4f, 0f), (e.Size.JfB(), e.Size.hfJ(), e.Angle));
-        zEk drawn = (zEk)e;
-        Assert.Equal(new FloatPoint(1, 2), drawn.pp2);
+        Assert.Equal((8f, 4f, 0f), (e.Size.GetWidth(), e.Size.GetHeight(), e.Angle));
+        DrawingEllipse drawn = (DrawingEllipse)e;
+        Assert.Equal(new FloatPoint(1, 2), drawn.Center);
         Assert.Equal(90f, FloatEllipse.FromCovariance(1, 0, 4, default, out _).Angle);
         FloatEllipse.FromCovariance(1, 1, 1, default, out valid);
         Assert.False(valid);
@@ -52,14 +52,14 @@ public class PeGeometryTests
     [Fact]
     public void RotatedRectangleCornersAndBounds()
     {
-        RotatedRect r = new TEZ(0, 0, 4, 2);
+        RotatedRect r = new FloatRect(0, 0, 4, 2);
         Assert.Equal(new FloatPoint(2, 1), r.Center);
         r.Angle = 90;
-        TEZ b = r.GetBounds();
+        FloatRect b = r.GetBounds();
         Assert.Equal(1, b.X, 4);
         Assert.Equal(-1, b.Y, 4);
-        Assert.Equal(3, b.Fe9(), 4);
-        Assert.Equal(3, b.Aed(), 4);
+        Assert.Equal(3, b.GetRight(), 4);
+        Assert.Equal(3, b.GetBottom(), 4);
         Assert.False(r.IsEmpty);
         Assert.True(default(RotatedRect).IsEmpty);
     }

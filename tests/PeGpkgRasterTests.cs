@@ -9,7 +9,7 @@ public class PeGpkgRasterTests
 {
     class TileReader : GpkgRasterReader
     {
-        public TileReader(string path, bool alpha) : base(path, new qEi(2, 2), 1f, alpha, gEc.Png) { }
+        public TileReader(string path, bool alpha) : base(path, new IntSize(2, 2), 1f, alpha, gEc.Png) { }
         public bool Read(GoZ table) => LGIO(table);
     }
 
@@ -36,7 +36,7 @@ public class PeGpkgRasterTests
     {
         string path = MakeGpkg();
         var reader = new TileReader(path, true);
-        using var table = new GoZ(new qEi(2, 2), new PeA(3));
+        using var table = new GoZ(new IntSize(2, 2), new PeA(3));
         Assert.True(reader.Read(table));
         var px = new byte[16];
         Marshal.Copy(table.ImageData, px, 0, 16);
@@ -59,10 +59,10 @@ public class PeGpkgRasterTests
         path = MakeGpkg();
         var alpha = new TileReader(path, true);
         var plain = new TileReader(path, false);
-        using var rgba = new GoZ(new qEi(2, 2), new PeA(3));
-        using var rgb = new GoZ(new qEi(2, 2), new PeA(1));
-        using var grey = new GoZ(new qEi(2, 2), new PeA(0));
-        using var big = new GoZ(new qEi(4, 4), new PeA(3));
+        using var rgba = new GoZ(new IntSize(2, 2), new PeA(3));
+        using var rgb = new GoZ(new IntSize(2, 2), new PeA(1));
+        using var grey = new GoZ(new IntSize(2, 2), new PeA(0));
+        using var big = new GoZ(new IntSize(4, 4), new PeA(3));
         Assert.Throws<Exception>(() => plain.Read(rgba));
         Assert.Throws<Exception>(() => alpha.Read(rgb));
         Assert.Throws<Exception>(() => alpha.Read(grey));

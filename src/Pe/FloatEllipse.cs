@@ -9,34 +9,34 @@ namespace Pe
     {
         public FloatPoint Center;
 
-        public mEB Size;
+        public FloatSize Size;
 
         public float Angle;
 
-        public FloatEllipse(FloatPoint center, mEB size, float angle = 0f)
+        public FloatEllipse(FloatPoint center, FloatSize size, float angle = 0f)
         {
             Center = center;
             Size = size;
             Angle = angle;
         }
 
-        public static explicit operator FloatEllipse(zEk value)
+        public static explicit operator FloatEllipse(DrawingEllipse value)
         {
             return new FloatEllipse
             {
-                Center = value.pp2,
-                Size = value.YpX,
-                Angle = value.mpz
+                Center = value.Center,
+                Size = value.Axes,
+                Angle = value.Angle
             };
         }
 
-        public static explicit operator zEk(FloatEllipse value)
+        public static explicit operator DrawingEllipse(FloatEllipse value)
         {
-            return new zEk
+            return new DrawingEllipse
             {
-                pp2 = value.Center,
-                YpX = value.Size,
-                mpz = value.Angle
+                Center = value.Center,
+                Axes = value.Size,
+                Angle = value.Angle
             };
         }
 
@@ -69,9 +69,9 @@ namespace Pe
             isValid = major > 0.0 && minor > 0.0;
             FloatEllipse ellipse = default(FloatEllipse);
             ellipse.Center = center;
-            mEB size = default(mEB);
-            size.Cfx((float)Math.Sqrt(major) * 4f);
-            size.XfQ((float)Math.Sqrt(minor) * 4f);
+            FloatSize size = default(FloatSize);
+            size.SetWidth((float)Math.Sqrt(major) * 4f);
+            size.SetHeight((float)Math.Sqrt(minor) * 4f);
             ellipse.Size = size;
             ellipse.Angle = (float)(angle * 180.0 / Math.PI);
             return ellipse;

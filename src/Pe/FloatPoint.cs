@@ -10,42 +10,42 @@ namespace Pe
 
         public static readonly FloatPoint Empty;
 
-        public static FloatPoint Add(FloatPoint pt, mEB sz)
+        public static FloatPoint Add(FloatPoint pt, FloatSize sz)
         {
-            return new FloatPoint(pt.X + sz.JfB(), pt.Y + sz.hfJ());
+            return new FloatPoint(pt.X + sz.GetWidth(), pt.Y + sz.GetHeight());
         }
 
-        public static FloatPoint Subtract(FloatPoint pt, mEB sz)
+        public static FloatPoint Subtract(FloatPoint pt, FloatSize sz)
         {
-            return new FloatPoint(pt.X - sz.JfB(), pt.Y - sz.hfJ());
+            return new FloatPoint(pt.X - sz.GetWidth(), pt.Y - sz.GetHeight());
         }
 
-        public static FloatPoint Add(FloatPoint pt, qEi sz)
+        public static FloatPoint Add(FloatPoint pt, IntSize sz)
         {
-            return new FloatPoint(pt.X + sz.rf5(), pt.Y + sz.tfU());
+            return new FloatPoint(pt.X + sz.GetWidth(), pt.Y + sz.GetHeight());
         }
 
-        public static FloatPoint Subtract(FloatPoint pt, qEi sz)
+        public static FloatPoint Subtract(FloatPoint pt, IntSize sz)
         {
-            return new FloatPoint(pt.X - sz.rf5(), pt.Y - sz.tfU());
+            return new FloatPoint(pt.X - sz.GetWidth(), pt.Y - sz.GetHeight());
         }
 
-        public static FloatPoint operator +(FloatPoint pt, mEB sz)
+        public static FloatPoint operator +(FloatPoint pt, FloatSize sz)
         {
             return Add(pt, sz);
         }
 
-        public static FloatPoint operator -(FloatPoint pt, mEB sz)
+        public static FloatPoint operator -(FloatPoint pt, FloatSize sz)
         {
             return Subtract(pt, sz);
         }
 
-        public static FloatPoint operator +(FloatPoint pt, qEi sz)
+        public static FloatPoint operator +(FloatPoint pt, IntSize sz)
         {
             return Add(pt, sz);
         }
 
-        public static FloatPoint operator -(FloatPoint pt, qEi sz)
+        public static FloatPoint operator -(FloatPoint pt, IntSize sz)
         {
             return Subtract(pt, sz);
         }

@@ -42,21 +42,21 @@ namespace Pe
             };
         }
 
-        public static FloatPoint Clamp(this FloatPoint point, mEB size)
+        public static FloatPoint Clamp(this FloatPoint point, FloatSize size)
         {
             return new FloatPoint
             {
-                X = Math.Min(Math.Max(0f, point.X), size.JfB()),
-                Y = Math.Min(Math.Max(0f, point.Y), size.hfJ())
+                X = Math.Min(Math.Max(0f, point.X), size.GetWidth()),
+                Y = Math.Min(Math.Max(0f, point.Y), size.GetHeight())
             };
         }
 
-        public static FloatPoint Clamp(this FloatPoint point, TEZ bounds)
+        public static FloatPoint Clamp(this FloatPoint point, FloatRect bounds)
         {
             return new FloatPoint
             {
-                X = Math.Min(Math.Max(bounds.X, point.X), bounds.Fe9()),
-                Y = Math.Min(Math.Max(bounds.Y, point.Y), bounds.Aed())
+                X = Math.Min(Math.Max(bounds.X, point.X), bounds.GetRight()),
+                Y = Math.Min(Math.Max(bounds.Y, point.Y), bounds.GetBottom())
             };
         }
 

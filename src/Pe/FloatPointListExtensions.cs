@@ -44,7 +44,7 @@ namespace Pe
             return result;
         }
 
-        public static TEZ GetBounds(this IEnumerable<FloatPoint> points)
+        public static FloatRect GetBounds(this IEnumerable<FloatPoint> points)
         {
             // Empty input returns the type's predefined empty value instead of a rectangle
             // spanning MaxValue..MinValue.
@@ -52,7 +52,7 @@ namespace Pe
             {
                 // Any() enumerates once and the loop enumerates again, so a lazy source is
                 // evaluated twice.
-                return TEZ.Jff;
+                return FloatRect.Empty;
             }
             float mX = float.MaxValue;
             float MX = float.MinValue;
@@ -77,7 +77,7 @@ namespace Pe
                     MY = i.Y;
                 }
             }
-            return new TEZ(mX, mY, MX - mX, MY - mY);
+            return new FloatRect(mX, mY, MX - mX, MY - mY);
         }
 
         /// <summary>
@@ -109,31 +109,31 @@ namespace Pe
             {
                 return false;
             }
-            TEZ b = GetBounds(points);
+            FloatRect b = GetBounds(points);
             bool t0 = false;
             bool r0 = false;
             bool t2 = false;
             bool r2 = false;
             foreach (FloatPoint j in points)
             {
-                if (b.ReM() == (double)j.Y)
+                if (b.GetTop() == (double)j.Y)
                 {
                     if (b.X == (double)j.X)
                     {
                         t0 = true;
                     }
-                    if (b.Fe9() == (double)j.X)
+                    if (b.GetRight() == (double)j.X)
                     {
                         r0 = true;
                     }
                 }
-                if (b.Aed() == (double)j.Y)
+                if (b.GetBottom() == (double)j.Y)
                 {
                     if (b.X == (double)j.X)
                     {
                         t2 = true;
                     }
-                    if (b.Fe9() == (double)j.X)
+                    if (b.GetRight() == (double)j.X)
                     {
                         r2 = true;
                     }

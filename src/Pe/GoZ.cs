@@ -9,16 +9,16 @@ namespace Pe
     /// </summary>
     public class GoZ : IDisposable
     {
-        public GoZ(qEi size, PeA colorInfo)
+        public GoZ(IntSize size, PeA colorInfo)
         {
             Size = size;
             ColorInfo = colorInfo;
             int code = colorInfo.byH();
-            Stride = size.rf5() * (((code & 1) != 0 ? 3 : 1) + ((code & 2) != 0 ? 1 : 0));
-            ImageData = Marshal.AllocHGlobal(Stride * size.tfU());
+            Stride = size.GetWidth() * (((code & 1) != 0 ? 3 : 1) + ((code & 2) != 0 ? 1 : 0));
+            ImageData = Marshal.AllocHGlobal(Stride * size.GetHeight());
         }
 
-        public qEi Size { get; }
+        public IntSize Size { get; }
 
         public PeA ColorInfo { get; }
 

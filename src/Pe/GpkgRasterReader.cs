@@ -60,19 +60,19 @@ namespace Pe
             scale = value;
         }
 
-        private qEi size;
+        private IntSize size;
 
-        public qEi GetSize()
+        public IntSize GetSize()
         {
             return size;
         }
 
-        private void SetSize(qEi value)
+        private void SetSize(IntSize value)
         {
             size = value;
         }
 
-        public GpkgRasterReader(string path, qEi size, float scale, bool hasAlpha, gEc format)
+        public GpkgRasterReader(string path, IntSize size, float scale, bool hasAlpha, gEc format)
         {
             // The lock object must exist before any read, because LGIO serializes every native
             // call on it.

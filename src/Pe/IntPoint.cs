@@ -35,9 +35,9 @@ namespace Pe
             return new IntPoint(x, y);
         }
 
-        public static IntPoint Add(IntPoint pt, qEi sz)
+        public static IntPoint Add(IntPoint pt, IntSize sz)
         {
-            return new IntPoint(pt.X + sz.rf5(), pt.Y + sz.tfU());
+            return new IntPoint(pt.X + sz.GetWidth(), pt.Y + sz.GetHeight());
         }
 
         public static IntPoint Add(IntPoint pt1, IntPoint pt2)
@@ -45,12 +45,12 @@ namespace Pe
             return new IntPoint(pt1.X + pt2.X, pt1.Y + pt2.Y);
         }
 
-        public static IntPoint Subtract(IntPoint pt, qEi sz)
+        public static IntPoint Subtract(IntPoint pt, IntSize sz)
         {
-            return new IntPoint(pt.X - sz.rf5(), pt.Y - sz.tfU());
+            return new IntPoint(pt.X - sz.GetWidth(), pt.Y - sz.GetHeight());
         }
 
-        public static IntPoint operator +(IntPoint pt, qEi sz)
+        public static IntPoint operator +(IntPoint pt, IntSize sz)
         {
             return Add(pt, sz);
         }
@@ -60,7 +60,7 @@ namespace Pe
             return Add(pt1, pt2);
         }
 
-        public static IntPoint operator -(IntPoint pt, qEi sz)
+        public static IntPoint operator -(IntPoint pt, IntSize sz)
         {
             return Subtract(pt, sz);
         }
@@ -75,9 +75,9 @@ namespace Pe
             return (left.X != right.X || !(left.Y == right.Y)) ? true : false;
         }
 
-        public static explicit operator qEi(IntPoint point)
+        public static explicit operator IntSize(IntPoint point)
         {
-            return new qEi(point.X, point.Y);
+            return new IntSize(point.X, point.Y);
         }
 
         public static implicit operator FloatPoint(IntPoint point)
@@ -95,10 +95,10 @@ namespace Pe
             x = packed & 0xffff;
         }
 
-        public IntPoint(qEi size)
+        public IntPoint(IntSize size)
         {
-            x = size.rf5();
-            y = size.tfU();
+            x = size.GetWidth();
+            y = size.GetHeight();
         }
 
         public IntPoint(int x, int y)

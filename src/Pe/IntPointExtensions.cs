@@ -8,24 +8,24 @@ namespace Pe
         /// Clamps to the inclusive range 0..width and 0..height, so the result can equal the size
         /// itself.
         /// </summary>
-        public static IntPoint Clamp(this IntPoint point, qEi size)
+        public static IntPoint Clamp(this IntPoint point, IntSize size)
         {
             return new IntPoint
             {
-                X = Math.Min(Math.Max(0, point.X), size.rf5()),
-                Y = Math.Min(Math.Max(0, point.Y), size.tfU())
+                X = Math.Min(Math.Max(0, point.X), size.GetWidth()),
+                Y = Math.Min(Math.Max(0, point.Y), size.GetHeight())
             };
         }
 
         /// <summary>
         /// The upper bounds come from the bounds' far-edge accessors, inclusive.
         /// </summary>
-        public static IntPoint Clamp(this IntPoint point, vET bounds)
+        public static IntPoint Clamp(this IntPoint point, IntRect bounds)
         {
             return new IntPoint
             {
-                X = Math.Min(Math.Max(bounds.X, point.X), bounds.qHP()),
-                Y = Math.Min(Math.Max(bounds.Y, point.Y), bounds.uHY())
+                X = Math.Min(Math.Max(bounds.X, point.X), bounds.GetRight()),
+                Y = Math.Min(Math.Max(bounds.Y, point.Y), bounds.GetBottom())
             };
         }
 

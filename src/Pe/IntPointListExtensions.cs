@@ -82,11 +82,11 @@ namespace Pe
             return inside;
         }
 
-        public static vET GetBounds(this IEnumerable<IntPoint> points)
+        public static IntRect GetBounds(this IEnumerable<IntPoint> points)
         {
             if (!points.Any())
             {
-                return vET.Ue0;
+                return IntRect.Empty;
             }
             int minX = int.MaxValue;
             int maxX = int.MinValue;
@@ -111,7 +111,7 @@ namespace Pe
                     maxY = point.Y;
                 }
             }
-            return new vET(minX, minY, maxX - minX, maxY - minY);
+            return new IntRect(minX, minY, maxX - minX, maxY - minY);
         }
 
         /// <summary>
@@ -138,31 +138,31 @@ namespace Pe
             {
                 return false;
             }
-            vET bounds = GetBounds(points);
+            IntRect bounds = GetBounds(points);
             bool topLeft = false;
             bool topRight = false;
             bool bottomLeft = false;
             bool bottomRight = false;
             foreach (IntPoint point in points)
             {
-                if (bounds.VHL() == point.Y)
+                if (bounds.GetTop() == point.Y)
                 {
                     if (bounds.X == point.X)
                     {
                         topLeft = true;
                     }
-                    if (bounds.qHP() == point.X)
+                    if (bounds.GetRight() == point.X)
                     {
                         topRight = true;
                     }
                 }
-                if (bounds.uHY() == point.Y)
+                if (bounds.GetBottom() == point.Y)
                 {
                     if (bounds.X == point.X)
                     {
                         bottomLeft = true;
                     }
-                    if (bounds.qHP() == point.X)
+                    if (bounds.GetRight() == point.X)
                     {
                         bottomRight = true;
                     }

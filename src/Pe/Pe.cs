@@ -38,7 +38,7 @@ namespace Pe
     int Stride
     {get;
     }
-    qEi Size
+    IntSize Size
     {get;
     }
     PeA ColorInfo
@@ -52,7 +52,7 @@ namespace Pe
     /// <summary>
     /// The result has the same Disposable contract as any IImageBuffer.
     /// </summary>
-    IImageBuffer GetSubRect( vET rect );
+    IImageBuffer GetSubRect( IntRect rect );
     }
     public struct IntPair
     {

@@ -5,12 +5,12 @@ namespace Pe
         /// <summary>
         /// The rectangle's centre and size, turned by angle degrees about that centre.
         /// </summary>
-        public RotatedRect(TEZ rect, float angle)
+        public RotatedRect(FloatRect rect, float angle)
         {
-            this.Center = new MEa((rect.X + rect.Fe9()) / 2f, (rect.Y + rect.Aed()) / 2f);
-            this.Size = default(mEB);
-            this.Size.Cfx(rect.Fe9() - rect.X);
-            this.Size.XfQ(rect.Aed() - rect.Y);
+            this.Center = new MEa((rect.X + rect.GetRight()) / 2f, (rect.Y + rect.GetBottom()) / 2f);
+            this.Size = default(FloatSize);
+            this.Size.SetWidth(rect.GetRight() - rect.X);
+            this.Size.SetHeight(rect.GetBottom() - rect.Y);
             this.Angle = angle;
         }
     }

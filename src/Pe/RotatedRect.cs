@@ -7,9 +7,9 @@ namespace Pe
     {
         public static readonly RotatedRect Empty = default(RotatedRect);
         public MEa Center;
-        public mEB Size;
+        public FloatSize Size;
         public float Angle;
-        public RotatedRect(MEa center, mEB size, float angle)
+        public RotatedRect(MEa center, FloatSize size, float angle)
         {
             this.Center = new MEa(center.X, center.Y);
             this.Size = size;
@@ -22,14 +22,14 @@ namespace Pe
                 return this.Equals(Empty);
             }
         }
-        public TEZ GetBounds()
+        public FloatRect GetBounds()
         {
             MEa[] corners = this.GetCorners();
             float minX = Enumerable.Min<MEa>(corners, (MEa x) => x.X);
             float maxX = Enumerable.Max<MEa>(corners, (MEa x) => x.X);
             float minY = Enumerable.Min<MEa>(corners, (MEa x) => x.Y);
             float maxY = Enumerable.Max<MEa>(corners, (MEa x) => x.Y);
-            return new TEZ(minX, minY, maxX - minX, maxY - minY);
+            return new FloatRect(minX, minY, maxX - minX, maxY - minY);
         }
         public MEa[] GetCorners()
         {
@@ -46,10 +46,10 @@ namespace Pe
         }
         private MEa[] GetUnrotatedCorners()
         {
-            // Corners are listed in order around the rectangle. Example: Center (10, 5), JfB() 4
-            // and hfJ() 2 give (8, 4), (12, 4), (12, 6), (8, 6).
-            float halfWidth = this.Size.JfB() / 2f;
-            float halfHeight = this.Size.hfJ() / 2f;
+            // Corners are listed in order around the rectangle. Example: Center (10, 5), GetWidth() 4
+            // and GetHeight() 2 give (8, 4), (12, 4), (12, 6), (8, 6).
+            float halfWidth = this.Size.GetWidth() / 2f;
+            float halfHeight = this.Size.GetHeight() / 2f;
             return new MEa[]
             {
                 new MEa(this.Center.X - halfWidth, this.Center.Y - halfHeight),
@@ -59,13 +59,13 @@ namespace Pe
             };
         }
         /// <summary>
-        /// Both conversions give angle zero. vET is first cast to TEZ.
+        /// Both conversions give angle zero. IntRect is first cast to FloatRect.
         /// </summary>
-        public static implicit operator RotatedRect(vET rect)
+        public static implicit operator RotatedRect(IntRect rect)
         {
-            return new RotatedRect((TEZ)rect, 0f);
+            return new RotatedRect((FloatRect)rect, 0f);
         }
-        public static implicit operator RotatedRect(TEZ rect)
+        public static implicit operator RotatedRect(FloatRect rect)
         {
             return new RotatedRect(rect, 0f);
         }

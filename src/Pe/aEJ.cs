@@ -10,9 +10,9 @@ namespace Pe
     /// </summary>
     internal static class aEJ
     {
-        internal static IntPtr oZB(string path, int format, float scale, qEi size, bool alpha)
+        internal static IntPtr oZB(string path, int format, float scale, IntSize size, bool alpha)
         {
-            return QvXRaster.Open(path, format, scale, size.rf5(), size.tfU(), alpha);
+            return QvXRaster.Open(path, format, scale, size.GetWidth(), size.GetHeight(), alpha);
         }
 
         internal static bool AZx(IntPtr handle, IntPtr table)

@@ -10,8 +10,8 @@ namespace Pe
             return new goW
             {
                 Data = table.ImageData,
-                Width = table.Size.rf5(),
-                Height = table.Size.tfU(),
+                Width = table.Size.GetWidth(),
+                Height = table.Size.GetHeight(),
                 Stride = table.Stride,
                 ColorInfo = table.ColorInfo.byH()
             };

@@ -1,12 +1,12 @@
 namespace Pe
 {
     /// <summary>
-    /// Rectangle in float units: X, Y is the top-left corner, Fe9() the right and Aed() the bottom
-    /// edge (X + width, Y + height), ReM() the top edge.
+    /// Rectangle in float units: X, Y is the top-left corner, GetRight() the right and GetBottom() the bottom
+    /// edge (X + width, Y + height), GetTop() the top edge.
     /// </summary>
-    public struct TEZ
+    public struct FloatRect
     {
-        public static readonly TEZ Jff;
+        public static readonly FloatRect Empty;
 
         public float X;
 
@@ -16,7 +16,7 @@ namespace Pe
 
         private float height;
 
-        public TEZ(float x, float y, float width, float height)
+        public FloatRect(float x, float y, float width, float height)
         {
             X = x;
             Y = y;
@@ -24,17 +24,17 @@ namespace Pe
             this.height = height;
         }
 
-        public float Fe9()
+        public float GetRight()
         {
             return X + width;
         }
 
-        public float Aed()
+        public float GetBottom()
         {
             return Y + height;
         }
 
-        public float ReM()
+        public float GetTop()
         {
             return Y;
         }

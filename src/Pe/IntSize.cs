@@ -1,26 +1,26 @@
 namespace Pe
 {
     /// <summary>
-    /// Size in whole pixels: rf5() is the width, tfU() the height.
+    /// Size in whole pixels: GetWidth() is the width, GetHeight() the height.
     /// </summary>
-    public struct qEi
+    public struct IntSize
     {
         private int width;
 
         private int height;
 
-        public qEi(int width, int height)
+        public IntSize(int width, int height)
         {
             this.width = width;
             this.height = height;
         }
 
-        public int rf5()
+        public int GetWidth()
         {
             return width;
         }
 
-        public int tfU()
+        public int GetHeight()
         {
             return height;
         }

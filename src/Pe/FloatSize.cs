@@ -1,30 +1,30 @@
 namespace Pe
 {
     /// <summary>
-    /// Size in float units: JfB()/Cfx() get and set the width, hfJ()/XfQ() the height.
+    /// Size in float units: GetWidth()/SetWidth() get and set the width, GetHeight()/SetHeight() the height.
     /// </summary>
-    public struct mEB
+    public struct FloatSize
     {
         private float width;
 
         private float height;
 
-        public float JfB()
+        public float GetWidth()
         {
             return width;
         }
 
-        public void Cfx(float value)
+        public void SetWidth(float value)
         {
             width = value;
         }
 
-        public float hfJ()
+        public float GetHeight()
         {
             return height;
         }
 
-        public void XfQ(float value)
+        public void SetHeight(float value)
         {
             height = value;
         }
