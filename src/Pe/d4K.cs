@@ -81,12 +81,12 @@ namespace Pe {
 
         /// <summary>
         /// Marshals onto the UI thread so it can be called from background code. When RFH is true,
-        /// the account details text is passed to Helper.t1c before the dialog opens.
+        /// the account details text is passed to Helper.ShowMessage before the dialog opens.
         /// </summary>
         public static void mFL() {
           Application.Instance.Invoke(() => { 
             if (QvxApp.AccountManager.RFH()) {
-                    Helper.t1c(QvxApp.AccountManager.nF0());
+                    Helper.ShowMessage(QvxApp.AccountManager.nF0());
                 }
 
                 // Not awaited: Invoke takes a synchronous action, so the dialog task runs on and

@@ -137,7 +137,7 @@ namespace QvxAppShared
         }
 
         /// <summary>Calculates the route again (quickcalc: the engine's quick pass) and saves it when it is in a database.</summary>
-        public async Task lQ3(RouteEx routex, LanraVia.ReportProgressDelegate progress, bool quickcalc)
+        public async Task RecalculateRoute(RouteEx routex, LanraVia.ReportProgressDelegate progress, bool quickcalc)
         {
             await routex.CalculateAsync(progress, quickcalc);
             routex.Save(true);

@@ -21,8 +21,6 @@ namespace QvxAppShared
 
         public static void DisplayMessageBox(string message, MessageBoxType type) => ShowMessage(message, type);
 
-        public static void t1c(string message, MessageBoxType type = MessageBoxType.Information) => ShowMessage(message, type);
-
         /// <summary>
         /// Shows an exception's message as an error.
         /// </summary>

@@ -43,7 +43,7 @@ namespace QvxAppShared
         /// <summary>Shows a message to the user.</summary>
         public static void hWB(string text)
         {
-            Helper.t1c(text);
+            Helper.ShowMessage(text);
         }
 
         public override void Run()

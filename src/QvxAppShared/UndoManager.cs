@@ -20,12 +20,6 @@ namespace QvxAppShared
             _steps.Push((markex, markex.Clone, what, hook));
         }
 
-        /// <summary>Keeps the route's state before a change of its points (as MakeStart).</summary>
-        public void HKE(IMarkEx markex, WhatsChanging what, Action<Selection> hook)
-        {
-            MakeStart(markex, what, hook);
-        }
-
         public bool CanUndo => _steps.Count > 0;
 
         /// <summary>Puts the last kept state back: it is saved over the mark (a route calculated first, as the drawing
@@ -41,7 +35,7 @@ namespace QvxAppShared
             restored.Mark.Id = step.markex.Mark.Id;
             restored.Mark.IdCat = step.markex.Mark.IdCat;
             if (restored is RouteEx routex)
-                await QvxApp.CommandManager.lQ3(routex, null, true);
+                await QvxApp.CommandManager.RecalculateRoute(routex, null, true);
             else
                 restored.Save(true);
             var map = QvxApp.MapsManager?.Active._mapControlQvm3;

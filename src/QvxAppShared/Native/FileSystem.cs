@@ -24,7 +24,7 @@ namespace QvxAppShared.Native
             }
             else
             {
-                Helper.t1c(QvXLocalization.MessageFileNotFound + NewLine + filePath, MessageBoxType.Information);
+                Helper.ShowMessage(QvXLocalization.MessageFileNotFound + NewLine + filePath, MessageBoxType.Information);
             }
         }
 

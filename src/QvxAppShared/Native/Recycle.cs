@@ -23,7 +23,7 @@ namespace QvxAppShared.Native
             catch (Exception ex)
             {
                 // Errors are shown to the user as an information message box rather than rethrown.
-                Helper.t1c(HelperX.CreateExeptionMessage(ex, true), MessageBoxType.Information);
+                Helper.ShowMessage(HelperX.CreateExeptionMessage(ex, true), MessageBoxType.Information);
             }
         }
     }

@@ -93,7 +93,7 @@ namespace SylaNor.Maps.World.Draw
                     Action<Selection> onUndo = new Action<Selection>(RestoreRubberband);
                     // The undo step is recorded before the waypoint is added, so undoing returns
                     // the route to its state without this click's point.
-                    QvxApp.UndoManager.HKE(_routex, WhatsChanging.Position, onUndo);
+                    QvxApp.UndoManager.MakeStart(_routex, WhatsChanging.Position, onUndo);
 
                     void RestoreRubberband(Selection selection)
                         {
@@ -113,13 +113,13 @@ namespace SylaNor.Maps.World.Draw
                         };
                     // The new waypoint is snapped before it is added, so the route is recalculated
                     // on the snapped position.
-                    magnet.OC8(rwp);
+                    magnet.SnapWaypoint(rwp);
                     _routex.AddRouteWp(rwp);
                     rubberband.Set(color4, rwp.Coordinate, rwp.Coordinate);
 
                     // Recalculation is awaited so that true is returned only after the route has
                     // been updated.
-                    await QvxApp.CommandManager.lQ3(_routex, _manager.ReportProgress, true);
+                    await QvxApp.CommandManager.RecalculateRoute(_routex, _manager.ReportProgress, true);
 
                     return true;
                     }

@@ -41,7 +41,7 @@ namespace SylaNor.Maps.World.Draw
         }
 
         /// <summary>Puts the waypoint onto the snapped point, if the mouse snapped to one.</summary>
-        public void OC8(RouteWaypoint rwp)
+        public void SnapWaypoint(RouteWaypoint rwp)
         {
             if (Snapped != null)
                 rwp.Coordinate = new Coordinate(Snapped.Latitude, Snapped.Longitude) { Altitude = Snapped.Altitude };
