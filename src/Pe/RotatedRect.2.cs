@@ -7,7 +7,7 @@ namespace Pe
         /// </summary>
         public RotatedRect(FloatRect rect, float angle)
         {
-            this.Center = new MEa((rect.X + rect.GetRight()) / 2f, (rect.Y + rect.GetBottom()) / 2f);
+            this.Center = new FloatPoint((rect.X + rect.GetRight()) / 2f, (rect.Y + rect.GetBottom()) / 2f);
             this.Size = default(FloatSize);
             this.Size.SetWidth(rect.GetRight() - rect.X);
             this.Size.SetHeight(rect.GetBottom() - rect.Y);

@@ -6,12 +6,12 @@ namespace Pe
     public partial struct RotatedRect
     {
         public static readonly RotatedRect Empty = default(RotatedRect);
-        public MEa Center;
+        public FloatPoint Center;
         public FloatSize Size;
         public float Angle;
-        public RotatedRect(MEa center, FloatSize size, float angle)
+        public RotatedRect(FloatPoint center, FloatSize size, float angle)
         {
-            this.Center = new MEa(center.X, center.Y);
+            this.Center = new FloatPoint(center.X, center.Y);
             this.Size = size;
             this.Angle = angle;
         }
@@ -24,38 +24,38 @@ namespace Pe
         }
         public FloatRect GetBounds()
         {
-            MEa[] corners = this.GetCorners();
-            float minX = Enumerable.Min<MEa>(corners, (MEa x) => x.X);
-            float maxX = Enumerable.Max<MEa>(corners, (MEa x) => x.X);
-            float minY = Enumerable.Min<MEa>(corners, (MEa x) => x.Y);
-            float maxY = Enumerable.Max<MEa>(corners, (MEa x) => x.Y);
+            FloatPoint[] corners = this.GetCorners();
+            float minX = Enumerable.Min<FloatPoint>(corners, (FloatPoint x) => x.X);
+            float maxX = Enumerable.Max<FloatPoint>(corners, (FloatPoint x) => x.X);
+            float minY = Enumerable.Min<FloatPoint>(corners, (FloatPoint x) => x.Y);
+            float maxY = Enumerable.Max<FloatPoint>(corners, (FloatPoint x) => x.Y);
             return new FloatRect(minX, minY, maxX - minX, maxY - minY);
         }
-        public MEa[] GetCorners()
+        public FloatPoint[] GetCorners()
         {
             // Lambdas in a struct cannot capture this, so Center and Angle are copied to locals
             // first.
-            MEa center = this.Center;
+            FloatPoint center = this.Center;
             float angle = this.Angle;
-            // Corners move so Center sits at the origin, go through VEt.pHN with Angle, then move
+            // Corners move so Center sits at the origin, are turned by Angle, then move
             // back, so the turn is about Center.
-            IEnumerable<MEa> moved = Enumerable.Select<MEa, MEa>(this.GetUnrotatedCorners(), (MEa p) => new MEa(p.X - center.X, p.Y - center.Y));
-            IEnumerable<MEa> rotated = Enumerable.Select<MEa, MEa>(moved, (MEa p) => VEt.pHN(p, angle));
-            IEnumerable<MEa> restored = Enumerable.Select<MEa, MEa>(rotated, (MEa p) => new MEa(p.X + center.X, p.Y + center.Y));
-            return Enumerable.ToArray<MEa>(restored);
+            IEnumerable<FloatPoint> moved = Enumerable.Select<FloatPoint, FloatPoint>(this.GetUnrotatedCorners(), (FloatPoint p) => new FloatPoint(p.X - center.X, p.Y - center.Y));
+            IEnumerable<FloatPoint> rotated = Enumerable.Select<FloatPoint, FloatPoint>(moved, (FloatPoint p) => p.Rotate(angle));
+            IEnumerable<FloatPoint> restored = Enumerable.Select<FloatPoint, FloatPoint>(rotated, (FloatPoint p) => new FloatPoint(p.X + center.X, p.Y + center.Y));
+            return Enumerable.ToArray<FloatPoint>(restored);
         }
-        private MEa[] GetUnrotatedCorners()
+        private FloatPoint[] GetUnrotatedCorners()
         {
             // Corners are listed in order around the rectangle. Example: Center (10, 5), GetWidth() 4
             // and GetHeight() 2 give (8, 4), (12, 4), (12, 6), (8, 6).
             float halfWidth = this.Size.GetWidth() / 2f;
             float halfHeight = this.Size.GetHeight() / 2f;
-            return new MEa[]
+            return new FloatPoint[]
             {
-                new MEa(this.Center.X - halfWidth, this.Center.Y - halfHeight),
-                new MEa(this.Center.X + halfWidth, this.Center.Y - halfHeight),
-                new MEa(this.Center.X + halfWidth, this.Center.Y + halfHeight),
-                new MEa(this.Center.X - halfWidth, this.Center.Y + halfHeight)
+                new FloatPoint(this.Center.X - halfWidth, this.Center.Y - halfHeight),
+                new FloatPoint(this.Center.X + halfWidth, this.Center.Y - halfHeight),
+                new FloatPoint(this.Center.X + halfWidth, this.Center.Y + halfHeight),
+                new FloatPoint(this.Center.X - halfWidth, this.Center.Y + halfHeight)
             };
         }
         /// <summary>
