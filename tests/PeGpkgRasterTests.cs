@@ -10,7 +10,7 @@ public class PeGpkgRasterTests
     class TileReader : GpkgRasterReader
     {
         public TileReader(string path, bool alpha) : base(path, new IntSize(2, 2), 1f, alpha, gEc.Png) { }
-        public bool Read(GoZ table) => LGIO(table);
+        public bool Read(ImageTable table) => ReadNext(table);
     }
 
     // A GeoPackage with one 2x2 PNG tile: opaque red, transparent, opaque green, opaque blue.
@@ -36,13 +36,13 @@ public class PeGpkgRasterTests
     {
         string path = MakeGpkg();
         var reader = new TileReader(path, true);
-        using var table = new GoZ(new IntSize(2, 2), new PeA(3));
+        using var table = new ImageTable(new IntSize(2, 2), new PixelLayout(3));
         Assert.True(reader.Read(table));
         var px = new byte[16];
         Marshal.Copy(table.ImageData, px, 0, 16);
         Assert.Equal(new byte[] { 255, 0, 0, 255, 0, 0, 0, 0, 0, 255, 0, 255, 0, 0, 255, 255 }, px);
         Assert.False(reader.Read(table));
-        Assert.Equal(2, reader.UGIy());
+        Assert.Equal(2, reader.GetPosition());
         reader.Close();
         File.Delete(path);
     }
@@ -59,10 +59,10 @@ public class PeGpkgRasterTests
         path = MakeGpkg();
         var alpha = new TileReader(path, true);
         var plain = new TileReader(path, false);
-        using var rgba = new GoZ(new IntSize(2, 2), new PeA(3));
-        using var rgb = new GoZ(new IntSize(2, 2), new PeA(1));
-        using var grey = new GoZ(new IntSize(2, 2), new PeA(0));
-        using var big = new GoZ(new IntSize(4, 4), new PeA(3));
+        using var rgba = new ImageTable(new IntSize(2, 2), new PixelLayout(3));
+        using var rgb = new ImageTable(new IntSize(2, 2), new PixelLayout(1));
+        using var grey = new ImageTable(new IntSize(2, 2), new PixelLayout(0));
+        using var big = new ImageTable(new IntSize(4, 4), new PixelLayout(3));
         Assert.Throws<Exception>(() => plain.Read(rgba));
         Assert.Throws<Exception>(() => alpha.Read(rgb));
         Assert.Throws<Exception>(() => alpha.Read(grey));

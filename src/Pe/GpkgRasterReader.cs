@@ -6,7 +6,7 @@ namespace Pe
     /// Wraps a native geopackage raster tile reader; the native handle is opened in the constructor
     /// and released by Close.
     /// </summary>
-    public class GpkgRasterReader : bEU
+    public class GpkgRasterReader : SequentialRasterSource
     {
         private object syncRoot;
 
@@ -74,12 +74,12 @@ namespace Pe
 
         public GpkgRasterReader(string path, IntSize size, float scale, bool hasAlpha, gEc format)
         {
-            // The lock object must exist before any read, because LGIO serializes every native
+            // The lock object must exist before any read, because ReadNext serializes every native
             // call on it.
             syncRoot = new object();
             handle = IntPtr.Zero;
-            OGIK(false);
-            OGIJ(true);
+            SetCanSeek(false);
+            SetCanRead(true);
             SetPath(path);
             SetHasAlpha(hasAlpha);
             SetFormat(format);
@@ -87,17 +87,17 @@ namespace Pe
             SetScale(scale);
             // Opens the native handle immediately, so a bad path or format makes the constructor
             // throw rather than the first read.
-            sGIQ();
+            Open();
         }
 
-        public override void sGIQ()
+        public override void Open()
         {
             // Idempotent: a second call keeps the existing handle instead of opening another one.
             if (handle != IntPtr.Zero)
             {
                 return;
             }
-            handle = aEJ.oZB(GetPath(), (int)GetFormat(), GetScale(), GetSize(), HasAlpha());
+            handle = NativeRaster.Open(GetPath(), (int)GetFormat(), GetScale(), GetSize(), HasAlpha());
             if (handle == IntPtr.Zero)
             {
                 throw new Exception($"ReadRaster failed to initialize {GetFormat()} gpkg tile se");
@@ -118,7 +118,7 @@ namespace Pe
             }
         }
 
-        public override long UGIy()
+        public override long GetPosition()
         {
             return Position;
         }
@@ -127,21 +127,21 @@ namespace Pe
         /// Checks that the caller's table matches this reader's alpha mode and size before handing
         /// it to native code, which gets a raw pointer and cannot check it.
         /// </summary>
-        protected unsafe override bool LGIO(GoZ table)
+        protected unsafe override bool ReadNext(ImageTable table)
         {
             lock (syncRoot)
             {
                 // Channel-count value 3 is treated as the alpha layout and 1 as the non-alpha
                 // layout; any other value is rejected only when HasAlpha is true.
-                if (table.ColorInfo.byH() == 3 && !HasAlpha())
+                if (table.ColorInfo.GetCode() == 3 && !HasAlpha())
                 {
                     throw new Exception("non apha reading apha raster");
                 }
-                if (table.ColorInfo.byH() == 1 && HasAlpha())
+                if (table.ColorInfo.GetCode() == 1 && HasAlpha())
                 {
                     throw new Exception("apha reading non apha raster");
                 }
-                if (table.ColorInfo.byH() != 3 && HasAlpha())
+                if (table.ColorInfo.GetCode() != 3 && HasAlpha())
                 {
                     throw new Exception("passing a non alpha table to QvXReadRasterFormatRGBAlpha");
                 }
@@ -154,10 +154,10 @@ namespace Pe
                 // Position counts read attempts and is advanced before the native call, so a
                 // failed read still increments it.
                 Position++;
-                goW data = noM.lOC(table);
+                NativeImageTable data = ImageTables.ToNative(table);
                 // The address of the local struct is valid only for this call; the native side
                 // must not keep it.
-                return aEJ.AZx(handle, (IntPtr)(&data));
+                return NativeRaster.ReadNext(handle, (IntPtr)(&data));
             }
         }
 
@@ -169,7 +169,7 @@ namespace Pe
                 {
                     // Passed by ref so the native side can reset the field; the null check keeps
                     // repeated Close calls from reaching native code.
-                    aEJ.tZK(ref handle);
+                    NativeRaster.Close(ref handle);
                 }
             }
         }

@@ -41,7 +41,7 @@ namespace Pe
     IntSize Size
     {get;
     }
-    PeA ColorInfo
+    PixelLayout ColorInfo
     {get;
     }
     /// <summary>

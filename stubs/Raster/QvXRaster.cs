@@ -1,4 +1,4 @@
-// Replacement for the program's native raster library (the reader behind Pe.aEJ, "QvXReadRasterFormat..."), which no
+// Replacement for the program's native raster library (the reader behind Pe.NativeRaster, "QvXReadRasterFormat..."), which no
 // registry serves. It opens the tile table of a GeoPackage (SQLite, read with sqlite-net), decodes one tile after the
 // other with SkiaSharp, draws it scaled into an image of the opened size, and writes it into the caller's image table.
 using System;
@@ -9,7 +9,7 @@ using SQLite;
 namespace Stubs.Raster
 {
     /// <summary>
-    /// The caller's image table as the native reader gets it by pointer (field order of Pe.goW). Layout bits: 1 colour
+    /// The caller's image table as the native reader gets it by pointer (field order of Pe.NativeImageTable). Layout bits: 1 colour
     /// (RGB, else grey), 2 alpha.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]

@@ -7,20 +7,20 @@ namespace Pe
     /// Image table: Size pixels in the layout ColorInfo, in unmanaged memory at ImageData with rows
     /// Stride bytes apart, so native readers can fill it. Dispose frees the memory.
     /// </summary>
-    public class GoZ : IDisposable
+    public class ImageTable : IDisposable
     {
-        public GoZ(IntSize size, PeA colorInfo)
+        public ImageTable(IntSize size, PixelLayout colorInfo)
         {
             Size = size;
             ColorInfo = colorInfo;
-            int code = colorInfo.byH();
+            int code = colorInfo.GetCode();
             Stride = size.GetWidth() * (((code & 1) != 0 ? 3 : 1) + ((code & 2) != 0 ? 1 : 0));
             ImageData = Marshal.AllocHGlobal(Stride * size.GetHeight());
         }
 
         public IntSize Size { get; }
 
-        public PeA ColorInfo { get; }
+        public PixelLayout ColorInfo { get; }
 
         public IntPtr ImageData { get; private set; }
 

@@ -5,10 +5,10 @@ namespace Pe
 {
     /// <summary>
     /// An image table as the native raster reader takes it (by pointer): pixel memory, size, row
-    /// stride and the PeA layout code. The field order is the native side's.
+    /// stride and the PixelLayout layout code. The field order is the native side's.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
-    public struct goW
+    public struct NativeImageTable
     {
         public IntPtr Data;
 
