@@ -11,8 +11,8 @@ namespace Pe
 		LocationArea area;
 		public LocationArea GetArea() => area;
 		public void SetArea( LocationArea a ) => area = a;
-		qD image;
-		public qD Image { get => image; set => image = value; }
+		TileImage image;
+		public TileImage Image { get => image; set => image = value; }
 		/// <summary>
 		/// Nothing in this class keeps finished and busy consistent; callers own both flags.
 		/// </summary>

@@ -38,7 +38,7 @@ namespace Pe
 		/// Completes at once without touching the job, its busy flag or its cancellation source.
 		/// </summary>
 		public async Task DoJob(AreaJob a){}
-		public qD GetImage(string a){ return null; }
+		public TileImage GetImage(string a){ return null; }
 		public void Start(){}
 		public void Stop(){}
 		public void SetAreas(Dictionary <string, LocationArea> a){}

@@ -70,7 +70,7 @@ namespace Pe
     int GetQueuedCount( );
     int GetRunningCount( );
     int GetFinishedCount( );
-    qD GetJob( string id );
+    TileImage GetJob( string id );
     void SetAreas( Dictionary< string, LanraVia.Geo.LocationArea >areas );
     Task DoJob( PUQ job );
     ICollection< PUQ >GetJobs( );

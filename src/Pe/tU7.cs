@@ -25,7 +25,7 @@ namespace Pe {
       ConcurrentDictionary<string, PUQ> jobs;
       sUd layer;
       IMapControlQvx1 mapControl;
-      ObjectCache<string, qD> imageCache;
+      ObjectCache<string, TileImage> imageCache;
       Timer refreshTimer;
 
 
@@ -33,7 +33,7 @@ namespace Pe {
           this.jobs = new ConcurrentDictionary<string, PUQ>();
           this.layer = layer;
           this.mapControl = mapControl;
-          this.imageCache = new ObjectCache<string, qD>(500, "TilePreparer-Badge-" + this.layer.MarkEx.Mark.Name);
+          this.imageCache = new ObjectCache<string, TileImage>(500, "TilePreparer-Badge-" + this.layer.MarkEx.Mark.Name);
           // Only MapEx layers with UseServerAuto refresh on a timer. 300000 ms is 5 minutes, used
           // as both the first delay and the period.
           if (this.layer.MarkEx is MapEx && (this.layer.MarkEx.Mark as MapItem).UseServerAuto) {
@@ -88,9 +88,9 @@ namespace Pe {
          job.Busy = true;
          bool flag;
          if (this.layer.Visible) {
-            qD qD;
-            if (this.imageCache.TryGetValue(job.uUv().LevelKey, out qD)) {
-               job.Image = qD;
+            TileImage image;
+            if (this.imageCache.TryGetValue(job.uUv().LevelKey, out image)) {
+               job.Image = image;
                flag = true;
             } else {
                Size originalTilePixelSize = this.mapControl.Layer.Basemap.OriginalTilePixelSize;
@@ -104,7 +104,7 @@ namespace Pe {
                }
                // flag means the screen changes. Dropping an existing image or setting a new one
                // both need a redraw.
-               if (img32.Image.w3b() || job.QU2().Token.IsCancellationRequested) {
+               if (img32.Image.IsEmpty() || job.QU2().Token.IsCancellationRequested) {
                   flag = (job.Image != null);
                   job.Image = null;
                } else {
@@ -176,7 +176,7 @@ namespace Pe {
           this.imageCache.Clear();
       }
 
-      public qD CGmJ(string key) {
+      public TileImage CGmJ(string key) {
           if (this.jobs.ContainsKey(key)) {
               return this.jobs[key].Image;
           }

@@ -10,11 +10,11 @@ namespace SylaNor.Maps.Scene
     {
         public GraphicsRendererImg32OpenCv(int width, int height, int segments, bool antialias)
         {
-            Image = new qD(width, height);
+            Image = new TileImage(width, height);
         }
 
         public bool NeedBackground { get; set; }
 
-        public qD Image { get; }
+        public TileImage Image { get; }
     }
 }

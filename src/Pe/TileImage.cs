@@ -3,9 +3,9 @@ namespace Pe
     /// <summary>
     /// A rendered tile image: Width x Height pixels, 32 bit ARGB, row by row.
     /// </summary>
-    public class qD
+    public class TileImage
     {
-        public qD(int width, int height)
+        public TileImage(int width, int height)
         {
             Width = width;
             Height = height;
@@ -17,7 +17,7 @@ namespace Pe
         public uint[] Pixels { get; }
 
         /// <summary>Nothing was drawn: every pixel is still fully transparent.</summary>
-        public bool w3b()
+        public bool IsEmpty()
         {
             foreach (var p in Pixels)
                 if ((p & 0xFF000000) != 0)
