@@ -102,7 +102,7 @@ public class MapEngineGridTests
         var layer = Assert.IsType<LatLonGrid>(Assert.Single(map.Globe.Layer));
         // The map shows the area: the grid's tile preparer lays the grid for it.
         map.Globe.CurrentMapDetail = new LocationArea(48, 11, 47, 12);
-        for (int i = 0; i < 500 && (layer.TilePreparer.mGmE() > 0 || layer.Boundingbox.North != 49); i++)
+        for (int i = 0; i < 500 && (layer.TilePreparer.GetUnfinishedCount() > 0 || layer.Boundingbox.North != 49); i++)
             await Task.Delay(10);
 
         // 0.5 degree steps over 46..49 (latitudes, both ends) and 10..13 (longitudes, without the east end).

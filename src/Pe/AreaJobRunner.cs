@@ -29,9 +29,8 @@ namespace Pe
 		public int GetImageHeight() => imageHeight;
 		public int GetMaxConcurrentJobs() => maxConcurrentJobs;
 		public ICollection<AreaJob> GetJobs() => jobs;
-		public ICollection<AreaJob> zGmK() => GetJobs();
-		public int mGmE() => 0;
-		public int GGm3() => 0;
+		public int GetUnfinishedCount() => 0;
+		public int GetBusyCount() => 0;
         
 		public void Dispose() {}
 		/// <summary>

@@ -4,13 +4,13 @@ using System.Threading.Tasks;
 namespace Pe
 {
     /// <summary>
-    /// The tile preparer of a map layer (tU7): its jobs, one per area, and how many are unfinished and busy.
+    /// The tile preparer of a map layer (LayerTilePreparer): its jobs, one per area, and how many are unfinished and busy.
     /// </summary>
     public interface NU4
     {
         Task DoJob(PUQ job);
-        ICollection<PUQ> zGmK();
-        int mGmE();
-        int GGm3();
+        ICollection<PUQ> GetJobs();
+        int GetUnfinishedCount();
+        int GetBusyCount();
     }
 }

@@ -1,4 +1,4 @@
-// PUQ is the obfuscated name of AreaJob (one job per area of a map layer): ITilePreparer (Pe.cs) and tU7 use PUQ
+// PUQ is the obfuscated name of AreaJob (one job per area of a map layer): ITilePreparer (Pe.cs) and LayerTilePreparer use PUQ
 // where AreaJobRunner uses AreaJob, with the same members under other names.
 global using PUQ = Pe.AreaJob;
 
@@ -8,7 +8,7 @@ using LanraVia.Geo;
 namespace Pe
 {
     /// <summary>
-    /// AreaJob's accessors under the names tU7 and KUP call them (PUQ).
+    /// AreaJob's accessors under the names LayerTilePreparer and TilePreparerLoop call them (PUQ).
     /// </summary>
     public static class PUQExtensions
     {

@@ -39,7 +39,7 @@ namespace SylaNor.Maps.Source
             _mapControl = mapControl;
             MarkEx = markEx;
             _mainLayer = mapControl.Layer.Basemap as IDrawingLayer ?? new DrawingLayer();
-            TilePreparer = new tU7(this, mapControl);
+            TilePreparer = new LayerTilePreparer(this, mapControl);
         }
 
         /// <summary>Drawing layers are drawn over another layer.</summary>

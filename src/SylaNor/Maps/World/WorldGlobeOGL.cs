@@ -17,10 +17,10 @@ namespace SylaNor.Maps.World
             var basemap = new Source.DrawingLayer();
             Layer = new LayerCollection { Basemap = basemap };
             _mapDetail = basemap.Boundingbox;
-            TilePreparerLoop = new KUP(this);
+            TilePreparerLoop = new TilePreparerLoop(this);
         }
 
-        public KUP TilePreparerLoop { get; }
+        public TilePreparerLoop TilePreparerLoop { get; }
 
         /// <summary>The map's layers; the basemap is a plain layer of 256 pixel tiles over the projection's area (no map is drawn).</summary>
         public LayerCollection Layer { get; }
@@ -55,7 +55,7 @@ namespace SylaNor.Maps.World
             var tile = _mapDetail.Clone();
             tile.Level = (int)System.Math.Min(20, System.Math.Max(0, System.Math.Log2(360 / tile.Width)));
             foreach (var layer in Layer)
-                (layer.TilePreparer as tU7)?.DGmC(new System.Collections.Generic.Dictionary<string, LanraVia.Geo.LocationArea> { [tile.LevelKey] = tile });
+                (layer.TilePreparer as LayerTilePreparer)?.SetAreas(new System.Collections.Generic.Dictionary<string, LanraVia.Geo.LocationArea> { [tile.LevelKey] = tile });
             JGIU(eRenderLoopFlags.UpdateVisibleTiles | eRenderLoopFlags.Render);
         }
 

@@ -16,16 +16,16 @@ namespace Pe {
 
 	/// <summary>
 	/// Background loop that prepares tiles for every layer. It starts in the constructor and runs
-	/// until Voc is called.
+	/// until Stop is called.
 	/// </summary>
-	public class KUP {
+	public class TilePreparerLoop {
 
 		AutoResetEvent wakeEvent;
 		CancellationTokenSource cancellation;
 
 		IMapControlQvx1 mapControl;
 
-		public KUP( IMapControlQvx1 mapControl) {
+		public TilePreparerLoop( IMapControlQvx1 mapControl) {
          this.mapControl = mapControl;
          StartLoop();
 		}
@@ -34,13 +34,13 @@ namespace Pe {
 		/// Cancel comes before Set, so the woken loop sees the cancelled token and exits instead of
 		/// waiting again.
 		/// </summary>
-		public void Voc() { 
+		public void Stop() { 
 	
          cancellation.Cancel();
          wakeEvent.Set();
 	   }
 
-		public void Dok() {
+		public void Wake() {
          wakeEvent.Set();
       }
 
@@ -56,24 +56,24 @@ namespace Pe {
               this.wakeEvent.WaitOne(TimeSpan.FromSeconds(10.0));
               if (this.mapControl.Layer.Basemap != null) {
                  foreach (sUd layer in (ConcurrentBag<sUd>)this.mapControl.Layer) {
-                    if (layer.TilePreparer.mGmE() > 0) {
-                       foreach (PUQ job in layer.TilePreparer.zGmK())
+                    if (layer.TilePreparer.GetUnfinishedCount() > 0) {
+                       foreach (PUQ job in layer.TilePreparer.GetJobs())
                           job.uUv().FullyCovering = false;
                     }
                  }
-                 // Layers with the highest DrawOrder go first. While GGm3 is at
+                 // Layers with the highest DrawOrder go first. While GetBusyCount is at
                  // MaxConcurrentTileJobs, the remaining jobs are skipped and wait for a later
                  // pass.
                  IOrderedEnumerable<sUd> source = ((IEnumerable<sUd>)this.mapControl.Layer).OrderByDescending(l => l.DrawOrder);
                  foreach (sUd v in source) {
-                    if (v.TilePreparer.mGmE() > 0) {
-                       List<PUQ> list = v.TilePreparer.zGmK().Where(j => !j.eUE()).ToList();
+                    if (v.TilePreparer.GetUnfinishedCount() > 0) {
+                       List<PUQ> list = v.TilePreparer.GetJobs().Where(j => !j.eUE()).ToList();
                        foreach (PUQ pendingJob in list) {
-                          if (v.TilePreparer.GGm3() >= QvxApp.Settings.Maps.MaxConcurrentTileJobs)
+                          if (v.TilePreparer.GetBusyCount() >= QvxApp.Settings.Maps.MaxConcurrentTileJobs)
                              continue;
                           await v.TilePreparer.DoJob(pendingJob);
                        }
-                       if (v.TilePreparer.mGmE() == 0)
+                       if (v.TilePreparer.GetUnfinishedCount() == 0)
                           v.UG97();
                     }
                  }

@@ -20,7 +20,7 @@ namespace Pe {
    /// Keeps one job per area key for a layer and caches rendered images by LevelKey, holding up to
    /// 500 entries.
    /// </summary>
-   public class tU7 : NU4, IDisposable {
+   public class LayerTilePreparer : NU4, IDisposable {
 
       ConcurrentDictionary<string, PUQ> jobs;
       sUd layer;
@@ -29,7 +29,7 @@ namespace Pe {
       Timer refreshTimer;
 
 
-      public tU7(sUd layer, IMapControlQvx1 mapControl) {
+      public LayerTilePreparer(sUd layer, IMapControlQvx1 mapControl) {
           this.jobs = new ConcurrentDictionary<string, PUQ>();
           this.layer = layer;
           this.mapControl = mapControl;
@@ -55,16 +55,16 @@ namespace Pe {
 
 
       void OnRefreshTimer(object state) {
-          this.eGm6();
+          this.Rerender();
       }
 
       void WakeTilePreparerLoop() {
           IMapControlQvx1 imapControlQvx = this.mapControl;
-          (imapControlQvx as WorldGlobeOGL).TilePreparerLoop.Dok();
+          (imapControlQvx as WorldGlobeOGL).TilePreparerLoop.Wake();
       }
 
 
-      public ICollection<PUQ> zGmK() {
+      public ICollection<PUQ> GetJobs() {
           return this.jobs.Values;
       }
 
@@ -133,7 +133,7 @@ namespace Pe {
       /// key gets a job with its own token source. ConcurrentDictionary allows removal while it is
       /// being enumerated. An empty areas cancels every job.
       /// </summary>
-      public void DGmC(Dictionary<string, LocationArea> areas) {
+      public void SetAreas(Dictionary<string, LocationArea> areas) {
           int num = 0;
           foreach (KeyValuePair<string, PUQ> keyValuePair in this.jobs) {
               if (!areas.ContainsKey(keyValuePair.Key)) {
@@ -153,7 +153,7 @@ namespace Pe {
           }
           if (num > 0) {
               // eG9q is called only when no job is busy.
-              if (this.GGm3() == 0) {
+              if (this.GetBusyCount() == 0) {
                   this.layer.eG9q();
               }
               this.WakeTilePreparerLoop();
@@ -163,8 +163,8 @@ namespace Pe {
       /// <summary>
       /// Forces a full re-render: the cache is cleared and every job is reset with UUd(false).
       /// </summary>
-      public void eGm6() {
-          this.pGmy();
+      public void Rerender() {
+          this.ClearCache();
           foreach (PUQ job in this.jobs.Values) {
               job.UUd(false);
           }
@@ -172,26 +172,26 @@ namespace Pe {
           this.WakeTilePreparerLoop();
       }
 
-      public void pGmy() {
+      public void ClearCache() {
           this.imageCache.Clear();
       }
 
-      public TileImage CGmJ(string key) {
+      public TileImage GetImage(string key) {
           if (this.jobs.ContainsKey(key)) {
               return this.jobs[key].Image;
           }
           return null;
       }
 
-      public int oGmP() {
+      public int GetJobCount() {
           return this.jobs.Count;
       }
 
-      public int mGmE() {
+      public int GetUnfinishedCount() {
           return this.jobs.Count((KeyValuePair<string, PUQ> j) => !j.Value.eUE());
       }
 
-      public int GGm3() {
+      public int GetBusyCount() {
           return this.jobs.Count((KeyValuePair<string, PUQ> j) => j.Value.Busy);
       }
    }
