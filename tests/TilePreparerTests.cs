@@ -28,17 +28,17 @@ public class TilePreparerTests
 
         // The map shows another area: its tile's job replaces the one before, which is cancelled.
         globe.CurrentMapDetail = AreaA;
-        Assert.True(world.QU2().IsCancellationRequested);
+        Assert.True(world.GetCancellation().IsCancellationRequested);
         WaitFor(() => preparer.GetUnfinishedCount() == 0);
-        Assert.Equal(AreaA.North, preparer.GetJobs().Single().uUv().North);
+        Assert.Equal(AreaA.North, preparer.GetJobs().Single().GetArea().North);
 
         // Two areas, two jobs, both run; one left, the other's job is cancelled and gone.
         preparer.SetAreas(new Dictionary<string, LocationArea> { ["a"] = AreaA, ["b"] = AreaB });
         WaitFor(() => preparer.GetUnfinishedCount() == 0);
         Assert.Equal(2, preparer.GetJobCount());
-        var jobB = preparer.GetJobs().Single(j => j.uUv() == AreaB);
+        var jobB = preparer.GetJobs().Single(j => j.GetArea() == AreaB);
         preparer.SetAreas(new Dictionary<string, LocationArea> { ["a"] = AreaA });
-        Assert.True(jobB.QU2().IsCancellationRequested);
+        Assert.True(jobB.GetCancellation().IsCancellationRequested);
         Assert.Equal((1, 0), (preparer.GetJobCount(), preparer.GetUnfinishedCount()));
     }
 }

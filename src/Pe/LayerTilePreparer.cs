@@ -22,7 +22,7 @@ namespace Pe {
    /// </summary>
    public class LayerTilePreparer : NU4, IDisposable {
 
-      ConcurrentDictionary<string, PUQ> jobs;
+      ConcurrentDictionary<string, AreaJob> jobs;
       sUd layer;
       IMapControlQvx1 mapControl;
       ObjectCache<string, TileImage> imageCache;
@@ -30,7 +30,7 @@ namespace Pe {
 
 
       public LayerTilePreparer(sUd layer, IMapControlQvx1 mapControl) {
-          this.jobs = new ConcurrentDictionary<string, PUQ>();
+          this.jobs = new ConcurrentDictionary<string, AreaJob>();
           this.layer = layer;
           this.mapControl = mapControl;
           this.imageCache = new ObjectCache<string, TileImage>(500, "TilePreparer-Badge-" + this.layer.MarkEx.Mark.Name);
@@ -48,8 +48,8 @@ namespace Pe {
       /// </summary>
       public void Dispose() {
          refreshTimer?.Dispose();
-         foreach (KeyValuePair<string, PUQ> kw in jobs) 
-            kw.Value?.QU2()?.Cancel();
+         foreach (KeyValuePair<string, AreaJob> kw in jobs) 
+            kw.Value?.GetCancellation()?.Cancel();
          jobs.Clear();
       }
 
@@ -64,22 +64,22 @@ namespace Pe {
       }
 
 
-      public ICollection<PUQ> GetJobs() {
+      public ICollection<AreaJob> GetJobs() {
           return this.jobs.Values;
       }
 
       /// <summary>
       /// Busy keeps the same job from being run twice at once.
       /// </summary>
-      public async Task DoJob(PUQ job) {
+      public async Task DoJob(AreaJob job) {
 
-         if (job.QU2().IsCancellationRequested)
+         if (job.GetCancellation().IsCancellationRequested)
             return;
 
          if (this.mapControl.Layer.Basemap == null)
             return;
 
-         if (job.eUE())
+         if (job.GetFinished())
             return;
 
          if (job.Busy)
@@ -89,7 +89,7 @@ namespace Pe {
          bool flag;
          if (this.layer.Visible) {
             TileImage image;
-            if (this.imageCache.TryGetValue(job.uUv().LevelKey, out image)) {
+            if (this.imageCache.TryGetValue(job.GetArea().LevelKey, out image)) {
                job.Image = image;
                flag = true;
             } else {
@@ -99,18 +99,18 @@ namespace Pe {
                // Render exceptions are swallowed here. The image and cancellation check below
                // decides the outcome.
                try {
-                  await this.layer.wG99(job.uUv(), img32, null, job.QU2().Token);
+                  await this.layer.wG99(job.GetArea(), img32, null, job.GetCancellation().Token);
                } catch (Exception) {
                }
                // flag means the screen changes. Dropping an existing image or setting a new one
                // both need a redraw.
-               if (img32.Image.IsEmpty() || job.QU2().Token.IsCancellationRequested) {
+               if (img32.Image.IsEmpty() || job.GetCancellation().Token.IsCancellationRequested) {
                   flag = (job.Image != null);
                   job.Image = null;
                } else {
                   job.Image = img32.Image;
                   if (QvxApp.Settings.Maps.TestDebug.UseInternalCaches) {
-                     this.imageCache.AddItem(job.uUv().LevelKey, job.Image);
+                     this.imageCache.AddItem(job.GetArea().LevelKey, job.Image);
                   }
                   flag = true;
                }
@@ -121,9 +121,9 @@ namespace Pe {
          if (flag) {
             this.mapControl.JGIU(eRenderLoopFlags.LayerDirty | eRenderLoopFlags.Delayed);
          }
-         // UUd(true) is set before Busy is cleared and the loop is woken, so the next pass sees
+         // SetFinished(true) is set before Busy is cleared and the loop is woken, so the next pass sees
          // both.
-         job.UUd(true);
+         job.SetFinished(true);
          job.Busy = false;
          this.WakeTilePreparerLoop();
       }
@@ -135,18 +135,18 @@ namespace Pe {
       /// </summary>
       public void SetAreas(Dictionary<string, LocationArea> areas) {
           int num = 0;
-          foreach (KeyValuePair<string, PUQ> keyValuePair in this.jobs) {
+          foreach (KeyValuePair<string, AreaJob> keyValuePair in this.jobs) {
               if (!areas.ContainsKey(keyValuePair.Key)) {
-                  PUQ removedJob;
+                  AreaJob removedJob;
                   this.jobs.TryRemove(keyValuePair.Key, out removedJob);
-                  removedJob.QU2().Cancel();
+                  removedJob.GetCancellation().Cancel();
               }
           }
           foreach (KeyValuePair<string, LocationArea> keyValuePair2 in areas) {
               if (!this.jobs.ContainsKey(keyValuePair2.Key)) {
-                  PUQ newJob = new PUQ();
-                  newJob.uUY(keyValuePair2.Value);
-                  newJob.CUX(new CancellationTokenSource());
+                  AreaJob newJob = new AreaJob();
+                  newJob.SetArea(keyValuePair2.Value);
+                  newJob.SetCancellation(new CancellationTokenSource());
                   this.jobs.TryAdd(keyValuePair2.Key, newJob);
                   num++;
               }
@@ -161,12 +161,12 @@ namespace Pe {
       }
 
       /// <summary>
-      /// Forces a full re-render: the cache is cleared and every job is reset with UUd(false).
+      /// Forces a full re-render: the cache is cleared and every job is reset with SetFinished(false).
       /// </summary>
       public void Rerender() {
           this.ClearCache();
-          foreach (PUQ job in this.jobs.Values) {
-              job.UUd(false);
+          foreach (AreaJob job in this.jobs.Values) {
+              job.SetFinished(false);
           }
           this.layer.eG9q();
           this.WakeTilePreparerLoop();
@@ -188,11 +188,11 @@ namespace Pe {
       }
 
       public int GetUnfinishedCount() {
-          return this.jobs.Count((KeyValuePair<string, PUQ> j) => !j.Value.eUE());
+          return this.jobs.Count((KeyValuePair<string, AreaJob> j) => !j.Value.GetFinished());
       }
 
       public int GetBusyCount() {
-          return this.jobs.Count((KeyValuePair<string, PUQ> j) => j.Value.Busy);
+          return this.jobs.Count((KeyValuePair<string, AreaJob> j) => j.Value.Busy);
       }
    }
 }

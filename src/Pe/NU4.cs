@@ -8,8 +8,8 @@ namespace Pe
     /// </summary>
     public interface NU4
     {
-        Task DoJob(PUQ job);
-        ICollection<PUQ> GetJobs();
+        Task DoJob(AreaJob job);
+        ICollection<AreaJob> GetJobs();
         int GetUnfinishedCount();
         int GetBusyCount();
     }

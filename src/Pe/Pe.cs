@@ -72,8 +72,8 @@ namespace Pe
     int GetFinishedCount( );
     TileImage GetJob( string id );
     void SetAreas( Dictionary< string, LanraVia.Geo.LocationArea >areas );
-    Task DoJob( PUQ job );
-    ICollection< PUQ >GetJobs( );
+    Task DoJob( AreaJob job );
+    ICollection< AreaJob >GetJobs( );
     }
     public enum ModuleFeature
     {

@@ -57,8 +57,8 @@ namespace Pe {
               if (this.mapControl.Layer.Basemap != null) {
                  foreach (sUd layer in (ConcurrentBag<sUd>)this.mapControl.Layer) {
                     if (layer.TilePreparer.GetUnfinishedCount() > 0) {
-                       foreach (PUQ job in layer.TilePreparer.GetJobs())
-                          job.uUv().FullyCovering = false;
+                       foreach (AreaJob job in layer.TilePreparer.GetJobs())
+                          job.GetArea().FullyCovering = false;
                     }
                  }
                  // Layers with the highest DrawOrder go first. While GetBusyCount is at
@@ -67,8 +67,8 @@ namespace Pe {
                  IOrderedEnumerable<sUd> source = ((IEnumerable<sUd>)this.mapControl.Layer).OrderByDescending(l => l.DrawOrder);
                  foreach (sUd v in source) {
                     if (v.TilePreparer.GetUnfinishedCount() > 0) {
-                       List<PUQ> list = v.TilePreparer.GetJobs().Where(j => !j.eUE()).ToList();
-                       foreach (PUQ pendingJob in list) {
+                       List<AreaJob> list = v.TilePreparer.GetJobs().Where(j => !j.GetFinished()).ToList();
+                       foreach (AreaJob pendingJob in list) {
                           if (v.TilePreparer.GetBusyCount() >= QvxApp.Settings.Maps.MaxConcurrentTileJobs)
                              continue;
                           await v.TilePreparer.DoJob(pendingJob);
