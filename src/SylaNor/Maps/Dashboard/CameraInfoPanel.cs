@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using System.Collections.Generic;
 using LanraVia;
 using LanraVia.Geo;
-using omg = LanraVia.Geo.Units;
+using Units = LanraVia.Geo.Units;
 
 namespace SylaNor.Maps.Dashboard
 {
@@ -73,7 +73,7 @@ namespace SylaNor.Maps.Dashboard
                 this.text4 = string.Empty;
                 if (ElementInfos.HasFlag(DashElementInfos.ViewAngles))
                 {
-                    HelperX.AddToString(ref this.text4, "\n", " Ax" + omg.ToStringCourse((double)(float)parameter[1]) + ", Ay" + omg.ToStringCourse((double)(float)parameter[2]));
+                    HelperX.AddToString(ref this.text4, "\n", " Ax" + Units.ToStringCourse((float)parameter[1]) + ", Ay" + Units.ToStringCourse((float)parameter[2]));
                 }
 
                 if (ElementInfos.HasFlag(DashElementInfos.Level))
