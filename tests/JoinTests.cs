@@ -55,7 +55,7 @@ public class JoinTests : IDisposable
         var shared = Db(DefaultDbs.DbType.SharedLocations);
         var gipfel = new Waypoint { Name = "Gipfel", Lat = 47.42, Lon = 10.98 };
         shared.SaveMark(gipfel);
-        QvxApp.CommandManager.qJx(new Selection(DbHelper.NewMarkEx(gipfel, shared)), null, null);
+        QvxApp.CommandManager.PublishSelection(new Selection(DbHelper.NewMarkEx(gipfel, shared)), null, null);
         for (int i = 0; i < 100 && QvxApp.DropManager.WorkerStatus?.StartsWith("Listening as") != true; i++)
             await Task.Delay(50);   // the worker starts listening on a pool thread
         QvxApp.CommandManager.RJK(QvxApp.CommandManager.SendCommand);   // this program finds itself and receives into My data

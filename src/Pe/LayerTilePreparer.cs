@@ -119,7 +119,7 @@ namespace Pe {
             flag = (job.Image != null);
          }
          if (flag) {
-            this.mapControl.JGIU(eRenderLoopFlags.LayerDirty | eRenderLoopFlags.Delayed);
+            this.mapControl.RequestRender(eRenderLoopFlags.LayerDirty | eRenderLoopFlags.Delayed);
          }
          // SetFinished(true) is set before Busy is cleared and the loop is woken, so the next pass sees
          // both.

@@ -106,8 +106,8 @@ namespace Pe {
         /// </summary>
         internal static void qFY(string sArticleNo, string sSerial, ModuleUsageAllowed featureActivation, ShN shopId = ShN.Navi) {
             var msg = string.Format(LanraVia.Localization.AppResources.AccountArticleNoLicFound + mQO.HI3u(140568) + LanraVia.Localization.AppResources.AccountAskGotoShop + mQO.HI3u(140598), sArticleNo, sSerial, featureActivation.ToString(), shopId == ShN.Navi ? "" : shopId.ToString());
-            if (Helper.P1y(msg)) {
-                Helper.OW6(mQO.HI3u(140628) + sArticleNo);
+            if (Helper.AskOkCancel(msg)) {
+                Helper.OpenUrl(mQO.HI3u(140628) + sArticleNo);
             }
         }
 
@@ -116,8 +116,8 @@ namespace Pe {
         /// {0} shop, {1} article, {2} feature.
         /// </summary>
         internal static void wF9(string articleNo, string featurename, ShN shopId = ShN.Navi) {
-            if (Helper.P1y(string.Format(AppResources.AccountQvxVersionNeededForFunktion + mQO.HI3u(107726) + AppResources.AccountAskGotoShop, shopId, articleNo, featurename))) {
-                Helper.OW6(mQO.HI3u(140628) + articleNo);
+            if (Helper.AskOkCancel(string.Format(AppResources.AccountQvxVersionNeededForFunktion + mQO.HI3u(107726) + AppResources.AccountAskGotoShop, shopId, articleNo, featurename))) {
+                Helper.OpenUrl(mQO.HI3u(140628) + articleNo);
             }
         }
 
@@ -204,7 +204,7 @@ namespace Pe {
                     MarkLicensesChanged();
                     VerifyButton.ReportProgress(mQO.HI3u(113706), eReportStatus.Finished, 0);
                 } catch (Exception exception) {
-                    Helper.i1T(exception);
+                    Helper.ShowException(exception);
                     VerifyButton.ReportProgress(mQO.HI3u(177894), eReportStatus.Failed, 0);
                     // On failure the buttons are unlocked by passing false, as if verification had
                     // ended.
@@ -219,7 +219,7 @@ namespace Pe {
                     MarkLicensesChanged();
                     DemoButton.ReportProgress(mQO.HI3u(113706), eReportStatus.Finished, 0);
                 } catch (Exception exception) {
-                    Helper.i1T(exception);
+                    Helper.ShowException(exception);
                     DemoButton.ReportProgress(mQO.HI3u(177894), eReportStatus.Failed, 0);
                     UpdateUi(false);
                 }
@@ -233,7 +233,7 @@ namespace Pe {
                     // which shows the waiting count.
                     MarkLicensesChanged();
                 } catch (Exception exception) {
-                    Helper.i1T(exception);
+                    Helper.ShowException(exception);
                     ActivationButton.ReportProgress(mQO.HI3u(177894), eReportStatus.Failed, 0);
                     UpdateUi(false);
                 }
@@ -261,7 +261,7 @@ namespace Pe {
             QvxApp.AccountManager.OnVerifying += isVerifying => UpdateUi(isVerifying);
             UpdateUi.Invoke(QvxApp.AccountManager.J72());
 
-            return StandardLayouts.cmF(new object[] { WelcomeText, AccountEmailSetting, AccountPasswordSetting, VerifyButton, AccountDetails, DeviceName, DemoButton, ActivationButton });
+            return StandardLayouts.VerticalLayout(new object[] { WelcomeText, AccountEmailSetting, AccountPasswordSetting, VerifyButton, AccountDetails, DeviceName, DemoButton, ActivationButton });
         }
 
         private Control CreateLicensesControl() {
@@ -269,7 +269,7 @@ namespace Pe {
             // defaults to Cancel.
             var RestoreAllLicenseButton = new ButtonWithProgress(QvLoc.Resources.Resources7.r6130 + mQO.HI3u(140794));
             RestoreAllLicenseButton.Click += async (sender, e) => {
-                if (Helper.P13(AppResources.LicDeactivateAll, null, MessageBoxDefaultButton.Cancel)) {
+                if (Helper.AskOkCancel(AppResources.LicDeactivateAll, null, MessageBoxDefaultButton.Cancel)) {
                     try {
                         RestoreAllLicenseButton.ReportProgress("", eReportStatus.Executing, 0);
                         // ToList takes a snapshot, so X7Q gets a list that does not change while
@@ -278,7 +278,7 @@ namespace Pe {
                         MarkLicensesChanged();
                         RestoreAllLicenseButton.ReportProgress("", eReportStatus.Finished, 0);
                     } catch (Exception exception) {
-                        Helper.i1T(exception);
+                        Helper.ShowException(exception);
                         RestoreAllLicenseButton.ReportProgress(mQO.HI3u(177894), eReportStatus.Failed, 0);
                     }
                 }
@@ -341,14 +341,14 @@ namespace Pe {
                     // The text returned by R7K replaces the verify hint in the same label.
                     articleClassificationImport.Text = result;
                 } catch (Exception exception) {
-                    Helper.i1T(exception);
+                    Helper.ShowException(exception);
                     ImportLicenseButton.ReportProgress(mQO.HI3u(177894), eReportStatus.Failed, 0);
                 }
             };
 
-            return StandardLayouts.cmF(new object[] {
+            return StandardLayouts.VerticalLayout(new object[] {
                 ClassificationExplanation,
-                StandardLayouts.Km1(new object[] { ArticleNoBox, articleClassificationCollection }),
+                StandardLayouts.HorizontalLayout(new object[] { ArticleNoBox, articleClassificationCollection }),
                 SerialBox, ImportLicenseButton,
                 articleClassificationImport
             });
@@ -376,7 +376,7 @@ namespace Pe {
                     ImportLicense7Button.ReportProgress("", eReportStatus.Finished, 0);
                     LicenseLicenseExplanation.Text = result;
                 } catch (Exception exception) {
-                    Helper.i1T(exception);
+                    Helper.ShowException(exception);
                     ImportLicense7Button.ReportProgress(mQO.HI3u(177894), eReportStatus.Failed, 0);
                 }
             };
@@ -432,12 +432,12 @@ namespace Pe {
                         ScanButton7.ReportProgress("", eReportStatus.Finished, 0);
                     }
                 } catch (Exception exception) {
-                    Helper.i1T(exception);
+                    Helper.ShowException(exception);
                     ScanButton7.ReportProgress(mQO.HI3u(177894), eReportStatus.Failed, 0);
                 }
             };
 
-            return StandardLayouts.cmF(new object[] { ClassificationExplanation7, new Label(), ScanButton7, err, new Label(), ImportLicense7Button, LicenseLicenseExplanation });
+            return StandardLayouts.VerticalLayout(new object[] { ClassificationExplanation7, new Label(), ScanButton7, err, new Label(), ImportLicense7Button, LicenseLicenseExplanation });
         }
 
         private void OnLoginValueChanged(object a, object sender) {
@@ -461,10 +461,10 @@ namespace Pe {
             linkButton.Text = Environment.NewLine + mQO.HI3u(140950);
             var linkButton2 = linkButton;
             linkButton2.Click += (a, sender) => {
-                Helper.OW6(mQO.HI3u(169674));
+                Helper.OpenUrl(mQO.HI3u(169674));
             };
 
-            return StandardLayouts.cmF(new object[]
+            return StandardLayouts.VerticalLayout(new object[]
             {
                 AboUnterschiedLabel,
                 numericSettingControl,

@@ -38,15 +38,15 @@ namespace QvxAppShared
         public event Action<LocationArea> ShowInMap;
 
         /// <summary>A view publishes its selection: it becomes the current one and the commands follow it.</summary>
-        public void qJx(Selection selection, Control sender, SelectionCreator creator)
+        public void PublishSelection(Selection selection, Control sender, SelectionCreator creator)
         {
             Selection = selection ?? Selection.Empty;
             _creator = creator;
-            gJB(Selection);
+            EnableCommands(Selection);
         }
 
         /// <summary>Enables the commands that can work on the selection.</summary>
-        public void gJB(Selection selection)
+        public void EnableCommands(Selection selection)
         {
             ShowInMapCommand.Enabled = Area(selection) != null;
             DeleteCommand.Enabled = !Selection.IsNullOrEmpty(selection) && selection.All(m => m is FileEx || m is FolderEx || (m.Viewmodel != null && !m.IsReadOnly && !(m is CatEx)));
@@ -87,7 +87,7 @@ namespace QvxAppShared
                 foreach (var markex in selection.Where(m => m.Viewmodel != null))
                     markex.Viewmodel.DeleteItem(markex.Mark, DeleteMode.MarkAsDeleted);
             }
-            qJx(Selection.Empty, null, _creator);
+            PublishSelection(Selection.Empty, null, _creator);
             await ReloadExplorers(null);
         }
 

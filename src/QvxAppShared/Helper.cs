@@ -24,7 +24,7 @@ namespace QvxAppShared
         /// <summary>
         /// Shows an exception's message as an error.
         /// </summary>
-        public static void i1T(Exception exception)
+        public static void ShowException(Exception exception)
         {
             ShowMessage(LanraVia.HelperX.CreateExeptionMessage(exception), MessageBoxType.Error);
         }
@@ -40,17 +40,15 @@ namespace QvxAppShared
         /// <summary>
         /// Asks for an OK or Cancel; true for OK.
         /// </summary>
-        public static bool P1y(string question, string caption = null, MessageBoxDefaultButton defaultButton = MessageBoxDefaultButton.OK)
+        public static bool AskOkCancel(string question, string caption = null, MessageBoxDefaultButton defaultButton = MessageBoxDefaultButton.OK)
         {
             return MessageBox.Show(question, caption ?? "", MessageBoxButtons.OKCancel, MessageBoxType.Question, defaultButton) == DialogResult.Ok;
         }
 
-        public static bool P13(string question, string caption, MessageBoxDefaultButton defaultButton) => P1y(question, caption, defaultButton);
-
         /// <summary>
         /// Opens a web address in the browser.
         /// </summary>
-        public static void OW6(string url)
+        public static void OpenUrl(string url)
         {
             Application.Instance.Open(url);
         }
@@ -67,7 +65,7 @@ namespace QvxAppShared
         /// Runs a program with arguments; returns its exit code with what it wrote to stdout and stderr, or -1 when
         /// it could not be started. Without wait it returns 0 once started.
         /// </summary>
-        public static int jWd(string exe, out string output, out string error, string arguments, bool wait, bool noWindow)
+        public static int RunProgram(string exe, out string output, out string error, string arguments, bool wait, bool noWindow)
         {
             output = "";
             error = "";

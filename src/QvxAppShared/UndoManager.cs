@@ -43,7 +43,7 @@ namespace QvxAppShared
             if (i >= 0)
             {
                 map.Marks[i] = restored;
-                map.Globe.JGIU(SylaNor.Maps.World.eRenderLoopFlags.LayerDirty);
+                map.Globe.RequestRender(SylaNor.Maps.World.eRenderLoopFlags.LayerDirty);
             }
             var steps = _steps.Reverse().Select(s => s.markex == step.markex ? (restored, s.state, s.what, s.hook) : s).ToList();
             _steps.Clear();

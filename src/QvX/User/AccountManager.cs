@@ -226,7 +226,7 @@ namespace QvX.User
         /// <summary>Deactivates one licence, after asking when confirm is set.</summary>
         public async Task s7J(HUC license, bool confirm)
         {
-            if (confirm && !Helper.P13(license.LongName(), LanraVia.Localization.AppResources.LicDeactivateAll, MessageBoxDefaultButton.Cancel))
+            if (confirm && !Helper.AskOkCancel(license.LongName(), LanraVia.Localization.AppResources.LicDeactivateAll, MessageBoxDefaultButton.Cancel))
                 return;
             await X7Q(new List<HUC> { license });
         }

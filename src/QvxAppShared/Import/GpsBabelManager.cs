@@ -28,7 +28,7 @@ namespace QvxAppShared.Import {
             }
             var str = Path.GetTempFileName() + ".kml";
             var argument = "-i " + Path.GetExtension(file).TrimStart('.').ToLowerInvariant() + " -f \"" + file + "\" -o kml -F \"" + str + "\"";
-            if ((Helper.jWd(fullPath, out var sout, out var error, argument, true, true) != 0 && !error.ContainsCaseInvariant("Problem writing output file")) || !File.Exists(str)) {
+            if ((Helper.RunProgram(fullPath, out var sout, out var error, argument, true, true) != 0 && !error.ContainsCaseInvariant("Problem writing output file")) || !File.Exists(str)) {
                 Error = error;
                 return list;
             }
@@ -53,8 +53,8 @@ namespace QvxAppShared.Import {
             if (File.Exists(fullPath)) {
                 return true;
             }
-            if (Helper.P1y(Resources7.gpsbabelinfo1, null, Eto.Forms.MessageBoxDefaultButton.OK)) {
-                Helper.OW6(QvConst.gpsbabel);
+            if (Helper.AskOkCancel(Resources7.gpsbabelinfo1, null, Eto.Forms.MessageBoxDefaultButton.OK)) {
+                Helper.OpenUrl(QvConst.gpsbabel);
             }
             return false;
         }

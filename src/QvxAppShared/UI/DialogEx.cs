@@ -29,7 +29,7 @@ namespace QvxAppShared.UI
         public void dQm(string text, string url)
         {
             var link = new LinkButton { Text = text };
-            link.Click += (s, e) => Helper.OW6(url);
+            link.Click += (s, e) => Helper.OpenUrl(url);
             _links.Items.Add(link);
         }
 

@@ -10,10 +10,6 @@ namespace QvxAppShared.UI
     /// </summary>
     public partial class StandardLayouts
     {
-        public static StackLayout cmF(params object[] items) => VerticalLayout(items);
-
-        public static StackLayout Km1(params object[] items) => HorizontalLayout(items);
-
         public static StackLayout Spacy(params object[] items) => VerticalLayout(items);
 
         public static StackLayout Stack(params object[] items) => HorizontalLayout(items);

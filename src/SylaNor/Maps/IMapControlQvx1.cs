@@ -16,7 +16,7 @@ namespace SylaNor.Maps
         /// <summary>The map's layers.</summary>
         LayerCollection Layer { get; }
         /// <summary>Asks the render loop for a pass that does what the flags say.</summary>
-        void JGIU(eRenderLoopFlags flags);
+        void RequestRender(eRenderLoopFlags flags);
         /// <summary>The part of the world the map shows.</summary>
         LanraVia.Geo.LocationArea CurrentMapDetail { get; }
     }

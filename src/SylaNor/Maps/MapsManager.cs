@@ -18,7 +18,7 @@ namespace SylaNor.Maps
         public MapView Active { get; } = new MapView();
 
         /// <summary>Asks the active map for a render pass that does what the flags say.</summary>
-        public void RenderLoop(eRenderLoopFlags flags) => Active?._mapControlQvm3.Globe.JGIU(flags);
+        public void RenderLoop(eRenderLoopFlags flags) => Active?._mapControlQvm3.Globe.RequestRender(flags);
 
         /// <summary>A command to the active map (settings changed ...): the render pass the flags say.</summary>
         public void DoCmd(eRenderLoopFlags flags) => RenderLoop(flags);
@@ -31,7 +31,7 @@ namespace SylaNor.Maps
             public List<DashTextPanel> Panels { get; } = new List<DashTextPanel> { new MouseInfoPanel(), new CursorInfoPanel(), new CameraInfoPanel(), new NaviInstructionsPanel(), new GpsCurrentPanel() };
 
             /// <summary>The debug rectangles (Settings.Maps.TestDebug.DebugRects) were switched: every tile is drawn again.</summary>
-            public void SetDebugRectSetting(bool on) => _mapControlQvm3.Globe.JGIU(eRenderLoopFlags.RedrawAllTiles);
+            public void SetDebugRectSetting(bool on) => _mapControlQvm3.Globe.RequestRender(eRenderLoopFlags.RedrawAllTiles);
         }
 
         public class MapControl
@@ -69,13 +69,13 @@ namespace SylaNor.Maps
                     Globe.Layer.Add(layer);
                     Globe.UpdateVisibleTiles();
                 }
-                Globe.JGIU(eRenderLoopFlags.LayerDirty);
+                Globe.RequestRender(eRenderLoopFlags.LayerDirty);
             }
 
             public void RemoveMark(IMarkEx markex)
             {
                 Marks.Remove(markex);
-                Globe.JGIU(eRenderLoopFlags.LayerDirty);
+                Globe.RequestRender(eRenderLoopFlags.LayerDirty);
             }
         }
     }

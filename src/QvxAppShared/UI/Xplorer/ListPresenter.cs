@@ -271,7 +271,7 @@ namespace QvxAppShared.UI.Xplorer
 				AddToSelection(base.SelectedItem as ListPresenterItem, ref empty);
 			}
 			Selection = empty;
-			QvxApp.CommandManager.qJx(Selection, this, _control);
+			QvxApp.CommandManager.PublishSelection(Selection, this, _control);
 			_extra?.ProcessSelectionChanged(Selection);
 		}
 
@@ -282,7 +282,7 @@ namespace QvxAppShared.UI.Xplorer
 			// republish.
 			if ((object)Selection != (object)QvxApp.CommandManager.Selection && Selection != null)
 			{
-				QvxApp.CommandManager.qJx(Selection, this, _control);
+				QvxApp.CommandManager.PublishSelection(Selection, this, _control);
 			}
 		}
 
@@ -316,7 +316,7 @@ namespace QvxAppShared.UI.Xplorer
 			// Failures while building the menu are swallowed so the menu still opens.
 			try
 			{
-				QvxApp.CommandManager.gJB(Selection);
+				QvxApp.CommandManager.EnableCommands(Selection);
 				MenuItemCollection items = base.ContextMenu.Items;
 				((Collection<MenuItem>)items).Clear();
 				ListPresenterItem selectedItem = base.SelectedItem as ListPresenterItem;

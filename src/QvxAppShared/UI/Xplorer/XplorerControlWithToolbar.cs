@@ -83,7 +83,7 @@ namespace QvxAppShared.UI.Xplorer
         #region IPresenterExtra
         public void GotFocus()
         {
-            QvxApp.CommandManager.qJx(TreeControl.Selection, TreeControl, this);
+            QvxApp.CommandManager.PublishSelection(TreeControl.Selection, TreeControl, this);
         }
 
         public void ContextmenuOpening(MenuItemCollection items, ListPresenterItem item)

@@ -69,7 +69,7 @@ namespace SylaNor.Maps.Source
         /// <summary>Hands the drawing's entities to the renderer (stand-in: asks the map for a render pass).</summary>
         protected void DrawMarkEx(DrawingEx drawingEx, WhatsChanging what)
         {
-            _mapControl?.JGIU(eRenderLoopFlags.Render);
+            _mapControl?.RequestRender(eRenderLoopFlags.Render);
         }
     }
 }

@@ -6,7 +6,7 @@ namespace SylaNor.Maps.World
 {
     /// <summary>
     /// STAND-IN for the program's OpenGL map control (the globe), which is not rebuilt: it holds the layers and the
-    /// tile preparer loop (TilePreparerLoop) that works their jobs, and keeps the render-loop requests (JGIU) in
+    /// tile preparer loop (TilePreparerLoop) that works their jobs, and keeps the render-loop requests (RequestRender) in
     /// RenderLoopFlags instead of drawing, and holds the shown area (CurrentMapDetail) as it is set, which each layer
     /// prepares as one tile. Its world shape is a plain plane; it projects nothing to the screen.
     /// </summary>
@@ -28,7 +28,7 @@ namespace SylaNor.Maps.World
         /// <summary>The render-loop requests since the last pass (the stand-in makes no pass).</summary>
         public eRenderLoopFlags RenderLoopFlags { get; private set; }
 
-        public void JGIU(eRenderLoopFlags flags)
+        public void RequestRender(eRenderLoopFlags flags)
         {
             RenderLoopFlags |= flags;
         }
@@ -56,7 +56,7 @@ namespace SylaNor.Maps.World
             tile.Level = (int)System.Math.Min(20, System.Math.Max(0, System.Math.Log2(360 / tile.Width)));
             foreach (var layer in Layer)
                 (layer.TilePreparer as LayerTilePreparer)?.SetAreas(new System.Collections.Generic.Dictionary<string, LanraVia.Geo.LocationArea> { [tile.LevelKey] = tile });
-            JGIU(eRenderLoopFlags.UpdateVisibleTiles | eRenderLoopFlags.Render);
+            RequestRender(eRenderLoopFlags.UpdateVisibleTiles | eRenderLoopFlags.Render);
         }
 
         /// <summary>The renderer's world shape: a plain plane (WorldShapePlane).</summary>

@@ -71,7 +71,7 @@ namespace SylaNor.Maps.OTK.VboGeometries
                 {
                     // The offset is added to every vertex and removed again in IsOutside before
                     // projection.
-                    var v = wg.kG9w(seg[p].Coordinate) + wg.Offset;
+                    var v = wg.CoordinateToWorld(seg[p].Coordinate) + wg.Offset;
 
                     db.Add(new UniVertex(v));
                     counter++;
@@ -109,7 +109,7 @@ namespace SylaNor.Maps.OTK.VboGeometries
                 var cn = seg.Count - 1;
                 for (var p = 0; p <= cn; p++)
                 {
-                    var v = wg.kG9w(seg[p].Coordinate) + wg.Offset;
+                    var v = wg.CoordinateToWorld(seg[p].Coordinate) + wg.Offset;
 
                     db.Add(new UniVertex(v));
 
@@ -154,7 +154,7 @@ namespace SylaNor.Maps.OTK.VboGeometries
                 var cn = seg.Count - 1;
                 for (var p = 0; p <= cn; p++)
                 {
-                    var v = wg.kG9w(seg[p].Coordinate) + wg.Offset;
+                    var v = wg.CoordinateToWorld(seg[p].Coordinate) + wg.Offset;
 
                     // counter + 1 is the running point index over all segments, so colours are
                     // looked up by global position, not per segment.
@@ -202,10 +202,10 @@ namespace SylaNor.Maps.OTK.VboGeometries
             foreach (var l in coords)
             {
                 // Each tuple gives one separate line, start then end, drawn with Lines.
-                var v = wg.kG9w(l.Item1) + wg.Offset;
+                var v = wg.CoordinateToWorld(l.Item1) + wg.Offset;
                 db.Add(new UniVertex(v));
 
-                v = wg.kG9w(l.Item2) + wg.Offset;
+                v = wg.CoordinateToWorld(l.Item2) + wg.Offset;
                 db.Add(new UniVertex(v));
 
                 va.Add(counter);
@@ -232,7 +232,7 @@ namespace SylaNor.Maps.OTK.VboGeometries
             {
                 foreach (var l in seg)
                 {
-                    var v = wg.kG9w(l.Coordinate) + wg.Offset;
+                    var v = wg.CoordinateToWorld(l.Coordinate) + wg.Offset;
                     db.Add(new UniVertex(v));
                     va.Add(counter);
                     counter++;

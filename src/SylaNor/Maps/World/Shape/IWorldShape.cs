@@ -4,12 +4,12 @@ using OpenTK;
 namespace SylaNor.Maps.World.Shape
 {
     /// <summary>
-    /// The shape of the world the map engine draws on (plane or globe): kG9w places a coordinate in world space;
+    /// The shape of the world the map engine draws on (plane or globe): CoordinateToWorld places a coordinate in world space;
     /// vertices are stored with Offset added.
     /// </summary>
     public interface IWorldShape
     {
-        Vector3 kG9w(Coordinate coordinate);
+        Vector3 CoordinateToWorld(Coordinate coordinate);
         Vector3 Offset { get; }
     }
 }

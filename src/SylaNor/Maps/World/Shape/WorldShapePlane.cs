@@ -10,7 +10,7 @@ namespace SylaNor.Maps.World.Shape
     /// </summary>
     public class WorldShapePlane : IWorldShape
     {
-        public Vector3 kG9w(Coordinate coordinate) => new Vector3((float)coordinate.Longitude, (float)coordinate.Latitude, 0);
+        public Vector3 CoordinateToWorld(Coordinate coordinate) => new Vector3((float)coordinate.Longitude, (float)coordinate.Latitude, 0);
 
         public Vector3 Offset => Vector3.Zero;
     }
