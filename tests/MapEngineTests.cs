@@ -117,7 +117,7 @@ public class MapEngineGridTests
 
         // The same tile again reuses the grid.
         var first = mark.DREs;
-        await layer.wG99(new LocationArea(48, 11, 47, 12) { Level = 8 }, null, null, CancellationToken.None);
+        await layer.RenderAsync(new LocationArea(48, 11, 47, 12) { Level = 8 }, null, null, CancellationToken.None);
         Assert.Same(first, mark.DREs);
     }
 }

@@ -95,11 +95,11 @@ namespace Pe {
             } else {
                Size originalTilePixelSize = this.mapControl.Layer.Basemap.OriginalTilePixelSize;
                GraphicsRendererImg32OpenCv img32 = new GraphicsRendererImg32OpenCv(originalTilePixelSize.Width, originalTilePixelSize.Height, QvxApp.Settings.Maps.TileSegmentCount, true);
-               img32.NeedBackground = this.layer.v4J();
+               img32.NeedBackground = this.layer.NeedsBackground();
                // Render exceptions are swallowed here. The image and cancellation check below
                // decides the outcome.
                try {
-                  await this.layer.wG99(job.GetArea(), img32, null, job.GetCancellation().Token);
+                  await this.layer.RenderAsync(job.GetArea(), img32, null, job.GetCancellation().Token);
                } catch (Exception) {
                }
                // flag means the screen changes. Dropping an existing image or setting a new one
@@ -152,9 +152,9 @@ namespace Pe {
               }
           }
           if (num > 0) {
-              // eG9q is called only when no job is busy.
+              // PreparingStarted is called only when no job is busy.
               if (this.GetBusyCount() == 0) {
-                  this.layer.eG9q();
+                  this.layer.PreparingStarted();
               }
               this.WakeTilePreparerLoop();
           }
@@ -168,7 +168,7 @@ namespace Pe {
           foreach (AreaJob job in this.jobs.Values) {
               job.SetFinished(false);
           }
-          this.layer.eG9q();
+          this.layer.PreparingStarted();
           this.WakeTilePreparerLoop();
       }
 

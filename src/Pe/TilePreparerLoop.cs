@@ -74,7 +74,7 @@ namespace Pe {
                           await v.TilePreparer.DoJob(pendingJob);
                        }
                        if (v.TilePreparer.GetUnfinishedCount() == 0)
-                          v.UG97();
+                          v.JobsFinished();
                     }
                  }
               }

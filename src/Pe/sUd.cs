@@ -20,12 +20,12 @@ namespace Pe
         /// <summary>The size in pixels of the layer's own tiles; the basemap's sets the size of every layer's images.</summary>
         Size OriginalTilePixelSize { get; }
         /// <summary>The layer's image needs a background (it is not drawn over another layer).</summary>
-        bool v4J();
+        bool NeedsBackground();
         /// <summary>Renders the area into the renderer's image; the token abandons it.</summary>
-        Task<bool> wG99(LocationArea area, IGraphicsRendererImg32 renderer, sUd source, CancellationToken token);
+        Task<bool> RenderAsync(LocationArea area, IGraphicsRendererImg32 renderer, sUd source, CancellationToken token);
         /// <summary>New areas are being prepared.</summary>
-        void eG9q();
+        void PreparingStarted();
         /// <summary>Every job of the layer is finished.</summary>
-        void UG97();
+        void JobsFinished();
     }
 }

@@ -12,7 +12,7 @@ namespace SylaNor.Maps.Source
 {
     /// <summary>
     /// A map layer that shows a mark's drawing entities (a DrawingEx). The map control renders the layer per area
-    /// (tile) through its tile preparer (wG99); the layer's ShowGraphicsAsync makes the entities for the area and
+    /// (tile) through its tile preparer (RenderAsync); the layer's ShowGraphicsAsync makes the entities for the area and
     /// DrawMarkEx hands them on. The drawing of the entities into the image is the program's renderer, which is not
     /// rebuilt (a plain stand-in: DrawMarkEx only asks the map for a render pass).
     /// </summary>
@@ -43,20 +43,20 @@ namespace SylaNor.Maps.Source
         }
 
         /// <summary>Drawing layers are drawn over another layer.</summary>
-        public bool v4J() => false;
+        public bool NeedsBackground() => false;
 
-        public async Task<bool> wG99(LocationArea area, IGraphicsRendererImg32 renderer, sUd source, CancellationToken token)
+        public async Task<bool> RenderAsync(LocationArea area, IGraphicsRendererImg32 renderer, sUd source, CancellationToken token)
         {
             _tile = area;
             await ShowGraphicsAsync(token, renderer);
             return !token.IsCancellationRequested;
         }
 
-        public void eG9q()
+        public void PreparingStarted()
         {
         }
 
-        public void UG97()
+        public void JobsFinished()
         {
         }
 
