@@ -58,7 +58,7 @@ public class JoinTests : IDisposable
         QvxApp.CommandManager.PublishSelection(new Selection(DbHelper.NewMarkEx(gipfel, shared)), null, null);
         for (int i = 0; i < 100 && QvxApp.DropManager.WorkerStatus?.StartsWith("Listening as") != true; i++)
             await Task.Delay(50);   // the worker starts listening on a pool thread
-        QvxApp.CommandManager.RJK(QvxApp.CommandManager.SendCommand);   // this program finds itself and receives into My data
+        QvxApp.CommandManager.ExecuteIfEnabled(QvxApp.CommandManager.SendCommand);   // this program finds itself and receives into My data
         for (int i = 0; i < 100 && Db(DefaultDbs.DbType.MyData).FindFirstMark("Gipfel", EnumsConsts.eDatatypes.Waypoint) == null; i++)
             await Task.Delay(50);
         QvxApp.Settings.NetDrop.Listening = false;

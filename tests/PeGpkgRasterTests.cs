@@ -9,7 +9,7 @@ public class PeGpkgRasterTests
 {
     class TileReader : GpkgRasterReader
     {
-        public TileReader(string path, bool alpha) : base(path, new IntSize(2, 2), 1f, alpha, gEc.Png) { }
+        public TileReader(string path, bool alpha) : base(path, new IntSize(2, 2), 1f, alpha, TileImageFormat.Png) { }
         public bool Read(ImageTable table) => ReadNext(table);
     }
 

@@ -125,7 +125,7 @@ public class XplorerTests
         var dir = Directory.CreateTempSubdirectory("copy").FullName;
         var dest = Path.Combine(dir, "dest.txt");
         File.WriteAllText(dest, "keep");
-        Assert.Equal("", new Pe.zU3().CopyFile(Path.Combine(dir, "none.txt"), dest, false, true));
+        Assert.Equal("", new Pe.DesktopFileOperations().CopyFile(Path.Combine(dir, "none.txt"), dest, false, true));
         Assert.Equal("keep", File.ReadAllText(dest));
     }
 

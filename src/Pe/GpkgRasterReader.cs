@@ -16,7 +16,7 @@ namespace Pe
 
         private bool hasAlpha;
 
-        private gEc format;
+        private TileImageFormat format;
 
         public string GetPath()
         {
@@ -38,12 +38,12 @@ namespace Pe
             hasAlpha = value;
         }
 
-        public gEc GetFormat()
+        public TileImageFormat GetFormat()
         {
             return format;
         }
 
-        private void SetFormat(gEc value)
+        private void SetFormat(TileImageFormat value)
         {
             format = value;
         }
@@ -72,7 +72,7 @@ namespace Pe
             size = value;
         }
 
-        public GpkgRasterReader(string path, IntSize size, float scale, bool hasAlpha, gEc format)
+        public GpkgRasterReader(string path, IntSize size, float scale, bool hasAlpha, TileImageFormat format)
         {
             // The lock object must exist before any read, because ReadNext serializes every native
             // call on it.

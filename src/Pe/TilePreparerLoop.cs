@@ -81,7 +81,7 @@ namespace Pe {
            }
         }, token).ContinueWith(delegate (Task task) {
            // Runs however the loop task ends, including a fault or cancellation.
-           HelperSystem.mWm(task, nameof(QvxApp) + ".TilePreparerLoop");
+           HelperSystem.ReportFault(task, nameof(QvxApp) + ".TilePreparerLoop");
         });
     }
    }

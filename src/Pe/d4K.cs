@@ -47,10 +47,10 @@ namespace Pe {
                 var title = AppResources.TextAccount + appVersion;
                 var header = AppResources.AccountManage;
                 accountDialog = new DialogEx(title, header, content, mQO.HI3u(169524));
-                accountDialog.dQm(AppResources.TextVisitQvShop, mQO.HI3u(169568) + (LocalizedStrings.IsGerman ? mQO.HI3u(169650) : mQO.HI3u(169622)));
+                accountDialog.AddLink(AppResources.TextVisitQvShop, mQO.HI3u(169568) + (LocalizedStrings.IsGerman ? mQO.HI3u(169650) : mQO.HI3u(169622)));
                 accountDialog.Size = new Size(DialogWidth, 600);
                 accountDialog.Resizable = true;
-                accountDialog.JQL();
+                accountDialog.TakeLocation();
                 accountDialog.AbortButton.Text = AppResources.CloseButton;
 
                 // Close handler: the AccountManager call guarded by licensesChanged only runs when
@@ -62,7 +62,7 @@ namespace Pe {
                     }
 
                     if (!QvxApp.AccountManager.jFC()) {
-                        QvxApp.hWB(AppResources.AccountNoQvxLicense);
+                        Helper.ShowMessage(AppResources.AccountNoQvxLicense);
                     } else {
                         QvxApp.AccountManager.v79();
                     }

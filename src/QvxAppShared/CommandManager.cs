@@ -54,7 +54,7 @@ namespace QvxAppShared
         }
 
         /// <summary>Runs a command when it is enabled.</summary>
-        public void RJK(Command command)
+        public void ExecuteIfEnabled(Command command)
         {
             if (command.Enabled)
                 command.Execute();

@@ -8,7 +8,7 @@ namespace QvxAppShared
         /// <summary>
         /// Observes how a background task ended: a fault is reported as an error of the named source, so it is not lost.
         /// </summary>
-        public static void mWm(Task task, string source)
+        public static void ReportFault(Task task, string source)
         {
             if (task.IsFaulted)
                 new ConsoleDiagnose().AddEvent(source, EventType.Error, task.Exception.ToString(), false);

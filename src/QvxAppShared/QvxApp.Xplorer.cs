@@ -29,7 +29,7 @@ namespace QvxAppShared
 
         void StartServices()
         {
-            FileOperations = new zU3();
+            FileOperations = new DesktopFileOperations();
             MapsManager = new SylaNor.Maps.MapsManager();
             CommandManager = new CommandManager();
             UndoManager = new UndoManager();

@@ -40,11 +40,6 @@ namespace QvxAppShared
 
 
         #region Implementation
-        /// <summary>Shows a message to the user.</summary>
-        public static void hWB(string text)
-        {
-            Helper.ShowMessage(text);
-        }
 
         public override void Run()
         {

@@ -24,7 +24,7 @@ namespace Stubs.Raster
 
     public static class QvXRaster
     {
-        // Tile encodings in the order of the program's format enum (Pe.gEc).
+        // Tile encodings in the order of the program's format enum (Pe.TileImageFormat).
         static readonly SKEncodedImageFormat[] Formats = { SKEncodedImageFormat.Png, SKEncodedImageFormat.Jpeg, SKEncodedImageFormat.Webp };
 
         sealed class TileSet

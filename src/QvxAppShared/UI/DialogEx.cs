@@ -7,7 +7,7 @@ namespace QvxAppShared.UI
 {
     /// <summary>
     /// The program's dialog: a header (with the help text as its tool tip), the content, and a bottom row with the
-    /// links added by dQm and the close button (AbortButton). TakeLocation centres it over the main window.
+    /// links added by AddLink and the close button (AbortButton). TakeLocation centres it over the main window.
     /// </summary>
     public class DialogEx : Dialog
     {
@@ -26,14 +26,12 @@ namespace QvxAppShared.UI
         /// <summary>
         /// Adds a link to a web page at the bottom.
         /// </summary>
-        public void dQm(string text, string url)
+        public void AddLink(string text, string url)
         {
             var link = new LinkButton { Text = text };
             link.Click += (s, e) => Helper.OpenUrl(url);
             _links.Items.Add(link);
         }
-
-        public void JQL() => TakeLocation();
 
         public void TakeLocation() => TakeLocation(this);
 

@@ -91,7 +91,7 @@ namespace QvxAppShared.UI.Xplorer
 			}
 			foreach (ListPresenterItem listPresenterItem in list)
 			{
-				ListPresenterItem found = await PresenterExtensions.DYD(listPresenterItem, uid, onlyExpandedNodes, this);
+				ListPresenterItem found = await PresenterExtensions.FindInSubtreeAsync(listPresenterItem, uid, onlyExpandedNodes, this);
 				if (found != null)
 				{
 					return found;
@@ -156,12 +156,12 @@ namespace QvxAppShared.UI.Xplorer
 				// column is reset.
 				if (item.Equals((object)e.Column))
 				{
-					item.aINs();
+					item.ToggleSort();
 					_refillGridAction(item);
 				}
 				else
 				{
-					item.IINh();
+					item.ClearSort();
 				}
 			}
 		}
@@ -233,7 +233,7 @@ namespace QvxAppShared.UI.Xplorer
 				{
 					return;
 				}
-				QvxApp.CommandManager.RJK(QvxApp.CommandManager.ShowInMapCommand);
+				QvxApp.CommandManager.ExecuteIfEnabled(QvxApp.CommandManager.ShowInMapCommand);
 				if (SetCursorOnDoubleClick)
 				{
 					IMarkPoint markPoint = (e.Item as ListPresenterItem)?.Mark as IMarkPoint;

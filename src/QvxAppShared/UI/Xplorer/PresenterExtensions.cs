@@ -16,13 +16,13 @@ namespace QvxAppShared.UI.Xplorer
             public bool? SortAscending { get; private set; }
 
             /// <summary>The header was clicked: unsorted and descending go to ascending, ascending to descending.</summary>
-            public void aINs()
+            public void ToggleSort()
             {
                 SortAscending = SortAscending != true;
             }
 
             /// <summary>Another column was clicked: this one no longer sorts.</summary>
-            public void IINh()
+            public void ClearSort()
             {
                 SortAscending = null;
             }
@@ -32,7 +32,7 @@ namespace QvxAppShared.UI.Xplorer
         /// The row under item (item itself included) whose mark has the UID; below collapsed rows only when
         /// onlyExpandedNodes is false (their children are read then). Null when there is none.
         /// </summary>
-        public static async Task<ListPresenterItem> DYD(ListPresenterItem item, UID uid, bool onlyExpandedNodes, ListPresenter presenter)
+        public static async Task<ListPresenterItem> FindInSubtreeAsync(ListPresenterItem item, UID uid, bool onlyExpandedNodes, ListPresenter presenter)
         {
             if (item?.MarkEx == null)
                 return null;
@@ -43,7 +43,7 @@ namespace QvxAppShared.UI.Xplorer
             (item as ListPresenterTreeItem)?.LoadChildren();
             foreach (var child in item.Children)
             {
-                var found = await DYD(child as ListPresenterItem, uid, onlyExpandedNodes, presenter);
+                var found = await FindInSubtreeAsync(child as ListPresenterItem, uid, onlyExpandedNodes, presenter);
                 if (found != null)
                     return found;
             }

@@ -8,7 +8,7 @@ using QvxAppShared.Native;
 
 namespace Pe {
 
-   public class zU3 : IFileOperations {
+   public class DesktopFileOperations : IFileOperations {
 
       /// <summary>
       /// Returns destinationFile on success. Returns string.Empty when the destination exists
