@@ -67,28 +67,27 @@ namespace LanraVia
       _loopError = null;
       Task.Run(() =>
       {
-       try
-       {
-        InitLoop();
-        do
+        try
         {
-          // Waits here between jobs, so cancellation only takes effect after the next signal wakes
-          // the loop.
-          _signalLoop.WaitOne(); // check for new job
-          // After StopLoop wakes the loop, RenderJob still runs once more before the cancel check.
-          RenderJob();
+          InitLoop();
+          do
+          {
+            // Waits here between jobs, so cancellation only takes effect after the next signal wakes
+            // the loop.
+            _signalLoop.WaitOne(); // check for new job
+            // After StopLoop wakes the loop, RenderJob still runs once more before the cancel check.
+            RenderJob();
+          }
+          while (!canceltoken.IsCancellationRequested);
+
+          CancelLoop();
         }
-        while (!canceltoken.IsCancellationRequested);
-
-        CancelLoop();
-       }
-       catch (Exception ex)
-       {
-        _loopError = ex;
-        _signalJob.Set(); // release a caller waiting in ReportNewJob
-        throw;
-       }
-
+        catch (Exception ex)
+        {
+          _loopError = ex;
+          _signalJob.Set(); // release a caller waiting in ReportNewJob
+          throw;
+        }
       }, canceltoken).ContinueWith(t => { });
     }
 

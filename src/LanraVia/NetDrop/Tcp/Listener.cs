@@ -61,32 +61,32 @@ namespace LanraVia.NetDrop.Tcp
 
                             try
                             {
-                            // Get a stream object for reading and writing
-                            using (NetworkStream stream = tcpClient.GetStream())
-                            {
-                                List<Byte> list = new List<Byte>();
-                                bytes = new Byte[1024];
-                                int read;
-                                while ((read = stream.Read(bytes, 0, bytes.Length)) != 0)
+                                // Get a stream object for reading and writing
+                                using (NetworkStream stream = tcpClient.GetStream())
                                 {
-                                    if (read < bytes.Length)
+                                    List<Byte> list = new List<Byte>();
+                                    bytes = new Byte[1024];
+                                    int read;
+                                    while ((read = stream.Read(bytes, 0, bytes.Length)) != 0)
                                     {
-                                        list.AddRange(bytes.Take(read));
+                                        if (read < bytes.Length)
+                                        {
+                                            list.AddRange(bytes.Take(read));
+                                        }
+                                        else
+                                        {
+                                            list.AddRange(bytes);
+                                        }
                                     }
-                                    else
+
+                                    var data = list.ToArray();
+                                    System.Console.WriteLine(string.Format("Reveived {0} bytes.", Units.FormatSizeMem(data.Length, Units.eSizeUnit.Bytes)));
+
+                                    if (OnDataReceived != null)
                                     {
-                                        list.AddRange(bytes);
+                                        OnDataReceived(data, _myName, _returnAddress);
                                     }
                                 }
-
-                                var data = list.ToArray();
-                                System.Console.WriteLine(string.Format("Reveived {0} bytes.", Units.FormatSizeMem(data.Length, Units.eSizeUnit.Bytes)));
-
-                                if (OnDataReceived != null)
-                                {
-                                    OnDataReceived(data, _myName, _returnAddress);
-                                }
-                            }
                             }
                             catch (IOException exc)
                             {
