@@ -137,6 +137,7 @@ public class DataModelTests
 
         using (var native = new SQLiteConnection(path))
         {
+            native.Execute("UPDATE Waypoint SET Rating = NULL");   // a numeric column left empty
             var undo = new UndoRedo(native);
             Assert.Equal(UndoStatus.Inactive, undo.Undo());
             undo.StartBlock("rename");
@@ -166,6 +167,11 @@ public class DataModelTests
         var a = new LanraVia.Db.Statistic.Statistics { SpeedMin = 0, SpeedMax = 5, AltMin = 400, AltSumUp = 120, TimeMoving = 600, Area = 1 };
         a.Join(new LanraVia.Db.Statistic.Statistics { SpeedMin = 2, SpeedMax = 8, AltMin = 350, AltSumUp = 80, TimeMoving = 300, Area = 2 });
         Assert.Equal((2.0, 8.0, 350.0, 200.0, 900.0, 3.0), (a.SpeedMin, a.SpeedMax, a.AltMin, a.AltSumUp, a.TimeMoving, a.Area));
+        // a label of the point count shows the count of the track
+        var track = new Track { CountPoints = 12 };
+        track.MarkStyleEx.LabelStatsShow = true;
+        track.MarkStyleEx.LabelStatsFlags = EnumsConsts.eStatisticFlags.CountPoints;
+        Assert.Equal("#12", a.Label(DbHelper.NewMarkEx(track)));
     }
 
     [Fact]

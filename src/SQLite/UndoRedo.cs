@@ -45,11 +45,17 @@ namespace SQLite
             // Capture is switched off so the reversing command below does not fire a trigger and
             // log a fresh undo record of itself.
             DeActivate();
-                    this._connection.Execute( record.UndoCommand);
-                    // The executed record is deleted so the next call reaches the change recorded
-                    // before it.
-                    this._connection.Execute( string.Format( Undolog.DeleteCommand, record.rowid));
-                    Activate();
+                    try
+                    {
+                        this._connection.Execute( record.UndoCommand);
+                        // The executed record is deleted so the next call reaches the change recorded
+                        // before it.
+                        this._connection.Execute( string.Format( Undolog.DeleteCommand, record.rowid));
+                    }
+                    finally
+                    {
+                        Activate();
+                    }
 
                     // The status is the code the trigger stored: 1 for an insert, 2 for an update,
                     // 3 for a delete.
@@ -253,9 +259,9 @@ namespace SQLite
             // For varchar and blob columns, quote() wraps the old value so it is embedded in the
             // logged command as a valid SQL literal.
             string set_quote = "{0}='||quote(old.{0})||'";
-            // Other column types are concatenated unquoted; a NULL old value makes the whole
-            // concatenation NULL.
-            string set_normal = "{0}='||old.{0}||'";
+            // Other column types are quoted too, so a NULL old value is written as NULL and does
+            // not make the whole concatenation NULL.
+            string set_normal = "{0}='||quote(old.{0})||'";
             // For a varchar column Name this yields "Name='||quote(old.Name)||'", which the
             // trigger joins into its logged string.
             var cis = columns.Select(c => string.Format(
