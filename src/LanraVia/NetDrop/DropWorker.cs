@@ -122,6 +122,7 @@ namespace LanraVia.NetDrop
                                     _tcpListener = new Listener(_platform.SettingsInstance.Port, _diagnose, _myName, returnedData.RemoteEndPoint.Address);
                                     _tcpListener.OnDataReceived += _tcpListener_OnDataReceived;
                                 }
+                                _tcpListener.ReturnAddress = returnedData.RemoteEndPoint.Address;
                                 continue;
                             }
 

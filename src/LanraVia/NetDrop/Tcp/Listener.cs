@@ -19,6 +19,9 @@ namespace LanraVia.NetDrop.Tcp
         private string _myName;
         private IPAddress _returnAddress;
 
+        /// <summary>The device that said hello last: data is taken from it alone, and the answer goes back to it.</summary>
+        public IPAddress ReturnAddress { get => _returnAddress; set => _returnAddress = value; }
+
         public Listener(int port, IDiagnose diagnose, string myname, IPAddress returnaddress)
         {
             _port = port;
@@ -58,6 +61,9 @@ namespace LanraVia.NetDrop.Tcp
                         using (TcpClient tcpClient = _tcpListener.AcceptTcpClient())
                         {
                             System.Console.WriteLine("Connected!");
+                            // Only the device whose hello was answered may send data.
+                            if (!((IPEndPoint)tcpClient.Client.RemoteEndPoint).Address.Equals(_returnAddress))
+                                continue;
 
                             try
                             {
