@@ -1,3 +1,4 @@
+using System.Globalization;
 using LanraVia;
 using LanraVia.Db;
 using LanraVia.Geo;
@@ -30,9 +31,13 @@ public class PortalTests : IDisposable
         Assert.DoesNotContain(Names(near), n => n.StartsWith("Chiemsee"));
         Assert.Equal(near.Marks.Select(m => m.Vector.Distance).OrderBy(d => d), near.Marks.Select(m => m.Vector.Distance));
 
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");   // a comma for decimals
         var adr = await MultiSearch.SearchAddress(new Coordinate(47.4921, 11.0958), 10);
+        CultureInfo.CurrentCulture = culture;
         Assert.Equal("Garmisch-Partenkirchen", adr.Town ?? adr.City);
         Assert.Equal("de", adr.CountryCode);
+        Assert.Equal(47.49, adr.Lat, 1);
     }
 
     [Fact]
@@ -43,6 +48,9 @@ public class PortalTests : IDisposable
         Assert.True(res.NoError, res.ErrorMessage);
         Assert.Contains("Marien-Apotheke", Names(res));
         Assert.DoesNotContain("Aral Garmisch", Names(res));
+        // a job with a radius and an area but no center takes the area
+        var inarea = await MultiSearch.AsyncSearchJob(new SearchJob(eSearchWhere.OsmOverpass) { Key = "504", Radius_meter = 1500, PointsInArea = new LocationArea(center, 1500) });
+        Assert.Contains("Marien-Apotheke", Names(inarea));
         var dist = res.Marks.Select(m => m.Vector.Distance).ToList();
         Assert.Equal(dist.OrderBy(d => d), dist);
 
@@ -71,6 +79,9 @@ public class PortalTests : IDisposable
             var r = await SearchTools.SeachPortalOnline(phrase, eSearchRegion.RadiusAroundMapCursor, 30000, Garmisch, null, null, key, where);
             Assert.True(r.NoError && r.Marks.Count > 0, $"{where} {key}: {r.ErrorMessage}");
         }
+        // the user's own tours: a password holding characters that a query string reserves
+        var mine = await SearchTools.SeachPortalOnline(null, eSearchRegion.RadiusAroundMapCursor, 30000, Garmisch, null, "tfuser\tkurven&reich+", "2", eSearchWhere.easyROUTES);
+        Assert.Equal(new[] { "Inntal-Pässe" }, Names(mine));
         var weather = await OpenWeather.Instance().Search(new SearchJob(eSearchWhere.None) { Center = Garmisch });
         Assert.Matches(@"°C \d+hPa \d+%$", weather.Marks[0].Mark.Name);
         var w3w = await MultiSearch.AsyncSearchJob(new SearchJob(eSearchWhere.What3WordsReverse) { Center = Garmisch });
@@ -142,6 +153,11 @@ public class PortalTests : IDisposable
 
         Assert.Equal("127.0.0.1", await HelperIP.MyPublicIp());
         Assert.Equal("127.0.0.1", (await MyHttpClient.GetInstance().GetStringAsync("https://ipinfo.io/ip")).Trim());
+        // a caller's authorization stays its own while another caller takes the shared client
+        var auth = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", "token");
+        var authorised = MyHttpClient.GetInstance(auth);
+        Assert.Null(MyHttpClient.GetInstance().DefaultRequestHeaders.Authorization);
+        Assert.Equal(auth, authorised.DefaultRequestHeaders.Authorization);
     }
 
     [Fact]

@@ -25,12 +25,19 @@ namespace LanraVia
     }
 
     /// <summary>
-    /// One shared client for all callers; clearing its default headers on each call also drops any
-    /// authorization set by an earlier caller still using it.
+    /// One shared client for all callers without authorization; a caller with authorization gets a
+    /// client of its own, so no other caller's request carries it or drops it.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static HttpClient GetInstance(AuthenticationHeaderValue authorisation = null)
     {
+      if (authorisation != null)
+      {
+        var own = CreateClient();
+        own.DefaultRequestHeaders.Authorization = authorisation;
+        return own;
+      }
+
       if (_client == null)
       {
         _client = CreateClient();

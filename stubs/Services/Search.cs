@@ -33,9 +33,7 @@ namespace Services
             if (bounded) hits = hits.Where(p => InBox(p.lat, p.lon, D(vb[1]), D(vb[0]), D(vb[3]), D(vb[2])));
             var list = hits.Take(limit).ToList();
             var ids = string.Join(",", exclude.Concat(list.Select(p => p.id.ToString())));
-            // the client escapes more_url once more (Uri.EscapeUriString), so only the characters that would break the query are escaped here
-            var qq = string.Concat(q.Select(ch => ch == ' ' ? "+" : "&#%+".Contains(ch) ? Uri.EscapeDataString(ch.ToString()) : ch.ToString()));
-            var more = "https://nominatim.openstreetmap.org/search?q=" + qq + "&format=xml&limit=" + limit +
+            var more = "https://nominatim.openstreetmap.org/search?q=" + Uri.EscapeDataString(q) + "&format=xml&limit=" + limit +
                 (r.Q("viewbox") != null ? "&viewbox=" + r.Q("viewbox") : "") + (r.Q("bounded") != null ? "&bounded=" + r.Q("bounded") : "") + "&exclude_place_ids=" + ids;
             return Resp.Xml(new XElement("searchresults", new XAttribute("timestamp", Ts), new XAttribute("querystring", q),
                 new XAttribute("exclude_place_ids", ids), new XAttribute("more_url", more),

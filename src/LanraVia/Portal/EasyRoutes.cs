@@ -68,7 +68,7 @@ namespace LanraVia.Portal
                             thissearch.MaxResults);
             if (!string.IsNullOrEmpty(thissearch.Phrase))
             {
-                url += "&searchText=" + thissearch.Phrase;
+                url += "&searchText=" + System.Uri.EscapeDataString(thissearch.Phrase);
             }
             if (!string.IsNullOrEmpty(thissearch.Key))
             {
@@ -82,10 +82,10 @@ namespace LanraVia.Portal
                 var up = thissearch.UserId.Split('\t');
                 if (up.Length == 2)
                 {
-                    url += "&username=" + up[0] + "&password=" + up[1];
+                    url += "&username=" + System.Uri.EscapeDataString(up[0]) + "&password=" + System.Uri.EscapeDataString(up[1]);
                 }
             }
-            thissearch.Url = System.Uri.EscapeUriString(url);
+            thissearch.Url = url;
             var d = await HelperWeb.DownloadAsyncResult(thissearch.Url, HelperWeb.eWhat.text);
             SearchResults sr;
             if (d.IsOk)

@@ -73,7 +73,7 @@ namespace LanraVia.Portal
                             await vecmap.OpenForRead();
                             // Recursion with a non-null map takes the single-map path below, which
                             // adds the job and returns without touching other databases.
-                            AddVectormapSearch(vecmap, query, center, radius_meter, where, flags);
+                            await AddVectormapSearch(vecmap, query, center, radius_meter, where, flags);
                             }
                         }
                     }

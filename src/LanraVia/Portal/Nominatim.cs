@@ -72,7 +72,7 @@ namespace LanraVia.Portal {
 
 
         private async Task<SearchResults> Forward(SearchJob thissearch) {
-            string url = _UrlForward + thissearch.Phrase.Replace(" ", "+") + @"&format=xml&limit=" + thissearch.MaxResults.ToString();
+            string url = _UrlForward + Uri.EscapeDataString(thissearch.Phrase) + @"&format=xml&limit=" + thissearch.MaxResults.ToString();
             // A viewbox is added only for a positive radius and a valid center; bounded=1 limits
             // results to that box, and the loop below relies on this marker to decide whether to
             // page.
@@ -83,7 +83,7 @@ namespace LanraVia.Portal {
             bool again = false;
             SearchResults allplaces = new SearchResults();
             do {
-                DownloadResult downresult = await HelperWeb.DownloadAsyncResult(Uri.EscapeUriString(url), eWhat.xml);
+                DownloadResult downresult = await HelperWeb.DownloadAsyncResult(url, eWhat.xml);
                 if (downresult.IsOk) {
                     ParseAddress(downresult.ResultAsXml, thissearch, allplaces, out url, out again);
                     // Stop paging once more marks than requested have been collected, or when the
@@ -262,8 +262,8 @@ namespace LanraVia.Portal {
 
                         // A missing lat, lon or osm_id attribute throws and ends this block,
                         // leaving the fields read so far set.
-                        double.TryParse(result.Attribute("lat").Value, out results.Address.Lat);
-                        double.TryParse(result.Attribute("lon").Value, out results.Address.Lon);
+                        double.TryParse(result.Attribute("lat").Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out results.Address.Lat);
+                        double.TryParse(result.Attribute("lon").Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out results.Address.Lon);
                         long id;
                         if (long.TryParse(result.Attribute("osm_id").Value, out id)) {
                             results.Address.Id = id;

@@ -120,7 +120,7 @@ namespace LanraVia.Portal
             var query_areaid = "";
             // A radius search takes precedence over an area whenever both are given. If neither
             // branch applies, query_areaid stays empty and an empty union is sent.
-            if (thissearch.Radius_meter > 0 && thissearch.Center.IsOk)
+            if (thissearch.Radius_meter > 0 && Geo.Coordinate.IsCoordinateOk(thissearch.Center))
             {
                 // Every OSM type gets its own statement with the same filter. For key "401",
                 // radius 500 and center 48.1,11.5 the text begins

@@ -192,7 +192,7 @@ namespace LanraVia.Portal
                     {
                         if ((item.Hidden == false) && (item.VectorMap != null))
                         {
-                            ms.AddVectormapSearch(item.VectorMap, searchtext, visarea.Center, radiusmeter, null, searchdbflags);
+                            await ms.AddVectormapSearch(item.VectorMap, searchtext, visarea.Center, radiusmeter, null, searchdbflags);
                         }
                     }
                 }
