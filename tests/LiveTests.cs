@@ -65,7 +65,10 @@ public class LiveTests : IDisposable
 
         // tracking gateway (NMEA RMC lines): the newest position of each device of the last day
         var gw = LiveLocationFactory.Create("QV_TrackingGateway,demo,demo123");
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");   // a comma for decimals
         var devices = (await gw.GetAllShared("", Progress)).OrderBy(w => w.Name).ToList();
+        CultureInfo.CurrentCulture = culture;
         Assert.Equal(new[] { "Motorrad", "Wohnmobil" }, devices.Select(w => w.Name));
         Assert.Equal((47.6, 11.19, 87.0, 185.0), (Math.Round(devices[0].Lat, 4), Math.Round(devices[0].Lon, 4), Math.Round(devices[0].Speed), devices[0].Course));
         Assert.InRange((DateTime.UtcNow - devices[0].Datetime).TotalMinutes, 9, 12);

@@ -128,7 +128,7 @@ namespace LanraVia.Live.QVTG
 			double start = fromdate.ToOADate();
 
 			var doc = await HelperWeb.DownloadAsyncResult(
-				string.Format("http://www.tracking-gateway.example/receive.php?username={0}&password={1}&starttime={2}", _conn.User, _conn.PasswordMd5, start - 0.5).EscapeUriString(), HelperWeb.eWhat.text);
+				string.Format("http://www.tracking-gateway.example/receive.php?username={0}&password={1}&starttime={2}", _conn.User, _conn.PasswordMd5, Units.FormatDouble5US(start - 0.5)).EscapeUriString(), HelperWeb.eWhat.text);
 
 			if (doc.IsOk)
 			{
