@@ -78,6 +78,13 @@ public class GlTests
             Gl.Link(set);
     }
 
+    [Fact]
+    public void AngleAlongWalls_SignsEachDirectionByItsSide()
+    {
+        // seen from the point, the center lies 45° below +X and the second point 45° above
+        Assert.Equal(90f, HelperOGL.AngleAlongWalls(0, 0, 10, -10, 10, 10), 3);
+    }
+
     sealed class Events : IDiagnose
     {
         public readonly List<(EventType type, string text)> All = new();

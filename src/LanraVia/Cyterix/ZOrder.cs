@@ -28,14 +28,15 @@ namespace LanraVia.Cyterix
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static long Compute3(double lat, double lon, double level)
         {
-            // Six decimal places are kept. For example, lon 2.5 becomes (2.5 + 180) * 1000000 =
-            // 182500000. The cast truncates toward zero.
+            // Each of the three values gets 21 of the 63 bits, so longitude and latitude are scaled
+            // over their range to 0..2^21-1 (about 0.0002 degrees a step); the level keeps six
+            // decimal places. The casts truncate toward zero.
             var digits = 1000000;
 
             // translate from [-180;180] to [0;360]
-            long longitude = (long)((lon + 180) * digits);
+            long longitude = (long)((lon + 180) / 360 * 0x1FFFFF);
             // translate from [-90;90] to [0;180]
-            long latitude = (long)((lat + 90) * digits);
+            long latitude = (long)((lat + 90) / 180 * 0x1FFFFF);
 
             long level2 = (long)(level * digits);
 

@@ -76,8 +76,8 @@ namespace LanraVia.Db.Statistic
 
       if (msy.LabelStatsFlags > 0)
       {
-        // Any other flag combination is shown as the enum names, not as values.
-        return msy.LabelStatsFlags.ToString();
+        // Any other flag combination is shown as the values of the mark, a line each.
+        return StatsManager.GetLabel(markex);
       }
 
       return string.Empty;

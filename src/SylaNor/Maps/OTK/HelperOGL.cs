@@ -125,6 +125,7 @@ namespace SylaNor.Maps.OTK
 
                     GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba,
                         1, 1, 0, PixelFormat.Rgba, PixelType.UnsignedByte, data);
+                    GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMinFilter, (int)OpenTK.Graphics.OpenGL.TextureMinFilter.Linear);
                 }
 
                 return _emptyTexture.Value;
@@ -352,17 +353,17 @@ namespace SylaNor.Maps.OTK
         {
             // The reference point xPoint + 10 only fixes the +X direction; any positive offset
             // gives the same angle.
-            double angleBefore = DotAngle(new Vector3(xPoint, 0, zPoint),
-                    new Vector3(xPoint + 10,  0,  zPoint),
-                    new Vector3(xCenter, 0, zCenter));
+            double angleBefore = DotAngle(new Vector3(xPoint + 10, 0, zPoint),
+                    new Vector3(xPoint,  0,  zPoint),
+                    new Vector3(xCenter, 0, zCenter)) * (zCenter < zPoint ? -1 : 1);
 
-            double angleAfter = DotAngle(new Vector3(xPoint, 0, zPoint),
-                    new Vector3(xPoint + 10, 0, zPoint),
-                    new Vector3(xSecond, 0, zSecond));
+            double angleAfter = DotAngle(new Vector3(xPoint + 10, 0, zPoint),
+                    new Vector3(xPoint, 0, zPoint),
+                    new Vector3(xSecond, 0, zSecond)) * (zSecond < zPoint ? -1 : 1);
 
-            // Acos gives only 0..180, so the sign comes from whether the second point lies at a
-            // lower Z.
-            return (float)(angleAfter - angleBefore) * (zSecond < zPoint ? -1 : 1);
+            // Acos gives only 0..180, so each angle takes its sign from whether its point lies at
+            // a lower Z.
+            return (float)(angleAfter - angleBefore);
         }
         /// <summary>
         /// Angle in degrees at vertex A between rays A-&gt;B and A-&gt;C. A zero-length ray divides
