@@ -130,5 +130,15 @@ public class MapSourceTests : IDisposable
         File.WriteAllLines(utm, lines.Select(l => l.Replace("Custom", "Proj")).Append("CustomProjLookup=6=+proj=utm +zone=32 +ellps=WGS84"));
         var calibration = CalConverter.Convert(utm).Calibration;
         Assert.Equal((CalMode.UsingCustomProjection, "+proj=utm +zone=32 +ellps=WGS84"), (calibration.CalMode, calibration.ProjParams));
+
+        // A grid map calibrated at its four corners (points 1, 3, 7 and 9): each point keeps its number.
+        var grid = Path.Combine(_dir, "grid.kal");
+        File.WriteAllLines(grid, lines.Where(l => !l.StartsWith("CalPoint")).Select(l => l.Replace("Custom", "Grid")).Append("MAPGridSystem=6=UTM")
+            .Concat(new[] { 1, 3, 7, 9 }.SelectMany(i => new[] { $"CalPoint{i}.map_x=4={(i - 1) % 3 * 100}", $"CalPoint{i}.map_y=4={(i - 1) / 3 * 100}",
+                $"CalPoint{i}.lon=4={400000 + (i - 1) % 3 * 1000}", $"CalPoint{i}.lat=4={5200000 - (i - 1) / 3 * 1000}" }))
+            .Concat(new[] { 2, 4, 5, 6, 8 }.SelectMany(i => new[] { "map_x", "map_y", "lat", "lon" }.Select(key => $"CalPoint{i}.{key}=4=0"))));
+        var corners = CalConverter.Convert(grid).Calibration.CalibrationPoints;
+        Assert.Equal(4, corners.Count);
+        Assert.Equal((0.0, 200.0, 200.0, 200.0), (corners[2].MapPoint.X, corners[2].MapPoint.Y, corners[3].MapPoint.X, corners[3].MapPoint.Y));
     }
 }

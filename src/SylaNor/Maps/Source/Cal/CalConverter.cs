@@ -210,16 +210,16 @@ namespace SylaNor.Maps.Source.Cal
                                 MapPoint = new()
                                 { X = X, Y = Y }
                             });
-
-                            // Save calpoints up to 9 points. In case of change projection to grid we need the points.
-                            cps.Add(new()
-                            {
-								GeoPoint = new()
-								{ X = addEasting, Y = addNorthing },
-								MapPoint = new()
-								{ X = X, Y = Y }
-							});
                         }
+
+                        // Save all 9 calpoints, each at its number. In case of change projection to grid we need the points.
+                        cps.Add(new()
+                        {
+							GeoPoint = new()
+							{ X = addEasting, Y = addNorthing },
+							MapPoint = new()
+							{ X = X, Y = Y }
+						});
                     }
 
                     // It seems here ist MAPDatum in other format - LatLonDatum
